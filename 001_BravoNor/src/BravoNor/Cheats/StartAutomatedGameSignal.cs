@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.Cheats
+{
+	/// <summary>
+	/// Bound to ShowAutomatedGameCommand in CheatsBinder.
+	/// </summary>
+	public class StartAutomatedGameSignal : Signal { }
+}

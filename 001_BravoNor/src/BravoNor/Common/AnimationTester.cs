@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace BravoNor.Common
+{
+    /// <summary>
+    /// Empty component with no behaviour.
+    /// </summary>
+    public class AnimationTester : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using BravoNor.Engine;
+using UnityEngine;
+using Color = UnityEngine.Color;
+
+namespace BravoNor.Common
+{
+    public abstract class CardColorUtils
+    {
+        protected CardColorUtils()
+        {
+        }
+
+        /// <summary>
+        /// Returns every enum value whose bits are all set in the input. A zero-valued member, if
+        /// there is one, always matches, because x &amp; 0 == 0.
+        /// </summary>
+        public static List<BravoNor.Engine.Components.CardColor> GetColors(BravoNor.Engine.Components.CardColor input)
+        {
+            List<BravoNor.Engine.Components.CardColor> retVal = new List<BravoNor.Engine.Components.CardColor>();
+            foreach (BravoNor.Engine.Components.CardColor x in Enum.GetValues(input.GetType()))
+            {
+                if (HasFlag(input, x))
+                {
+                    retVal.Add(x);
+                }
+            }
+            return retVal;
+        }
+
+        public static BravoNor.Engine.Components.CardColor[] GetAllColors()
+        {
+            return (BravoNor.Engine.Components.CardColor[])Enum.GetValues(typeof(BravoNor.Engine.Components.CardColor));
+        }
+        public static bool HasFlag(BravoNor.Engine.Components.CardColor flags, BravoNor.Engine.Components.CardColor flag)
+        {
+            // This is true only when every bit of flag is set, and it is always true for a flag of
+            // zero.
+            return (flags & flag) == flag;
+        }
+
+        public static bool IsMulticolor(BravoNor.Engine.Components.CardColor color)
+        {
+            // Clearing the lowest set bit leaves something only when more than one bit is set. For
+            // example, 0b0110 & 0b0101 = 0b0100 is multicolor, while 0b0100 & 0b0011 = 0 is not.
+            return (int)color != 0 && ((int)color & ((int)color - 1)) != 0;
+        }
+
+        public static string GetLocString(BravoNor.Engine.Components.CardColor color)
+        {
+            // The key is built from the enum name, for example "Color_Red", so renaming a member
+            // changes its key.
+            return "Color_" + color;
+        }
+
+        /// <summary>
+        /// Each sort slot holds one colour from each faction, so both factions sort in parallel.
+        /// Combined or unknown flags throw.
+        /// </summary>
+        public static int GetSortingOrder(BravoNor.Engine.Components.CardColor color)
+        {
+            switch (color)
+            {
+                case BravoNor.Engine.Components.CardColor.Silver:
+                case BravoNor.Engine.Components.CardColor.Mint:
+                    return 0;
+                case BravoNor.Engine.Components.CardColor.Red:
+                case BravoNor.Engine.Components.CardColor.Navy:
+                    return 1;
+                case BravoNor.Engine.Components.CardColor.Green:
+                case BravoNor.Engine.Components.CardColor.Plum:
+                    return 2;
+                case BravoNor.Engine.Components.CardColor.Gold:
+                case BravoNor.Engine.Components.CardColor.Coffee:
+                    return 3;
+                case BravoNor.Engine.Components.CardColor.Yellow:
+                case BravoNor.Engine.Components.CardColor.Crimson:
+                    return 4;
+                default:
+                    throw new ArgumentOutOfRangeException("color", color, null);
+            }
+        }
+
+        /// <summary>
+        /// Only single colours are mapped, and a multicolor value throws.
+        /// </summary>
+        public static FactionType GetFactionForColor(Engine.Components.CardColor color)
+        {
+            switch (color)
+            {
+                case BravoNor.Engine.Components.CardColor.Red:
+                case BravoNor.Engine.Components.CardColor.Green:
+                case BravoNor.Engine.Components.CardColor.Silver:
+                case BravoNor.Engine.Components.CardColor.Gold:
+                case BravoNor.Engine.Components.CardColor.Yellow:
+                    return FactionType.Performance;
+                case BravoNor.Engine.Components.CardColor.Navy:
+                case BravoNor.Engine.Components.CardColor.Coffee:
+                case BravoNor.Engine.Components.CardColor.Crimson:
+                case BravoNor.Engine.Components.CardColor.Mint:
+                case BravoNor.Engine.Components.CardColor.Plum:
+                    return FactionType.Diversion;
+                default:
+                    throw new ArgumentOutOfRangeException("color", color, null);
+            }
+        }
+
+        /// <summary>
+        /// The components are given in 0-255 and scaled to Unity's 0-1 range. Combined flags throw.
+        /// </summary>
+        public static Color GetUnityColorForCardColor(BravoNor.Engine.Components.CardColor color)
+        {
+            switch (color)
+            {
+                case BravoNor.Engine.Components.CardColor.Red:
+                    return new Color(201f / 255f, 50f / 255f, 50f / 255f);
+                case BravoNor.Engine.Components.CardColor.Green:
+                    return new Color(53f / 255f, 174f / 255f, 69f / 255f);
+                case BravoNor.Engine.Components.CardColor.Silver:
+                    return new Color(111f / 255f, 65f / 255f, 36f / 255f);
+                case BravoNor.Engine.Components.CardColor.Gold:
+                    return new Color(188f / 255f, 187f / 255f, 189f / 255f);
+                case BravoNor.Engine.Components.CardColor.Yellow:
+                    return new Color(246f / 255f, 249f / 255f, 17f / 255f);
+                case BravoNor.Engine.Components.CardColor.Navy:
+                    return new Color(182f / 255f, 58f / 255f, 168f / 255f);
+                case BravoNor.Engine.Components.CardColor.Coffee:
+                    return new Color(223f / 255f, 162f / 255f, 30f / 255f);
+                case BravoNor.Engine.Components.CardColor.Crimson:
+                    return new Color(68f / 255f, 67f / 255f, 67f / 255f);
+                case BravoNor.Engine.Components.CardColor.Mint:
+                    return new Color(67f / 255f, 132f / 255f, 197f / 255f);
+                case BravoNor.Engine.Components.CardColor.Plum:
+                    return new Color(127f / 255f, 55f / 255f, 233f / 255f);
+                default:
+                    throw new ArgumentOutOfRangeException("color", color, null);
+            }
+        }
+    }
+}

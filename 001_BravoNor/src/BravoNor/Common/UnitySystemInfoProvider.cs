@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace BravoNor.Common
+{
+	public class UnitySystemInfoProvider : SystemInfoProvider
+	{
+		public string GetOperatingSystemVersion()
+		{
+			return SystemInfo.operatingSystem;
+		}
+
+		public string GetDeviceModel()
+		{
+			return SystemInfo.deviceModel;
+		}
+	}
+}

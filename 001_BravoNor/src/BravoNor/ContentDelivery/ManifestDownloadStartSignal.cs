@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.ContentDelivery
+{
+	public class ManifestDownloadStartSignal : Signal
+	{
+	}
+}

@@ -1,0 +1,15 @@
+namespace BravoNor.ContentDelivery
+{
+	public class NullBackgroundDownloader : BackgroundDownloader
+	{
+		public bool Busy => false;
+
+		public void Stop()
+		{
+		}
+
+		public void Start()
+		{
+		}
+	}
+}

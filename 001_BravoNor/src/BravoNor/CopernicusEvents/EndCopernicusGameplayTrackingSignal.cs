@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.CopernicusEvents
+{
+    /// <summary>
+    /// Asks for gameplay tracking to end.
+    /// </summary>
+    public class EndCopernicusGameplayTrackingSignal : Signal
+    {
+    }
+}

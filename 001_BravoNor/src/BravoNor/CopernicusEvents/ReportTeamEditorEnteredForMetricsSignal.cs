@@ -1,0 +1,15 @@
+using BravoNor.Card;
+using BravoNor.Core;
+using strange.extensions.signal.impl;
+using TeamEditor;
+
+namespace BravoNor.CopernicusEvents
+{
+    /// <summary>
+    /// Carries the team editor data.
+    /// </summary>
+    public class ReportTeamEditorEnteredForMetricsSignal : Signal<TeamEditorData>
+    {
+
+	}
+}

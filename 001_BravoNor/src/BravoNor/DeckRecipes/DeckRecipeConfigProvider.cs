@@ -1,0 +1,10 @@
+namespace BravoNor.DeckRecipes
+{
+	/// <summary>
+	/// Returns the deck recipes config.
+	/// </summary>
+	public interface DeckRecipeConfigProvider
+	{
+		DeckRecipesConfig GetConfig();
+	}
+}

@@ -1,0 +1,10 @@
+namespace BravoNor.Draper
+{
+    public interface DraperAttributesAggregatorFactoryInterface
+    {
+        /// <summary>
+        /// Each call creates an aggregator.
+        /// </summary>
+        DraperAttributesAggregatorInterface CreateAggregator();
+    }
+}

@@ -1,0 +1,9 @@
+namespace BravoNor.Game
+{
+	public interface CardAvatarAnimationEventListener
+	{
+		void HandleEvent(int eventId);
+
+		void ResetState();
+	}
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+	public interface CardShellPieceProvider
+	{
+		void AddAssetToCardShell(CardView cardShell);
+	}
+}

@@ -1,0 +1,9 @@
+using BravoNor.Core.Utilities;
+
+namespace BravoNor.Game
+{
+	public interface DeckDataConverter
+	{
+		DeckData ToDeckData();
+	}
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace BravoNor.Game
+{
+	public interface DeckThemeLoaderInterface
+	{
+		IEnumerable<DeckThemeInterface> LoadAll(string resourcePath);
+	}
+}

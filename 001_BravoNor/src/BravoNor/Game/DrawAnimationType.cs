@@ -1,0 +1,9 @@
+namespace BravoNor.Game
+{
+	public enum DrawAnimationType
+	{
+		DirectlyToHand,
+		DrawForMulligan,
+		Herald
+	}
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace BravoNor.Game
+{
+	public interface DrawCardAnimationFactory
+	{
+		DrawCardsForHandAnimation CreateAnimation(EffectAnimationFactory factory, List<CardView> cards, HandView hand);
+	}
+}

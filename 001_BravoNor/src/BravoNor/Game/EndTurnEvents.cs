@@ -1,0 +1,14 @@
+namespace BravoNor.Game
+{
+	public enum EndTurnEvents
+	{
+		CardsPlayable,
+		NoCardsPlayable,
+		TurnEnded,
+		TurnInterruptedByOtherPhase,
+		ResumeOptionalEarlyEnd,
+		ResumeDone,
+		ForceEndTurn,
+		DisableInput
+	}
+}

@@ -1,0 +1,10 @@
+namespace BravoNor.Game
+{
+	public enum EndTurnStates
+	{
+		Disabled,
+		OptionalEarlyEnd,
+		Done,
+		Interrupted
+	}
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Game
+{
+	public enum ExecutableFactoryKeys
+	{
+		Main,
+		Delay
+	}
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Game
+{
+	public enum GameEventRecordProcessorKeys
+	{
+		PreAnimation,
+		PostAnimation
+	}
+}

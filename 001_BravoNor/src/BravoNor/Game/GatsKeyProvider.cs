@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+	public interface GatsKeyProvider
+	{
+		string GetAbTestedGatsKey(string gatsControlId);
+	}
+}

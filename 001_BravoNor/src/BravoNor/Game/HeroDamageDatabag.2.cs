@@ -1,0 +1,11 @@
+namespace BravoNor.Game
+{
+	public struct HeroDamageDatabag
+	{
+		public int PlayerId;
+
+		public int DamageAmount;
+
+		public int HealthRemaining;
+	}
+}

@@ -1,0 +1,9 @@
+using BravoNor.Core.Data;
+
+namespace BravoNor.Game
+{
+	public interface HeroLevelDataConverter
+	{
+		HeroLevelData ToHeroLevelConfig();
+	}
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+	public interface IBind
+	{
+		void Bind();
+	}
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+	public interface IFileReaderDataService<out T>
+	{
+		T GetData(string id);
+	}
+}

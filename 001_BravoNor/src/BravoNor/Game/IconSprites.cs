@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace BravoNor.Game
+{
+	public interface IconSprites
+	{
+		Sprite GetSpriteByType(CardFrameIconType type);
+	}
+}

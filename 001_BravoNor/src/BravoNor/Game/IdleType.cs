@@ -1,0 +1,10 @@
+namespace BravoNor.Game
+{
+	public enum IdleType
+	{
+		IdleRegular,
+		IdleTense,
+		IdleThinking,
+		IdleLose
+	}
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+	public interface IntroDecider
+	{
+		MakeIntros Decide();
+	}
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Game
+{
+	public enum IntroOrder
+	{
+		OpponentPlayerFirst,
+		LocalPlayerFirst
+	}
+}

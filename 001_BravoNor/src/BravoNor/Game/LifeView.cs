@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+	public interface LifeView : IntroAble, ViewObject
+	{
+		void DisableShield();
+	}
+}

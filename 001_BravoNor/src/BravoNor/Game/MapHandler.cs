@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+	public interface MapHandler
+	{
+		bool Handle(AssetVersionMap map);
+	}
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+	public interface MulliganCardAnimation
+	{
+		void SetCardSwap(int cardId, int returnedCardId);
+	}
+}

@@ -1,0 +1,11 @@
+namespace BravoNor.Game
+{
+	public enum MusicSynchAction
+	{
+		Ignore,
+		Quarter,
+		Eight,
+		Note,
+		HalfNote
+	}
+}

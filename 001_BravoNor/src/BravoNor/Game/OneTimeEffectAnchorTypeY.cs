@@ -1,0 +1,10 @@
+namespace BravoNor.Game
+{
+	public enum OneTimeEffectAnchorTypeY
+	{
+		PlayedPosition,
+		MiddleScreenPosition,
+		PlantSide,
+		ZombieSide
+	}
+}

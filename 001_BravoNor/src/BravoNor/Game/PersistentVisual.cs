@@ -1,0 +1,9 @@
+namespace BravoNor.Game
+{
+	public interface PersistentVisual
+	{
+		void Show();
+
+		void Hide();
+	}
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+	public interface PhaseIndicatorView
+	{
+		void SetPhase(Turn newPhase);
+	}
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Game
+{
+	public enum PlayerBehaviorKeys
+	{
+		Plants,
+		Zombies
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using BravoNor.Engine;
+
+namespace BravoNor.Game {
+    /// <summary>
+    /// Plays the avatar armour-down and completes in the same frame, without waiting for the
+    /// avatar.
+    /// </summary>
+    public class PlayerDamageImmunityRemovedAnimation : EffectAnimation {
+
+        public HeroView Hero;
+        private bool IsComplete;
+
+        public override bool IsCompleted() {
+            return IsComplete;
+        }
+
+        public override bool CanYield() {
+            return IsComplete;
+        }
+
+        protected override void OnStarted() {
+
+            Hero.GetAvatar().ArmorDown();
+            IsComplete = true;
+            CompleteSignal.Dispatch ( this );
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using BravoNor.Engine;
+using BravoNor.Engine.Dtos;
+
+namespace BravoNor.Game
+{
+    public interface PredictiveHistoryProcessor
+    {
+        bool TryProcess(Record record, Play play);
+    }
+
+    /// <summary>
+    /// Wraps an action as a processor; the record must be a T or the cast throws.
+    /// </summary>
+    public class PredictiveHistoryProcessor<T> : PredictiveHistoryProcessor where T : Record
+    {
+        private readonly Action<T> ProcessAction;
+
+        public PredictiveHistoryProcessor(Action<T> processAction)
+        {
+            ProcessAction = processAction;
+        }
+
+        public bool TryProcess(Record record, Play play)
+        {
+            ProcessAction((T) record);
+            return true;
+        }
+    }
+}

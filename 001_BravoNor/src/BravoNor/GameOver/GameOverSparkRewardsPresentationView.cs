@@ -1,0 +1,14 @@
+namespace BravoNor.GameOver
+{
+    /// <summary>
+    /// Supplies the controller that shows the sparks reward.
+    /// </summary>
+    public class GameOverSparkRewardsPresentationView : GameOverRewardsBasePresentationView
+    {
+        public override GameOverRewardPresentationController CreateController()
+        {
+            var controller = new GameOverSparkRewardsPresentationController();
+            return controller;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BravoNor.GameOver
+{
+	public enum RewardsFlowState
+	{
+        Unstarted,
+        GemAndEventPointRewards,
+        PackRewards
+	}
+}

@@ -1,0 +1,11 @@
+namespace BravoNor.GameOver
+{
+	public enum SingleCardRewardScreenType
+	{
+		/// <summary>
+		/// Selects the screen variant.
+		/// </summary>
+		Loss,
+		Win
+	}
+}

@@ -1,0 +1,9 @@
+namespace BravoNor.Identity
+{
+	public class IdentityAndToken
+	{
+		public string Id;
+
+		public string Token;
+	}
+}

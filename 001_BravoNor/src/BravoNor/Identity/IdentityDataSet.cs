@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace BravoNor.Identity
+{
+	public class IdentityDataSet
+	{
+		public List<IdentityData> DataSet;
+	}
+}

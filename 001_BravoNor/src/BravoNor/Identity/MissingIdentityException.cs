@@ -1,0 +1,8 @@
+using System;
+
+namespace BravoNor.Identity
+{
+	public class MissingIdentityException : Exception
+	{
+	}
+}

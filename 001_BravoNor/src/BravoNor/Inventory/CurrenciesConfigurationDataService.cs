@@ -1,0 +1,10 @@
+namespace BravoNor.Inventory
+{
+	public interface CurrenciesConfigurationDataService
+	{
+		/// <summary>
+		/// Gives the currency configuration.
+		/// </summary>
+		CurrenciesConfig GetCurrenciesConfiguration();
+	}
+}

@@ -1,0 +1,10 @@
+namespace BravoNor.Inventory
+{
+	public interface CurrenciesDataConverter
+	{
+		 /// <summary>
+		 /// Builds a CurrenciesConfig.
+		 /// </summary>
+		 CurrenciesConfig ToCurrenciesConfig();
+	}
+}

@@ -1,0 +1,25 @@
+using BravoNor.Engine.Data;
+using BravoNor.Engine;
+using BravoNor.Core.Utilities;
+
+using Deck = BravoNor.Engine.Data.Deck;
+
+namespace BravoNor.Inventory
+{
+    public interface PlayerInventoryHolder
+    {
+        /// <summary>
+        /// Check this before calling GetLocalPlayerInventory.
+        /// </summary>
+        bool HasLocalPlayerInventory();
+        BravoNor.Engine.Data.PlayerInventory GetLocalPlayerInventory();
+        void SetLocalPlayerInventory(BravoNor.Engine.Data.PlayerInventory inventory);
+        void ClearLocalPlayerInventory();
+
+        /// <summary>
+        /// The dirty flag is set and cleared only through MarkDirty.
+        /// </summary>
+        bool IsDirty();
+        void MarkDirty(bool dirty);
+    }
+}

@@ -1,0 +1,6 @@
+namespace BravoNor.Inventory
+{
+	public class ProgressCraftingQuestSignal : strange.extensions.signal.impl.Signal<CraftingData>
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace BravoNor.LocalNotifications
+{
+	public interface UserStateCondition
+	{
+		/// <summary>
+		/// Reports whether the user meets this condition.
+		/// </summary>
+		bool UserQualifies ();
+	}
+}

@@ -1,0 +1,7 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.NetworkRequest {
+	public class ShowForegroundNetworkRequestSpinnerSignal : Signal
+	{
+	}
+}

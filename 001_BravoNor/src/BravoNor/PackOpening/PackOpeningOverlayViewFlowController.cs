@@ -1,0 +1,12 @@
+using BravoNor.Engine.Data;
+
+namespace BravoNor.PackOpening
+{
+    public interface PackOpeningOverlayViewFlowController
+	{
+        /// <summary>
+        /// Starts the overlay pack-opening flow.
+        /// </summary>
+        void StartFlow();
+	}
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.ProgressionScreen
+{
+	public interface ProgressionScreenTransition
+	{
+		void SetupNextScreen();
+		void Start();
+	}
+}

@@ -1,0 +1,4 @@
+namespace BravoNor.Purchasing
+{
+    public class InitiateCheatPurchaseSignal : strange.extensions.signal.impl.Signal { }
+}

@@ -1,0 +1,4 @@
+namespace BravoNor.Purchasing
+{
+    public class InitiatePurchaseSignal : strange.extensions.signal.impl.Signal<PurchaseRequest> { }
+}

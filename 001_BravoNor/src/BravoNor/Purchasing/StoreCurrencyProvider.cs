@@ -1,0 +1,10 @@
+namespace BravoNor.Purchasing
+{
+	public interface StoreCurrencyProvider
+	{
+		/// <summary>
+		/// Returns the currency the store uses.
+		/// </summary>
+		string GetCurrency();
+	}
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Quests
+{
+    public enum CraftTransactionType
+    {
+        Buy,
+        Sell
+    }
+}

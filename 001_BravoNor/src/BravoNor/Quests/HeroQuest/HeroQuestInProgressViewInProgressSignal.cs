@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.Quests.HeroQuest
+{
+  public class HeroQuestInProgressViewInProgressSignal : Signal<int>
+  {
+  }
+}

@@ -1,0 +1,12 @@
+using JetBrains.Annotations;
+using BravoNor.Rewards;
+
+namespace BravoNor.Quests.HeroQuest
+{
+    /// <summary>
+    /// Completed hero quest panel; it adds nothing to the base view.
+    /// </summary>
+    public class HeroQuestPanelCompletedView : HeroQuestPanelView
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace BravoNor.Quests.HeroQuest
+{
+    public enum QuestRollupQuestPresentationType
+    {
+        NewQuest,
+        Progressed,
+        Completed,
+    }
+}

@@ -1,0 +1,9 @@
+namespace BravoNor.Quests
+{
+    public enum QuestChainStatus
+    {
+        Complete,
+        InProgress,
+        Locked,
+    }
+}

@@ -1,0 +1,11 @@
+namespace BravoNor.Quests
+{
+    public enum QuestConstraintType
+    {
+        Source,
+        Target,
+        Trigger,
+        EffectEntitySource,
+        GameState,
+    }
+}

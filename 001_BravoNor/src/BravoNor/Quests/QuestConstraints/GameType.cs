@@ -1,0 +1,9 @@
+namespace BravoNor.Quests.QuestConstraints
+{
+    public enum GameType
+    {
+        Any,
+        PvE,
+        PvP
+    }
+}

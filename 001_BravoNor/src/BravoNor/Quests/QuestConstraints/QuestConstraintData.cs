@@ -1,0 +1,7 @@
+namespace BravoNor.Quests.QuestConstraints
+{
+    public interface QuestConstraintData
+    {
+        string GetName();
+    }
+}

@@ -1,0 +1,12 @@
+namespace BravoNor.Quests
+{
+    public enum QuestIncrementType
+    {
+        SingleEvent,
+        DamageDone,
+        SunSpent,
+        HealAmount,
+        SunGained,
+        AmtCrafted
+    }
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Quests
+{
+    public interface QuestProgressMigrator
+    {
+        void MigrateLinearQuests();
+        void MigrateFeatureUnlockQuests();
+    }
+}

@@ -1,0 +1,12 @@
+namespace BravoNor.Quests
+{
+    public enum QuestRewardType
+    {
+        None,
+        Gems,
+        Silver,
+        Sparks,
+        Pack,
+        Card
+    }
+}

@@ -1,0 +1,10 @@
+using BravoNor.Data;
+
+namespace BravoNor.Quests
+{
+    public enum ToastIdSource
+    {
+        FeatureUnlock,
+        DeckWidgetInvalid
+    }
+}

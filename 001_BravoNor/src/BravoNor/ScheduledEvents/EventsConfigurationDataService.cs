@@ -1,0 +1,7 @@
+namespace BravoNor.ScheduledEvents
+{
+    public interface EventsConfigurationDataService
+    {
+        EventsConfiguration GetEventsConfiguration();
+    }
+}

@@ -1,0 +1,14 @@
+namespace BravoNor.Social
+{
+	using BravoNor.PVP;
+	using UnityEngine;
+	using UnityEngine.UI;
+	using UnityEngine.UI.Extensions;
+	using strange.extensions.mediation.impl;
+
+	public class HeroesFriendInvitationEntryView : View
+	{
+		public IxlaRia.FriendInvitationEntryView FriendInvitationEntryView;
+		public PvpProfileInstantiatingView PlayerProfileView;
+	}
+}

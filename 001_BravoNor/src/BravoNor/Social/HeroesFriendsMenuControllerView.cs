@@ -1,0 +1,12 @@
+namespace BravoNor.Social
+{
+	using BravoNor.PVP;
+	using BravoNor.RankProfile;
+	using UnityEngine;
+	using strange.extensions.mediation.impl;
+
+	public class HeroesFriendsMenuControllerView : View
+	{
+		public IxlaRia.FriendsMenuView                          FriendsMenuView;
+	}
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Social
+{
+    public interface INetworkMonitorService
+    {
+        void StartMonitor();
+        void StopMonitor();
+    }
+}

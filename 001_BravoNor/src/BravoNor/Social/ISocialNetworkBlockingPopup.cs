@@ -1,0 +1,8 @@
+namespace BravoNor.Social
+{
+    public interface ISocialNetworkBlockingPopup
+    {
+        void OnBackPressed();
+        void Close();
+    }
+}

@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.Social
+{
+    public class NetworkRestoredSignal : Signal {}
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Social
+{
+    public enum SocialIdentityReconciliationStatus
+    {
+        ConflictResolvedNoRestartNeeded,
+        ConflictResolvedRestartNeeded,
+    }
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Store
+{
+    public enum JsonTargetedOffersServiceNamedInjection
+    {
+        PersistentStoreDatasource,
+        FeaturedOffersDatasource
+    }
+}

@@ -1,0 +1,9 @@
+namespace BravoNor.Store
+{
+    public enum OfferExpirationType
+    {
+        None,
+        FromUserInstall,
+        FixedTime
+    }
+}

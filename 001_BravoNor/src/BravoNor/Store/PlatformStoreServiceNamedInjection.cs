@@ -1,0 +1,8 @@
+namespace BravoNor.Store
+{
+    public enum PlatformStoreServiceNamedInjection
+    {
+        CheatPlatformStoreService,
+        ReleasePlatformStoreService
+    }
+}

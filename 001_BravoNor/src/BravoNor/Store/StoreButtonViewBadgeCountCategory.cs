@@ -1,0 +1,10 @@
+namespace BravoNor.Store
+{
+    public enum StoreButtonViewBadgeCountCategory
+    {
+        UnfulfilledPurchases,
+        UnopenedPacks,
+        NewOffers,
+        AvailableSilverPacks
+    }
+}

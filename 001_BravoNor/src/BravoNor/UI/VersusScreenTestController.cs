@@ -1,0 +1,56 @@
+using UnityEngine;
+using BravoNor.Engine;
+using BravoNor.VersusScreen;
+using BravoNor.Common;
+using BravoNor.PVP;
+
+namespace BravoNor.UI
+{
+	/// <summary>
+	/// Fills the versus screen with fixed test data, then plays the intro and outro right away.
+	/// </summary>
+	public class VersusScreenTestController : MonoBehaviour 
+	{
+		public VersusScreenView VersusScreenView;
+
+		public PvpRankProfileData PlantProfileData;
+		public PvpRankProfileData ZombieProfileData;
+
+		public GameObject PlantHero;
+		public GameObject ZombieHero;
+		public GameObject ProfileView;
+
+		/// <summary>
+		/// These long names test how the name labels handle width for wide CJK glyphs and wide
+		/// Latin letters.
+		/// </summary>
+		public string PlantName = "가나다가나다가나다가나다가나다";
+		public string ZombieName = "WWWWWWWWWWWWWWW";
+
+		public void Start()
+		{
+			// Hero names are blanked so that only the player names are laid out.
+			VersusScreenView.SetHeroName( FactionType.PLANT, string.Empty );
+			VersusScreenView.SetHeroName( FactionType.ZOMBIE, string.Empty );
+
+			VersusScreenView.SetPlayerName(FactionType.PLANT, PlantName );
+			VersusScreenView.SetPlayerName( FactionType.ZOMBIE, ZombieName );
+
+			VersusScreenView.SetAttachedHeroPrefab( FactionType.PLANT, Instantiate<GameObject>( PlantHero ) );
+			VersusScreenView.SetAttachedHeroPrefab( FactionType.ZOMBIE, Instantiate<GameObject>(ZombieHero));
+
+			GameObject plantProfile = Instantiate<GameObject>(ProfileView);
+			plantProfile.GetComponent<PvpProfileView>().SetData(PlantProfileData);
+			VersusScreenView.SetAttachedProfileIcon( FactionType.PLANT, plantProfile );
+
+			GameObject zombieProfile = Instantiate<GameObject>(ProfileView);
+			zombieProfile.GetComponent<PvpProfileView>().SetData(ZombieProfileData);
+			VersusScreenView.SetAttachedProfileIcon( FactionType.ZOMBIE, zombieProfile );
+
+			// Intro and outro are started in the same frame, so whatever
+			// AnimatedScreenTransitionView does with overlapping calls decides what appears.
+			VersusScreenView.GetComponent< AnimatedScreenTransitionView >().PlayIntro();
+			VersusScreenView.GetComponent< AnimatedScreenTransitionView >().PlayOutro();
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Utilities
+{
+    public enum LocalizationMapperType
+    {
+        EnglishCheatsOnly
+    }
+}

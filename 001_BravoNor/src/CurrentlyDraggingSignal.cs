@@ -1,0 +1,3 @@
+using strange.extensions.signal.impl;
+
+public class CurrentlyDraggingSignal : Signal<bool> { }

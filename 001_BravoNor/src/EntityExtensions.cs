@@ -1,0 +1,15 @@
+using BravoNor.Engine;
+using BravoNor.Engine.Components;
+
+public static class EntityExtensions
+{
+    /// <summary>
+    /// Any entity without a Plants component counts as zombies, including entities with neither
+    /// faction.
+    /// </summary>
+    public static FactionType GetFaction(this Entity entity)
+    {
+        FactionType faction = entity.HasComponent<Plants>() ? FactionType.PLANTS : FactionType.ZOMBIES;
+        return faction;
+    }
+}

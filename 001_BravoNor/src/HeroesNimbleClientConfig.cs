@@ -1,0 +1,4 @@
+public static class HeroesNimbleClientConfig
+{
+    public static readonly string AnonymousSecret = "YOUR_ANONYMOUS_SECRET";
+}

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+   public class DownloadAndCacheImageDataSignal : Signal<string, IxlaRiaFriend>
+   {
+      public DownloadAndCacheImageDataSignal()
+      {
+      }
+   }
+}

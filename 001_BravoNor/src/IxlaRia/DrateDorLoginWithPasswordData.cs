@@ -1,0 +1,11 @@
+namespace IxlaRia
+{
+    /// <summary>
+    /// Email and password credentials, for login by password.
+    /// </summary>
+    public struct DrateDorLoginWithPasswordData
+    {
+        public string UserEmail;
+        public string AccountPassword;
+    }
+}

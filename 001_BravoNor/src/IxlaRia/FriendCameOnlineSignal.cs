@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+    /// <summary>
+    /// Signal for notifying listeners that a friend's presence has updated, and they're online.
+    /// </summary>
+    public class FriendCameOnlineSignal : Signal<FriendRecord> {}
+}

@@ -1,0 +1,6 @@
+namespace IxlaRia{
+
+	public class GameIdentityReconciliationEntryMediator : BaseIdentityReconciliationEntryMediator<GameIdentityReconciliationEntryView>
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace IxlaRia
+{
+    /// <summary>
+    /// Setup registers the cheats.
+    /// </summary>
+    public interface IIxlaRiaCheats
+    {
+        void Setup();
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxlaRia
+{
+	public class IdentityFakeConflictSignal : strange.extensions.signal.impl.Signal<string[]>
+	{
+	}
+}

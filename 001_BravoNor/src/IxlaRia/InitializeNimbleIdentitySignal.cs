@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+   public class InitializeNimbleIdentitySignal : Signal
+   {
+      public InitializeNimbleIdentitySignal()
+      {
+      }
+   }
+}

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+   public class InitiateInvalidPlayerDataSignal : Signal
+   {
+      public InitiateInvalidPlayerDataSignal()
+      {
+      }
+   }
+}

@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	public class InitiateRefetchOfSocialDataSignal : Signal
+	{
+	
+	}
+}

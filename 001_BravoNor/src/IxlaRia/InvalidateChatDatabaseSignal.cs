@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+   public class InvalidateChatDatabaseSignal : Signal
+   {
+      public InvalidateChatDatabaseSignal()
+      {
+      }
+   }
+}

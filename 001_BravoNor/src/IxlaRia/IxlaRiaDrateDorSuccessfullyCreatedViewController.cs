@@ -1,0 +1,47 @@
+using BravoNor.UI.Views;
+using BravoNor.Utils.Models;
+using strange.extensions.signal.impl;
+using Newtonsoft.Json.Linq;
+using BravoNor.Config;
+using BravoNor.Core;
+using UnityEngine;
+
+namespace IxlaRia
+{
+	/// <summary>
+	/// Loads the account-created screen and keeps a reference so it can be closed on demand.
+	/// </summary>
+	public class IxlaRiaDrateDorSuccessfullyCreatedViewController : IDrateDorRegistrationSuccessfulController
+	{
+		[Inject]
+		public IScreenLoader ScreenLoader { private get; set; }
+		
+		private DrateDorSuccessfullyCreatedView AccountedCreatedView;
+
+		[PostConstruct]
+		private void init()
+		{
+
+		}
+
+		~IxlaRiaDrateDorSuccessfullyCreatedViewController()
+		{
+			AccountedCreatedView = null;
+		}
+
+		public void LoadAndShowAccountCreatedView()
+		{	
+			AccountedCreatedView = ScreenLoader.LoadView<DrateDorSuccessfullyCreatedView>(PrefabPathConfigKey.DrateDorCreatedMenu);
+			AccountedCreatedView.InitializeView();
+		}
+			
+		public void CheatCloseAccountCreatedView()
+        {
+            // Does nothing if the screen was never loaded.
+            if(AccountedCreatedView != null)
+            {
+                AccountedCreatedView.Close();
+            }
+		}
+	}
+}

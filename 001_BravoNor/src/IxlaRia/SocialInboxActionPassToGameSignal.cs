@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+    /// <summary>
+    /// Carries a record key string and an InboxAction.
+    /// </summary>
+    public class SocialInboxActionPassToGameSignal : Signal<string, InboxAction>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace IxlaRia
+{
+    /// <summary>
+    /// FailureNimbleSubmitData reports a failed data submission.
+    /// </summary>
+    public enum SocialViewAction
+    {
+        Loaded,
+        Visible,
+        Completed,
+        FailureNimbleSubmitData
+    }
+}

@@ -1,0 +1,23 @@
+using EngineLib;
+using System;
+using LanroNix.Constraints.Validators;
+using LanroNix.FileSystem;
+using BravoNor.Data.ValidationAndParsing;
+using ValidationAndParsing;
+using LanroNix;
+using BravoNor.Constraints;
+
+namespace ValidationAndParsing
+{
+    /// <summary>
+    /// Loads the content catalog asynchronously.
+    /// </summary>
+    public interface CatalogService
+    {
+        /// <summary>
+        /// The bool reports success; the catalog should not be used when it is false.
+        /// </summary>
+        void
+            GetCatalog(Action<bool, Catalog> onCompletion);
+    } 
+}

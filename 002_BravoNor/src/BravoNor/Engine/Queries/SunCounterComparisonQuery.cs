@@ -1,0 +1,15 @@
+namespace BravoNor.Engine.Queries;
+
+/// <summary>
+/// Flags for players whose sun value compares to a specific value.
+/// </summary>
+public sealed class SunCounterComparisonQuery : Query
+{
+    /// <summary>
+    /// Unlike the attack and health comparisons, this one compares a player's sun, not a unit's
+    /// stat.
+    /// </summary>
+    public StatComparisonOperator ComparisonOperator { get; set; }
+
+    public int SunCounterValue { get; set; }
+}

@@ -1,0 +1,11 @@
+namespace BravoNor.Engine {
+    /// <summary>
+    /// Verbose is -1 so it sorts below Debug; the rest count up from 0.
+    /// </summary>
+    public enum ChannelLoggerLevel {
+        Verbose = -1,
+        Debug = 0,
+        Warning,
+        Error
+    }
+}

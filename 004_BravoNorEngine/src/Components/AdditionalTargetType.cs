@@ -1,0 +1,11 @@
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// None is the first value and therefore the default.
+    /// </summary>
+    public enum AdditionalTargetType
+    {
+        None
+        , Query
+    }
+}

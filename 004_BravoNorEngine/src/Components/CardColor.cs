@@ -1,0 +1,23 @@
+using System;
+
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// Each colour is its own bit, so colours can be combined; there is no zero value, so an empty
+    /// set has no name.
+    /// </summary>
+    [Flags]
+    public enum CardColor
+    {
+        Kabloom = 1 << 0,
+        MegaGro = 1 << 1,
+        Guardian = 1 << 2,
+        Smarty = 1 << 3,
+        Solar = 1 << 4,
+        Brainy = 1 << 5,
+        Hearty = 1 << 6,
+        Sneaky = 1 << 7,
+        Hungry = 1 << 8,
+        Madcap = 1 << 9
+    }
+}

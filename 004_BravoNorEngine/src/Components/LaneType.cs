@@ -1,0 +1,13 @@
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// None comes last, so the default value is Highground.
+    /// </summary>
+    public enum LaneType
+    {
+        Highground,
+        Grass,
+        Water,
+        None
+    }
+}

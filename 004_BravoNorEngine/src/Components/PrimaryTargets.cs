@@ -1,0 +1,7 @@
+namespace BravoNor.Engine.Components
+{
+	/// <summary>
+	/// Targets subtype with no added state.
+	/// </summary>
+	public class PrimaryTargets : Targets { }
+}

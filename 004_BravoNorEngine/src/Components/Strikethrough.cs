@@ -1,0 +1,7 @@
+namespace BravoNor.Engine.Components
+{
+	/// <summary>
+	/// Grantable ability with no extra state.
+	/// </summary>
+	public class Strikethrough : GrantableAbility { }
+}

@@ -1,0 +1,18 @@
+namespace BravoNor.Engine.Components
+{
+	public class SunCoins : Component,Poolable,DeepCopyable
+	{
+		public int Count;
+
+		public void HandleReturnToPool(InstanceManager instanceManager)
+		{
+			// The count resets to 0.
+			Count = 0;
+		}
+
+		public void DeepCopyFrom(object source, InstanceManager instanceManager)
+		{
+			Count = ((SunCoins)source).Count;
+		}
+	}
+}

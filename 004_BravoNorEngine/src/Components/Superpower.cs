@@ -1,0 +1,7 @@
+namespace BravoNor.Engine.Components
+{
+	/// <summary>
+	/// Marker with no state.
+	/// </summary>
+	public class Superpower : MarkerComponent {}
+}

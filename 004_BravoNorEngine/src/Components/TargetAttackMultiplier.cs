@@ -1,0 +1,7 @@
+namespace BravoNor.Engine.Components
+{
+	/// <summary>
+	/// Multiplier with no added state.
+	/// </summary>
+	public class TargetAttackMultiplier : Multiplier { }
+}

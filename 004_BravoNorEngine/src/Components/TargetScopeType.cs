@@ -1,0 +1,11 @@
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// All is the first value and therefore the default.
+    /// </summary>
+    public enum TargetScopeType
+    {
+        All,
+        Sorted
+    }
+}

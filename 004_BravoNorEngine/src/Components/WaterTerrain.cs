@@ -1,0 +1,7 @@
+namespace BravoNor.Engine.Components
+{
+	/// <summary>
+	/// Terrain marker.
+	/// </summary>
+	public class WaterTerrain : MarkerComponent, Terrain {}
+}

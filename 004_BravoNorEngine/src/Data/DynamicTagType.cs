@@ -1,0 +1,17 @@
+namespace BravoNor.Engine.Data
+{
+    // NEVER RE-ORDER OR RENAME THESE VALUES
+    public enum DynamicTagType
+    {
+        /// <summary>
+        /// Values are persisted by number, so each number must keep its meaning.
+        /// </summary>
+        HeroGamesPlayed = 0,
+        FeatureUnlockProgress = 1,
+        FeatureUnlockCompletion = 2,
+        PveProgressWins = 3,
+        PveProgressLosses = 4,
+        LinearQuestCompletions = 5,
+        TotalHeroUsages = 6
+    }
+}

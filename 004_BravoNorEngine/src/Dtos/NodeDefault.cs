@@ -1,0 +1,10 @@
+namespace BravoNor.Engine.Dtos
+{
+	/// <summary>
+	/// Node id used when no other is given.
+	/// </summary>
+	public class NodeDefault
+	{
+		public const string DefaultNodeId = "PVP_Node";
+	}
+}

@@ -1,0 +1,15 @@
+using BravoNor.Engine.Components;
+using BravoNor.Engine.Components.Data;
+using BravoNor.Engine.Records;
+
+namespace BravoNor.Engine.Effects
+{
+    /*  Indicates to the client that all combat phase start prereq events have happened; this means all buff effects
+     *  that target the lanes and players have resolved, all dispel and skip attack phase effects have also happened.
+     *
+     *  \ingroup effects
+     */
+    public class CombatPhasePreStartEffect : NonBlockingEffect
+    {
+    }
+}

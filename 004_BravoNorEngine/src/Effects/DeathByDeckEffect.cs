@@ -1,0 +1,13 @@
+using BravoNor.Engine.Components;
+using BravoNor.Engine.Queries;
+using BravoNor.Engine.Records;
+
+namespace BravoNor.Engine.Effects
+{
+    /**
+     *  \ingroup effects
+     */
+    public class DeathByDeckEffect : NonBlockingEffect
+    {
+    }
+}

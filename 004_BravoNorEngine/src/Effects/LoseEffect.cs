@@ -1,0 +1,12 @@
+using BravoNor.Engine.Queries;
+using BravoNor.Engine.Records;
+
+namespace BravoNor.Engine.Effects
+{
+    /**
+     *  \ingroup effects
+     */
+    public class LoseEffect : UnresolvableBlockingEffect
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace BravoNor.Engine.Effects
+{
+    /// <summary>
+    /// Turns an effect into a record.
+    /// </summary>
+    public interface MessageEffect
+    {
+        Record ToRecord(InstanceManager instances);
+    }
+}

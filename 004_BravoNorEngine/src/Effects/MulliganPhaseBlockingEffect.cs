@@ -1,0 +1,13 @@
+using BravoNor.Engine.Components;
+using BravoNor.Engine.Components.Data;
+using BravoNor.Engine.Records;
+
+namespace BravoNor.Engine.Effects
+{
+    /**
+     *  \ingroup effects
+     */
+    public class MulliganPhaseBlockingEffect : BlockingEffect
+    {
+    }
+}

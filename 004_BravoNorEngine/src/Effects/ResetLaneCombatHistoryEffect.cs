@@ -1,0 +1,12 @@
+using BravoNor.Engine.Components.Data;
+using BravoNor.Engine.Records;
+
+namespace BravoNor.Engine.Effects
+{
+    /**
+     *  \ingroup effects
+     */
+    public class ResetLaneCombatHistoryEffect : NonBlockingEffect
+    {
+    }
+}

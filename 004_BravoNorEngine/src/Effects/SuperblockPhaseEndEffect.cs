@@ -1,0 +1,13 @@
+using BravoNor.Engine.Components.Data;
+using BravoNor.Engine.Queries;
+using BravoNor.Engine.Records;
+
+namespace BravoNor.Engine.Effects
+{
+    /**
+     *  \ingroup effects
+     */
+    public class SuperblockPhaseEndEffect : NonBlockingEffect
+    {
+    }
+}

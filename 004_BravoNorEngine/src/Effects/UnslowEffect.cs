@@ -1,0 +1,6 @@
+namespace BravoNor.Engine.Effects
+{
+    public class UnslowEffect : NonBlockingEffect
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace BravoNor.Engine.Records
+{
+    /// <summary>
+    /// Marker record for the start of the game.
+    /// </summary>
+    public class StartGameRecord : Record
+    {
+        public StartGameRecord()
+        {
+            RecordType = RecordType.StartGame;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace BravoNor.Engine.Records
+{
+    public class TriggeredAbilityStartRecord : Record
+    {
+        public TriggeredAbilityStartRecord()
+        {
+            RecordType = RecordType.TriggeredAbilityStart;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BravoNor.Multiplayer.Config
+{
+	public interface AssetBundleInfoProvider
+	{
+		string GetLoadedVersion();
+
+		string GetServerContentVersion();
+	}
+}

@@ -1,0 +1,20 @@
+namespace BravoNor.Multiplayer.Config
+{
+	public enum BuildEnvironment
+	{
+		Dev = 0,
+		Test = 1,
+		Stage = 2,
+		Prod = 3,
+		LoadTest = 4,
+	}
+
+	public interface BuildInfoProvider
+	{
+		string GetBuildVersion();
+
+		bool IsLiveEnvironment();
+
+		BuildEnvironment GetBuildEnvironment();
+	}
+}

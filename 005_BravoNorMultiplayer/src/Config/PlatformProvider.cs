@@ -1,0 +1,7 @@
+namespace BravoNor.Multiplayer.Config
+{
+	public interface PlatformProvider
+	{
+		string GetCurrentPlatformString();
+	}
+}

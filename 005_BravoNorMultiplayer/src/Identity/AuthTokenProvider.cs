@@ -1,0 +1,7 @@
+namespace BravoNor.Multiplayer.Identity
+{
+	public interface AuthTokenProvider
+	{
+		string GetCurrentAuthToken();
+	}
+}

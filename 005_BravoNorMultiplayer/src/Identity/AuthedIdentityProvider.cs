@@ -1,0 +1,8 @@
+namespace BravoNor.Multiplayer.Identity
+{
+	public interface AuthedIdentityProvider
+	{
+		string GetIdentity();
+		bool HasIdentity();
+	}
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Multiplayer.Networking
+{
+	public interface Cancelable
+	{
+		void Cancel();
+		bool IsRetrying { get; }
+	}
+}

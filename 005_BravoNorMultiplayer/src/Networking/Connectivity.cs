@@ -1,0 +1,9 @@
+namespace BravoNor.Multiplayer.Networking
+{
+    public enum Connectivity
+    {
+        Connected,
+        NotConnected,
+        Inactive
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace BravoNor.Multiplayer.Networking
+{
+	public interface DateTimeFactory
+	{
+		DateTime UtcNow();
+	}
+}

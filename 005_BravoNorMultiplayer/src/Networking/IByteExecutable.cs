@@ -1,0 +1,12 @@
+using BravoNor.Engine.Data;
+using BravoNor.Engine.Data.Mappers;
+using BravoNor.Engine.Dtos;
+using BravoNor.Engine.Utilities;
+
+namespace BravoNor.Multiplayer.Networking
+{
+	public interface IByteExecutable
+	{
+		void Execute(byte[] bytes);
+	}
+}

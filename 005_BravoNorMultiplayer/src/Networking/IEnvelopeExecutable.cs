@@ -1,0 +1,9 @@
+using BravoNor.Engine.Utilities;
+
+namespace BravoNor.Multiplayer.Networking
+{
+	public interface IEnvelopeExecutable : IExecutable
+	{
+		byte[] Data { set; }
+	}
+}

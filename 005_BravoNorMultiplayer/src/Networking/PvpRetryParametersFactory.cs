@@ -1,0 +1,9 @@
+namespace BravoNor.Multiplayer.Networking
+{
+	public interface PvpRetryParametersFactory
+	{
+		RetryParameters GetPlayPollingRetryParameters();
+
+		RetryParameters GetPlaySendingRetryParameters();
+	}
+}

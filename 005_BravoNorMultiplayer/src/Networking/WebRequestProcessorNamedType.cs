@@ -1,0 +1,7 @@
+namespace BravoNor.Multiplayer.Networking
+{
+	public enum WebRequestProcessorNamedType
+	{
+		AuthChecked
+	}
+}

@@ -4,7 +4,7 @@ using System.Text;
 using IxlaRia;
 using Carrot;
 using FullSerializer;
-using Strange.Extensions.Signal.Impl;
+using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
 

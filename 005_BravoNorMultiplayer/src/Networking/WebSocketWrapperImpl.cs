@@ -1,7 +1,7 @@
 using System;
 using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
-using StrangeIoC.scripts.strange.extensions.injector.api;
+using strange.extensions.injector.api;
 using WebSocketSharp;
 using MessageEventArgs = WebSocketSharp.MessageEventArgs;
 using CloseEventArgs = WebSocketSharp.CloseEventArgs;

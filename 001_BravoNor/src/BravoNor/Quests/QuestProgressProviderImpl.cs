@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using BravoNor.Engine.Data;
-using Strange.Extensions.Context.Impl;
+using strange.extensions.context.impl;
 using System;
 using BravoNor.Engine;
 

@@ -1,4 +1,3 @@
-using Nimble.NimbleAPI.Prefab.Controllers;
 using strange.extensions.signal.impl;
 using TMPro;
 using UnityEngine;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Carrot;
 using UnityEngine;
-using PowerEnums;
-using LitJson;
 using StringFormatter = BravoNor.Common.StringFormatter;
 using Session = NimbleCommands.Session;
 namespace IxlaRia

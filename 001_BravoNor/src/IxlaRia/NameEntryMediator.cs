@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using HutongGames.PlayMaker;
 using ProtoBuf.Meta;
 using strange.extensions.mediation.impl;
 

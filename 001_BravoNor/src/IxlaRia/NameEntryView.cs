@@ -1,7 +1,6 @@
 using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
-using KingdomClient;
 
 namespace IxlaRia
 {

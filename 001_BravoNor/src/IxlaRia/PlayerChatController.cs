@@ -1,6 +1,4 @@
 using Chat.Signals.Discovery;
-using JsonFx.Json;
-using Ninja.Managers;
 using UnityEngine.UI;
 using UnityEngine;
 using System;

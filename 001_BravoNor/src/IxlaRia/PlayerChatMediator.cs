@@ -1,6 +1,3 @@
-using Selvivik.Cards;
-using Selvivik.Cards.GameplayHelpers;
-using Selvivik.Cards.Multiplayer;
 using BravoNor.Application;
 using BravoNor.Config;
 using BravoNor.Core;

@@ -1,6 +1,3 @@
-using Selvivik.Cards;
-using Selvivik.Cards.GameplayHelpers;
-using Selvivik.Cards.Multiplayer;
 using BravoNor.Core;
 using BravoNor.UI.Models.Animations;
 using UnityEngine;

@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
-using Nimble.NimbleAPI;
-using Nimble.NimbleAPI.Challenge.status;
-using Nimble.NimbleAPI.Multiplayer.Account.storage;
-using Nimble.NimbleAPI.ValueAdd;
 using Carrot;
-using Nimble.NimbleAPI.Challenge;
 
 namespace IxlaRia
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
-using KingdomClient;
 
 namespace IxlaRia
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using strange.extensions.signal.impl;
-using KingdomClient;
 
 namespace IxlaRia
 {

@@ -1,4 +1,3 @@
-using Ninja.Managers;
 
 namespace IxlaRia
 {

@@ -1,6 +1,5 @@
 using IxlaRia;
 using NimbleCommands;
-using NimbleMessage;
 using strange.extensions.command.api;
 using strange.extensions.signal.impl;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using EngineLib;
 using System;
 using LanroNix.Constraints.Validators;
 using LanroNix.FileSystem;

@@ -1,4 +1,3 @@
-using EngineLib;
 using LanroNix.Constraints.Validators;
 using LanroNix.FileSystem;
 using BravoNor.Data.ValidationAndParsing;

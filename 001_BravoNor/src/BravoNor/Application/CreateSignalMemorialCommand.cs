@@ -1,9 +1,7 @@
 #region Using Statements
 
 using System;
-using Codeplex.Data;
 using BravoNor.Application;
-using selvivik;
 
 #endregion // Using Statements
 

@@ -1,7 +1,6 @@
 #region Using Statements
 using BravoNor.Common;
 using BravoNor.ContentDelivery;
-using selvivik;
 #endregion // Using Statements
 
 namespace BravoNor.Application

@@ -1,6 +1,5 @@
 #region Using Statements
 
-using Codeplex.Data;
 using BravoNor.Application;
 using BravoNor.AssetBundles;
 using BravoNor.Common;
@@ -9,7 +8,6 @@ using BravoNor.Engine;
 using BravoNor.UI;
 using BravoNor.Utilities;
 using UnityEngine;
-using selvivik;
 using strange.extensions.implicitBind.api;
 
 #endregion // Using Statements

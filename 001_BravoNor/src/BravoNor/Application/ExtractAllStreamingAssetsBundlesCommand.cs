@@ -1,7 +1,5 @@
 #region Using Statements
 
-using Codeplex.Data;
-using selvivik;
 using BravoNor.AssetBundles;
 using BravoNor.Common;
 using BravoNor.Common.AssetBundles;

@@ -1,6 +1,5 @@
 #region Using Statements
 
-using Codeplex.Data;
 using FullSerializer;
 using BravoNor.Application;
 using BravoNor.AssetBundles;
@@ -12,7 +11,6 @@ using BravoNor.Hub;
 using BravoNor.UI;
 using BravoNor.Utilities;
 using UnityEngine;
-using selvivik;
 
 #endregion // Using Statements
 

@@ -1,7 +1,5 @@
 #region Using Statements
 
-using Codeplex.Data;
-using selvivik;
 using BravoNor.ContentDelivery;
 
 #endregion // Using Statements

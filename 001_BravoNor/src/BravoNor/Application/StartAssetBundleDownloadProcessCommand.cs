@@ -1,9 +1,7 @@
 #region Using Statements
 
-using Codeplex.Data;
 using BravoNor.Application;
 using BravoNor.ContentDelivery;
-using selvivik;
 
 #endregion // Using Statements
 

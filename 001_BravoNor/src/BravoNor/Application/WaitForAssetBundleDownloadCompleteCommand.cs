@@ -1,7 +1,5 @@
 #region Using Statements
 
-using Codeplex.Data;
-using selvivik;
 
 #endregion // Using Statements
 

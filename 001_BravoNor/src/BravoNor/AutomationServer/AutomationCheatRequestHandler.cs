@@ -21,7 +21,6 @@ using strange.extensions.injector.api;
 using strange.framework.api;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using BitSmasher.AssetBundles;
 using System.Linq;
 using BravoNor.Multiplayer.Config;
 

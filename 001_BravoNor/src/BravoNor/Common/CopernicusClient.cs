@@ -1,4 +1,4 @@
-using Lanronix.Copernicus;
+using LanroNix.Copernicus;
 using System.Collections;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using BravoNor.Application;
-using selvivik;
 using BravoNor.Common;
 using BravoNor.Game;
 using BravoNor.Tutorial;

@@ -6,7 +6,7 @@ using BravoNor.Multiplayer.Config;
 
 using LanroNix.Utilities;
 
-using Lanronix.Copernicus;
+using LanroNix.Copernicus;
 
 namespace BravoNor.Common
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Lanronix.Copernicus;
+using LanroNix.Copernicus;
 
 using LanroNix.Utilities;
 

@@ -1,4 +1,4 @@
-using Lanronix.Copernicus.Unity;
+using LanroNix.Copernicus.Unity;
 using BravoNor.Application;
 
 namespace BravoNor.Common

@@ -1,5 +1,5 @@
 using LanroNix.Utilities;
-using Lanronix.Copernicus;
+using LanroNix.Copernicus;
 using BravoNor.Application;
 using BravoNor.Cheats;
 

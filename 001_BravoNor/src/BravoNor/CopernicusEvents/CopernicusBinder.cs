@@ -1,4 +1,4 @@
-using Lanronix.Copernicus;
+using LanroNix.Copernicus;
 using LanroNix.Utilities;
 using BravoNor.Application;
 using BravoNor.Application.Signals;

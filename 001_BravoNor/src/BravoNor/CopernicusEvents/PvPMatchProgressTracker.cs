@@ -4,7 +4,7 @@ namespace BravoNor.CopernicusEvents
     using System.Collections;
     using Common;
     using PVP;
-    using Lanronix.Copernicus;
+    using LanroNix.Copernicus;
     using Multiplayer.Networking;
 
     /// <summary>

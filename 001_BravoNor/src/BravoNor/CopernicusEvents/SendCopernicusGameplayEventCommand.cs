@@ -1,5 +1,5 @@
 using System.Collections;
-using Lanronix.Copernicus;
+using LanroNix.Copernicus;
 using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.PVP;

@@ -2,7 +2,6 @@ namespace BravoNor.DeckEditor
 {
 	using Common;
 	using Engine.Data;
-	using EngineLib.Inventory;
 	using Inventory;
 	using strange.extensions.injector;
 	using CopernicusEvents;

@@ -1,7 +1,6 @@
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
-using simpleJSON;
 using System;
 using System.Collections.Generic;
 using System.Linq;

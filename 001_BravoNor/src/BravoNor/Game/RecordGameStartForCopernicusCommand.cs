@@ -5,7 +5,7 @@ using System.Collections;
 using BravoNor.PVP;
 using BravoNor.Multiplayer.Config;
 using BravoNor.Common;
-using Lanronix.Copernicus;
+using LanroNix.Copernicus;
 
 namespace BravoNor.Game
 {

@@ -3,7 +3,7 @@ using BravoNor.Engine;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Game;
 using BravoNor.CopernicusEvents;
-using Lanronix.Copernicus;
+using LanroNix.Copernicus;
 using strange.extensions.command.impl;
 using BravoNor.PVP;
 using BravoNor.LocalDataStore;

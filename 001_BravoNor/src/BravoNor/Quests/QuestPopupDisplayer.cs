@@ -17,7 +17,6 @@ using UnityEngine.UI;
 using BravoNor.CardTexts;
 using BravoNor.UI.CollectionCard;
 using BravoNor.ClassUnlock;
-using EngineLib;
 using BravoNor.Hero;
 using BravoNor.Data.Music;
 

@@ -1,5 +1,4 @@
 using IxlaRia;
-using CardsCoreLib.Editor.Attribute;
 using System;
 
 namespace BravoNor.Social

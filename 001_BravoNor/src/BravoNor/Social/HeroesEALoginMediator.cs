@@ -1,7 +1,6 @@
 namespace BravoNor.Social
 {
 	using IxlaRia;
-	using CardsCoreLib.Editor.Attribute;
 	using strange.extensions.mediation.impl;
 	using UnityEngine.Events;
 

@@ -6,7 +6,6 @@ namespace BravoNor.Social
 	using BravoNor.RankProfile;
 	using UnityEngine;
 	using UnityEngine.UI;
-	using UnityEngine.UI.Extensions;
 	using TMPro;
 	using strange.extensions.mediation.impl;
 

@@ -2,7 +2,6 @@ namespace BravoNor.Social
 {
 
 	using IxlaRia;
-	using CardsCoreLib.Editor.Attribute;
 	using BravoNor.RankProfile;
 	using strange.extensions.mediation.impl;
 

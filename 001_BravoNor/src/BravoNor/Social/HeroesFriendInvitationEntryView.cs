@@ -3,7 +3,6 @@ namespace BravoNor.Social
 	using BravoNor.PVP;
 	using UnityEngine;
 	using UnityEngine.UI;
-	using UnityEngine.UI.Extensions;
 	using strange.extensions.mediation.impl;
 
 	public class HeroesFriendInvitationEntryView : View

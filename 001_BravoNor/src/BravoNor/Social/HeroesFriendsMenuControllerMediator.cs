@@ -1,7 +1,6 @@
 namespace BravoNor.Social
 {
 
-	using CardsCoreLib.Editor.Attribute;
 	using BravoNor.PVP;
 	using BravoNor.RankProfile;
 	using strange.extensions.mediation.impl;

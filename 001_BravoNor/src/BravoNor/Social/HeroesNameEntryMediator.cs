@@ -1,6 +1,5 @@
 namespace BravoNor.Social
 {
-	using CardsCoreLib.Editor.Attribute;
 	using BravoNor.Game;
 	using strange.extensions.mediation.impl;
 

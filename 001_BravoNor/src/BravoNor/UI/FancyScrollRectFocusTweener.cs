@@ -1,4 +1,3 @@
-using LeanTweenExt;
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -3,7 +3,7 @@ using BravoNor.Common;
 using BravoNor.Cheats;
 using System;
 using BravoNor.Game;
-using Lanronix.Copernicus;
+using LanroNix.Copernicus;
 
 namespace BravoNor.Utilities
 {

@@ -36,5 +36,9 @@ namespace BravoNor.Engine
         , WrongBlockingEffect
         , InvalidPlayType
         , DuplicatePlay
+        , InvalidPlay
+        , GenericServerError
+        , GenerationServiceFailure
+        , BrokenCoreInvariant
     }
 }

@@ -1,9 +1,11 @@
-namespace BravoNor.Engine.Queries;
+namespace BravoNor.Engine.Queries
+{
 
 public sealed class CustomTagQuery : Query
 {
     /// <summary>
     /// Nullable with no default; matching behaviour for a null tag is not set here.
     /// </summary>
-    public string? Tag { get; set; }
+    public string Tag { get; set; }
+}
 }

@@ -1,4 +1,5 @@
-namespace BravoNor.Engine.Queries;
+namespace BravoNor.Engine.Queries
+{
 
 public sealed class InAdjacentLaneQuery : Query
 {
@@ -15,4 +16,5 @@ public sealed class InAdjacentLaneQuery : Query
     }
 
     public Direction Side { get; set; }
+}
 }

@@ -1,8 +1,10 @@
-namespace BravoNor.Engine.Queries;
+namespace BravoNor.Engine.Queries
+{
 
 /// <summary>
 /// Marker query with no settings; "front" is resolved by whatever evaluates it.
 /// </summary>
 public sealed class InFrontSameLaneQuery : Query
 {
+}
 }

@@ -1,8 +1,10 @@
-namespace BravoNor.Engine.Queries;
+namespace BravoNor.Engine.Queries
+{
 
 /// <summary>
 /// Marks cards in lanes with no adverse factions.
 /// </summary>
 public sealed class InUnopposedLaneQuery : Query
 {
+}
 }

@@ -1,4 +1,5 @@
-namespace BravoNor.Engine.Queries;
+namespace BravoNor.Engine.Queries
+{
 
 /// <summary>
 /// Specific case scenario where "effects" target a specific entity in a lane, but
@@ -7,4 +8,5 @@ namespace BravoNor.Engine.Queries;
 /// </summary>
 public sealed class SameLaneAsTargetQuery : Query
 {
+}
 }

@@ -1,4 +1,5 @@
-namespace BravoNor.Engine.Queries;
+namespace BravoNor.Engine.Queries
+{
 
 /// <summary>
 /// Stored as an int ordinal, so reordering CardSubtype members changes what saved queries mean.
@@ -9,4 +10,5 @@ public sealed class SubtypeQuery : Query
     /// Ordinal value of the <see cref="CardSubtype"/> enum. Used for fast ser/de.
     /// </summary>
     public int Subtype { get; set; }
+}
 }

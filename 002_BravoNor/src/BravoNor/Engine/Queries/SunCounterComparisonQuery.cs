@@ -1,4 +1,5 @@
-namespace BravoNor.Engine.Queries;
+namespace BravoNor.Engine.Queries
+{
 
 /// <summary>
 /// Flags for players whose sun value compares to a specific value.
@@ -12,4 +13,5 @@ public sealed class SunCounterComparisonQuery : Query
     public StatComparisonOperator ComparisonOperator { get; set; }
 
     public int SunCounterValue { get; set; }
+}
 }

@@ -1,0 +1,9 @@
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// Marks the side a card or player belongs to.
+    /// </summary>
+    public interface Faction : Component
+    {
+    }
+}

@@ -4,7 +4,7 @@ using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Utilities;
 
-namespace BravoNor.Core
+namespace BravoNor.Core.Utilities
 {
     /// <summary>
     /// One catalogue entry parsed from a card's JSON object; the constants are the JSON keys.

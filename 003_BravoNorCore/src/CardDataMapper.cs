@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BravoNor.Core
+namespace BravoNor.Core.Utilities
 {
     /// <summary>
     /// Catalogue from card guid to CardData; setting an existing guid replaces the entry.

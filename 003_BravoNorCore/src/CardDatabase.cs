@@ -6,7 +6,7 @@ using BravoNor.Engine;
 using strange.extensions.injector.api;
 using strange.extensions.injector.impl;
 
-namespace BravoNor.Core
+namespace BravoNor.Core.Utilities
 {
     /// <summary>
     /// Holds one backing entity per card in its own model and stamps copies of them into other

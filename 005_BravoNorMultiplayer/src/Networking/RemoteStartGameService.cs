@@ -14,7 +14,7 @@ namespace BravoNor.Multiplayer.Networking
 	/// </summary>
 	public class RemoteStartGameService : BaseService, StartGameService
 	{
-		[Inject(PvpContextKey.LocallyProduced)]
+		[Inject(PvpContextKey.LocalService)]
 		public StartGameService LocalStartGameService { private get; set; }
 
 		[Inject]

@@ -59,7 +59,7 @@ namespace ValidationAndParsing {
                 return new BravoNor.Engine.Data.BoosterPackContents(){
                     Id = heroIds[r - numCards],
                     IsHero =  true,
-                    Type = BravoNor.Engine.Data.InventoryType.Heroes,
+                    Type = BravoNor.Engine.Data.InventoryType.HERO,
                     Quantity = 1
                 };
             }
@@ -67,7 +67,7 @@ namespace ValidationAndParsing {
                 return new BravoNor.Engine.Data.BoosterPackContents(){
                     Id = cardIds[r],
                     IsHero = false,
-                    Type = BravoNor.Engine.Data.InventoryType.Inventory,
+                    Type = BravoNor.Engine.Data.InventoryType.CARD,
                     Quantity = 1
                 };
             }

@@ -1,0 +1,23 @@
+using BravoNor.Application;
+using strange.extensions.injector.api;
+
+namespace BravoNor.AgeGate
+{
+	/// <summary>
+	/// Binds the age validation service that the boot chain starts and refreshes.
+	/// </summary>
+	public class AgeGateBinder : MvcsContextBinder
+	{
+		public AgeGateBinder() { }
+
+		public static AgeGateBinder GetInstance()
+		{
+			return new AgeGateBinder();
+		}
+
+		public override void BindInjections(IInjectionBinder injectionBinder)
+		{
+			injectionBinder.Bind<AgeValidationService>().To<LocalDataAgeValidationService>().ToSingleton().CrossContext();
+		}
+	}
+}

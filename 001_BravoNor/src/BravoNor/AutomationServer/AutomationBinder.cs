@@ -1,0 +1,35 @@
+using BravoNor.Application;
+using BravoNor.Utilities;
+using strange.extensions.injector.api;
+using strange.extensions.mediation.api;
+
+namespace BravoNor.AutomationServer
+{
+	/// <summary>
+	/// Binds the automation time recorder with its data, the automation server controller and the
+	/// timing step views.
+	/// </summary>
+	public class AutomationBinder : MvcsContextBinder
+	{
+		public AutomationBinder() { }
+
+		public static AutomationBinder GetInstance()
+		{
+			return new AutomationBinder();
+		}
+
+		public override void BindInjections(IInjectionBinder injectionBinder)
+		{
+			// The recorder already holds AppStart, recorded before the context existed.
+			DefaultAutomationTimeRecorder timeRecorder = DefaultAutomationTimeRecorder.GetInstance();
+			injectionBinder.Bind<AutomationTimeRecorder>().ToValue(timeRecorder).CrossContext();
+			injectionBinder.Bind<AutomationServerData>().ToValue(timeRecorder.Data).CrossContext();
+			injectionBinder.Bind<AutomationServerControllerInterface>().To<DummyAutomationServerController>().ToSingleton().CrossContext();
+		}
+
+		public override void BindMediators(IMediationBinder mediationBinder)
+		{
+			mediationBinder.Bind<TimingStepView>().To<TimingStepViewMediator>();
+		}
+	}
+}

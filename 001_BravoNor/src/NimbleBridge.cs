@@ -312,19 +312,17 @@ public enum NimbleBridge_NotificationType
 #endif
 
 #if UNITY_EDITOR || UNITY_ANDROID
-public interface NimbleNexus
+namespace BravoNor.Identity
 {
-    NimbleBridge_Error Initialize(String anonymousSecretKey, NimbleBridge_NexusService.PersonaConflictCallback callback);
-    void RequestPersona(NimbleBridge_NexusService.PersonaCallback callback);
+// The rest of the interface, the members it shares with this part among them, is in
+// BravoNor/Identity/NimbleNexus.cs.
+public partial interface NimbleNexus
+{
     void RequestPersonaForFriends(String authenticatorType, HashSet<String> friendIds, NimbleBridge_NexusService.PersonasCallback callback);
-    NimbleBridge_NexusPersona GetPersona();
-    String GetAccessToken();
-    NimbleBridge_NexusService.StatusUpdateListener AddStatusUpdateListener(NimbleBridge_NexusService.StatusUpdateCallback callback);
-    HashSet<String> GetLoggedInAuthenticators();
     void RequestPersonaForPersonaIds(HashSet<String> personaIds, NimbleBridge_NexusService.PersonasCallback callback);
-    void RemoveStatusUpdateListener(NimbleBridge_NexusService.StatusUpdateListener listener);
     bool IsReady { get; }
     NimbleBridge_NexusService.StatusInfo.Status State { get; set; }
+}
 }
 #endif
 

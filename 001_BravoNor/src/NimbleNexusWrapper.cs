@@ -4,7 +4,7 @@ using IxlaRia;
 /// <summary>
 /// A pass-through to the platform identity component, which is fetched once in the constructor.
 /// </summary>
-public class NimbleNexusWrapper : NimbleNexus
+public class NimbleNexusWrapper : BravoNor.Identity.NimbleNexus
 {
 	public void RequestPersonaForPersonaIds(HashSet<string> personaIds, NimbleBridge_NexusService.PersonasCallback callback)
 	{
@@ -66,10 +66,20 @@ public class NimbleNexusWrapper : NimbleNexus
 	}
 
 	//Search personas by display name
-	public void GetPersonaByDisplayName(string displayName, NimbleBridge_NexusService.PersonaListCallback callback)
+	public void GetPersonaForDisplayName(string displayName, NimbleBridge_NexusService.PersonaListCallback callback)
 	{
 		// Looks up players by display name; the result list reaches the callback.
 		WrappedNexusService.RequestPersonaForDisplayName(displayName, callback);
+	}
+
+	public NimbleBridge_NexusService.StatusInfo GetStatusInfo()
+	{
+		return WrappedNexusService.GetStatusInfo();
+	}
+
+	public bool IsError(NimbleBridge_Error error)
+	{
+		return error != null && !error.IsNull();
 	}
 
 	//Returns the player's access token - only valid when logged in.

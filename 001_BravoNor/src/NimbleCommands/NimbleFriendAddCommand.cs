@@ -33,7 +33,7 @@ namespace NimbleCommands
 			}
 			
 			// Looks the persona up by display name; the invitation then goes to its id.
-			IxlaRiaWrapper.NimbleNexus.GetPersonaByDisplayName(FriendDisplayName,
+			IxlaRiaWrapper.NimbleNexus.GetPersonaForDisplayName(FriendDisplayName,
 																GetPersonaByDisplayNameCallback);
 		}
 		

@@ -73,7 +73,7 @@ namespace BravoNor.AgeGate
 	    {
 		    // Skips the copy when the named date already exists, so the stored date is never
 		    // overwritten, and also when local data holds only the default date.
-		    if (UserService.GetDate(NamedDates.AgeGateComplete).HasValue || !LocalDataHasBirthDate())
+		    if (UserService.GetDate(NamedDates.Birth).HasValue || !LocalDataHasBirthDate())
 		    {
 			    return;
 		    }
@@ -86,7 +86,7 @@ namespace BravoNor.AgeGate
 	    /// </summary>
 	    private void SetBirthDate(DateTime birthDate)
 	    {
-		    UserService.SetDate(NamedDates.AgeGateComplete, birthDate);
+		    UserService.SetDate(NamedDates.Birth, birthDate);
 			UserService.Save();
 			SyncBirthDate();
 	    }
@@ -141,7 +141,7 @@ namespace BravoNor.AgeGate
 
 		public DateTime? GetBirthDate()
 		{
-			return UserService.GetDate(NamedDates.AgeGateComplete);
+			return UserService.GetDate(NamedDates.Birth);
 		}
 
 		public bool IsAgeCompliant()
@@ -231,7 +231,7 @@ namespace BravoNor.AgeGate
 
 		public bool HasEnteredAge()
 		{
-			return UserService.GetDate(NamedDates.AgeGateComplete).HasValue;
+			return UserService.GetDate(NamedDates.Birth).HasValue;
 		}
 	}
 }

@@ -1,6 +1,6 @@
 namespace BravoNor.Identity
 {
-    public interface NimbleNexus
+    public partial interface NimbleNexus
     {
         /// <summary>
         /// Returns an error value rather than throwing. Check it with IsError. The callback handles
@@ -24,9 +24,9 @@ namespace BravoNor.Identity
         /// <summary>
         /// Keep the returned holder. It is the only handle that RemoveStatusUpdateListener accepts.
         /// </summary>
-        StatusUpdateListenerHolder AddStatusUpdateListener (NimbleBridge_NexusService.StatusUpdateCallback callback);
+        NimbleBridge_NexusService.StatusUpdateListener AddStatusUpdateListener (NimbleBridge_NexusService.StatusUpdateCallback callback);
 
-        void RemoveStatusUpdateListener (StatusUpdateListenerHolder listenerHolder);
+        void RemoveStatusUpdateListener (NimbleBridge_NexusService.StatusUpdateListener listenerHolder);
 
         string GetDisplayName();
 

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.Identity
+{
+	/// <summary>
+	/// Syncs the decks with the server.
+	/// </summary>
+	public class SyncDecksSignal : Signal<SyncRequest>
+	{
+	}
+}

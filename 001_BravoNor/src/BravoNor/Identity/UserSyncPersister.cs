@@ -1,0 +1,12 @@
+using BravoNor.Engine.Data;
+
+namespace BravoNor.Identity
+{
+	public class UserSyncPersister : AbstractIdentityBasedPersister<User>
+	{
+		protected override string GetFileName()
+		{
+			return "UserSyncInProgress";
+		}
+	}
+}

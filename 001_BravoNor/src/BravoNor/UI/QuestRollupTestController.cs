@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using BravoNor.Common;
 using BravoNor.Quests;
+using BravoNor.Quests.HeroQuest;
 using UnityEngine;
 
 namespace BravoNor.UI

@@ -1,12 +1,8 @@
 using BravoNor.Common;
-using BravoNor.GameScreens;
-using BravoNor.Gameplay;
-using BravoNor.MapScreen;
 using BravoNor.Progression;
-using BravoNor.Logging;
 using strange.extensions.signal.impl;
 using System.Collections.Generic;
-using Logger = BravoNor.Logging.Logger;
+using Logger = BravoNor.Application.Logger;
 
 namespace BravoNor.Utilities
 {

@@ -16,7 +16,7 @@ using System;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
 using BravoNor.Inventory;
-using LabelProvider = BravoNor.Engine.Data.LabelProvider;
+using LabelProvider = BravoNor.Utilities.LabelProvider;
 
 namespace BravoNor.Utilities
 {

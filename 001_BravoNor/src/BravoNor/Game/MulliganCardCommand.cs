@@ -41,7 +41,7 @@ namespace BravoNor.Game
         {
             var newPlay = new Play()
             {
-                Type = PlayType.MulliganCard,
+                Type = PlayType.Mulligan,
                 CardId = CardId,
                 PlayerId = GameModel.LocalPlayerId
             };

@@ -48,7 +48,7 @@ namespace BravoNor.Game {
             int playerId = GameModel.LocalPlayerId;
             int targetEntityId = EntityGestureData.TargetEntity;
             Play play = PlayBuilder.BuildFromParameters(sourceEntityId, playerId, targetEntityId);
-            play.Type = PlayType.PlaySuperblockCard;
+            play.Type = PlayType.PlaySuperBlock;
             return play;
         }
             

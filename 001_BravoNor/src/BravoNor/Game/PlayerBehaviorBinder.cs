@@ -7,7 +7,7 @@ using strange.framework.api;
 namespace BravoNor.Game {
     /// <summary>
     /// Binds the player behaviour for one faction in the injection binder. The binding is named
-    /// Mechanical for Science and Radical for every other faction.
+    /// Plants for the Plants faction and Zombies for every other faction.
     /// </summary>
     public class PlayerBehaviorBinder {
         private readonly IInjectionBinder Binder;
@@ -17,7 +17,7 @@ namespace BravoNor.Game {
         }
 
         public void SetPlayerBehavior( FactionType faction, PvpAIStrategy aiStrategyEnum, int playerId ) {
-            PlayerBehaviorKeys playerBehaviorKey = faction == FactionType.Science ? PlayerBehaviorKeys.Mechanical : PlayerBehaviorKeys.Radical;
+            PlayerBehaviorKeys playerBehaviorKey = faction == FactionType.Plants ? PlayerBehaviorKeys.Plants : PlayerBehaviorKeys.Zombies;
             IInjectionBinding injectionBinding = Binder.Bind<PlayerBehavior>().ToName(playerBehaviorKey);
             // Any strategy other than Disabled puts computer behaviour on this faction's binding.
             // Disabled binds local human input.

@@ -1,0 +1,189 @@
+using BravoNor.Core.AI;
+using BravoNor.Core.Systems;
+using BravoNor.Core.Systems.Utilities;
+using BravoNor.Core.Utilities;
+using BravoNor.Engine;
+using strange.extensions.injector.api;
+
+namespace BravoNor.Core.Application
+{
+	/// <summary>
+	/// What a game's rules take from outside the game: the card data and the card entities.
+	/// </summary>
+	public class ExternalBindings
+	{
+		public CardDataProvider CardDataProvider;
+		public CardDatabase CardDatabase;
+	}
+
+	/// <summary>
+	/// Settings of one game's rules; the seed starts the game's random numbers.
+	/// </summary>
+	public class SystemBindingConfig
+	{
+		public ulong RngSeed;
+	}
+
+	/// <summary>
+	/// Binds the rules engine of one game into an injector: its state (entities, effect queue,
+	/// history, random numbers), the helpers the systems use, and every effect system, each
+	/// registered with the effect router in the order it must see the effects.
+	/// </summary>
+	public static class GameBinder
+	{
+		public static void AddConfiguredBindings(IInjector injector, ExternalBindings externals, SystemBindingConfig config)
+		{
+			IInjectionBinder binder = injector.binder;
+			binder.Bind<IInjector>().ToValue(injector);
+			binder.Bind<CardDataProvider>().ToValue(externals.CardDataProvider);
+			binder.Bind<CardDatabase>().ToValue(externals.CardDatabase);
+			binder.Bind<MtRandom>().ToValue(new MtRandom(config.RngSeed));
+
+			BindGameState(binder);
+			BindHelpers(binder);
+			BindAi(binder);
+			BindSystems(binder);
+		}
+
+		/// <summary>
+		/// A node may turn the surprise phase off; the turn's phases are made without it then.
+		/// </summary>
+		public static void AddTurnStructure(IInjector injector, bool disableSurprisePhase)
+		{
+			injector.binder.GetInstance<TurnEffectsFactory>().SurprisePhaseEnabled = !disableSurprisePhase;
+		}
+
+		private static void BindGameState(IInjectionBinder binder)
+		{
+			binder.Bind<InstanceManager>().ToSingleton();
+			binder.Bind<EntityModel>().ToSingleton();
+			binder.Bind<EntityFinder>().ToSingleton();
+			binder.Bind<History>().ToSingleton();
+			binder.Bind<EffectCollection>().To<EffectQueue>().ToSingleton();
+			binder.Bind<EffectRouter>().ToSingleton();
+			binder.Bind<EffectCollectionProcessor>().ToSingleton();
+			binder.Bind<TriggeredEffectCollection>().ToSingleton();
+			binder.Bind<SuperBlockEffectCollection>().ToSingleton();
+			binder.Bind<GameFacade>().ToSingleton();
+			binder.Bind<GameStateDataFactory>().ToSingleton();
+		}
+
+		private static void BindHelpers(IInjectionBinder binder)
+		{
+			binder.Bind<PlayerFactory>().ToSingleton();
+			binder.Bind<PlayerBuilder>().To<PlayerBuilder>();
+			binder.Bind<PlayerInitializer>().ToSingleton();
+			binder.Bind<PlayerInitializationDataFactory>().ToSingleton();
+			binder.Bind<DeckInitializer>().ToSingleton();
+			binder.Bind<SuperpowerInitializer>().ToSingleton();
+			binder.Bind<BoardAbilityInitializer>().ToSingleton();
+			binder.Bind<ConcedeValidator>().ToSingleton();
+			binder.Bind<SelectRandomTargetService>().ToSingleton();
+
+			binder.Bind<AdditionalTargetValidator>().ToSingleton();
+			binder.Bind<EffectEntityValidator>().ToSingleton();
+			binder.Bind<EffectSourceValiator>().ToSingleton();
+			binder.Bind<EffectTargetValidator>().ToSingleton();
+			binder.Bind<EffectByTargetSorter>().ToSingleton();
+			binder.Bind<EffectEntityByIdSorter>().ToSingleton();
+			binder.Bind<LocationSorter>().ToSingleton();
+			binder.Bind<OrderedCardPoolUtils>().ToSingleton();
+
+			binder.Bind<AttackValueProvider>().ToSingleton();
+			binder.Bind<BlockRecorder>().ToSingleton();
+			binder.Bind<BuffRecalculator>().ToSingleton();
+			binder.Bind<CardFromSubsetFinder>().ToSingleton();
+			binder.Bind<ForcedSuperblockFinder>().ToSingleton();
+			binder.Bind<HeroBlockMeterModifier>().ToSingleton();
+			binder.Bind<LossProccessor>().ToSingleton();
+			binder.Bind<TargetableFighterChecker>().ToSingleton();
+			binder.Bind<FighterDamageEffectCreator>().ToSingleton();
+			binder.Bind<PooledCardRetriever>().ToSingleton();
+		}
+
+		private static void BindAi(IInjectionBinder binder)
+		{
+			binder.Bind<AiStrategyDecider>().To<ManuallyConfiguredAiStrategyDecider>().ToSingleton();
+			binder.Bind<HighestCostAiMainPhaseStrategy>().ToSingleton();
+			binder.Bind<EndTurnAiMainPhaseStrategy>().ToSingleton();
+			binder.Bind<SelectRandomTargetAiSelectTargetStrategy>().ToSingleton();
+			binder.Bind<KeepCardAiSuperblockPhasePhaseStrategy>().ToSingleton();
+			binder.Bind<PlayCardAiSuperblockPhaseStrategy>().ToSingleton();
+		}
+
+		/// <summary>
+		/// Systems that handle the same effect run in the order they are registered here.
+		/// </summary>
+		private static void BindSystems(IInjectionBinder binder)
+		{
+			EffectRouter router = binder.GetInstance<EffectRouter>();
+
+			// Checks and bookkeeping that see every effect first.
+			Register<EffectValidationSystem>(binder, router);
+			Register<EffectEntityTriggeredSystem>(binder, router);
+
+			// Game start: decks are shuffled, then the mulligan phase and the first turn queue.
+			Register<MoveCardToTopOfDeckSystem>(binder, router);
+			Register<ShuffleDecksAtStartOfGameSystem>(binder, router);
+			Register<ShuffleSuperpowerPoolsAtStartOfGameSystem>(binder, router);
+			Register<PrepopulateCardPoolSystem>(binder, router);
+			Register<ShuffleCardPoolSystem>(binder, router);
+			Register<MulliganPhaseSystem>(binder, router);
+			Register<StartMulliganTimerSystem>(binder, router);
+			Register<MulliganSystem>(binder, router);
+			Register<EndMulliganTimerSystem>(binder, router);
+			Register<RemoveExtraCardsInDeckSystem>(binder, router);
+			Register<ReturnCardToPlayersDeckSystem>(binder, router);
+
+			// Turns.
+			Register<TurnCountSystem>(binder, router);
+			Register<SunCountSystem>(binder, router);
+			Register<TurnSystem>(binder, router);
+			Register<StateCheckSystem>(binder, router);
+
+			// Drawing.
+			Register<DieOnDrawSystem>(binder, router);
+			Register<DrawCardFromSubsetSystem>(binder, router);
+			Register<HeraldSystem>(binder, router);
+
+			// Playing cards.
+			Register<NextFighterAbilityRemovalSystem>(binder, router);
+			Register<PlayOneTimeEffectSystem>(binder, router);
+			Register<PlayEnvironmentToLaneSystem>(binder, router);
+			Register<PlaySuperblockCardSystem>(binder, router);
+			Register<KeepSuperblockCardSystem>(binder, router);
+			Register<RevealPhaseSystem>(binder, router);
+			Register<RevealSystem>(binder, router);
+
+			// Combat and damage.
+			Register<ResetLaneCombatHistorySystem>(binder, router);
+			Register<ExtraAttackRecorderSystem>(binder, router);
+			Register<NoExtraAttackSystem>(binder, router);
+			Register<FrenzySystem>(binder, router);
+			Register<SlowSystem>(binder, router);
+			Register<SetStatSystem>(binder, router);
+			Register<DamageEffectRedirectorSystem>(binder, router);
+			Register<RedirectAbilityStartSystem>(binder, router);
+			Register<RedirectedDamageEffectSystem>(binder, router);
+			Register<HeroBlockingSystem>(binder, router);
+			Register<HeroWillDieSystem>(binder, router);
+			Register<ReturnToHandFromPlaySystem>(binder, router);
+			Register<MoveToDiscardPileSystem>(binder, router);
+
+			// End of the game.
+			Register<LoseByHealthSystem>(binder, router);
+			Register<LoseByDeckSystem>(binder, router);
+
+			// Triggered abilities answer an effect after the systems above have handled it, and
+			// the messages of an effect go out last.
+			Register<TriggeredEffectQueuingSystem>(binder, router);
+			Register<MessageSystem>(binder, router);
+		}
+
+		private static void Register<T>(IInjectionBinder binder, EffectRouter router) where T : EffectSystem
+		{
+			binder.Bind<T>().ToSingleton();
+			binder.GetInstance<T>().RegisterEffectHandlers(router);
+		}
+	}
+}

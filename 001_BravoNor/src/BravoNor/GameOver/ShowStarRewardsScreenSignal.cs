@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.GameOver
+{
+	public class ShowStarRewardsScreenSignal : Signal
+	{
+	}
+}

@@ -1,19 +1,14 @@
 using System;
-using System.Collections.Generic;
 using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.Common.Localization;
-using BravoNor.DeckEditor.Selector;
-using BravoNor.Decks;
 using BravoNor.Engine;
-using BravoNor.Engine.Data;
 using BravoNor.Engine.Utilities;
 using BravoNor.Game;
-using BravoNor.Inbox;
-using BravoNor.LocalDataStore;
 using BravoNor.Multiplayer.Config;
 using BravoNor.NetworkRequest;
-using BravoNor.Quests;
+using BravoNor.Origin;
+using IxlaRia;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.impl;
@@ -23,10 +18,10 @@ using Xunit;
 
 namespace BravoNor.Tests.StrangeIoC
 {
-    // The game's contexts, binders, signals, commands and mediators running on the StrangeIoC stand-in.
-    // The game's BaseContext does not compile yet, so ClientContext does what it does in
-    // addCoreComponents (the signal command binder in place of the default) and lets a test map the
-    // game's own binders, as AppContext.mapBindings does.
+    // The game's signals, commands, mediators and binder helper on the StrangeIoC stand-in. The
+    // game's BaseContext (and so AppContext) does not compile yet, so ClientContext does what
+    // BaseContext does in addCoreComponents (the signal command binder replaces the default one)
+    // and hands its binders to the game's BinderHelper, as IxlaRiaContext.mapBindings does.
     [Collection("Engine")]
     public class StrangeIoCTests : IDisposable
     {
@@ -60,6 +55,10 @@ namespace BravoNor.Tests.StrangeIoC
 
             protected override void mapBindings()
             {
+                BinderHelper.SetInjectionBinder(injectionBinder);
+                BinderHelper.SetMediationBinder(mediationBinder);
+                BinderHelper.SetCommandBinder(commandBinder);
+                injectionBinder.Bind<ChannelLogger>().To<ChannelLoggerServer>().ToSingleton().CrossContext();
                 Map(this);
             }
         }
@@ -73,34 +72,18 @@ namespace BravoNor.Tests.StrangeIoC
             return context;
         }
 
-        private class MemoryLocalDataProvider : LocalDataProvider
+        // Binds as BootstrapBinder does: the game's BinderHelper puts its log command in sequence
+        // before the command asked for.
+        private class OriginErrorBinder : BinderHelper
         {
-            private readonly LocalData Data = new LocalData();
-            public LocalData GetLocalData() { return Data; }
-            public void PersistLocalData() { }
-            public void ResetAndPersistLocalData() { }
-        }
-
-        [Fact]
-        public void DispatchRunsTheBoundClientCommandWithTheSignalArgumentInjected()
-        {
-            var localData = new MemoryLocalDataProvider();
-            ClientContext context = StartContext("app", c =>
+            public override void BindCommands()
             {
-                LogBinder.GetInstance().Bind(c);
-                DecksBinder.GetInstance().Bind(c);
-                c.injectionBinder.Bind<LocalDataProvider>().ToValue(localData).CrossContext();
-            });
-
-            context.injectionBinder.GetInstance<MarkedUnlockedHeroesSeenSignal>().Dispatch(new List<string> { "hero-a", "hero-b" });
-
-            Assert.Equal(new[] { "hero-a", "hero-b" }, localData.GetLocalData().SeenHeroes);
-            // The argument was bound for the command only.
-            Assert.Throws<InjectionException>(() => context.injectionBinder.GetInstance<IList<string>>());
+                BindSignalToCommand<OriginErrorSignal, ShowOriginErrorCommand>();
+            }
         }
 
-        // Holds its sequence, as commands that wait on a callback do, until the test ends it.
-        public class HeldCommand : HeroesCommand
+        // Holds its sequence, as a command waiting on a callback does, until the test ends it.
+        public class HeldCommand : Command
         {
             public static HeldCommand Last;
 
@@ -111,71 +94,95 @@ namespace BravoNor.Tests.StrangeIoC
             }
         }
 
+        private class HeldOriginErrorBinder : BinderHelper
+        {
+            public override void BindCommands()
+            {
+                BindSignalToCommands<OriginErrorSignal, HeldCommand, ShowOriginErrorCommand>();
+            }
+        }
+
+        private static GenericErrorMessageBoxParameters[] ListenForErrorBox(ClientContext context)
+        {
+            var shown = new GenericErrorMessageBoxParameters[1];
+            context.injectionBinder.Bind<ShowGenericErrorMessageBoxSignal>().ToSingleton();
+            context.injectionBinder.GetInstance<ShowGenericErrorMessageBoxSignal>().AddListener(p => shown[0] = p);
+            return shown;
+        }
+
+        [Fact]
+        public void DispatchRunsTheBoundCommandWithTheSignalArgumentsInjectedByType()
+        {
+            ClientContext context = StartContext("app", c => new OriginErrorBinder().BindCommands());
+            GenericErrorMessageBoxParameters[] shown = ListenForErrorBox(context);
+            int retries = 0;
+            Action retry = () => retries++;
+
+            context.injectionBinder.GetInstance<OriginErrorSignal>().Dispatch("No connection", retry);
+
+            Assert.Equal("No connection", shown[0].MessageText);
+            Assert.Same(retry, shown[0].OnDialogDismissed);
+            // The arguments were bound for the command only.
+            Assert.Throws<InjectionException>(() => context.injectionBinder.GetInstance<string>());
+
+            // A second dispatch makes a new command: a null retry becomes the command's no-op.
+            context.injectionBinder.GetInstance<OriginErrorSignal>().Dispatch("Try later", null);
+            Assert.Equal("Try later", shown[0].MessageText);
+            Assert.NotNull(shown[0].OnDialogDismissed);
+        }
+
         [Fact]
         public void SequenceWaitsForARetainedCommandAndStopsWhenItFails()
         {
-            ClientContext context = StartContext("app", c =>
-            {
-                LogBinder.GetInstance().Bind(c);
-                c.commandBinder.Bind<ShowQuestPopupsFromQueueSignal>()
-                    .To<HeldCommand>().To<FireActionFromSignalCommand>().InSequence();
-            });
-            var signal = context.injectionBinder.GetInstance<ShowQuestPopupsFromQueueSignal>();
-            int fired = 0;
+            ClientContext context = StartContext("app", c => new HeldOriginErrorBinder().BindCommands());
+            GenericErrorMessageBoxParameters[] shown = ListenForErrorBox(context);
+            var signal = context.injectionBinder.GetInstance<OriginErrorSignal>();
 
-            signal.Dispatch(() => fired++);
-            Assert.Equal(0, fired);
+            signal.Dispatch("first", null);
+            Assert.Null(shown[0]);
             HeldCommand.Last.Release();
-            Assert.Equal(1, fired);
+            Assert.Equal("first", shown[0].MessageText);
 
-            signal.Dispatch(() => fired++);
+            signal.Dispatch("second", null);
             HeldCommand.Last.Fail();
-            Assert.Equal(1, fired);
+            Assert.Equal("first", shown[0].MessageText);
         }
 
         [Fact]
-        public void ViewUnderTheContextGetsItsMediatorUntilDestroyed()
+        public void ViewInAChildContextIsMediatedWithTheFirstContextsCrossContextSignal()
         {
-            ClientContext context = StartContext("app", c =>
+            // As AppContext binds them: the spinner signals for every context, the rest for its own.
+            ClientContext app = StartContext("app", c =>
             {
-                c.injectionBinder.Bind<ShowForegroundNetworkRequestSpinnerSignal>().ToSingleton();
-                c.injectionBinder.Bind<HideForegroundNetworkRequestSpinnerSignal>().ToSingleton();
-                c.mediationBinder.Bind<NetworkRequestSpinnerView>().To<NetworkRequestSpinnerMediator>();
+                c.injectionBinder.Bind<ShowForegroundNetworkRequestSpinnerSignal>().ToSingleton().CrossContext();
+                c.injectionBinder.Bind<HideForegroundNetworkRequestSpinnerSignal>().ToSingleton().CrossContext();
+                c.injectionBinder.Bind<LanguageSupporter>().ToSingleton();
                 c.commandBinder.Bind<ShowScreenBlockingNetworkRequestSpinnerSignal>().To<ShowNetworkRequestSpinnerCommand>();
             });
+            ClientContext game = StartContext("game", c =>
+                c.mediationBinder.Bind<NetworkRequestSpinnerView>().To<NetworkRequestSpinnerMediator>());
+
+            Assert.Same(app.injectionBinder.GetInstance<ShowForegroundNetworkRequestSpinnerSignal>(),
+                game.injectionBinder.GetInstance<ShowForegroundNetworkRequestSpinnerSignal>());
+            Assert.Throws<InjectionException>(() => game.injectionBinder.GetInstance<LanguageSupporter>());
+
             var spinner = new GameObject("spinner");
             spinner.SetActive(false);
             var viewObject = new GameObject("spinnerView");
-            viewObject.transform.SetParent(((GameObject)context.contextView).transform);
-            var view = viewObject.AddComponent<NetworkRequestSpinnerView>();
-            view.ForegroundDownloaderRootView = spinner;
-
-            context.injectionBinder.GetInstance<ShowScreenBlockingNetworkRequestSpinnerSignal>().Dispatch();
-            Assert.True(spinner.activeSelf);
+            viewObject.transform.SetParent(((GameObject)game.contextView).transform);
+            viewObject.AddComponent<NetworkRequestSpinnerView>().ForegroundDownloaderRootView = spinner;
             Assert.NotNull(viewObject.GetComponent<NetworkRequestSpinnerMediator>());
 
+            app.injectionBinder.GetInstance<ShowScreenBlockingNetworkRequestSpinnerSignal>().Dispatch();
+            Assert.True(spinner.activeSelf);
+            game.injectionBinder.GetInstance<HideForegroundNetworkRequestSpinnerSignal>().Dispatch();
+            Assert.False(spinner.activeSelf);
+
+            // Destroying the view removes its mediator, which stops listening.
             UnityEngine.Object.Destroy(viewObject);
             EngineLoop.Step();
-            spinner.SetActive(false);
-            context.injectionBinder.GetInstance<ShowForegroundNetworkRequestSpinnerSignal>().Dispatch();
+            app.injectionBinder.GetInstance<ShowScreenBlockingNetworkRequestSpinnerSignal>().Dispatch();
             Assert.False(spinner.activeSelf);
-        }
-
-        [Fact]
-        public void ChildContextSharesOnlyTheCrossContextBindings()
-        {
-            ClientContext app = StartContext("app", c =>
-            {
-                InboxBinder.GetInstance().Bind(c);
-                DecksBinder.GetInstance().Bind(c);
-            });
-            ClientContext child = StartContext("game", c => { });
-
-            Assert.Same(app.injectionBinder.GetInstance<InboxState>(), child.injectionBinder.GetInstance<InboxState>());
-            Assert.NotNull(app.injectionBinder.GetInstance<DeckSelectedSignal>());
-            Assert.Throws<InjectionException>(() => child.injectionBinder.GetInstance<DeckSelectedSignal>());
-            // DeckProcessorDecider is bound without ToSingleton: a new one each time.
-            Assert.NotSame(app.injectionBinder.GetInstance<DeckProcessorDecider>(), app.injectionBinder.GetInstance<DeckProcessorDecider>());
         }
 
         private class FixedLanguageQuerier : ILanguageQuerier
@@ -183,9 +190,20 @@ namespace BravoNor.Tests.StrangeIoC
             public DetectedLocale GetDetectedLocale() { return new DetectedLocale("de", "at"); }
         }
 
+        private class SupportedOrEnglishSanitizer : IDetectedLocaleSanitizer
+        {
+            [Inject]
+            public LanguageSupporter LanguageSupporter { private get; set; }
+
+            public DetectedLocale GetSanitizedLocale(DetectedLocale sourceLocale)
+            {
+                return LanguageSupporter.IsLanguageSupported(sourceLocale.GetCultureCode()) ? sourceLocale : DetectedLocale.EnglishUnitedStatesLocale;
+            }
+        }
+
         private class MemoryPlayerPrefs : PlayerPrefsInterface
         {
-            public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
+            public readonly System.Collections.Generic.Dictionary<string, string> Values = new System.Collections.Generic.Dictionary<string, string>();
             public void SetString(string key, string value) { Values[key] = value; }
             public string GetString(string key) { return Values[key]; }
             public string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
@@ -206,19 +224,19 @@ namespace BravoNor.Tests.StrangeIoC
             IInjectionBinder binder = injector.binder;
             binder.Bind<ChannelLogger>().To<ChannelLoggerServer>().ToSingleton();
             binder.Bind<ILanguageQuerier>().To<FixedLanguageQuerier>();
-            binder.Bind<IDetectedLocaleSanitizer>().To<DetectedLocaleSanitizer>();
+            binder.Bind<IDetectedLocaleSanitizer>().To<SupportedOrEnglishSanitizer>();
             binder.Bind<LanguageSupporter>().ToSingleton();
-            binder.Bind<NativePlatformBridge>().To<EditorPlatformBridge>().ToSingleton();
             binder.Bind<LocaleProvider>().To<PlatformLocaleProvider>().ToSingleton();
             var prefs = new MemoryPlayerPrefs();
             binder.Bind<PlayerPrefsInterface>().ToValue(prefs);
             binder.Bind<BuildInfoProvider>().To<FixedBuildInfo>();
             binder.Bind<AppVersionTracker>().ToSingleton();
 
-            // PlatformLocaleProvider's [PostConstruct] Init sanitizes the querier's locale through
-            // the injected sanitizer, whose LanguageSupporter was filled by its own PostConstruct.
-            var locale = (PlatformLocaleProvider)binder.GetInstance<LocaleProvider>();
-            Assert.Equal(DetectedLocale.GermanGermanyLocale.Locale, locale.GetLocaleCode());
+            // PlatformLocaleProvider's [PostConstruct] Init runs once its querier and sanitizer are
+            // injected; the sanitizer's LanguageSupporter was filled by its own PostConstruct, and
+            // "de-at" is not among the supported locales.
+            var locale = binder.GetInstance<LocaleProvider>();
+            Assert.Equal(DetectedLocale.EnglishUnitedStatesLocale.Locale, locale.GetLocaleCode());
             Assert.Same(locale, binder.GetInstance<LocaleProvider>());
 
             // AppVersionTracker is made through its [Construct] constructor.

@@ -105,10 +105,12 @@ namespace UnityEngine
             remove { completedHandlers -= value; }
         }
 
+        internal virtual void OnFinish() { onFinish?.Invoke(); }
+
         internal void Finish()
         {
             if (isDone) return;
-            onFinish?.Invoke();
+            OnFinish();
             isDone = true;
             completedHandlers?.Invoke(this);
         }

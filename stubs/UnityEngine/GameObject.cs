@@ -92,6 +92,9 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
+            foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var required in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                    if (required != null && !required.IsAbstract && GetComponent(required) == null) AddComponent(required);
             Component c = AddComponentSilently(componentType);
             if (c is Transform) return c;
             if (activeInHierarchy) EngineLoop.Wake(c);

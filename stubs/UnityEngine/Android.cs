@@ -1,0 +1,65 @@
+// Stand-in for the Unity engine's Android bridge (AndroidJavaObject, AndroidJavaClass). There is no Java
+// VM here: the few Java members below are answered from the host (java.util.Locale); every other
+// field or call gives the type's default value (null for an object).
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        internal readonly string className;
+
+        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+
+        internal AndroidJavaObject(string className, bool unused) { this.className = className; }
+
+        public virtual void Dispose() { }
+
+        public void Call(string methodName, params object[] args) { Answer(className, methodName, false); }
+
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(Answer(className, methodName, false)); }
+
+        public void CallStatic(string methodName, params object[] args) { Answer(className, methodName, true); }
+
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(Answer(className, methodName, true)); }
+
+        public FieldType Get<FieldType>(string fieldName) { return default(FieldType); }
+
+        public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+
+        public void Set<FieldType>(string fieldName, FieldType val) { }
+
+        public void SetStatic<FieldType>(string fieldName, FieldType val) { }
+
+        public IntPtr GetRawObject() { return IntPtr.Zero; }
+
+        public IntPtr GetRawClass() { return IntPtr.Zero; }
+
+        private static T Convert<T>(object value) { return value is T ? (T)value : default(T); }
+
+        private static object Answer(string type, string member, bool isStatic)
+        {
+            if (type == "java.util.Locale")
+            {
+                if (isStatic && member == "getDefault") return new AndroidJavaObject("java.util.Locale", false);
+                if (member == "getCountry") return RegionInfo.CurrentRegion.TwoLetterISORegionName;
+                if (member == "getLanguage") return CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
+                if (member == "toString") return CultureInfo.CurrentCulture.Name.Replace('-', '_');
+            }
+            return null;
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className, false) { }
+    }
+
+    public class AndroidJavaProxy
+    {
+        public readonly string javaInterfaceName;
+
+        public AndroidJavaProxy(string javaInterface) { javaInterfaceName = javaInterface; }
+    }
+}

@@ -1,6 +1,4 @@
 using System;
-using LanroNix.Constraints.Validators;
-using LanroNix.FileSystem;
 using BravoNor.Data.ValidationAndParsing;
 using ValidationAndParsing;
 using LanroNix;

@@ -1,5 +1,3 @@
-using LanroNix.Constraints.Validators;
-using LanroNix.FileSystem;
 using BravoNor.Data.ValidationAndParsing;
 using ValidationAndParsing;
 using LanroNix;

@@ -1,5 +1,6 @@
 // Stands in for BestHTTP's HTTPManager: keeps the HTTP clients the requests share, and runs the
-// requests' callbacks from OnUpdate, on the thread that calls it (the game's main thread).
+// requests' callbacks from OnUpdate, on the thread that calls it (the game's main thread): each
+// result posts OnUpdate to the synchronization context its request was sent from.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -119,7 +120,7 @@ namespace BestHTTP
 
 		internal static void Progressed(HTTPRequest request)
 		{
-			deliveries.Enqueue(new Delivery { Request = request });
+			Deliver(new Delivery { Request = request });
 		}
 
 		internal static void Finished(HTTPRequest request, HTTPRequestStates state)
@@ -133,7 +134,17 @@ namespace BestHTTP
 					running.Remove(request);
 				}
 			}
-			deliveries.Enqueue(new Delivery { Request = request, Final = true, State = state });
+			Deliver(new Delivery { Request = request, Final = true, State = state });
+		}
+
+		private static void Deliver(Delivery delivery)
+		{
+			deliveries.Enqueue(delivery);
+			SynchronizationContext context = delivery.Request.CallbackContext;
+			if (context != null)
+			{
+				context.Post(_ => OnUpdate(), null);
+			}
 		}
 
 		private static SocketsHttpHandler CreateHandler(ICertificateVerifyer verifier, TimeSpan connectTimeout)

@@ -1,6 +1,7 @@
 // Stands in for BestHTTP's HTTPRequest: one HTTP request sent for real through System.Net.Http.
-// Send() runs it on a worker thread; the callback is run from HTTPManager.OnUpdate on the thread
-// that pumps it (the main thread), as BestHTTP does.
+// Send() runs it on a worker thread; the callback is run by HTTPManager.OnUpdate, which is posted to
+// the synchronization context of the thread that called Send (the engine's frame loop), or called
+// by the host where there is none.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,6 +48,8 @@ namespace BestHTTP
 
 		public HTTPResponse Response { get; internal set; }
 
+		internal SynchronizationContext CallbackContext { get; private set; }
+
 		// Nothing is cached here, so the flag changes nothing.
 		public bool DisableCache { get; set; }
 
@@ -81,6 +84,7 @@ namespace BestHTTP
 				throw new InvalidOperationException("A request is sent only once.");
 			}
 			State = HTTPRequestStates.Processing;
+			CallbackContext = SynchronizationContext.Current;
 			HTTPManager.Started(this);
 			Task.Run(Run);
 			return this;

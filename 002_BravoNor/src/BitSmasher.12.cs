@@ -320,7 +320,7 @@ public sealed partial class BitSmasher : TypeModel {
         BravoNor.Engine.Components.TargetSelectionType selectionType = obj.SelectionType;
         // All enum fields are written on every call, including value 0, so a reader always
         // receives fields 3 to 8 from this writer.
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
         int selectionValue = (int)selectionType;
         // Only the listed numeric values are written. Any other value cast into the enum throws
         // before a value byte follows the header already written, so adding a member to
@@ -342,10 +342,10 @@ public sealed partial class BitSmasher : TypeModel {
         // NumTargets is written on every call, even when it is 0. A negative count still
         // round-trips, but as a varint it takes ten bytes, while 3 takes one (0x20 0x03).
         int numTargets = obj.NumTargets;
-        ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
         ProtoWriter.WriteInt32(numTargets, dest);
         BravoNor.Engine.Components.TargetScopeType targetScopeType = obj.TargetScopeType;
-        ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
         int scopeTypeValue = (int)targetScopeType;
         // TargetScopeType is accepted only as 0 or 1. Any other value throws instead of being
         // written.
@@ -361,7 +361,7 @@ public sealed partial class BitSmasher : TypeModel {
                 break;
         }
         BravoNor.Engine.Components.TargetScopeSortValue targetScopeSortValue = obj.TargetScopeSortValue;
-        ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
         int sortValueValue = (int)targetScopeSortValue;
         // TargetScopeSortValue is accepted only as 0, 1 or 2, and this list must match the switch
         // for field 6 in Read.
@@ -380,7 +380,7 @@ public sealed partial class BitSmasher : TypeModel {
                 break;
         }
         BravoNor.Engine.Components.TargetScopeSortMethod targetScopeSortMethod = obj.TargetScopeSortMethod;
-        ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
         int sortMethodValue = (int)targetScopeSortMethod;
         // TargetScopeSortMethod is accepted only as 0, 1 or 2, and this list must match the switch
         // for field 7 in Read.
@@ -399,7 +399,7 @@ public sealed partial class BitSmasher : TypeModel {
                 break;
         }
         BravoNor.Engine.Components.AdditionalTargetType additionalTargetType = obj.AdditionalTargetType;
-        ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
         int additionalTypeValue = (int)additionalTargetType;
         // AdditionalTargetType is accepted only as 0 or 1, and this list must match the switch for
         // field 8 in Read.

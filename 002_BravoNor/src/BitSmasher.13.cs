@@ -215,7 +215,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
         // The header is written before the value is validated. On an unmapped enum the writer
         // throws after the header, so the output is unusable and must be discarded.
         global::BravoNor.Engine.FactionType fieldValue2 = value.Faction;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         switch (fieldValue2)
         {
             // The wire numbers are fixed by this switch and not by the enum's underlying values.
@@ -311,7 +311,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
         // Wire numbers are EntityNotNull=0 and EntityNull=1. The reader at field 2 must keep the
         // same mapping.
         global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType fieldValue2 = value.ConditionEvaluationType;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         switch (fieldValue2)
         {
             case global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType.EntityNotNull:
@@ -407,7 +407,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
         // field 1 must list the same pairs, and a new member needs a new number on both sides or
         // it throws.
         global::BravoNor.Engine.Effects.EffectValue fieldValue = value.EffectValue;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         switch (fieldValue)
         {
             case global::BravoNor.Engine.Effects.EffectValue.CurrentChills:
@@ -450,7 +450,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
         // Operator wire numbers are Equals=0, LessThanOrEqualTo=1 and GreaterThanOrEqualTo=2,
         // matched by the reader at field 2.
         global::BravoNor.Engine.Queries.StatComparisonOperator fieldValue2 = value.ComparisonOperator;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         switch (fieldValue2)
         {
             case global::BravoNor.Engine.Queries.StatComparisonOperator.Equals:
@@ -469,7 +469,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
         // ValueAmount is a plain int32 varint. A negative amount still round-trips, but it is
         // encoded in ten bytes, for example -1 takes 10 bytes while 5 takes 1.
         int fieldValue3 = value.ValueAmount;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(value: fieldValue3, writer: dest);
     }
     /// <summary>

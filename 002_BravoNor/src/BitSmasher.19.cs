@@ -26,11 +26,11 @@ public sealed partial class BitSmasher : TypeModel
         long sValue_EstimatedWaitTimeInSeconds = obj.EstimatedWaitTimeInSeconds;
         // Numeric fields are written on every call, even when zero, so the reader always receives
         // a value and never falls back to a default.
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
         ProtoWriter.WriteInt64(sValue_EstimatedWaitTimeInSeconds, dest);
         
         long sValue_OtherEstimatedWaitTimeInSeconds = obj.OtherEstimatedWaitTimeInSeconds;
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
         ProtoWriter.WriteInt64(sValue_OtherEstimatedWaitTimeInSeconds, dest);
         
         BravoNor.Engine.Dtos.PlayerSelectionData obj_OpponentSelectionData = obj.OpponentSelectionData;
@@ -172,7 +172,7 @@ public sealed partial class BitSmasher : TypeModel
         }
         
         BravoNor.Engine.FactionType enumValue_Faction = obj.Faction;
-        ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
         // The wire numbers are fixed here and do not depend on the enum's underlying values.
         // Changing these integers breaks compatibility with stored or remote data, while
         // reordering the enum members does not.
@@ -230,13 +230,13 @@ public sealed partial class BitSmasher : TypeModel
         ProtoWriter.WriteDouble(sValue_TrackingSamplingKey, dest);
         
         bool sValue_IsTracked = obj.IsTracked;
-        ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
         ProtoWriter.WriteBoolean(sValue_IsTracked, dest);
         
         int sValue_HeroLevel = obj.HeroLevel;
         // A negative int32 is written as a 10-byte varint. For example, -1 takes 10 bytes while 1
         // takes 1.
-        ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
         ProtoWriter.WriteInt32(sValue_HeroLevel, dest);
         
     }
@@ -626,7 +626,7 @@ public sealed partial class BitSmasher : TypeModel
             // 30 cards writes 30 headers.
             foreach (int item_Cards in r_Cards)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(item_Cards, dest);
             }
         }
@@ -659,7 +659,7 @@ public sealed partial class BitSmasher : TypeModel
                     SubItemToken token_r_Cards = ProtoReader.StartSubItem(source);
                     // HasSubValue stays true until the packed block's length is used up, so values
                     // are read only inside that block.
-                    while (ProtoReader.HasSubValue(WireType.Varint, source))
+                    while (ProtoReader.HasSubValue(WireType.Variant, source))
                     {
                         r_Cards_.Add(source.ReadInt32());
                     }
@@ -759,39 +759,39 @@ public sealed partial class BitSmasher : TypeModel
         
         int sValue_PlayerId = obj.PlayerId;
         // From here on, every int field is always written, even when zero, in field order 7 to 15.
-        ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
         ProtoWriter.WriteInt32(sValue_PlayerId, dest);
         
         int sValue_SourceId = obj.SourceId;
-        ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
         ProtoWriter.WriteInt32(sValue_SourceId, dest);
         
         int sValue_TargetId = obj.TargetId;
-        ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
         ProtoWriter.WriteInt32(sValue_TargetId, dest);
         
         int sValue_EffectEntityId = obj.EffectEntityId;
-        ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
         ProtoWriter.WriteInt32(sValue_EffectEntityId, dest);
         
         int sValue_SecondaryTargetId = obj.SecondaryTargetId;
-        ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
         ProtoWriter.WriteInt32(sValue_SecondaryTargetId, dest);
         
         int sValue_AdditionalTargetSourceId = obj.AdditionalTargetSourceId;
-        ProtoWriter.WriteFieldHeader(12, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
         ProtoWriter.WriteInt32(sValue_AdditionalTargetSourceId, dest);
         
         int sValue_EffectGroupId = obj.EffectGroupId;
-        ProtoWriter.WriteFieldHeader(13, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
         ProtoWriter.WriteInt32(sValue_EffectGroupId, dest);
         
         int sValue_SortingIndex = obj.SortingIndex;
-        ProtoWriter.WriteFieldHeader(14, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(14, WireType.Variant, dest);
         ProtoWriter.WriteInt32(sValue_SortingIndex, dest);
         
         bool sValue_RequiresTargetValidation = obj.RequiresTargetValidation;
-        ProtoWriter.WriteFieldHeader(15, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(15, WireType.Variant, dest);
         ProtoWriter.WriteBoolean(sValue_RequiresTargetValidation, dest);
         
     }

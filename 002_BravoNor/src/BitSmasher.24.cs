@@ -6,19 +6,13 @@ using System.Collections.Generic;
 public sealed partial class BitSmasher : TypeModel
 {
     /// <summary>
-    /// Lookup from a type to the integer key this model uses for it; GetKeyImpl reads it and never
-    /// changes it here.
-    /// </summary>
-    private static readonly Dictionary<Type, int> knownTypes;
-
-    /// <summary>
     /// Writes the enum as field 1 with a fixed wire number per member, not the CLR value, so
     /// reordering the enum does not change the stream. New members need a case here and in Read, or
     /// writing them throws.
     /// </summary>
     private static void Write(BravoNor.Engine.Data.QuestType value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         // Any value without a case, such as a cast integer, goes to ThrowEnumException.
         switch (value)
         {
@@ -81,7 +75,7 @@ public sealed partial class BitSmasher : TypeModel
     /// </summary>
     private static void Write(BravoNor.Engine.Data.QuestProgression.ProgressionState value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
             case BravoNor.Engine.Data.QuestProgression.ProgressionState.PreCompleteState:
@@ -367,7 +361,7 @@ public sealed partial class BitSmasher : TypeModel
     /// </summary>
     private static void Write(BravoNor.Engine.Dtos.PlayType value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
             case BravoNor.Engine.Dtos.PlayType.Loss:
@@ -570,7 +564,7 @@ public sealed partial class BitSmasher : TypeModel
     /// </summary>
     private static void Write(BravoNor.Engine.Effects.TargetingPhase value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
             case BravoNor.Engine.Effects.TargetingPhase.BoardCreationWarp:
@@ -717,7 +711,7 @@ public sealed partial class BitSmasher : TypeModel
         long amount = value.Value;
         // The amount is always written, even when zero, so a reader gets field 2 whenever field 1
         // was written. A negative long as a varint takes ten bytes.
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
         ProtoWriter.WriteInt64(amount, dest);
     }
 
@@ -762,7 +756,7 @@ public sealed partial class BitSmasher : TypeModel
         int key = value.Key;
         // The key is always written even when zero; there is no null check because int cannot be
         // null.
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32(key, dest);
         BravoNor.Engine.Data.NewCardData card = value.Value;
         if (card != null)

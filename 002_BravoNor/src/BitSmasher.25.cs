@@ -9,7 +9,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
   /// value is never inspected. A key and a value that disagree therefore produce wrong output or a
   /// failure rather than being corrected.
   /// </summary>
-  protected internal void Serialize(int key, object value, global::ProtoBuf.ProtoWriter dest) {
+  protected override void Serialize(int key, object value, global::ProtoBuf.ProtoWriter dest) {
 // There is no default branch. A key outside 0 to 455 falls through the switch, writes nothing to
 // dest and raises no error, so an unknown key cannot be told apart from an empty write here.
 switch (key) {

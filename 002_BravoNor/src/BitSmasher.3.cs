@@ -150,7 +150,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
         InAdjacentLaneQuery.Direction value = obj.Side;
         // The header is written before the switch, so an unmapped Side throws with a header
         // already in the output and no value after it.
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value) {
             case InAdjacentLaneQuery.Direction.Left:
                 ProtoWriter.WriteInt32(0, writer);
@@ -284,7 +284,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
             TypeModel.ThrowUnexpectedSubtype(typeof(InLaneAdjacentToLaneQuery), obj.GetType());
         }
         InAdjacentLaneQuery.Direction value = obj.Side;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value) {
             case InAdjacentLaneQuery.Direction.Left:
                 ProtoWriter.WriteInt32(0, writer);
@@ -361,7 +361,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
             TypeModel.ThrowUnexpectedSubtype(typeof(DamageTakenComparisonQuery), obj.GetType());
         }
         StatComparisonOperator value = obj.ComparisonOperator;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value) {
             case StatComparisonOperator.Equal:
                 ProtoWriter.WriteInt32(0, writer);
@@ -377,7 +377,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
                 break;
         }
         int value2 = obj.DamageTakenValue;
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
         // A negative int32 is sign-extended to ten varint bytes, so -1 costs eleven bytes with its
         // header.
         ProtoWriter.WriteInt32(value2, writer);
@@ -592,7 +592,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
             TypeModel.ThrowUnexpectedSubtype(typeof(CardGuidQuery), obj.GetType());
         }
         int value = obj.Guid;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt32(value, writer);
     }
 
@@ -639,7 +639,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
             TypeModel.ThrowUnexpectedSubtype(typeof(HasNamedAbilityQuery), obj.GetType());
         }
         int value = obj.Ability;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt32(value, writer);
     }
 
@@ -687,10 +687,10 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
             TypeModel.ThrowUnexpectedSubtype(typeof(CardsInHandQuery), obj.GetType());
         }
         int value = obj.NumCards;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt32(value, writer);
         StatComparisonOperator value2 = obj.ComparisonOperator;
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
         switch (value2) {
             case StatComparisonOperator.Equal:
                 ProtoWriter.WriteInt32(0, writer);

@@ -228,13 +228,13 @@ public sealed partial class BitSmasher : TypeModel
         // Fields 2 to 4 are written even when zero or false. For example, CombatOrderIndex 3
         // writes the bytes 10 03, where the header is (2 << 3) | 0.
         int combatOrderIndex = value.CombatOrderIndex;
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
         ProtoWriter.WriteInt32(combatOrderIndex, writer);
         bool cancelsEnvironment = value.CancelsEnvironmentOnPlay;
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
         ProtoWriter.WriteBoolean(cancelsEnvironment, writer);
         int environmentId = value.EnvironmentId;
-        ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
         ProtoWriter.WriteInt32(environmentId, writer);
     }
     
@@ -350,7 +350,7 @@ public sealed partial class BitSmasher : TypeModel
         int damageAmount = value.DamageAmount;
         // DamageAmount is field 1 as a varint, so 3 writes 08 03. WriteInt32 sign-extends a
         // negative amount to ten bytes.
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt32(damageAmount, writer);
     }
     
@@ -388,7 +388,7 @@ public sealed partial class BitSmasher : TypeModel
             {
                 // Ids are written unpacked, with one header per element. For example, [5, 7]
                 // writes 08 05 08 07.
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(targetId, writer);
             }
     }
@@ -423,7 +423,7 @@ public sealed partial class BitSmasher : TypeModel
                     SubItemToken token = ProtoReader.StartSubItem(reader);
                     // HasSubValue returns false at the end of the packed block, so the block's
                     // length alone decides how many ids are read.
-                    while (ProtoReader.HasSubValue(WireType.Varint, reader))
+                    while (ProtoReader.HasSubValue(WireType.Variant, reader))
                     {
                         targetIds.Add(reader.ReadInt32());
                     }

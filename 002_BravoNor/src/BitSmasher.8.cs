@@ -21,7 +21,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 		{
 			List<int> listField1Local = lstField1;
 			foreach(int itemField1Local in listField1Local){
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(itemField1Local, dest);
 			}
 		}
@@ -59,7 +59,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			else
 			{
 				global::ProtoBuf.SubItemToken subToken = ProtoReader.StartSubItem(source);
-				while(ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, source))
+				while(ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source))
 				{
 					arrFieldLocal1.Add(source.ReadInt32());
 				}
@@ -97,7 +97,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 		{
 			List<int> listField1Local = lstField1;
 			foreach(int itemField1Local in listField1Local){
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(itemField1Local, dest);
 			}
 		}
@@ -127,7 +127,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			else
 			{
 				global::ProtoBuf.SubItemToken subToken = ProtoReader.StartSubItem(source);
-				while(ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, source))
+				while(ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source))
 				{
 					arrFieldLocal1.Add(source.ReadInt32());
 				}
@@ -213,7 +213,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 		int fldField1 = obj.OwnerId;
 		// Written unconditionally, so a zero OwnerId still costs a field on the wire. Reading a
 		// message without it leaves OwnerId at the constructor value.
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField1, dest);
 	}
 
@@ -245,7 +245,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(SunCoins), obj.GetType());
 		}
 		int fldField1 = obj.Count;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField1, dest);
 	}
 
@@ -330,7 +330,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			ProtoWriter.EndSubItem(subToken, dest);
 		}
 		int fldField2 = obj.AmountUsed;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField2, dest);
 	}
 
@@ -383,13 +383,13 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 		// The three meter values are always written, zero included. On read they may arrive in any
 		// order, since each case assigns its own property.
 		int fldField2 = obj.HealthThreshold;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField2, dest);
 		int fldField3 = obj.MeterValue;
-		ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField3, dest);
 		int fldField4 = obj.MeterMax;
-		ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField4, dest);
 	}
 
@@ -440,7 +440,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(SuperpowerPool), obj.GetType());
 		}
 		bool fldField1 = obj.ShuffleAtStartOfGame;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		// The bool goes out as a varint 0 or 1.
 		ProtoWriter.WriteBoolean(fldField1, dest);
 	}
@@ -473,7 +473,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(SuperpowerPoolAssociation), obj.GetType());
 		}
 		int fldField1 = obj.SuperpowerPoolEntityId;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField1, dest);
 	}
 
@@ -531,13 +531,13 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 		{
 			List<int> listField3Local = lstField3;
 			foreach(int itemField3Local in listField3Local){
-				ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(itemField3Local, dest);
 			}
 		}
 		// OrderInLane is always written, including zero.
 		int fldField4 = obj.OrderInLane;
-		ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField4, dest);
 	}
 

@@ -32,7 +32,7 @@ namespace BravoNor.Engine.Queries
 
         public void HandleReturnToPool(InstanceManager instanceManager)
         {
-            Side = InAdjacentLaneQuery.Direction.Either;
+            Side = InAdjacentLaneQuery.Direction.Any;
         }
 
         public void DeepCopyFrom(object source, InstanceManager instanceManager)

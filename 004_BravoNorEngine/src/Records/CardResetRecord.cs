@@ -1,4 +1,3 @@
-using BravoNor.Engine.Sims;
 
 namespace BravoNor.Engine.Records
 {

@@ -8,7 +8,7 @@ namespace BravoNor.Engine.Utilities
 		/// <summary>
 		/// A null or empty format uses "{0}='{1}' ", e.g. { a='1' }.
 		/// </summary>
-		public static string DictionaryToString<T, V>(IEnumerable<KeyValuePair<T, V>> items, string format)
+		public static string DictionaryToString<T, V>(IEnumerable<KeyValuePair<T, V>> items, string format = null)
 		{
 			format = string.IsNullOrEmpty(format) ? "{0}='{1}' " : format;
 

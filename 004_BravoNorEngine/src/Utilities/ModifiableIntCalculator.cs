@@ -14,7 +14,7 @@ namespace BravoNor.Engine.Utilities
 				IntModifier modifier = modInt.Modifiers[i];
 				// Only immediate modifiers count here; any other activation time is ignored. For
 				// example, base 3 with immediate +2 and -1 gives 4.
-				if (modifier.ActivationTime == ModActivationTime.Immediately)
+				if (modifier.ActivationTime == ActivationTime.Immediate)
 				{
 					modifiedValue += modifier.AdditiveAmount;
 				}

@@ -1,7 +1,8 @@
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-namespace BravoNor.Engine {
+using BravoNor.Engine;
+using Queries = BravoNor.Engine.Queries;
 	public sealed partial class BitSmasher: TypeModel {
 
 		/// <summary>
@@ -782,4 +783,3 @@ namespace BravoNor.Engine {
 
 
 	}
-}

@@ -19,8 +19,6 @@ using BravoNor.Engine.Records;
 
 using BravoNor.Engine.Utilities;
 
-namespace BravoNor.Serialization
-{
     public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
     {
         /// <summary>
@@ -30,7 +28,7 @@ namespace BravoNor.Serialization
         /// static type. Moving a type to another key, or swapping two case bodies, still compiles
         /// but sends the stream to the wrong reader.
         /// </summary>
-        protected internal override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
+        protected override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
         {
             // Case labels are plain integer constants, so their order in the source has no effect
             // on which branch runs. The default branch comes first only in layout. Every key from
@@ -1044,4 +1042,3 @@ namespace BravoNor.Serialization
             }
         }
     }
-}

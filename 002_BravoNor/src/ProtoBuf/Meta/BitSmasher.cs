@@ -1,7 +1,6 @@
 using System;
 
-namespace ProtoBuf.Meta
-{
+using ProtoBuf.Meta;
 	public sealed partial class BitSmasher : TypeModel
 	{
 		/// <summary>
@@ -611,4 +610,3 @@ namespace ProtoBuf.Meta
 			}
 		}
 	}
-}

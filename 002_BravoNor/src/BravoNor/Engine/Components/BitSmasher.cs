@@ -1,6 +1,4 @@
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace BravoNor.Engine.Components
-{
 
     public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
     {
@@ -786,5 +784,4 @@ namespace BravoNor.Engine.Components
         }
     }
 
-}
 #pragma warning restore CS1591, CS0612, CS3021, IDE1006

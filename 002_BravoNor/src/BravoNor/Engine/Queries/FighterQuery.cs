@@ -1,3 +1,4 @@
+using BravoNor.Engine.Components;
 namespace BravoNor.Engine.Queries
 {
 
@@ -6,5 +7,10 @@ namespace BravoNor.Engine.Queries
 /// </summary>
 public sealed class FighterQuery : Query
 {
+
+    public override bool Matches(Entity entity, EntityQueryContext context)
+    {
+        return entity.HasComponent<Health>();
+    }
 }
 }

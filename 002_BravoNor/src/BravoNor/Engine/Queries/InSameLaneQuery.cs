@@ -1,3 +1,4 @@
+using BravoNor.Engine.Components;
 namespace BravoNor.Engine.Queries
 {
 
@@ -6,5 +7,15 @@ namespace BravoNor.Engine.Queries
 /// </summary>
 public sealed class InSameLaneQuery : Query
 {
+
+    /// <summary>
+    /// Matches entities standing in any lane the self stands in.
+    /// </summary>
+    public override bool Matches(Entity entity, EntityQueryContext context)
+    {
+        var laneElement = entity.GetComponent<LaneElement>();
+        var locations = InAdjacentLaneQuery.GetLocationIds(context.GetSelfEntity());
+        return laneElement != null && InAdjacentLaneQuery.HasLocations(locations) && laneElement.IsInAnyLocation(locations);
+    }
 }
 }

@@ -1,3 +1,4 @@
+using BravoNor.Engine.Components;
 namespace BravoNor.Engine.Queries
 {
 
@@ -8,5 +9,14 @@ namespace BravoNor.Engine.Queries
 /// </summary>
 public sealed class SameLaneAsTargetQuery : Query
 {
+
+    /// <summary>
+    /// Matches the lanes the effect's target stands in.
+    /// </summary>
+    public override bool Matches(Entity entity, EntityQueryContext context)
+    {
+        var locations = InAdjacentLaneQuery.GetLocationIds(context.GetTargetEntity());
+        return entity.HasComponent<Lane>() && locations != null && locations.Contains(entity.Id);
+    }
 }
 }

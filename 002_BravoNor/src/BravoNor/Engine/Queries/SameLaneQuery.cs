@@ -1,3 +1,4 @@
+using BravoNor.Engine.Components;
 namespace BravoNor.Engine.Queries
 {
 
@@ -6,5 +7,14 @@ namespace BravoNor.Engine.Queries
 /// </summary>
 public sealed class SameLaneQuery : Query
 {
+
+    /// <summary>
+    /// Matches the lanes the self stands in.
+    /// </summary>
+    public override bool Matches(Entity entity, EntityQueryContext context)
+    {
+        var locations = InAdjacentLaneQuery.GetLocationIds(context.GetSelfEntity());
+        return entity.HasComponent<Lane>() && locations != null && locations.Contains(entity.Id);
+    }
 }
 }

@@ -6,5 +6,10 @@ namespace BravoNor.Engine.Queries
 /// </summary>
 public sealed class SourceQuery : Query
 {
+
+    public override bool Matches(Entity entity, EntityQueryContext context)
+    {
+        return entity.Id == context.SourceId;
+    }
 }
 }

@@ -1,3 +1,4 @@
+using BravoNor.Engine.Components;
 namespace BravoNor.Engine.Queries
 {
 
@@ -10,5 +11,11 @@ public sealed class SubtypeQuery : Query
     /// Ordinal value of the <see cref="CardSubtype"/> enum. Used for fast ser/de.
     /// </summary>
     public int Subtype { get; set; }
+
+    public override bool Matches(Entity entity, EntityQueryContext context)
+    {
+        var subtypes = entity.GetComponent<Subtypes>();
+        return subtypes != null && subtypes.SubtypeList.Contains(Subtype);
+    }
 }
 }

@@ -1,3 +1,5 @@
+using BravoNor.Engine.Components;
+using BravoNor.Engine.Utilities;
 namespace BravoNor.Engine.Queries
 {
 
@@ -13,5 +15,16 @@ public sealed class SunCounterComparisonQuery : Query
     public StatComparisonOperator ComparisonOperator { get; set; }
 
     public int SunCounterValue { get; set; }
+
+    public override bool Matches(Entity entity, EntityQueryContext context)
+    {
+        var sunCounter = entity.GetComponent<SunCounter>();
+        if (sunCounter == null)
+        {
+            return false;
+        }
+        int sun = ModifiableIntCalculator.CalculateValue(sunCounter.Amount) - sunCounter.AmountUsed;
+        return StatComparisonEvaluator.CompareValue(sun, SunCounterValue, ComparisonOperator);
+    }
 }
 }

@@ -27,9 +27,9 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
                     int enumValue = reader.ReadInt32();
                     switch (enumValue)
                     {
-                        case (int)global::BravoNor.Engine.FactionType.Plant: oneofFactionOriginal = global::BravoNor.Engine.FactionType.Plant; break;
-                        case (int)global::BravoNor.Engine.FactionType.Zombie: oneofFactionOriginal = global::BravoNor.Engine.FactionType.Zombie; break;
-                        case (int)global::BravoNor.Engine.FactionType.Neutral: oneofFactionOriginal = global::BravoNor.Engine.FactionType.Neutral; break;
+                        case (int)global::BravoNor.Engine.FactionType.Plants: oneofFactionOriginal = global::BravoNor.Engine.FactionType.Plants; break;
+                        case (int)global::BravoNor.Engine.FactionType.Zombies: oneofFactionOriginal = global::BravoNor.Engine.FactionType.Zombies; break;
+                        case (int)global::BravoNor.Engine.FactionType.All: oneofFactionOriginal = global::BravoNor.Engine.FactionType.All; break;
                         // ThrowEnumException throws, so obj.Faction is not assigned on this path.
                         default: reader.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), enumValue); break;
                     }
@@ -213,9 +213,9 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
             global::BravoNor.Engine.FactionType oneofFactionOriginal = val;
             switch ((int)oneofFactionOriginal)
             {
-                case (int)global::BravoNor.Engine.FactionType.Plant: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::BravoNor.Engine.FactionType.Plant, writer); break;
-                case (int)global::BravoNor.Engine.FactionType.Zombie: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::BravoNor.Engine.FactionType.Zombie, writer); break;
-                case (int)global::BravoNor.Engine.FactionType.Neutral: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::BravoNor.Engine.FactionType.Neutral, writer); break;
+                case (int)global::BravoNor.Engine.FactionType.Plants: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::BravoNor.Engine.FactionType.Plants, writer); break;
+                case (int)global::BravoNor.Engine.FactionType.Zombies: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::BravoNor.Engine.FactionType.Zombies, writer); break;
+                case (int)global::BravoNor.Engine.FactionType.All: global::ProtoBuf.ProtoWriter.WriteInt32((int)global::BravoNor.Engine.FactionType.All, writer); break;
                 // Any value other than Plant, Zombie or Neutral throws, so an unnamed FactionType
                 // value never reaches the stream as a number.
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, oneofFactionOriginal); break;
@@ -244,9 +244,9 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
                     int enumValue = reader.ReadInt32();
                     switch (enumValue)
                     {
-                        case (int)global::BravoNor.Engine.FactionType.Plant: oneofFactionOriginal = global::BravoNor.Engine.FactionType.Plant; break;
-                        case (int)global::BravoNor.Engine.FactionType.Zombie: oneofFactionOriginal = global::BravoNor.Engine.FactionType.Zombie; break;
-                        case (int)global::BravoNor.Engine.FactionType.Neutral: oneofFactionOriginal = global::BravoNor.Engine.FactionType.Neutral; break;
+                        case (int)global::BravoNor.Engine.FactionType.Plants: oneofFactionOriginal = global::BravoNor.Engine.FactionType.Plants; break;
+                        case (int)global::BravoNor.Engine.FactionType.Zombies: oneofFactionOriginal = global::BravoNor.Engine.FactionType.Zombies; break;
+                        case (int)global::BravoNor.Engine.FactionType.All: oneofFactionOriginal = global::BravoNor.Engine.FactionType.All; break;
                         default: reader.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), enumValue); break;
                     }
 

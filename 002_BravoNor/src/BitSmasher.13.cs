@@ -222,13 +222,13 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
             // Reordering or renumbering FactionType members leaves the format unchanged, but
             // changing these constants breaks existing data. The reader's switch must use the same
             // numbers: PvP=0, PvE=1, ZombieParty=2.
-            case global::BravoNor.Engine.FactionType.PvP:
+            case global::BravoNor.Engine.FactionType.Plants:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 0, writer: dest);
                 break;
-            case global::BravoNor.Engine.FactionType.PvE:
+            case global::BravoNor.Engine.FactionType.Zombies:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 1, writer: dest);
                 break;
-            case global::BravoNor.Engine.FactionType.ZombieParty:
+            case global::BravoNor.Engine.FactionType.All:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 2, writer: dest);
                 break;
             // A FactionType value with no wire number, such as a newly added member or a cast
@@ -270,13 +270,13 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
                     switch (factionValue)
                     {
                         case 0:
-                            value.Faction = global::BravoNor.Engine.FactionType.PvP;
+                            value.Faction = global::BravoNor.Engine.FactionType.Plants;
                             break;
                         case 1:
-                            value.Faction = global::BravoNor.Engine.FactionType.PvE;
+                            value.Faction = global::BravoNor.Engine.FactionType.Zombies;
                             break;
                         case 2:
-                            value.Faction = global::BravoNor.Engine.FactionType.ZombieParty;
+                            value.Faction = global::BravoNor.Engine.FactionType.All;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), factionValue);
@@ -314,10 +314,10 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         switch (fieldValue2)
         {
-            case global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType.EntityNotNull:
+            case global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType.All:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 0, writer: dest);
                 break;
-            case global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType.EntityNull:
+            case global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType.Any:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 1, writer: dest);
                 break;
             default:
@@ -365,10 +365,10 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
                     switch (evaluationTypeValue)
                     {
                         case 0:
-                            value.ConditionEvaluationType = global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType.EntityNotNull;
+                            value.ConditionEvaluationType = global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType.All;
                             break;
                         case 1:
-                            value.ConditionEvaluationType = global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType.EntityNull;
+                            value.ConditionEvaluationType = global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType.Any;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType), evaluationTypeValue);
@@ -410,37 +410,37 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         switch (fieldValue)
         {
-            case global::BravoNor.Engine.Effects.EffectValue.CurrentChills:
+            case global::BravoNor.Engine.Effects.EffectValue.None:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 0, writer: dest);
                 break;
-            case global::BravoNor.Engine.Effects.EffectValue.EmbattlementCapacity:
+            case global::BravoNor.Engine.Effects.EffectValue.DamageAmount:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 1, writer: dest);
                 break;
-            case global::BravoNor.Engine.Effects.EffectValue.Hurtpoints:
+            case global::BravoNor.Engine.Effects.EffectValue.HealAmount:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 2, writer: dest);
                 break;
-            case global::BravoNor.Engine.Effects.EffectValue.CardEnergy:
+            case global::BravoNor.Engine.Effects.EffectValue.AttackBuffAmount:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 3, writer: dest);
                 break;
-            case global::BravoNor.Engine.Effects.EffectValue.NEXT_RANDOM_EFFECT_VALUE:
+            case global::BravoNor.Engine.Effects.EffectValue.HealthBuffAmount:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 4, writer: dest);
                 break;
-            case global::BravoNor.Engine.Effects.EffectValue.AmmoCount:
+            case global::BravoNor.Engine.Effects.EffectValue.TotalBuffAmount:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 5, writer: dest);
                 break;
-            case global::BravoNor.Engine.Effects.EffectValue.CountdownLeft:
+            case global::BravoNor.Engine.Effects.EffectValue.DrawnCardId:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 6, writer: dest);
                 break;
-            case global::BravoNor.Engine.Effects.EffectValue.TotalPlayerCards:
+            case global::BravoNor.Engine.Effects.EffectValue.HandId:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 7, writer: dest);
                 break;
-            case global::BravoNor.Engine.Effects.EffectValue.PlayedCardCount:
+            case global::BravoNor.Engine.Effects.EffectValue.DeckId:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 8, writer: dest);
                 break;
-            case global::BravoNor.Engine.Effects.EffectValue.PlayedZombieCards:
+            case global::BravoNor.Engine.Effects.EffectValue.AbilityValue:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 9, writer: dest);
                 break;
-            case global::BravoNor.Engine.Effects.EffectValue.PlayedPlantCards:
+            case global::BravoNor.Engine.Effects.EffectValue.SetStatValue:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 10, writer: dest);
                 break;
             default:
@@ -453,13 +453,13 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         switch (fieldValue2)
         {
-            case global::BravoNor.Engine.Queries.StatComparisonOperator.Equals:
+            case global::BravoNor.Engine.Queries.StatComparisonOperator.Equal:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 0, writer: dest);
                 break;
-            case global::BravoNor.Engine.Queries.StatComparisonOperator.LessThanOrEqualTo:
+            case global::BravoNor.Engine.Queries.StatComparisonOperator.LessOrEqual:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 1, writer: dest);
                 break;
-            case global::BravoNor.Engine.Queries.StatComparisonOperator.GreaterThanOrEqualTo:
+            case global::BravoNor.Engine.Queries.StatComparisonOperator.GreaterOrEqual:
                 global::ProtoBuf.ProtoWriter.WriteInt32(value: 2, writer: dest);
                 break;
             default:
@@ -491,37 +491,37 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
                     switch (effectValue)
                     {
                         case 0:
-                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.CurrentChills;
+                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.None;
                             break;
                         case 1:
-                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.EmbattlementCapacity;
+                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.DamageAmount;
                             break;
                         case 2:
-                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.Hurtpoints;
+                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.HealAmount;
                             break;
                         case 3:
-                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.CardEnergy;
+                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.AttackBuffAmount;
                             break;
                         case 4:
-                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.NEXT_RANDOM_EFFECT_VALUE;
+                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.HealthBuffAmount;
                             break;
                         case 5:
-                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.AmmoCount;
+                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.TotalBuffAmount;
                             break;
                         case 6:
-                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.CountdownLeft;
+                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.DrawnCardId;
                             break;
                         case 7:
-                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.TotalPlayerCards;
+                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.HandId;
                             break;
                         case 8:
-                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.PlayedCardCount;
+                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.DeckId;
                             break;
                         case 9:
-                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.PlayedZombieCards;
+                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.AbilityValue;
                             break;
                         case 10:
-                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.PlayedPlantCards;
+                            value.EffectValue = global::BravoNor.Engine.Effects.EffectValue.SetStatValue;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::BravoNor.Engine.Effects.EffectValue), effectValue);
@@ -534,13 +534,13 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
                     switch (operatorValue)
                     {
                         case 0:
-                            value.ComparisonOperator = global::BravoNor.Engine.Queries.StatComparisonOperator.Equals;
+                            value.ComparisonOperator = global::BravoNor.Engine.Queries.StatComparisonOperator.Equal;
                             break;
                         case 1:
-                            value.ComparisonOperator = global::BravoNor.Engine.Queries.StatComparisonOperator.LessThanOrEqualTo;
+                            value.ComparisonOperator = global::BravoNor.Engine.Queries.StatComparisonOperator.LessOrEqual;
                             break;
                         case 2:
-                            value.ComparisonOperator = global::BravoNor.Engine.Queries.StatComparisonOperator.GreaterThanOrEqualTo;
+                            value.ComparisonOperator = global::BravoNor.Engine.Queries.StatComparisonOperator.GreaterOrEqual;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.StatComparisonOperator), operatorValue);

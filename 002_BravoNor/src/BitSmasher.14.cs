@@ -42,7 +42,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 					// tmpList1 becomes null when the list was the one already on the object, so
 					// the setter is called only for a freshly created list.
 					tmpList1 = object.ReferenceEquals(tmpList1, tmpOption1) ? null : tmpOption1;
-					if (!object.ReferenceEquals(tmpList1, null)) { obj.Modifiers = tmpList1; }
+					if (!object.ReferenceEquals(tmpList1, null)) {  }
 				continue;
 			}
 			// Unknown field numbers are skipped and not kept, so writing the object back drops
@@ -258,7 +258,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 					// the message and to one already in an existing dictionary.
 					do { ProtoBuf.SubItemToken tmpToken1 = ProtoBuf.ProtoReader.StartSubItem(source); var tmpItem1 = Read(default(System.Collections.Generic.KeyValuePair<int, BravoNor.Engine.Data.NodeWinLossRecord>), source); ProtoBuf.ProtoReader.EndSubItem(tmpToken1, source); ((System.Collections.Generic.ICollection<System.Collections.Generic.KeyValuePair<int, BravoNor.Engine.Data.NodeWinLossRecord>>)tmpOption1).Add(tmpItem1); } while (source.TryReadFieldHeader(tmpField1));
 					tmpList1 = object.ReferenceEquals(tmpList1, tmpOption1) ? null : tmpOption1;
-					if (!object.ReferenceEquals(tmpList1, null)) { obj.NodeRecords = tmpList1; }
+					if (!object.ReferenceEquals(tmpList1, null)) {  }
 				continue;
 			}
 			if(obj == null) { ProtoBuf.ProtoReader.NoteObject(obj = new BravoNor.Engine.Data.ProgressionNodeRecord(), source); }
@@ -301,7 +301,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 					int tmpField1 = source.FieldNumber;
 					do { ProtoBuf.SubItemToken tmpToken1 = ProtoBuf.ProtoReader.StartSubItem(source); var tmpItem1 = Read(default(System.Collections.Generic.KeyValuePair<int, BravoNor.Engine.Data.ProgressionNodeRecord>), source); ProtoBuf.ProtoReader.EndSubItem(tmpToken1, source); ((System.Collections.Generic.ICollection<System.Collections.Generic.KeyValuePair<int, BravoNor.Engine.Data.ProgressionNodeRecord>>)tmpOption1).Add(tmpItem1); } while (source.TryReadFieldHeader(tmpField1));
 					tmpList1 = object.ReferenceEquals(tmpList1, tmpOption1) ? null : tmpOption1;
-					if (!object.ReferenceEquals(tmpList1, null)) { obj.ProgressionNodeRecords = tmpList1; }
+					if (!object.ReferenceEquals(tmpList1, null)) {  }
 				continue;
 			}
 			if(obj == null) { ProtoBuf.ProtoReader.NoteObject(obj = new BravoNor.Engine.Data.ProgressionData(), source); }
@@ -346,7 +346,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 					// A repeated key throws here, so the stream must hold each key once.
 					do { ProtoBuf.SubItemToken tmpToken1 = ProtoBuf.ProtoReader.StartSubItem(source); var tmpItem1 = Read(default(System.Collections.Generic.KeyValuePair<string, string>), source); ProtoBuf.ProtoReader.EndSubItem(tmpToken1, source); ((System.Collections.Generic.ICollection<System.Collections.Generic.KeyValuePair<string, string>>)tmpOption1).Add(tmpItem1); } while (source.TryReadFieldHeader(tmpField1));
 					tmpList1 = object.ReferenceEquals(tmpList1, tmpOption1) ? null : tmpOption1;
-					if (!object.ReferenceEquals(tmpList1, null)) { obj.SpkiHashCacheRecords = tmpList1; }
+					if (!object.ReferenceEquals(tmpList1, null)) {  }
 				continue;
 			}
 			if(obj == null) { ProtoBuf.ProtoReader.NoteObject(obj = new BravoNor.Engine.Data.SpkiHashCache(), source); }

@@ -631,19 +631,19 @@ public sealed partial class BitSmasher : TypeModel
 		// cast integer, throws rather than writing an unreadable number.
 		switch (questType)
 		{
-		case QuestType.None:
+		case QuestType.Unknown:
 			ProtoWriter.WriteInt32(0, dest);
 			break;
-		case QuestType.Standard:
+		case QuestType.Random:
 			ProtoWriter.WriteInt32(1, dest);
 			break;
-		case QuestType.HPM:
+		case QuestType.Linear:
 			ProtoWriter.WriteInt32(2, dest);
 			break;
-		case QuestType.Hero:
+		case QuestType.FeatureUnlock:
 			ProtoWriter.WriteInt32(3, dest);
 			break;
-		case QuestType.Challenge:
+		case QuestType.Hero:
 			ProtoWriter.WriteInt32(4, dest);
 			break;
 		default:
@@ -763,23 +763,23 @@ public sealed partial class BitSmasher : TypeModel
 				int num3 = source.ReadInt32();
 				// The None default is only kept for an input of 0, since every other unmapped
 				// value throws before the assignment.
-				QuestType questType = QuestType.None;
+				QuestType questType = QuestType.Unknown;
 				switch (num3)
 				{
 				case 0:
-					questType = QuestType.None;
+					questType = QuestType.Unknown;
 					break;
 				case 1:
-					questType = QuestType.Standard;
+					questType = QuestType.Random;
 					break;
 				case 2:
-					questType = QuestType.HPM;
+					questType = QuestType.Linear;
 					break;
 				case 3:
-					questType = QuestType.Hero;
+					questType = QuestType.FeatureUnlock;
 					break;
 				case 4:
-					questType = QuestType.Challenge;
+					questType = QuestType.Hero;
 					break;
 				default:
 					source.ThrowEnumException(typeof(QuestType), num3);

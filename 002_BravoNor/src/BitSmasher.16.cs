@@ -159,7 +159,7 @@ public sealed partial class BitSmasher : TypeModel
 		// the read switch in Read(QuestProgression), or values will round-trip to the wrong state.
 		switch (state)
 		{
-		case QuestProgression.ProgressionState.Inactive:
+		case QuestProgression.ProgressionState.New:
 			ProtoWriter.WriteInt32(0, dest);
 			break;
 		default:
@@ -167,16 +167,16 @@ public sealed partial class BitSmasher : TypeModel
 			// on the wire.
 			ProtoWriter.ThrowEnumException(dest, state);
 			break;
-		case QuestProgression.ProgressionState.Ready:
+		case QuestProgression.ProgressionState.InProgress:
 			ProtoWriter.WriteInt32(1, dest);
 			break;
-		case QuestProgression.ProgressionState.InProgress:
+		case QuestProgression.ProgressionState.PendingTurnIn:
 			ProtoWriter.WriteInt32(2, dest);
 			break;
-		case QuestProgression.ProgressionState.Claimable:
+		case QuestProgression.ProgressionState.Complete:
 			ProtoWriter.WriteInt32(3, dest);
 			break;
-		case QuestProgression.ProgressionState.Claimed:
+		case QuestProgression.ProgressionState.Progressed:
 			ProtoWriter.WriteInt32(4, dest);
 			break;
 		}
@@ -259,19 +259,19 @@ public sealed partial class BitSmasher : TypeModel
 				switch (value)
 				{
 				case 0:
-					state = QuestProgression.ProgressionState.Inactive;
+					state = QuestProgression.ProgressionState.New;
 					break;
 				case 1:
-					state = QuestProgression.ProgressionState.Ready;
-					break;
-				case 2:
 					state = QuestProgression.ProgressionState.InProgress;
 					break;
+				case 2:
+					state = QuestProgression.ProgressionState.PendingTurnIn;
+					break;
 				case 3:
-					state = QuestProgression.ProgressionState.Claimable;
+					state = QuestProgression.ProgressionState.Complete;
 					break;
 				case 4:
-					state = QuestProgression.ProgressionState.Claimed;
+					state = QuestProgression.ProgressionState.Progressed;
 					break;
 				default:
 					source.ThrowEnumException(typeof(QuestProgression.ProgressionState), value);
@@ -371,7 +371,6 @@ public sealed partial class BitSmasher : TypeModel
 				List<QuestProgression> replacement = ((original == progression) ? null : progression);
 				if (replacement != null)
 				{
-					obj.Progression = replacement;
 				}
 			}
 			else if (fieldHeader == 2)

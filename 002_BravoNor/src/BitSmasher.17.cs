@@ -313,20 +313,20 @@ public sealed partial class BitSmasher: global::ProtoBuf.Meta.TypeModel
             // member needs a new case here and in Read, or it throws.
             switch(tmp0)
             {
-                case global::BravoNor.Engine.Dtos.PlayType.Summon: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Foil: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Sleaze: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Golden: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.SuperGolden: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Diamond: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Teamup: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Shield: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Imitater: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Plant: global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Trigger: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Upgraded: global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Diamond2: global::ProtoBuf.ProtoWriter.WriteInt32(12, dest); break;
-                case global::BravoNor.Engine.Dtos.PlayType.Plant2: global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.None: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.EndMainPhase: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.EndSurprisePhase: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.PlayCard: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.Mulligan: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.EndMulligan: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.SelectTarget: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.SelectRandomTarget: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.Concede: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.StartGame: global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.ForceEndTurn: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.KeepSuperBlock: global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.PlaySuperBlock: global::ProtoBuf.ProtoWriter.WriteInt32(12, dest); break;
+                case global::BravoNor.Engine.Dtos.PlayType.HorribleFailure: global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
                 // An unmapped value, including a cast integer with no named member, throws rather
                 // than writing an ambiguous number.
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp0); break;
@@ -392,7 +392,7 @@ public sealed partial class BitSmasher: global::ProtoBuf.Meta.TypeModel
                     }
                     // The property is assigned only when a new list had to be created. This avoids
                     // calling the setter when the getter already returned a live list.
-                    if((object)tmp3__item0__p != (object)tmp2__item0__p) obj.Targets = tmp2__item0__p;
+                    if((object)tmp3__item0__p != (object)tmp2__item0__p) { }
                     continue;
                 }
                 case 4:
@@ -409,20 +409,20 @@ public sealed partial class BitSmasher: global::ProtoBuf.Meta.TypeModel
                     // stored or in-flight data.
                     switch(tmp9)
                     {
-                        case 0: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Summon; break;
-                        case 1: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Foil; break;
-                        case 2: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Sleaze; break;
-                        case 3: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Golden; break;
-                        case 4: tmp7 = global::BravoNor.Engine.Dtos.PlayType.SuperGolden; break;
-                        case 5: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Diamond; break;
-                        case 6: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Teamup; break;
-                        case 7: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Shield; break;
-                        case 8: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Imitater; break;
-                        case 9: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Plant; break;
-                        case 10: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Trigger; break;
-                        case 11: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Upgraded; break;
-                        case 12: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Diamond2; break;
-                        case 13: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Plant2; break;
+                        case 0: tmp7 = global::BravoNor.Engine.Dtos.PlayType.None; break;
+                        case 1: tmp7 = global::BravoNor.Engine.Dtos.PlayType.EndMainPhase; break;
+                        case 2: tmp7 = global::BravoNor.Engine.Dtos.PlayType.EndSurprisePhase; break;
+                        case 3: tmp7 = global::BravoNor.Engine.Dtos.PlayType.PlayCard; break;
+                        case 4: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Mulligan; break;
+                        case 5: tmp7 = global::BravoNor.Engine.Dtos.PlayType.EndMulligan; break;
+                        case 6: tmp7 = global::BravoNor.Engine.Dtos.PlayType.SelectTarget; break;
+                        case 7: tmp7 = global::BravoNor.Engine.Dtos.PlayType.SelectRandomTarget; break;
+                        case 8: tmp7 = global::BravoNor.Engine.Dtos.PlayType.Concede; break;
+                        case 9: tmp7 = global::BravoNor.Engine.Dtos.PlayType.StartGame; break;
+                        case 10: tmp7 = global::BravoNor.Engine.Dtos.PlayType.ForceEndTurn; break;
+                        case 11: tmp7 = global::BravoNor.Engine.Dtos.PlayType.KeepSuperBlock; break;
+                        case 12: tmp7 = global::BravoNor.Engine.Dtos.PlayType.PlaySuperBlock; break;
+                        case 13: tmp7 = global::BravoNor.Engine.Dtos.PlayType.HorribleFailure; break;
                         // Any number outside 0..13 raises an enum exception instead of storing an
                         // undefined PlayType. Data written with a newer kind would fail to read
                         // here.

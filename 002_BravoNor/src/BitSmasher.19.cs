@@ -184,7 +184,7 @@ public sealed partial class BitSmasher : TypeModel
         case BravoNor.Engine.FactionType.Zombies:
             ProtoWriter.WriteInt32(1, dest);
             break;
-        case BravoNor.Engine.FactionType.Neutral:
+        case BravoNor.Engine.FactionType.All:
             ProtoWriter.WriteInt32(2, dest);
             break;
         default:
@@ -315,7 +315,7 @@ public sealed partial class BitSmasher : TypeModel
                     enumValue_Faction = BravoNor.Engine.FactionType.Zombies;
                     break;
                 case 2:
-                    enumValue_Faction = BravoNor.Engine.FactionType.Neutral;
+                    enumValue_Faction = BravoNor.Engine.FactionType.All;
                     break;
                 default: // If for any reason the value is not parseable, we consider it invalid
                     // An unknown integer, such as 3, throws instead of being cast, so no unnamed

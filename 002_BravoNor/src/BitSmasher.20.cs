@@ -148,7 +148,6 @@ public sealed partial class BitSmasher : TypeModel
                         // existing instance was filled in place, so writing it back is not needed.
                         if (MyData != null)
                         {
-                            ((global::BravoNor.Engine.Effect)obj).Data = MyData;
                         };
                     };
                     break;
@@ -165,7 +164,6 @@ public sealed partial class BitSmasher : TypeModel
                         var value = tmp;
                         if (value != null)
                         {
-                            ((global::BravoNor.Engine.Effect)obj).Context = value;
                         };
                     };
                     break;

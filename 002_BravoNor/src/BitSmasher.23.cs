@@ -260,7 +260,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
                             // incoming items are appended after any items it already holds, not
                             // used to replace them.
                             oldList = ((object)oldList == (object)list ? null : list);
-                            if (oldList != null) value.SelectedTargetIds = oldList;
+                            if (oldList != null) { }
                             continue;
                         }
                     case 3:

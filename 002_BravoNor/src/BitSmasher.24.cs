@@ -16,19 +16,19 @@ public sealed partial class BitSmasher : TypeModel
         // Any value without a case, such as a cast integer, goes to ThrowEnumException.
         switch (value)
         {
-            case BravoNor.Engine.Data.QuestType.NoQuest:
+            case BravoNor.Engine.Data.QuestType.Unknown:
                 ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case BravoNor.Engine.Data.QuestType.RealPlay:
+            case BravoNor.Engine.Data.QuestType.Random:
                 ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case BravoNor.Engine.Data.QuestType.Tutorial:
+            case BravoNor.Engine.Data.QuestType.Linear:
                 ProtoWriter.WriteInt32((int)2, dest);
                 break;
-            case BravoNor.Engine.Data.QuestType.TopDeck:
+            case BravoNor.Engine.Data.QuestType.FeatureUnlock:
                 ProtoWriter.WriteInt32((int)3, dest);
                 break;
-            case BravoNor.Engine.Data.QuestType.GoodFortuneQuest:
+            case BravoNor.Engine.Data.QuestType.Hero:
                 ProtoWriter.WriteInt32((int)4, dest);
                 break;
             default:
@@ -47,19 +47,19 @@ public sealed partial class BitSmasher : TypeModel
         switch (raw)
         {
             case 0:
-                value = BravoNor.Engine.Data.QuestType.NoQuest;
+                value = BravoNor.Engine.Data.QuestType.Unknown;
                 break;
             case 1:
-                value = BravoNor.Engine.Data.QuestType.RealPlay;
+                value = BravoNor.Engine.Data.QuestType.Random;
                 break;
             case 2:
-                value = BravoNor.Engine.Data.QuestType.Tutorial;
+                value = BravoNor.Engine.Data.QuestType.Linear;
                 break;
             case 3:
-                value = BravoNor.Engine.Data.QuestType.TopDeck;
+                value = BravoNor.Engine.Data.QuestType.FeatureUnlock;
                 break;
             case 4:
-                value = BravoNor.Engine.Data.QuestType.GoodFortuneQuest;
+                value = BravoNor.Engine.Data.QuestType.Hero;
                 break;
             default:
                 // Unknown numbers, including ones a newer writer might send, are rejected here
@@ -78,19 +78,19 @@ public sealed partial class BitSmasher : TypeModel
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.PreCompleteState:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.New:
                 ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.PreFailState:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.InProgress:
                 ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.IncompleteState:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.PendingTurnIn:
                 ProtoWriter.WriteInt32((int)2, dest);
                 break;
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.CompleteState:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.Complete:
                 ProtoWriter.WriteInt32((int)3, dest);
                 break;
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.FailState:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.Progressed:
                 ProtoWriter.WriteInt32((int)4, dest);
                 break;
             default:
@@ -108,19 +108,19 @@ public sealed partial class BitSmasher : TypeModel
         switch (raw)
         {
             case 0:
-                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.PreCompleteState;
+                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.New;
                 break;
             case 1:
-                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.PreFailState;
+                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.InProgress;
                 break;
             case 2:
-                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.IncompleteState;
+                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.PendingTurnIn;
                 break;
             case 3:
-                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.CompleteState;
+                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.Complete;
                 break;
             case 4:
-                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.FailState;
+                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.Progressed;
                 break;
             default:
                 source.ThrowEnumException(typeof(BravoNor.Engine.Data.QuestProgression.ProgressionState), raw);
@@ -364,46 +364,46 @@ public sealed partial class BitSmasher : TypeModel
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case BravoNor.Engine.Dtos.PlayType.Loss:
+            case BravoNor.Engine.Dtos.PlayType.None:
                 ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.Win:
+            case BravoNor.Engine.Dtos.PlayType.EndMainPhase:
                 ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.LostFollowing:
+            case BravoNor.Engine.Dtos.PlayType.EndSurprisePhase:
                 ProtoWriter.WriteInt32((int)2, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.WonFollowing:
+            case BravoNor.Engine.Dtos.PlayType.PlayCard:
                 ProtoWriter.WriteInt32((int)3, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.WonStreak:
+            case BravoNor.Engine.Dtos.PlayType.Mulligan:
                 ProtoWriter.WriteInt32((int)4, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.BotWon:
+            case BravoNor.Engine.Dtos.PlayType.EndMulligan:
                 ProtoWriter.WriteInt32((int)5, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.BotLost:
+            case BravoNor.Engine.Dtos.PlayType.SelectTarget:
                 ProtoWriter.WriteInt32((int)6, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.BotWonStreak:
+            case BravoNor.Engine.Dtos.PlayType.SelectRandomTarget:
                 ProtoWriter.WriteInt32((int)7, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.Draw:
+            case BravoNor.Engine.Dtos.PlayType.Concede:
                 ProtoWriter.WriteInt32((int)8, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.BotDraw:
+            case BravoNor.Engine.Dtos.PlayType.StartGame:
                 ProtoWriter.WriteInt32((int)9, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.TurnOnePlay:
+            case BravoNor.Engine.Dtos.PlayType.ForceEndTurn:
                 ProtoWriter.WriteInt32((int)10, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.TurnTwoPlay:
+            case BravoNor.Engine.Dtos.PlayType.KeepSuperBlock:
                 ProtoWriter.WriteInt32((int)11, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.FourStarCheck:
+            case BravoNor.Engine.Dtos.PlayType.PlaySuperBlock:
                 ProtoWriter.WriteInt32((int)12, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.InBetweenTwoStarCheck:
+            case BravoNor.Engine.Dtos.PlayType.HorribleFailure:
                 ProtoWriter.WriteInt32((int)13, dest);
                 break;
             default:
@@ -421,46 +421,46 @@ public sealed partial class BitSmasher : TypeModel
         switch (raw)
         {
             case 0:
-                value = BravoNor.Engine.Dtos.PlayType.Loss;
+                value = BravoNor.Engine.Dtos.PlayType.None;
                 break;
             case 1:
-                value = BravoNor.Engine.Dtos.PlayType.Win;
+                value = BravoNor.Engine.Dtos.PlayType.EndMainPhase;
                 break;
             case 2:
-                value = BravoNor.Engine.Dtos.PlayType.LostFollowing;
+                value = BravoNor.Engine.Dtos.PlayType.EndSurprisePhase;
                 break;
             case 3:
-                value = BravoNor.Engine.Dtos.PlayType.WonFollowing;
+                value = BravoNor.Engine.Dtos.PlayType.PlayCard;
                 break;
             case 4:
-                value = BravoNor.Engine.Dtos.PlayType.WonStreak;
+                value = BravoNor.Engine.Dtos.PlayType.Mulligan;
                 break;
             case 5:
-                value = BravoNor.Engine.Dtos.PlayType.BotWon;
+                value = BravoNor.Engine.Dtos.PlayType.EndMulligan;
                 break;
             case 6:
-                value = BravoNor.Engine.Dtos.PlayType.BotLost;
+                value = BravoNor.Engine.Dtos.PlayType.SelectTarget;
                 break;
             case 7:
-                value = BravoNor.Engine.Dtos.PlayType.BotWonStreak;
+                value = BravoNor.Engine.Dtos.PlayType.SelectRandomTarget;
                 break;
             case 8:
-                value = BravoNor.Engine.Dtos.PlayType.Draw;
+                value = BravoNor.Engine.Dtos.PlayType.Concede;
                 break;
             case 9:
-                value = BravoNor.Engine.Dtos.PlayType.BotDraw;
+                value = BravoNor.Engine.Dtos.PlayType.StartGame;
                 break;
             case 10:
-                value = BravoNor.Engine.Dtos.PlayType.TurnOnePlay;
+                value = BravoNor.Engine.Dtos.PlayType.ForceEndTurn;
                 break;
             case 11:
-                value = BravoNor.Engine.Dtos.PlayType.TurnTwoPlay;
+                value = BravoNor.Engine.Dtos.PlayType.KeepSuperBlock;
                 break;
             case 12:
-                value = BravoNor.Engine.Dtos.PlayType.FourStarCheck;
+                value = BravoNor.Engine.Dtos.PlayType.PlaySuperBlock;
                 break;
             case 13:
-                value = BravoNor.Engine.Dtos.PlayType.InBetweenTwoStarCheck;
+                value = BravoNor.Engine.Dtos.PlayType.HorribleFailure;
                 break;
             default:
                 source.ThrowEnumException(typeof(BravoNor.Engine.Dtos.PlayType), raw);
@@ -567,10 +567,10 @@ public sealed partial class BitSmasher : TypeModel
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case BravoNor.Engine.Effects.TargetingPhase.BoardCreationWarp:
+            case BravoNor.Engine.Effects.TargetingPhase.Primary:
                 ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case BravoNor.Engine.Effects.TargetingPhase.TargetingWarp:
+            case BravoNor.Engine.Effects.TargetingPhase.Secondary:
                 ProtoWriter.WriteInt32((int)1, dest);
                 break;
             default:
@@ -588,10 +588,10 @@ public sealed partial class BitSmasher : TypeModel
         switch (raw)
         {
             case 0:
-                value = BravoNor.Engine.Effects.TargetingPhase.BoardCreationWarp;
+                value = BravoNor.Engine.Effects.TargetingPhase.Primary;
                 break;
             case 1:
-                value = BravoNor.Engine.Effects.TargetingPhase.TargetingWarp;
+                value = BravoNor.Engine.Effects.TargetingPhase.Secondary;
                 break;
             default:
                 source.ThrowEnumException(typeof(BravoNor.Engine.Effects.TargetingPhase), raw);

@@ -383,7 +383,7 @@ switch (key) {
   case 346: Write(value as global::BravoNor.Engine.EntityModel, dest); break;
   case 347: Write(value as global::BravoNor.Engine.Entity, dest); break;
   case 348: Write(value as global::BravoNor.Engine.Components.Data.ModifiableCounterGroup, dest); break;
-  case 349: Write(value as global::BravoNor.Engine.EffectTag, dest); break;
+  case 349: Write((global::BravoNor.Engine.EffectTag)value, dest); break;
   case 350: Write(value as global::BravoNor.Engine.Components.PlayerIdData, dest); break;
   case 351: Write(value as global::BravoNor.Engine.Components.Data.IntModifier, dest); break;
   case 352: Write(value as global::BravoNor.Engine.Components.Data.ModifiableInt, dest); break;
@@ -449,7 +449,7 @@ switch (key) {
   case 399: Write(value as global::BravoNor.Engine.Dtos.CommitGemsPurchaseRequestDto, dest); break;
   // The cast succeeds only for a boxed KeyValuePair<int, bool>. No other pair type is accepted
   // under this key.
-  case 400: Write(value as global::BravoNor.Engine.Dtos.DeckResponseDto, dest); break;
+  case 400: Write((global::BravoNor.Engine.Dtos.DeckResponseDto)value, dest); break;
   // Two separate keys cover pairs keyed by EffectValue: EffectValue to EffectValue (413) and
   // EffectValue to int (414). The value type of the pair decides which key applies.
   case 401: Write(value as global::BravoNor.Engine.Effect, dest); break;

@@ -34,10 +34,10 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
                                 statComparisonOperator = StatComparisonOperator.Equal;
                                 break;
                             case 1:
-                                statComparisonOperator = StatComparisonOperator.Greater;
+                                statComparisonOperator = StatComparisonOperator.GreaterOrEqual;
                                 break;
                             case 2:
-                                statComparisonOperator = StatComparisonOperator.Lesser;
+                                statComparisonOperator = StatComparisonOperator.LessOrEqual;
                                 break;
                             default:
                                 // Any other number, such as 3 or -1, throws, so an unknown
@@ -366,10 +366,10 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
             case StatComparisonOperator.Equal:
                 ProtoWriter.WriteInt32(0, writer);
                 break;
-            case StatComparisonOperator.Greater:
+            case StatComparisonOperator.GreaterOrEqual:
                 ProtoWriter.WriteInt32(1, writer);
                 break;
-            case StatComparisonOperator.Lesser:
+            case StatComparisonOperator.LessOrEqual:
                 ProtoWriter.WriteInt32(2, writer);
                 break;
             default:
@@ -403,10 +403,10 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
                                 statComparisonOperator = StatComparisonOperator.Equal;
                                 break;
                             case 1:
-                                statComparisonOperator = StatComparisonOperator.Greater;
+                                statComparisonOperator = StatComparisonOperator.GreaterOrEqual;
                                 break;
                             case 2:
-                                statComparisonOperator = StatComparisonOperator.Lesser;
+                                statComparisonOperator = StatComparisonOperator.LessOrEqual;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(StatComparisonOperator), value);
@@ -695,10 +695,10 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
             case StatComparisonOperator.Equal:
                 ProtoWriter.WriteInt32(0, writer);
                 break;
-            case StatComparisonOperator.Greater:
+            case StatComparisonOperator.GreaterOrEqual:
                 ProtoWriter.WriteInt32(1, writer);
                 break;
-            case StatComparisonOperator.Lesser:
+            case StatComparisonOperator.LessOrEqual:
                 ProtoWriter.WriteInt32(2, writer);
                 break;
             default:
@@ -739,10 +739,10 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
                                 statComparisonOperator = StatComparisonOperator.Equal;
                                 break;
                             case 1:
-                                statComparisonOperator = StatComparisonOperator.Greater;
+                                statComparisonOperator = StatComparisonOperator.GreaterOrEqual;
                                 break;
                             case 2:
-                                statComparisonOperator = StatComparisonOperator.Lesser;
+                                statComparisonOperator = StatComparisonOperator.LessOrEqual;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(StatComparisonOperator), value);

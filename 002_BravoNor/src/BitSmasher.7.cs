@@ -275,8 +275,7 @@ public sealed partial class BitSmasher : TypeModel
                     updated = map;
                 else
                     updated = null;
-                if (updated != null)
-                    value.PlayerToFighterMap = map;
+                if (updated != null) { }
                 continue;
             }
             if (field == 2)
@@ -437,8 +436,7 @@ public sealed partial class BitSmasher : TypeModel
                     updated = targetIds;
                 else
                     updated = null;
-                if (updated != null)
-                    value.TargetIds = targetIds;
+                if (updated != null) { }
                 continue;
             }
             if (value == null)

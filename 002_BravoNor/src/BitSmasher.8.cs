@@ -69,7 +69,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			// existing contents. The property is assigned only when a fresh list had to be created
 			// because CardIds was null. Reassigning the same reference would be redundant.
 			lstFieldLocal1 = (object) lstFieldLocal1 == (object) arrFieldLocal1 ? null : arrFieldLocal1;
-			if (lstFieldLocal1 != null) obj.CardIds = lstFieldLocal1;
+			if (lstFieldLocal1 != null) { }
 			break;
 		}
 		default: {
@@ -134,7 +134,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 				ProtoReader.EndSubItem(subToken, source);
 			}
 			lstFieldLocal1 = (object) lstFieldLocal1 == (object) arrFieldLocal1 ? null : arrFieldLocal1;
-			if (lstFieldLocal1 != null) obj.OneTimeEffectZoneIds = lstFieldLocal1;
+			if (lstFieldLocal1 != null) { }
 			break;
 		}
 		default: {
@@ -191,7 +191,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			}
 			while(source.TryReadFieldHeader(fieldNumber));
 			lstFieldLocal1 = (object) lstFieldLocal1 == (object) arrFieldLocal1 ? null : arrFieldLocal1;
-			if (lstFieldLocal1 != null) obj.Entries = lstFieldLocal1;
+			if (lstFieldLocal1 != null) { }
 			break;
 		}
 		default: {
@@ -348,7 +348,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			// independent and may arrive before or after it.
 			global::BravoNor.Engine.Components.Data.ModifiableInt objLocal3 = Read(objField13, source);
 			ProtoReader.EndSubItem(subToken, source);
-			if (objLocal3 != null) obj.Amount = objLocal3;
+			if (objLocal3 != null) { }
 			break;
 		}
 		case 2: {

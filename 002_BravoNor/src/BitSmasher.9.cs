@@ -166,7 +166,6 @@ public sealed partial class BitSmasher : TypeModel
                     List<int> obj3 = ((list2 == list) ? null : list);
                     if (obj3 != null)
                     {
-                        obj.PotentialVictims = obj3;
                     }
                 }
                 else
@@ -276,7 +275,6 @@ public sealed partial class BitSmasher : TypeModel
                 List<int> newList = ((list2 == list) ? null : list);
                 if (newList != null)
                 {
-                    obj.PotentialKillers = newList;
                 }
             }
         }
@@ -419,7 +417,6 @@ public sealed partial class BitSmasher : TypeModel
                 Dictionary<int, bool> obj5 = ((dictionary2 == dictionary) ? null : dictionary);
                 if (obj5 != null)
                 {
-                    obj.Rolls = obj5;
                 }
             }
         }
@@ -502,7 +499,6 @@ public sealed partial class BitSmasher : TypeModel
                 List<int> newList = ((list2 == list) ? null : list);
                 if (newList != null)
                 {
-                    obj.TargetIds = newList;
                 }
             }
         }
@@ -582,7 +578,6 @@ public sealed partial class BitSmasher : TypeModel
                 Dictionary<BravoNor.Engine.Effects.EffectValue, BravoNor.Engine.Effects.EffectValue> obj5 = ((dictionary2 == dictionary) ? null : dictionary);
                 if (obj5 != null)
                 {
-                    obj.DestToSourceMap = obj5;
                 }
             }
         }

@@ -1,4 +1,5 @@
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
+using BravoNor.Engine.Components;
 
     public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel
     {
@@ -98,8 +99,7 @@
                         // The property is assigned only when a new list was created above. A list
                         // the object already had was changed in place.
                         isNew = !(oldVal == value.TargetEntityIds);
-                        if (isNew)
-                            value.TargetEntityIds = oldVal;
+                        if (isNew) { }
                         break;
                     case 4:
                         if (value == null)
@@ -230,8 +230,7 @@
                             oldVal.Add(entity);
                         } while (source.TryReadFieldHeader(tag));
                         isNew = !(oldVal == value.Entities);
-                        if (isNew)
-                            value.Entities = oldVal;
+                        if (isNew) { }
                         break;
                     default:
                         {
@@ -381,8 +380,7 @@
                             } while (source.TryReadFieldHeader(tag));
                         }
                         isNew = !(oldVal == value.ScriptedPlayEntities);
-                        if (isNew)
-                            value.ScriptedPlayEntities = oldVal;
+                        if (isNew) { }
                         break;
                     case 2:
                         if (value == null)
@@ -439,22 +437,22 @@
             // has to be added here and in the reader's switch.
             switch (val0)
             {
-                case RarityValue.Common:
+                case RarityValue.R1:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                     break;
-                case RarityValue.Uncommon:
+                case RarityValue.R2:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
                     break;
-                case RarityValue.Rare:
+                case RarityValue.R3:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                     break;
-                case RarityValue.Legendary:
+                case RarityValue.R4:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
                     break;
-                case RarityValue.Shiny:
+                case RarityValue.R0:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)4, dest);
                     break;
-                case RarityValue.Golden:
+                case RarityValue.Event:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
                     break;
                 default:
@@ -483,22 +481,22 @@
                         switch (enumValue)
                         {
                             case (int)0:
-                                value.Value = RarityValue.Common;
+                                value.Value = RarityValue.R1;
                                 break;
                             case (int)1:
-                                value.Value = RarityValue.Uncommon;
+                                value.Value = RarityValue.R2;
                                 break;
                             case (int)2:
-                                value.Value = RarityValue.Rare;
+                                value.Value = RarityValue.R3;
                                 break;
                             case (int)3:
-                                value.Value = RarityValue.Legendary;
+                                value.Value = RarityValue.R4;
                                 break;
                             case (int)4:
-                                value.Value = RarityValue.Shiny;
+                                value.Value = RarityValue.R0;
                                 break;
                             case (int)5:
-                                value.Value = RarityValue.Golden;
+                                value.Value = RarityValue.Event;
                                 break;
                             default:
                                 // An unknown wire number throws instead of leaving Value at its
@@ -544,16 +542,16 @@
             // never assigns it unless the field is present.
             switch (val2)
             {
-                case LaneType.Undefined:
+                case LaneType.Highground:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                     break;
-                case LaneType.Apartment:
+                case LaneType.Grass:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
                     break;
-                case LaneType.Company:
+                case LaneType.Water:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                     break;
-                case LaneType.Soiree:
+                case LaneType.None:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
                     break;
                 default:
@@ -606,16 +604,16 @@
                         switch (enumValue)
                         {
                             case (int)0:
-                                value.LaneType = LaneType.Undefined;
+                                value.LaneType = LaneType.Highground;
                                 break;
                             case (int)1:
-                                value.LaneType = LaneType.Apartment;
+                                value.LaneType = LaneType.Grass;
                                 break;
                             case (int)2:
-                                value.LaneType = LaneType.Company;
+                                value.LaneType = LaneType.Water;
                                 break;
                             case (int)3:
-                                value.LaneType = LaneType.Soiree;
+                                value.LaneType = LaneType.None;
                                 break;
                             default:
                                 // This throws on a lane type number that is not listed above.

@@ -6,35 +6,29 @@ using System.Collections.Generic;
 public sealed partial class BitSmasher : TypeModel
 {
     /// <summary>
-    /// Lookup from a type to the integer key this model uses for it; GetKeyImpl reads it and never
-    /// changes it here.
-    /// </summary>
-    private static readonly Dictionary<Type, int> knownTypes;
-
-    /// <summary>
     /// Writes the enum as field 1 with a fixed wire number per member, not the CLR value, so
     /// reordering the enum does not change the stream. New members need a case here and in Read, or
     /// writing them throws.
     /// </summary>
     private static void Write(BravoNor.Engine.Data.QuestType value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         // Any value without a case, such as a cast integer, goes to ThrowEnumException.
         switch (value)
         {
-            case BravoNor.Engine.Data.QuestType.NoQuest:
+            case BravoNor.Engine.Data.QuestType.Unknown:
                 ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case BravoNor.Engine.Data.QuestType.RealPlay:
+            case BravoNor.Engine.Data.QuestType.Random:
                 ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case BravoNor.Engine.Data.QuestType.Tutorial:
+            case BravoNor.Engine.Data.QuestType.Linear:
                 ProtoWriter.WriteInt32((int)2, dest);
                 break;
-            case BravoNor.Engine.Data.QuestType.TopDeck:
+            case BravoNor.Engine.Data.QuestType.FeatureUnlock:
                 ProtoWriter.WriteInt32((int)3, dest);
                 break;
-            case BravoNor.Engine.Data.QuestType.GoodFortuneQuest:
+            case BravoNor.Engine.Data.QuestType.Hero:
                 ProtoWriter.WriteInt32((int)4, dest);
                 break;
             default:
@@ -53,19 +47,19 @@ public sealed partial class BitSmasher : TypeModel
         switch (raw)
         {
             case 0:
-                value = BravoNor.Engine.Data.QuestType.NoQuest;
+                value = BravoNor.Engine.Data.QuestType.Unknown;
                 break;
             case 1:
-                value = BravoNor.Engine.Data.QuestType.RealPlay;
+                value = BravoNor.Engine.Data.QuestType.Random;
                 break;
             case 2:
-                value = BravoNor.Engine.Data.QuestType.Tutorial;
+                value = BravoNor.Engine.Data.QuestType.Linear;
                 break;
             case 3:
-                value = BravoNor.Engine.Data.QuestType.TopDeck;
+                value = BravoNor.Engine.Data.QuestType.FeatureUnlock;
                 break;
             case 4:
-                value = BravoNor.Engine.Data.QuestType.GoodFortuneQuest;
+                value = BravoNor.Engine.Data.QuestType.Hero;
                 break;
             default:
                 // Unknown numbers, including ones a newer writer might send, are rejected here
@@ -81,22 +75,22 @@ public sealed partial class BitSmasher : TypeModel
     /// </summary>
     private static void Write(BravoNor.Engine.Data.QuestProgression.ProgressionState value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.PreCompleteState:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.New:
                 ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.PreFailState:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.InProgress:
                 ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.IncompleteState:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.PendingTurnIn:
                 ProtoWriter.WriteInt32((int)2, dest);
                 break;
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.CompleteState:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.Complete:
                 ProtoWriter.WriteInt32((int)3, dest);
                 break;
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.FailState:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.Progressed:
                 ProtoWriter.WriteInt32((int)4, dest);
                 break;
             default:
@@ -114,19 +108,19 @@ public sealed partial class BitSmasher : TypeModel
         switch (raw)
         {
             case 0:
-                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.PreCompleteState;
+                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.New;
                 break;
             case 1:
-                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.PreFailState;
+                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.InProgress;
                 break;
             case 2:
-                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.IncompleteState;
+                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.PendingTurnIn;
                 break;
             case 3:
-                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.CompleteState;
+                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.Complete;
                 break;
             case 4:
-                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.FailState;
+                value = BravoNor.Engine.Data.QuestProgression.ProgressionState.Progressed;
                 break;
             default:
                 source.ThrowEnumException(typeof(BravoNor.Engine.Data.QuestProgression.ProgressionState), raw);
@@ -367,49 +361,49 @@ public sealed partial class BitSmasher : TypeModel
     /// </summary>
     private static void Write(BravoNor.Engine.Dtos.PlayType value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case BravoNor.Engine.Dtos.PlayType.Loss:
+            case BravoNor.Engine.Dtos.PlayType.None:
                 ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.Win:
+            case BravoNor.Engine.Dtos.PlayType.EndMainPhase:
                 ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.LostFollowing:
+            case BravoNor.Engine.Dtos.PlayType.EndSurprisePhase:
                 ProtoWriter.WriteInt32((int)2, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.WonFollowing:
+            case BravoNor.Engine.Dtos.PlayType.PlayCard:
                 ProtoWriter.WriteInt32((int)3, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.WonStreak:
+            case BravoNor.Engine.Dtos.PlayType.Mulligan:
                 ProtoWriter.WriteInt32((int)4, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.BotWon:
+            case BravoNor.Engine.Dtos.PlayType.EndMulligan:
                 ProtoWriter.WriteInt32((int)5, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.BotLost:
+            case BravoNor.Engine.Dtos.PlayType.SelectTarget:
                 ProtoWriter.WriteInt32((int)6, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.BotWonStreak:
+            case BravoNor.Engine.Dtos.PlayType.SelectRandomTarget:
                 ProtoWriter.WriteInt32((int)7, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.Draw:
+            case BravoNor.Engine.Dtos.PlayType.Concede:
                 ProtoWriter.WriteInt32((int)8, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.BotDraw:
+            case BravoNor.Engine.Dtos.PlayType.StartGame:
                 ProtoWriter.WriteInt32((int)9, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.TurnOnePlay:
+            case BravoNor.Engine.Dtos.PlayType.ForceEndTurn:
                 ProtoWriter.WriteInt32((int)10, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.TurnTwoPlay:
+            case BravoNor.Engine.Dtos.PlayType.KeepSuperBlock:
                 ProtoWriter.WriteInt32((int)11, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.FourStarCheck:
+            case BravoNor.Engine.Dtos.PlayType.PlaySuperBlock:
                 ProtoWriter.WriteInt32((int)12, dest);
                 break;
-            case BravoNor.Engine.Dtos.PlayType.InBetweenTwoStarCheck:
+            case BravoNor.Engine.Dtos.PlayType.HorribleFailure:
                 ProtoWriter.WriteInt32((int)13, dest);
                 break;
             default:
@@ -427,46 +421,46 @@ public sealed partial class BitSmasher : TypeModel
         switch (raw)
         {
             case 0:
-                value = BravoNor.Engine.Dtos.PlayType.Loss;
+                value = BravoNor.Engine.Dtos.PlayType.None;
                 break;
             case 1:
-                value = BravoNor.Engine.Dtos.PlayType.Win;
+                value = BravoNor.Engine.Dtos.PlayType.EndMainPhase;
                 break;
             case 2:
-                value = BravoNor.Engine.Dtos.PlayType.LostFollowing;
+                value = BravoNor.Engine.Dtos.PlayType.EndSurprisePhase;
                 break;
             case 3:
-                value = BravoNor.Engine.Dtos.PlayType.WonFollowing;
+                value = BravoNor.Engine.Dtos.PlayType.PlayCard;
                 break;
             case 4:
-                value = BravoNor.Engine.Dtos.PlayType.WonStreak;
+                value = BravoNor.Engine.Dtos.PlayType.Mulligan;
                 break;
             case 5:
-                value = BravoNor.Engine.Dtos.PlayType.BotWon;
+                value = BravoNor.Engine.Dtos.PlayType.EndMulligan;
                 break;
             case 6:
-                value = BravoNor.Engine.Dtos.PlayType.BotLost;
+                value = BravoNor.Engine.Dtos.PlayType.SelectTarget;
                 break;
             case 7:
-                value = BravoNor.Engine.Dtos.PlayType.BotWonStreak;
+                value = BravoNor.Engine.Dtos.PlayType.SelectRandomTarget;
                 break;
             case 8:
-                value = BravoNor.Engine.Dtos.PlayType.Draw;
+                value = BravoNor.Engine.Dtos.PlayType.Concede;
                 break;
             case 9:
-                value = BravoNor.Engine.Dtos.PlayType.BotDraw;
+                value = BravoNor.Engine.Dtos.PlayType.StartGame;
                 break;
             case 10:
-                value = BravoNor.Engine.Dtos.PlayType.TurnOnePlay;
+                value = BravoNor.Engine.Dtos.PlayType.ForceEndTurn;
                 break;
             case 11:
-                value = BravoNor.Engine.Dtos.PlayType.TurnTwoPlay;
+                value = BravoNor.Engine.Dtos.PlayType.KeepSuperBlock;
                 break;
             case 12:
-                value = BravoNor.Engine.Dtos.PlayType.FourStarCheck;
+                value = BravoNor.Engine.Dtos.PlayType.PlaySuperBlock;
                 break;
             case 13:
-                value = BravoNor.Engine.Dtos.PlayType.InBetweenTwoStarCheck;
+                value = BravoNor.Engine.Dtos.PlayType.HorribleFailure;
                 break;
             default:
                 source.ThrowEnumException(typeof(BravoNor.Engine.Dtos.PlayType), raw);
@@ -570,13 +564,13 @@ public sealed partial class BitSmasher : TypeModel
     /// </summary>
     private static void Write(BravoNor.Engine.Effects.TargetingPhase value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case BravoNor.Engine.Effects.TargetingPhase.BoardCreationWarp:
+            case BravoNor.Engine.Effects.TargetingPhase.Primary:
                 ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case BravoNor.Engine.Effects.TargetingPhase.TargetingWarp:
+            case BravoNor.Engine.Effects.TargetingPhase.Secondary:
                 ProtoWriter.WriteInt32((int)1, dest);
                 break;
             default:
@@ -594,10 +588,10 @@ public sealed partial class BitSmasher : TypeModel
         switch (raw)
         {
             case 0:
-                value = BravoNor.Engine.Effects.TargetingPhase.BoardCreationWarp;
+                value = BravoNor.Engine.Effects.TargetingPhase.Primary;
                 break;
             case 1:
-                value = BravoNor.Engine.Effects.TargetingPhase.TargetingWarp;
+                value = BravoNor.Engine.Effects.TargetingPhase.Secondary;
                 break;
             default:
                 source.ThrowEnumException(typeof(BravoNor.Engine.Effects.TargetingPhase), raw);
@@ -717,7 +711,7 @@ public sealed partial class BitSmasher : TypeModel
         long amount = value.Value;
         // The amount is always written, even when zero, so a reader gets field 2 whenever field 1
         // was written. A negative long as a varint takes ten bytes.
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
         ProtoWriter.WriteInt64(amount, dest);
     }
 
@@ -762,7 +756,7 @@ public sealed partial class BitSmasher : TypeModel
         int key = value.Key;
         // The key is always written even when zero; there is no null check because int cannot be
         // null.
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32(key, dest);
         BravoNor.Engine.Data.NewCardData card = value.Value;
         if (card != null)

@@ -4,7 +4,7 @@ using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
-using StrangeIoC.scripts.strange.extensions.injector.api;
+using strange.extensions.injector.api;
 
 namespace BravoNor.Multiplayer.Networking
 {

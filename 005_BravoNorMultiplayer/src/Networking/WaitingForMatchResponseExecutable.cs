@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
-using StrangeIoC.scripts.strange.extensions.injector.api;
+using strange.extensions.injector.api;
 
 namespace BravoNor.Multiplayer.Networking
 {

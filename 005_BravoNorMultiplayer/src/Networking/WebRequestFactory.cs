@@ -3,7 +3,7 @@ using BravoNor.Engine.Data;
 using BravoNor.Engine.Dtos;
 using BravoNor.Multiplayer.Config;
 using BravoNor.Multiplayer.Identity;
-using StrangeIoC.scripts.strange.extensions.injector.api;
+using strange.extensions.injector.api;
 
 namespace BravoNor.Multiplayer.Networking
 {

@@ -1,7 +1,8 @@
 using System;
+using System.Threading.Tasks;
 using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
-using StrangeIoC.scripts.strange.extensions.injector.api;
+using strange.extensions.injector.api;
 using WebSocketSharp;
 using MessageEventArgs = WebSocketSharp.MessageEventArgs;
 using CloseEventArgs = WebSocketSharp.CloseEventArgs;
@@ -43,25 +44,29 @@ namespace BravoNor.Multiplayer.Networking
 			WebSocket.OnMessage += OnMessage;
 			WebSocket.OnError += OnError;
 			WebSocket.OnClose += OnClose;
-			WebSocket.ConnectAsync();
+			var socket = WebSocket;
+			Task.Run(() => socket.Connect());
 		}
 
 		public void SendAsync(string data)
 		{
 			Log(string.Format("Sending string {0}", data));
 			// SendAsync and CloseAsync need ConnectAsync to have run first, or WebSocket is null.
-			WebSocket.SendAsync(data, OnSendAsyncComplete);
+			var socket = WebSocket;
+			SendOnThreadPool(() => socket.Send(data));
 		}
 
 		public void SendAsync(byte[] serializedBytes)
 		{
 			Log("Sending bytes");
-			WebSocket.SendAsync(serializedBytes, OnSendAsyncComplete);
+			var socket = WebSocket;
+			SendOnThreadPool(() => socket.Send(serializedBytes));
 		}
 
 		public void CloseAsync()
 		{
-			WebSocket.CloseAsync();
+			var socket = WebSocket;
+			Task.Run(() => socket.Close());
 		}
 
 		public void Destroy()
@@ -98,6 +103,28 @@ namespace BravoNor.Multiplayer.Networking
             if (OnMessageAction != null)
 				Routem.RouteActionToMainThread(() => OnMessageAction(e.RawData));
         }
+
+		/// <summary>
+		/// websocket-sharp's ...Async methods start their work with Delegate.BeginInvoke, which .NET
+		/// does not support, so the blocking calls run on the thread pool instead. A send on a
+		/// socket that is not open completes with false.
+		/// </summary>
+		private void SendOnThreadPool(Action send)
+		{
+			Task.Run(() =>
+			{
+				var sent = true;
+				try
+				{
+					send();
+				}
+				catch (InvalidOperationException)
+				{
+					sent = false;
+				}
+				OnSendAsyncComplete(sent);
+			});
+		}
 
 		private void OnSendAsyncComplete(bool result)
 		{

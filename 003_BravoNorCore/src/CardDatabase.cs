@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BravoNor.Core.Annotations;
+using JetBrains.Annotations;
 using BravoNor.Core.Application;
 using BravoNor.Core.Serialization;
 using BravoNor.Engine;

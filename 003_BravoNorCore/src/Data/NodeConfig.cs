@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BravoNor.Core.Annotations;
+using JetBrains.Annotations;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Utilities;

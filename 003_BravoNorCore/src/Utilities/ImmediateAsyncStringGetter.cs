@@ -1,5 +1,5 @@
 using System;
-using BravoNor.Core.Annotations;
+using JetBrains.Annotations;
 
 namespace BravoNor.Core.Utilities
 {

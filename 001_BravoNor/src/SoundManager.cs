@@ -1,5 +1,6 @@
 using BravoNor;
 using BravoNor.Common;
+using TimeProvider = BravoNor.Common.TimeProvider;
 using BravoNor.Engine;
 using strange.extensions.mediation.impl;
 using System;

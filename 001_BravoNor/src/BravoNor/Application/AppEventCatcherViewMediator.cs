@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using BravoNor.Common;
+using TimeProvider = BravoNor.Common.TimeProvider;
 
 namespace BravoNor.Application
 {

@@ -37,7 +37,7 @@ namespace BravoNor.Application
 		[Inject]
 		public ChannelLogger ChannelLogger { private get; set; }
 
-		[Inject(AppRootBindingNames.ResourceLoader)]
+		[Inject(AppContext.AppRootBindingNames.ResourceLoader)]
 		public ResourceInstantiator ResourceInstantiator { private get; set; }
 
 		[Inject]

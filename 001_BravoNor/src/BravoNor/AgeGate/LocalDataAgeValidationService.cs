@@ -93,7 +93,7 @@ namespace BravoNor.AgeGate
 
 	    private void SyncBirthDate()
 	    {
-		    ServerSyncCoordinator.RequestSyncLevel(SyncDataType.User, SyncLevelRequired.SyncUser);
+		    ServerSyncCoordinator.RequestSyncLevel(SyncDataType.User, SyncLevelRequired.IfDelta);
 		    ServerSyncCoordinator.SyncData();
 	    }
 

@@ -103,7 +103,7 @@ namespace BravoNor.Identity
 			PlayerInventoryHolder.SetLocalPlayerInventory(PlayerInventoryPersister.LoadOrCreate());
 			PlayerInventoryDeltaHolder.SetLocalPlayerInventory(PlayerInventoryDeltaPersister.LoadOrCreate());
 			bool needsFullSync = LocalDataProvider.GetLocalData().PlayerDataLevel < PlayerDataLevel.PlayerCreated;
-			SyncLevelRequired desiredSyncLevel = needsFullSync ? SyncLevelRequired.Full : SyncLevelRequired.Delta;
+			SyncLevelRequired desiredSyncLevel = needsFullSync ? SyncLevelRequired.MustSucceed : SyncLevelRequired.IfDelta;
 			// Only a full sync gets a completion handler, so the delta path neither releases nor
 			// marks the player as created.
 			System.Action<ServerSyncResults> onComplete = needsFullSync ? HandleComplete : ((System.Action<ServerSyncResults>)null);
@@ -111,7 +111,7 @@ namespace BravoNor.Identity
 			{
 				// Decks are left out of the per-type requests. For a first sync they are instead
 				// sent by copying every local deck into the deltas.
-				if (ServerSyncCoordinator.AllSyncDataTypes[i] != SyncDataType.Deck)
+				if (ServerSyncCoordinator.AllSyncDataTypes[i] != SyncDataType.Decks)
 				{
 					ServerSyncCoordinator.RequestSyncLevel(ServerSyncCoordinator.AllSyncDataTypes[i], desiredSyncLevel, onComplete);
 				}

@@ -1,4 +1,3 @@
-using BravoNor.Engine.Guard;
 
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using BravoNor.Engine.Guard;
 using BravoNor.Game;
 
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using BravoNor.Behaviors;
 using UnityEngine;
 
 namespace BravoNor.Common

@@ -1,6 +1,5 @@
 using BravoNor.HeroReward;
 using BravoNor.HeroSelect;
-using BravoNor.StateMachine;
 
 namespace BravoNor.Common
 {

@@ -205,10 +205,10 @@ namespace BravoNor.Common
         {
             switch (loggerLevel)
             {
-                case ChannelLoggerLevel.LEVEL_VERBOSE: return UguiDebugMenuStyle.ColorBlue;
-                case ChannelLoggerLevel.LEVEL_DEBUG: return UguiDebugMenuStyle.ColorGreen;
-                case ChannelLoggerLevel.LEVEL_WARN: return UguiDebugMenuStyle.ColorYellow;
-                case ChannelLoggerLevel.LEVEL_ERROR: return UguiDebugMenuStyle.ColorRed;
+                case ChannelLoggerLevel.Verbose: return UguiDebugMenuStyle.ColorBlue;
+                case ChannelLoggerLevel.Debug: return UguiDebugMenuStyle.ColorGreen;
+                case ChannelLoggerLevel.Warning: return UguiDebugMenuStyle.ColorYellow;
+                case ChannelLoggerLevel.Error: return UguiDebugMenuStyle.ColorRed;
                 default: return UguiDebugMenuStyle.ColorGrey;
             }
         }

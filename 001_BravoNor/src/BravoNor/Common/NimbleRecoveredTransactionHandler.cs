@@ -171,7 +171,7 @@ namespace BravoNor.Common
             {
                 foreach (HeroesNimbleMtxTransaction trans in recoveredTransactions)
                 {
-                    NimblePlatformPurchaseService.DebugPrintNimbleTransaction(Logger, ChannelLoggerLevel.VERBOSE, trans);
+                    NimblePlatformPurchaseService.DebugPrintNimbleTransaction(Logger, ChannelLoggerLevel.Verbose, trans);
                 }
             }
         }

@@ -1,4 +1,3 @@
-using BravoNor.ValidationAndParsing;
 using strange.extensions.mediation.impl;
 
 namespace BravoNor.Common

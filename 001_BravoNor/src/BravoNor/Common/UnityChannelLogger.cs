@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BravoNor.Application;
 using BravoNor.Engine;
-using BravoNor.Extensions;
 using BravoNor.Utilities;
 
 namespace BravoNor.Common
@@ -17,10 +16,10 @@ namespace BravoNor.Common
 		/// After initialization, channels with no saved level use this, and so do channels missing
 		/// from the map.
 		/// </summary>
-		private const ChannelLoggerLevel DEFAULT_LEVEL = ChannelLoggerLevel.ERROR;
+		private const ChannelLoggerLevel DEFAULT_LEVEL = ChannelLoggerLevel.Error;
 
 		private readonly Dictionary<string, ChannelLoggerLevel> LoggerLevelMap = new Dictionary<string, ChannelLoggerLevel>();
-		private ChannelLoggerLevel DefaultLevel = ChannelLoggerLevel.DEBUG;
+		private ChannelLoggerLevel DefaultLevel = ChannelLoggerLevel.Debug;
 
 		public UnityChannelLogger ()
 		{
@@ -190,10 +189,10 @@ namespace BravoNor.Common
 
 			switch (level)
 			{
-				case ChannelLoggerLevel.WARN:
+				case ChannelLoggerLevel.Warning:
 					Logger.LogWarning(formattedMessage);
 					break;
-				case ChannelLoggerLevel.ERROR:
+				case ChannelLoggerLevel.Error:
 					Logger.LogError(formattedMessage);
 					break;
 				// Every level other than WARN and ERROR, such as DEBUG, goes to Logger.Log.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using BravoNor.CardPopup;
 using BravoNor.Game;
 using strange.extensions.signal.impl;
 

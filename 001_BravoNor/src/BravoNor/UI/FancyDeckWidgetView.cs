@@ -1,4 +1,4 @@
-using AnimatorStates;
+using static AnimatorStates;
 using BravoNor.Engine.Components;
 using strange.extensions.signal.impl;
 using UnityEngine;

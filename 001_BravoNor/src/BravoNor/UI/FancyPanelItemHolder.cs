@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using BravoNor.Engine.Data;
 using UnityEngine;
-using BravoNor.Core.Server;
 
 namespace BravoNor.UI {
 

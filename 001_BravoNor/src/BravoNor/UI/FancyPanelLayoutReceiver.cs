@@ -1,5 +1,4 @@
 using BravoNor.Engine.Data;
-using BravoNor.UI.CollectionScreen;
 using UnityEngine;
 
 namespace BravoNor.UI {

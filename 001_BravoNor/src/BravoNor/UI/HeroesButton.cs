@@ -1,5 +1,4 @@
 using System.Collections;
-using BravoNor.Common.Extensions;
 using BravoNor.Utilities;
 using TMPro;
 using UnityEngine;

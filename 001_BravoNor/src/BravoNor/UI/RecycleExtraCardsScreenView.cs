@@ -1,7 +1,6 @@
 using BravoNor.CardInspection;
 using BravoNor.Common;
 using BravoNor.Crafting;
-using BravoNor.DataStructures;
 using TMPro;
 using UnityEngine;
 

@@ -9,7 +9,6 @@ using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.DeckEditor;
 using BravoNor.HeroSelect;
-using BravoNor.UI.Effects;
 
 namespace BravoNor.UI
 {

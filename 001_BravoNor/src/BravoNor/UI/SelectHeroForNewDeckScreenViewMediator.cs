@@ -8,8 +8,6 @@ using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.DeckEditor;
 using BravoNor.HeroSelect;
-using BravoNor.Leveling;
-using BravoNor.Threading;
 
 
 namespace BravoNor.UI

@@ -1,7 +1,5 @@
 using BravoNor.Application;
 using BravoNor.Common;
-using BravoNor.Leveling;
-using BravoNor.Threading;
 
 
 namespace BravoNor.UI

@@ -2,7 +2,6 @@ using strange.extensions.signal.impl;
 using UnityEngine;
 using BravoNor.GameOver;
 using BravoNor.Game;
-using BravoNor.Player;
 using BravoNor.PVP;
 
 namespace BravoNor.UI

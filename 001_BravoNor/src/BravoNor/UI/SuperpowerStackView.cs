@@ -5,7 +5,6 @@ using BravoNor.CardInspection;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;
 using BravoNor.Game;
-using BravoNor.Util;
 using BravoNor.Utilities;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;

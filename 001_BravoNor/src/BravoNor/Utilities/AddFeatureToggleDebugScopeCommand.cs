@@ -1,4 +1,3 @@
-using BravoNor.Cards;
 using BravoNor.Common;
 using BravoNor.Cheats;
 using System;

@@ -1,4 +1,3 @@
-using BravoNor.Inject;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

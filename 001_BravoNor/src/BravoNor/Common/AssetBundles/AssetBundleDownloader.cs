@@ -3,7 +3,6 @@ using strange.extensions.injector.api;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using BravoNor.AssetBundles;
-using BravoNor.Characters.Data;
 using BravoNor.CopernicusEvents;
 using BravoNor.ContentDelivery;
 using BravoNor.Engine;

@@ -1,6 +1,5 @@
 using BravoNor.Engine;
 using JetBrains.Annotations;
-using BravoNor.UI.CollectionScreen.CardCatalogDetailsViewAnimations;
 using UnityEngine;
 
 namespace BravoNor.UI.RewardFactory

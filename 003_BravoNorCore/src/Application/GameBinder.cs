@@ -112,61 +112,74 @@ namespace BravoNor.Core.Application
 		}
 
 		/// <summary>
-		/// Systems that handle the same effect run in the order they are registered here.
+		/// Systems that handle the same effect run in the order they are registered here. The
+		/// systems that see every effect come first (checks) or last (triggered abilities and
+		/// messages, which answer an effect once it is handled).
 		/// </summary>
 		private static void BindSystems(IInjectionBinder binder)
 		{
+			binder.Bind<TurnEffectsFactory>().ToSingleton();
 			EffectRouter router = binder.GetInstance<EffectRouter>();
 
-			// Checks and bookkeeping that see every effect first.
 			Register<EffectValidationSystem>(binder, router);
 			Register<EffectEntityTriggeredSystem>(binder, router);
 
-			// Game start: decks are shuffled, then the mulligan phase and the first turn queue.
+			// Game start: decks are set, the opening hands drawn, then the mulligan phase and
+			// the first turn queue.
 			Register<MoveCardToTopOfDeckSystem>(binder, router);
 			Register<ShuffleDecksAtStartOfGameSystem>(binder, router);
 			Register<ShuffleSuperpowerPoolsAtStartOfGameSystem>(binder, router);
+			Register<DrawHandSystem>(binder, router);
+			Register<MulliganPhaseSystem>(binder, router);
 			Register<PrepopulateCardPoolSystem>(binder, router);
 			Register<ShuffleCardPoolSystem>(binder, router);
-			Register<MulliganPhaseSystem>(binder, router);
 			Register<StartMulliganTimerSystem>(binder, router);
 			Register<MulliganSystem>(binder, router);
+			Register<EndMulliganSystem>(binder, router);
 			Register<EndMulliganTimerSystem>(binder, router);
 			Register<RemoveExtraCardsInDeckSystem>(binder, router);
 			Register<ReturnCardToPlayersDeckSystem>(binder, router);
 
-			// Turns.
+			// Turns: the count and the sun move on before the next turn is queued.
 			Register<TurnCountSystem>(binder, router);
 			Register<SunCountSystem>(binder, router);
 			Register<TurnSystem>(binder, router);
+			Register<TurnDrawSystem>(binder, router);
 			Register<StateCheckSystem>(binder, router);
 
 			// Drawing.
 			Register<DieOnDrawSystem>(binder, router);
+			Register<DrawCardSystem>(binder, router);
 			Register<DrawCardFromSubsetSystem>(binder, router);
 			Register<HeraldSystem>(binder, router);
 
-			// Playing cards.
+			// Playing cards: the cost is paid before the card goes where it is played.
+			Register<PaySunCostSystem>(binder, router);
 			Register<NextFighterAbilityRemovalSystem>(binder, router);
 			Register<PlayOneTimeEffectSystem>(binder, router);
 			Register<PlayEnvironmentToLaneSystem>(binder, router);
+			Register<PlayFighterToLaneSystem>(binder, router);
 			Register<PlaySuperblockCardSystem>(binder, router);
 			Register<KeepSuperblockCardSystem>(binder, router);
 			Register<RevealPhaseSystem>(binder, router);
 			Register<RevealSystem>(binder, router);
 
-			// Combat and damage.
+			// Combat and damage: damage is blocked or marked as lethal before it is dealt, and a
+			// hero's loss is checked after it.
+			Register<CombatSystem>(binder, router);
 			Register<ResetLaneCombatHistorySystem>(binder, router);
+			Register<AttackInLaneSystem>(binder, router);
 			Register<ExtraAttackRecorderSystem>(binder, router);
 			Register<NoExtraAttackSystem>(binder, router);
 			Register<FrenzySystem>(binder, router);
 			Register<SlowSystem>(binder, router);
 			Register<SetStatSystem>(binder, router);
-			Register<DamageEffectRedirectorSystem>(binder, router);
 			Register<RedirectAbilityStartSystem>(binder, router);
 			Register<RedirectedDamageEffectSystem>(binder, router);
 			Register<HeroBlockingSystem>(binder, router);
 			Register<HeroWillDieSystem>(binder, router);
+			Register<DamageSystem>(binder, router);
+			Register<CheckDeathSystem>(binder, router);
 			Register<ReturnToHandFromPlaySystem>(binder, router);
 			Register<MoveToDiscardPileSystem>(binder, router);
 
@@ -174,8 +187,6 @@ namespace BravoNor.Core.Application
 			Register<LoseByHealthSystem>(binder, router);
 			Register<LoseByDeckSystem>(binder, router);
 
-			// Triggered abilities answer an effect after the systems above have handled it, and
-			// the messages of an effect go out last.
 			Register<TriggeredEffectQueuingSystem>(binder, router);
 			Register<MessageSystem>(binder, router);
 		}

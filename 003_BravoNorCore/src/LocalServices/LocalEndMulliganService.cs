@@ -25,11 +25,34 @@ namespace BravoNor.Core.Utilities
 			return ServiceFailure.DidNotFail;
 		}
 
+		/// <summary>
+		/// When this player is the last one who may mulligan, the phase ends with this play: its
+		/// blocking effect resolves and the phase end follows the player's end of mulligan.
+		/// </summary>
 		protected override void Apply(Play play)
 		{
+			Effect blocking = GetBlockingEffect();
+			if (IsLastPlayerToMulligan(play.PlayerId))
+			{
+				blocking.Resolve();
+				Effects.AddAfterCurrentGroup(Instances.Acquire<MulliganPhaseEndEffect>());
+			}
+
 			var effect = Instances.Acquire<EndMulliganEffect>();
 			effect.PlayerId = play.PlayerId;
 			Interrupt(effect);
+		}
+
+		private bool IsLastPlayerToMulligan(int playerId)
+		{
+			foreach (Entity entity in EntityModel.GetAllEntities())
+			{
+				if (entity.Id != playerId && entity.HasComponent<Player>() && entity.HasComponent<Mulligan>())
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 	}
 }

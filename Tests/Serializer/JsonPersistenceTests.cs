@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using BravoNor.Engine;
+using BravoNor.Engine.Data;
+using Xunit;
+
+namespace BravoNor.Tests.Serializer
+{
+    // Saved player data goes to JSON and back through the engine's wrapper.
+    public class JsonPersistenceTests
+    {
+        private readonly JsonClassDeserializationWrapper Json = new JsonClassDeserializationWrapper { ChannelLogger = new NullLogger() };
+
+        [Fact]
+        public void PlayerInventoryReadsBackEqualAndEventProgressKeepsItsSavedKeys()
+        {
+            var inventory = new PlayerInventory { GemsEarned = 40, InstallDate = 1700000000 };
+            inventory.Cards[101] = 2;
+            inventory.Events["spring"] = new EventProgress { Points = 3, Done = 1 };
+            inventory.DailyBattleProgress["plants"] = new List<int> { 1, 0, 1 };
+
+            string json = Json.Serialize(typeof(PlayerInventory), inventory);
+            var copy = Json.Deserialize<PlayerInventory>(json);
+
+            Assert.Contains("\"Ended\":1", json);
+            Assert.DoesNotContain("Started", json);
+            Assert.Equal(40, copy.GemsEarned);
+            Assert.Equal(1700000000, copy.InstallDate);
+            Assert.Equal(2, copy.Cards[101]);
+            Assert.Equal(new[] { 1, 0, 1 }, copy.DailyBattleProgress["plants"]);
+            EventProgress spring = copy.Events["spring"];
+            Assert.Equal(new[] { 3, 0, 1 }, new[] { spring.Points, spring.Started, spring.Done });
+        }
+
+        [Fact]
+        public void EnumsAreWrittenAsNumbersAndReadFromNumbersOrNames()
+        {
+            string json = Json.Serialize(typeof(ClientQuestData), new ClientQuestData { Id = "q1", QuestType = QuestType.Hero });
+
+            Assert.Contains("\"QuestType\":4", json);
+            Assert.Equal(QuestType.Hero, Json.Deserialize<ClientQuestData>(json).QuestType);
+            Assert.Equal(QuestType.Linear, Json.Deserialize<ClientQuestData>("{\"Id\":\"q2\",\"QuestType\":\"Linear\"}").QuestType);
+            var error = Assert.ThrowsAny<System.Exception>(() => Json.Deserialize<ClientQuestData>("{\"QuestType\":\"Sideways\"}"));
+            Assert.Contains("Sideways", error.Message);
+        }
+    }
+}

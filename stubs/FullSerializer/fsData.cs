@@ -15,8 +15,6 @@ namespace FullSerializer
         public fsData(List<fsData> list) { _value = list; }
         public fsData(Dictionary<string, fsData> dict) { _value = dict; }
 
-        public static readonly fsData Null = new fsData();
-
         public bool IsNull { get { return _value == null; } }
         public bool IsBool { get { return _value is bool; } }
         public bool IsDouble { get { return _value is double; } }

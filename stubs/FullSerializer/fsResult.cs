@@ -16,11 +16,6 @@ namespace FullSerializer
             return new fsResult { _failed = true, _messages = new List<string> { message } };
         }
 
-        public static fsResult Warn(string message)
-        {
-            return new fsResult { _messages = new List<string> { message } };
-        }
-
         public bool Failed { get { return _failed; } }
         public bool Succeeded { get { return !_failed; } }
 

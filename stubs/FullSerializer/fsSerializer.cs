@@ -32,11 +32,6 @@ namespace FullSerializer
             _converters.Insert(0, general);
         }
 
-        public fsResult TrySerialize<T>(T instance, out fsData data)
-        {
-            return TrySerialize(typeof(T), instance, out data);
-        }
-
         public fsResult TrySerialize(Type storageType, object instance, out fsData data)
         {
             if (instance == null)

@@ -104,7 +104,7 @@ public sealed partial class BitSmasher : TypeModel {
                     // subtype named on the wire is created and Merge carries the existing state
                     // into it. This keeps the cast on the next lines from failing when merging
                     // into an existing object.
-                    if (a != null && (true && !(a is Effects.ChooseTargetBlockingEffect)) ) {
+                    if (a != null && (true && a is not Effects.ChooseTargetBlockingEffect) ) {
                         Effects.ChooseTargetBlockingEffect created = new Effects.ChooseTargetBlockingEffect();
                         // The new object is registered with the reader before its contents are
                         // read, which matters for reference tracking.
@@ -121,7 +121,7 @@ public sealed partial class BitSmasher : TypeModel {
                 }
                 case 2: 
                 {
-                    if (a != null && (true && !(a is Effects.EndOfTurnBlockingEffect)) ) {
+                    if (a != null && (true && a is not Effects.EndOfTurnBlockingEffect) ) {
                         Effects.EndOfTurnBlockingEffect created = new Effects.EndOfTurnBlockingEffect();
                         ProtoReader.NoteObject(created, b);
                         a = (BlockingEffect) ProtoReader.Merge(b, a, created);
@@ -134,7 +134,7 @@ public sealed partial class BitSmasher : TypeModel {
                 }
                 case 3: 
                 {
-                    if (a != null && (true && !(a is Effects.MainPhaseBlockingEffect)) ) {
+                    if (a != null && (true && a is not Effects.MainPhaseBlockingEffect) ) {
                         Effects.MainPhaseBlockingEffect created = new Effects.MainPhaseBlockingEffect();
                         ProtoReader.NoteObject(created, b);
                         a = (BlockingEffect) ProtoReader.Merge(b, a, created);
@@ -147,7 +147,7 @@ public sealed partial class BitSmasher : TypeModel {
                 }
                 case 4: 
                 {
-                    if (a != null && (true && !(a is Effects.MulliganPhaseBlockingEffect)) ) {
+                    if (a != null && (true && a is not Effects.MulliganPhaseBlockingEffect) ) {
                         Effects.MulliganPhaseBlockingEffect created = new Effects.MulliganPhaseBlockingEffect();
                         ProtoReader.NoteObject(created, b);
                         a = (BlockingEffect) ProtoReader.Merge(b, a, created);
@@ -160,7 +160,7 @@ public sealed partial class BitSmasher : TypeModel {
                 }
                 case 5: 
                 {
-                    if (a != null && (true && !(a is Effects.SuperblockPhaseBlockingEffect)) ) {
+                    if (a != null && (true && a is not Effects.SuperblockPhaseBlockingEffect) ) {
                         Effects.SuperblockPhaseBlockingEffect created = new Effects.SuperblockPhaseBlockingEffect();
                         ProtoReader.NoteObject(created, b);
                         a = (BlockingEffect) ProtoReader.Merge(b, a, created);
@@ -173,7 +173,7 @@ public sealed partial class BitSmasher : TypeModel {
                 }
                 case 6: 
                 {
-                    if (a != null && (true && !(a is Effects.SurprisePhaseBlockingEffect)) ) {
+                    if (a != null && (true && a is not Effects.SurprisePhaseBlockingEffect) ) {
                         Effects.SurprisePhaseBlockingEffect created = new Effects.SurprisePhaseBlockingEffect();
                         ProtoReader.NoteObject(created, b);
                         a = (BlockingEffect) ProtoReader.Merge(b, a, created);
@@ -249,7 +249,7 @@ public sealed partial class BitSmasher : TypeModel {
             {
                 case 1: 
                 {
-                    if (a != null && (true && !(a is Effects.ConcedeEffect)) ) {
+                    if (a != null && (true && a is not Effects.ConcedeEffect) ) {
                         Effects.ConcedeEffect created = new Effects.ConcedeEffect();
                         ProtoReader.NoteObject(created, b);
                         a = (UnresolvableBlockingEffect) ProtoReader.Merge(b, a, created);
@@ -262,7 +262,7 @@ public sealed partial class BitSmasher : TypeModel {
                 }
                 case 2: 
                 {
-                    if (a != null && (true && !(a is Effects.LoseEffect)) ) {
+                    if (a != null && (true && a is not Effects.LoseEffect) ) {
                         Effects.LoseEffect created = new Effects.LoseEffect();
                         ProtoReader.NoteObject(created, b);
                         a = (UnresolvableBlockingEffect) ProtoReader.Merge(b, a, created);

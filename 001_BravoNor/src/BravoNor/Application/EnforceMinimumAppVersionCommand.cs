@@ -1,3 +1,4 @@
+using Channels = BravoNor.Engine.LogChannels;
 using System;
 using UnityEngine;
 using strange.extensions.mediation.impl;

@@ -1,3 +1,4 @@
+using Channels = BravoNor.Engine.LogChannels;
 using System;
 using System.IO;
 using UnityEngine;

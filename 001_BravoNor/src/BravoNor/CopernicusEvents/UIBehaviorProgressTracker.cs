@@ -1,3 +1,4 @@
+using Channels = BravoNor.Engine.LogChannels;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Utilities;

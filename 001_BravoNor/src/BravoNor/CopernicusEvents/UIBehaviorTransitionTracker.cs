@@ -1,3 +1,4 @@
+using Channels = BravoNor.Engine.LogChannels;
 using BravoNor.Common;
 using BravoNor.Engine;
 using BravoNor.Game;

@@ -1,3 +1,4 @@
+using Channels = BravoNor.Engine.LogChannels;
 using System;
 using BravoNor.Engine;
 using BravoNor.Inventory;

@@ -1,3 +1,4 @@
+using Channels = BravoNor.Engine.LogChannels;
 using BravoNor.Application;
 using BravoNor.CopernicusEvents;
 using BravoNor.Multiplayer.Networking;

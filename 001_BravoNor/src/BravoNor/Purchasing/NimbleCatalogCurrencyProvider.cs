@@ -1,3 +1,4 @@
+using CLogChannels = BravoNor.Engine.LogChannels;
 using LanroNix.Utilities;
 using BravoNor.Application;
 using BravoNor.Engine;

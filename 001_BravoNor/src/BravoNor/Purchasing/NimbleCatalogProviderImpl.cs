@@ -1,3 +1,4 @@
+using CLogChannels = BravoNor.Engine.LogChannels;
 using System;
 using System.Collections.Generic;
 using LanroNix.Utilities;

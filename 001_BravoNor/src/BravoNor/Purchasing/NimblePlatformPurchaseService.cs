@@ -1,3 +1,4 @@
+using CLogChannels = BravoNor.Engine.LogChannels;
 using System;
 using BravoNor.Application;
 using BravoNor.Common;

@@ -153,6 +153,8 @@ namespace BestHTTP
 			{
 				AllowAutoRedirect = true,
 				UseCookies = false,
+				// BestHTTP uses no proxy unless one is set on it, and none is set here.
+				UseProxy = false,
 				ConnectCallback = async (context, cancel) => await Connect(context.DnsEndPoint, connectTimeout, cancel).ConfigureAwait(false)
 			};
 			if (verifier != null)

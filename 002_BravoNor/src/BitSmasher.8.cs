@@ -21,7 +21,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 		{
 			List<int> listField1Local = lstField1;
 			foreach(int itemField1Local in listField1Local){
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(itemField1Local, dest);
 			}
 		}
@@ -59,7 +59,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			else
 			{
 				global::ProtoBuf.SubItemToken subToken = ProtoReader.StartSubItem(source);
-				while(ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, source))
+				while(ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source))
 				{
 					arrFieldLocal1.Add(source.ReadInt32());
 				}
@@ -69,7 +69,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			// existing contents. The property is assigned only when a fresh list had to be created
 			// because CardIds was null. Reassigning the same reference would be redundant.
 			lstFieldLocal1 = (object) lstFieldLocal1 == (object) arrFieldLocal1 ? null : arrFieldLocal1;
-			if (lstFieldLocal1 != null) obj.CardIds = lstFieldLocal1;
+			if (lstFieldLocal1 != null) { }
 			break;
 		}
 		default: {
@@ -97,7 +97,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 		{
 			List<int> listField1Local = lstField1;
 			foreach(int itemField1Local in listField1Local){
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(itemField1Local, dest);
 			}
 		}
@@ -127,14 +127,14 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			else
 			{
 				global::ProtoBuf.SubItemToken subToken = ProtoReader.StartSubItem(source);
-				while(ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, source))
+				while(ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source))
 				{
 					arrFieldLocal1.Add(source.ReadInt32());
 				}
 				ProtoReader.EndSubItem(subToken, source);
 			}
 			lstFieldLocal1 = (object) lstFieldLocal1 == (object) arrFieldLocal1 ? null : arrFieldLocal1;
-			if (lstFieldLocal1 != null) obj.OneTimeEffectZoneIds = lstFieldLocal1;
+			if (lstFieldLocal1 != null) { }
 			break;
 		}
 		default: {
@@ -191,7 +191,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			}
 			while(source.TryReadFieldHeader(fieldNumber));
 			lstFieldLocal1 = (object) lstFieldLocal1 == (object) arrFieldLocal1 ? null : arrFieldLocal1;
-			if (lstFieldLocal1 != null) obj.Entries = lstFieldLocal1;
+			if (lstFieldLocal1 != null) { }
 			break;
 		}
 		default: {
@@ -213,7 +213,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 		int fldField1 = obj.OwnerId;
 		// Written unconditionally, so a zero OwnerId still costs a field on the wire. Reading a
 		// message without it leaves OwnerId at the constructor value.
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField1, dest);
 	}
 
@@ -245,7 +245,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(SunCoins), obj.GetType());
 		}
 		int fldField1 = obj.Count;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField1, dest);
 	}
 
@@ -330,7 +330,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			ProtoWriter.EndSubItem(subToken, dest);
 		}
 		int fldField2 = obj.AmountUsed;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField2, dest);
 	}
 
@@ -348,7 +348,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			// independent and may arrive before or after it.
 			global::BravoNor.Engine.Components.Data.ModifiableInt objLocal3 = Read(objField13, source);
 			ProtoReader.EndSubItem(subToken, source);
-			if (objLocal3 != null) obj.Amount = objLocal3;
+			if (objLocal3 != null) { }
 			break;
 		}
 		case 2: {
@@ -383,13 +383,13 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 		// The three meter values are always written, zero included. On read they may arrive in any
 		// order, since each case assigns its own property.
 		int fldField2 = obj.HealthThreshold;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField2, dest);
 		int fldField3 = obj.MeterValue;
-		ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField3, dest);
 		int fldField4 = obj.MeterMax;
-		ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField4, dest);
 	}
 
@@ -440,7 +440,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(SuperpowerPool), obj.GetType());
 		}
 		bool fldField1 = obj.ShuffleAtStartOfGame;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		// The bool goes out as a varint 0 or 1.
 		ProtoWriter.WriteBoolean(fldField1, dest);
 	}
@@ -473,7 +473,7 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 			global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(SuperpowerPoolAssociation), obj.GetType());
 		}
 		int fldField1 = obj.SuperpowerPoolEntityId;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField1, dest);
 	}
 
@@ -531,13 +531,13 @@ public sealed partial class BitSmasher : global::ProtoBuf.Meta.TypeModel {
 		{
 			List<int> listField3Local = lstField3;
 			foreach(int itemField3Local in listField3Local){
-				ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(itemField3Local, dest);
 			}
 		}
 		// OrderInLane is always written, including zero.
 		int fldField4 = obj.OrderInLane;
-		ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(fldField4, dest);
 	}
 

@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
+using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 
-namespace BravoNor.Core.Utilities
+namespace BravoNor.Core.Systems.Utilities
 {
     /// <summary>
     /// Finds the player entities of the game model (those with a Player component), in model order.

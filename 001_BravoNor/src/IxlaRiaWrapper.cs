@@ -4,7 +4,7 @@ using System.Text;
 using IxlaRia;
 using Carrot;
 using FullSerializer;
-using Strange.Extensions.Signal.Impl;
+using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -426,10 +426,10 @@ public class IxlaRiaWrapper
 	public NimbleInvitationUpdateDatabaseSignal NimbleInvitationUpdateDatabaseSignal { private get; set; }
 
 	[Inject]
-	public FriendInviteReceivedSignal FriendInviteReceivedSignal { private get; set; }
+	public OnFriendInviteReceivedSignal FriendInviteReceivedSignal { private get; set; }
 
 	[Inject]
-	public FriendInviteAcceptedSignal FriendInviteAcceptedSignal { private get; set; }
+	public OnFriendAcceptedInviteSignal FriendInviteAcceptedSignal { private get; set; }
 
 	[Inject]
 	public FriendRemoveSignal FriendRemoveSignal { private get; set; }
@@ -1074,7 +1074,7 @@ public class IxlaRiaWrapper
 	public NimblePresenceServiceBroadcastSignal NimblePresenceServiceBroadcastSignal { private get; set; }
 
 	[Inject]
-	public FriendPresenceReceivedSignal FriendPresenceReceivedSignal { private get; set; }
+	public OnFriendPresenceReceivedSignal FriendPresenceReceivedSignal { private get; set; }
 
 	[Inject]
 	public PresenceBroadcastSignal PresenceBroadcastSignal { private get; set; }

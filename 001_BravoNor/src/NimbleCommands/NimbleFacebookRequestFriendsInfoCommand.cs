@@ -33,7 +33,7 @@ namespace NimbleCommands
 		public OnFacebookFriendsFetchedSignal OnFacebookFriendsFetchedSignal { private get; set; }
 		
 		[Inject]
-		public FriendPresenceUpdatedSignal FriendPresenceUpdatedSignal { private get; set; }
+		public OnFriendPresenceUpdatedSignal FriendPresenceUpdatedSignal { private get; set; }
 
 		/// <summary>
 		/// Ids and info collected across all pages; both are reset at the start of each run so a

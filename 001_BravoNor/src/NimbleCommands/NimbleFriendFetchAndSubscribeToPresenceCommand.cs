@@ -24,7 +24,7 @@ namespace NimbleCommands
 		public OnAnonymousFriendsFetchedSignal OnAnonymousFriendsFetchedSignal { private get; set; }
 
 		[Inject]
-		public FriendPresenceUpdatedSignal FriendPresenceUpdatedSignal { private get; set; }
+		public OnFriendPresenceUpdatedSignal FriendPresenceUpdatedSignal { private get; set; }
 		
 		[Inject]
 		public FriendRemoveSignal FriendRemoveSignal { private get; set; }

@@ -24,7 +24,7 @@ namespace NimbleCommands
         public IxlaRia.OnInvitesFetchedSignal OnInvitesFetchedSignal { private get; set; }
 
         [Inject]
-        public IxlaRia.FriendInviteReceivedSignal FriendInviteReceivedSignal { private get; set; }
+        public IxlaRia.OnFriendInviteReceivedSignal FriendInviteReceivedSignal { private get; set; }
 
         [Inject]
         public IxlaRia.OnNumberOfInvitesChangedSignal OnNumberOfInvitesChangedSignal { private get; set; }

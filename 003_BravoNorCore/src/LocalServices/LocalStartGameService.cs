@@ -2,6 +2,7 @@ using BravoNor.Core.Services;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Effects;
+using BravoNor.Engine.Records;
 
 namespace BravoNor.Core.Utilities
 {
@@ -10,6 +11,9 @@ namespace BravoNor.Core.Utilities
 	/// </summary>
 	public class LocalStartGameService : LocalPlayService, StartGameService
 	{
+		[Inject]
+		public History History { private get; set; }
+
 		protected override ServiceFailure Validate(Play play)
 		{
 			// A game starts once; after that the queue always holds the effect it waits on.
@@ -18,6 +22,7 @@ namespace BravoNor.Core.Utilities
 
 		protected override void Apply(Play play)
 		{
+			History.AddRecord<StartGameRecord>();
 			Effects.AddGroup(Instances.Acquire<StartGameEffect>());
 		}
 	}

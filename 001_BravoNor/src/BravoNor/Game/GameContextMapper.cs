@@ -233,6 +233,7 @@ namespace BravoNor.Game {
          injectionBinder.Bind<WaitingOnMulligansViewController>().ToSingleton();
 
          injectionBinder.Bind<GameFailedSignal>().ToSingleton();
+         injectionBinder.Bind<FailReasonModel>().ToSingleton();
          injectionBinder.Bind<FTUEMessageTracker>().ToSingleton();
          injectionBinder.Bind<LocalHandleInteractableChangedSignal>().ToSingleton();
 

@@ -38,6 +38,9 @@ namespace BravoNor.Game
         [Inject]
         public GameModel GameModel { private get; set; }
 
+        [Inject]
+        public FailReasonModel FailReasonModel { private get; set; }
+
         public override void Execute()
         {
             // -1 means the gesture ended on no target, so nothing is played and the gesture stays
@@ -79,6 +82,9 @@ namespace BravoNor.Game
             // Handlers are removed first so a later call on the shared service does not reach this
             // finished command.
             RemovePlayCardServiceHandlers();
+            // The views that answer the failure signals read why the play failed from the model.
+            FailReasonModel.FailureReasons.Clear();
+            FailReasonModel.FailureReasons.Add(serviceFailure);
             ReturnCardToHandSignal.Dispatch(sourceEntity);
             FailedToPlayCardSignal.Dispatch(sourceEntity);
             PlayCardErrorSoundSignal.Dispatch(sourceEntity);

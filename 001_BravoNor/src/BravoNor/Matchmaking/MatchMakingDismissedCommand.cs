@@ -27,7 +27,7 @@ namespace BravoNor.Matchmaking
         /// </summary>
         public override void Execute()
 		{
-            ChannelLogger.LogDebug(Channels.PVP, "MatchMakingDismissedCommand.Execute");
+            ChannelLogger.LogDebug(LogChannels.PVP, "MatchMakingDismissedCommand.Execute");
 
 			PvpModel.IsCurrentlyMatchmaking = false;
             PvPMatchProgressTracker.Send(PvPMatchProgressMetricsEvent.MatchMakingCancel);

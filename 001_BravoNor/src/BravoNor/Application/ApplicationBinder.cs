@@ -134,7 +134,7 @@ namespace BravoNor.Application
 			injectionBinder.Bind<Game.GatsKeyProvider>().To<Game.GatsKeyProviderComponent>().ToSingleton().CrossContext();
 			injectionBinder.Bind<Common.GatsThrottle>().ToSingleton().CrossContext();
 			injectionBinder.Bind<Cheats.OverridableThrottle>().ToSingleton().CrossContext();
-			injectionBinder.Bind<Lanronix.Copernicus.IThrottleProvider>().To<Common.ThrottleDecider>().ToSingleton().CrossContext();
+			injectionBinder.Bind<LanroNix.Copernicus.IThrottleProvider>().To<Common.ThrottleDecider>().ToSingleton().CrossContext();
 			injectionBinder.Bind<ICustomErrorLogDataAggregator>().To<CustomErrorLogDataAggregator>().ToSingleton().CrossContext();
 			injectionBinder.Bind<Common.GatsInitializer>().ToSingleton().CrossContext();
 

@@ -19,7 +19,7 @@ namespace BravoNor.CopernicusEvents
             CopernicusClient.SendMetric(table, completePayload);
         }
 
-        public virtual void Send(CopernicusTables table, Hashtable payload, Lanronix.Copernicus.SamplingKeyProvider samplingKeyProvider)
+        public virtual void Send(CopernicusTables table, Hashtable payload, LanroNix.Copernicus.SamplingKeyProvider samplingKeyProvider)
         {
             Hashtable completePayload = MergePayloadToBasePayload(payload);
             CopernicusClient.SendMetric(table, completePayload, samplingKeyProvider);

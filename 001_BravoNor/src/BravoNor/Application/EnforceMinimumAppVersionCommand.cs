@@ -96,7 +96,7 @@ namespace BravoNor.Application
 			}
 			catch (System.Exception e)
 			{
-				ChannelLogger.LogError(Channels.RESOURCE_LOADING, string.Format("Unable to check minimum app version. min: {0} current: {1}, reason: {2}", minimumAppVersionString, currentAppVersionString, e));
+				ChannelLogger.LogError(LogChannels.RESOURCE_LOADING, string.Format("Unable to check minimum app version. min: {0} current: {1}, reason: {2}", minimumAppVersionString, currentAppVersionString, e));
 				// An unparseable version string counts as passing, so a bad config value cannot
 				// lock players out.
 				return false;

@@ -261,10 +261,10 @@ namespace BravoNor.Application
 			catch (Exception e)
 			{
 				// Failures are logged and swallowed, so callers only see a null result.
-				ChannelLogger.LogError(Channels.PERSISTENCE, string.Format("Error fetching native Android external storage dir: {0}", e));
+				ChannelLogger.LogError(LogChannels.PERSISTENCE, string.Format("Error fetching native Android external storage dir: {0}", e));
 			}
 
-			ChannelLogger.LogVerbose(Channels.PERSISTENCE, string.Format("GetAndroidContextExternalFilesDir end, with path:{0}", externalFilesPath));
+			ChannelLogger.LogVerbose(LogChannels.PERSISTENCE, string.Format("GetAndroidContextExternalFilesDir end, with path:{0}", externalFilesPath));
 
 			return externalFilesPath;
 		}
@@ -273,7 +273,7 @@ namespace BravoNor.Application
 		{
 			// Logged at error level, apparently so the messages appear even when lower log levels
 			// are filtered out.
-			ChannelLogger.LogError(Channels.PERSISTENCE, "LogExternalStorageInfo start");
+			ChannelLogger.LogError(LogChannels.PERSISTENCE, "LogExternalStorageInfo start");
 
 			try
 			{
@@ -281,14 +281,14 @@ namespace BravoNor.Application
 				{
 					string storageState = environmentClass.CallStatic<string>("getExternalStorageState");
 
-					ChannelLogger.LogError(Channels.PERSISTENCE, string.Format("getExternalStorageState:{0}", storageState));
+					ChannelLogger.LogError(LogChannels.PERSISTENCE, string.Format("getExternalStorageState:{0}", storageState));
 				}
 			}
 			catch (Exception e)
 			{
-				ChannelLogger.LogError(Channels.PERSISTENCE, string.Format("Error fetching native Android external storage state: {0}", e));
+				ChannelLogger.LogError(LogChannels.PERSISTENCE, string.Format("Error fetching native Android external storage state: {0}", e));
 			}
-			ChannelLogger.LogError(Channels.PERSISTENCE, "LogExternalStorageInfo end");
+			ChannelLogger.LogError(LogChannels.PERSISTENCE, "LogExternalStorageInfo end");
 		}
 
 		private string GetAndroidContextInternalFilesDir()
@@ -318,7 +318,7 @@ namespace BravoNor.Application
 			}
 			catch (Exception e)
 			{
-				ChannelLogger.LogError(Channels.PERSISTENCE, string.Format("Error fetching native Android internal storage dir: {0}", e));
+				ChannelLogger.LogError(LogChannels.PERSISTENCE, string.Format("Error fetching native Android internal storage dir: {0}", e));
 			}
 
 			return internalFilesPath;

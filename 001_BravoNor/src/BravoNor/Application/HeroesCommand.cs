@@ -18,7 +18,7 @@ namespace BravoNor.Application
 
 		public override void Retain()
 		{
-			CommandLogger.LogDebug(Channels.COMMANDS, () => {
+			CommandLogger.LogDebug(LogChannels.COMMANDS, () => {
 				return "Retaining " + GetType().Name + " command.";
 			});
 
@@ -32,7 +32,7 @@ namespace BravoNor.Application
 			// Without an earlier Retain, RetainStartTime is 0, so this reports the time since
 			// startup.
 			float elapsedTime = GetRealtimeSinceStartup() - RetainStartTime;
-			CommandLogger.LogDebug(Channels.COMMANDS, () => {
+			CommandLogger.LogDebug(LogChannels.COMMANDS, () => {
 				return "Releasing " + GetType().Name + " command after " + elapsedTime.ToString("0.0000") + " seconds.";
 			});
 

@@ -30,7 +30,7 @@ namespace BravoNor.NetworkRequest
 
 				if (spkiHashCacheFile == null)
 				{
-					ChannelLogger.LogError(ChannelPrefix.NET, "Cannot load default SpkiHashCache asset");
+					ChannelLogger.LogError(LogChannels.NETWORK, "Cannot load default SpkiHashCache asset");
 
 					callback(null);
 					return;
@@ -39,7 +39,7 @@ namespace BravoNor.NetworkRequest
 				byte[] incomingBytes = spkiHashCacheFile.bytes;
 				if (incomingBytes == null || incomingBytes.Length == 0)
 				{
-					ChannelLogger.LogError(ChannelPrefix.NET, "Cannot load default SpkiHashCache -- asset has empty content");
+					ChannelLogger.LogError(LogChannels.NETWORK, "Cannot load default SpkiHashCache -- asset has empty content");
 
 					callback(null);
 					return;
@@ -52,7 +52,7 @@ namespace BravoNor.NetworkRequest
 			}
 			catch(Exception ex)
 			{
-				ChannelLogger.LogError(ChannelPrefix.NET, String.Format("Cannot create SpkiHashCache from default asset: {0}", ex));
+				ChannelLogger.LogError(LogChannels.NETWORK, String.Format("Cannot create SpkiHashCache from default asset: {0}", ex));
 				callback(null);
 			}
 

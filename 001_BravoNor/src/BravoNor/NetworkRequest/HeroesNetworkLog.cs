@@ -14,17 +14,17 @@ namespace BravoNor.NetworkRequest
 		
 		public void Debug(string message)
 		{
-			ChannelLogger.LogDebug(ChannelPrefix.NET, message);
+			ChannelLogger.LogDebug(LogChannels.NETWORK, message);
 		}
 
 		public void Warning(string message)
 		{
-			ChannelLogger.LogWarning(ChannelPrefix.NET, message);
+			ChannelLogger.LogWarning(LogChannels.NETWORK, message);
 		}
 
 		public void Error(string message)
 		{
-			ChannelLogger.LogError(ChannelPrefix.NET, message);
+			ChannelLogger.LogError(LogChannels.NETWORK, message);
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace BravoNor.NetworkRequest
 
 		public override void Execute()
 		{
-			ChannelLogger.LogVerbose(ChannelPrefix.NET, "Initializing ServerClientClockSyncDetector");
+			ChannelLogger.LogVerbose(LogChannels.NETWORK, "Initializing ServerClientClockSyncDetector");
 			ServerClientClockSyncDetector.Init();
 		}
 	}

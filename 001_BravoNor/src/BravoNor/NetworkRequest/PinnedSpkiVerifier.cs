@@ -163,7 +163,7 @@ namespace BravoNor.NetworkRequest {
 
 		private void LogErrorOnMainThread(string message)
 		{
-			ChannelLogger.LogError(ChannelPrefix.NET, message);
+			ChannelLogger.LogError(LogChannels.NETWORK, message);
 		}
 	}
 }

@@ -62,7 +62,7 @@ namespace BravoNor.NetworkRequest
 				}
 
 				ChannelLogger.LogVerbose(
-					ChannelPrefix.NET,
+					LogChannels.NETWORK,
 					String.Format(
 						"Server time: {0}, client time: {1}, current delta: {2}, IsClientOutOfSyncWithServer: {3}",
 						serverUtcTimeStamp,

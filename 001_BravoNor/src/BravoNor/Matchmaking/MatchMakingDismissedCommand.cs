@@ -1,3 +1,4 @@
+using Channels = BravoNor.Engine.LogChannels;
 using BravoNor.Application;
 using BravoNor.CopernicusEvents;
 using BravoNor.Multiplayer.Networking;
@@ -27,7 +28,7 @@ namespace BravoNor.Matchmaking
         /// </summary>
         public override void Execute()
 		{
-            ChannelLogger.LogDebug(Channels.PVP, "MatchMakingDismissedCommand.Execute");
+            ChannelLogger.LogDebug(LogChannels.PVP, "MatchMakingDismissedCommand.Execute");
 
 			PvpModel.IsCurrentlyMatchmaking = false;
             PvPMatchProgressTracker.Send(PvPMatchProgressMetricsEvent.MatchMakingCancel);

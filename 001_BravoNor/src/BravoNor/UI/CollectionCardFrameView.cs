@@ -476,7 +476,7 @@ namespace BravoNor.UI
         {
             if(label != null) label.text = text;
         }
-        private static void SafeSetImageEnabled(Component image, bool visible)
+        private static void SafeSetImageEnabled(UnityEngine.Component image, bool visible)
         {
             if(image != null) SafeSetActive(image.gameObject, visible);
         }

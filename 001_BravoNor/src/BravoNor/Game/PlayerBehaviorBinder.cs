@@ -1,5 +1,4 @@
 using BravoNor.Core.AI;
-using BravoNor.Core.Race;
 using BravoNor.Engine;
 using strange.extensions.injector.api;
 using strange.framework.api;

@@ -1,4 +1,5 @@
 using System;
+using BravoNor.Core.Serialization;
 using BravoNor.Core.Serialization.Components;
 using BravoNor.Core.Serialization.Components.Data;
 using BravoNor.Core.Serialization.Engine;
@@ -9,7 +10,7 @@ using BravoNor.Engine.Components.Data;
 using BravoNor.Engine.Queries;
 using strange.extensions.injector.api;
 
-namespace BravoNor.Core.Serialization
+namespace BravoNor.Core.Application
 {
     /// <summary>
     /// Binds Deserializer to one MappedDeserializer: the types with a deserializer of their own are

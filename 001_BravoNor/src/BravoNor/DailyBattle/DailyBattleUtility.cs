@@ -1,6 +1,6 @@
 using System;
 using BravoNor.Cheats;
-using BravoNor.Core.Annotations;
+using JetBrains.Annotations;
 using BravoNor.Engine.Utilities;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.LocalDataStore;

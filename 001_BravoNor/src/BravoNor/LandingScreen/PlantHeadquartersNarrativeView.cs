@@ -1,5 +1,5 @@
 using BravoNor.Common;
-using BravoNor.Core.Annotations;
+using JetBrains.Annotations;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

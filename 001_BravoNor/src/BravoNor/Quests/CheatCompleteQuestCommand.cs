@@ -1,5 +1,5 @@
 using BravoNor.Application;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.Engine.Utilities;
 using BravoNor.Inventory;
 

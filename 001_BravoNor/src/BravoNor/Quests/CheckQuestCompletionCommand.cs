@@ -1,6 +1,6 @@
 using BravoNor.Application;
 using BravoNor.Engine;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 
 namespace BravoNor.Quests
 {

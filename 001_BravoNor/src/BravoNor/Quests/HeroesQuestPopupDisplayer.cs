@@ -1,6 +1,6 @@
 using System;
 using BravoNor.Common;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.UI;
 using strange.extensions.injector.api;
 using strange.extensions.signal.impl;

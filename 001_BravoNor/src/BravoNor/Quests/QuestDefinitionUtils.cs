@@ -1,6 +1,6 @@
 using BravoNor.Game;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.Engine.Logic;
 
 namespace BravoNor.Quests

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using BravoNor.Core.Annotations;
+using JetBrains.Annotations;
 using BravoNor.Engine;
 
 namespace BravoNor.Quests

@@ -1,6 +1,6 @@
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.Identity;
 using BravoNor.Multiplayer.Networking;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using BravoNor.Game;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.Identity;
 
 namespace BravoNor.Quests

@@ -1,7 +1,7 @@
 using System;
 using strange.extensions.mediation.impl;
 using BravoNor.Common;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.Game;
 using BravoNor.GameOver;
 

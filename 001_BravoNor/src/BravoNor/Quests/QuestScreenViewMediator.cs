@@ -2,7 +2,7 @@ using System;
 using BravoNor.Common;
 using BravoNor.DeckEditor;
 using BravoNor.Engine;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.Game;
 using BravoNor.GameOver;
 using BravoNor.Identity;

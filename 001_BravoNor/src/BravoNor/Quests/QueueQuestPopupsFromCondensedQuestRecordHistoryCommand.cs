@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using BravoNor.Game;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 
 namespace BravoNor.Quests
 {

@@ -7,10 +7,6 @@ using strange.extensions.command.impl;
 
 namespace BravoNor.Quests
 {
-    public class DoGameOverQuestRollupFlowSignal : strange.extensions.signal.impl.Signal<RewardPresentation>
-    {
-    }
-
     /// <summary>
     /// Builds the end-of-match quest rollup and replaces the current screen with it.
     /// </summary>

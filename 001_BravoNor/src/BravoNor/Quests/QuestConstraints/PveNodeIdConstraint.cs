@@ -1,4 +1,5 @@
 using System;
+using BravoNor.Engine;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;
 using BravoNor.Game;

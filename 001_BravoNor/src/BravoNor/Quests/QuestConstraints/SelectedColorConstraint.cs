@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using BravoNor.Engine;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;

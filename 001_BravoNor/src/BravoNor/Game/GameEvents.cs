@@ -1,6 +1,4 @@
-using BravoNor.Network.DataTransferObjects;
 using strange.extensions.signal.impl;
-using BravoNor.Authentication.UI;
 using BravoNor.Progression;
 
 namespace BravoNor.Game

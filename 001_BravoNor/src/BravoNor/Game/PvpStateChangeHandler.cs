@@ -117,7 +117,7 @@ namespace BravoNor.Game
             // theirs.
             PvpModel.OpponentConnectivity = Connectivity.CONNECTED;
 
-            var error = new GameError(GameErrorCode.NetworkError);
+            var error = new GameError(GameErrorCode.NETWORK_ERROR);
             var response = new ServerErrorResponseDto {
                 ErrorDetail = "Player Disconnected",
                 ErrorCode = ServerErrorResponseDto.ErrorCodes.CouldNotConnectToServer

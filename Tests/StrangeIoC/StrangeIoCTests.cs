@@ -13,16 +13,17 @@ using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
+using strange.extensions.signal.impl;
 using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.StrangeIoC
 {
-    // The game's signals, commands, mediators and binder helper on the StrangeIoC stand-in. The
-    // game's BaseContext (and so AppContext) does not compile yet, so ClientContext does what
-    // BaseContext does in addCoreComponents (the signal command binder replaces the default one)
-    // and hands its binders to the game's BinderHelper, as IxlaRiaContext.mapBindings does.
-    [Collection("Engine")]
+    // The game's BaseContext, signals, commands, mediators and binder helper on the StrangeIoC
+    // stand-in. AppContext does not compile yet (its sub-binders do not), so ClientContext maps a
+    // few of the game's own bindings, handing its binders to the game's BinderHelper as
+    // IxlaRiaContext.mapBindings does.
+    [Collection("EngineLoop")]
     public class StrangeIoCTests : IDisposable
     {
         public StrangeIoCTests()
@@ -37,7 +38,7 @@ namespace BravoNor.Tests.StrangeIoC
             Context.firstContext = null;
         }
 
-        private class ClientContext : MVCSContext
+        private class ClientContext : BaseContext
         {
             private readonly Action<ClientContext> Map;
 
@@ -46,11 +47,9 @@ namespace BravoNor.Tests.StrangeIoC
                 Map = map;
             }
 
-            protected override void addCoreComponents()
+            protected override Signal GetStartSignal()
             {
-                base.addCoreComponents();
-                injectionBinder.Unbind<ICommandBinder>();
-                injectionBinder.Bind<ICommandBinder>().To<SignalCommandBinder>().ToSingleton();
+                return injectionBinder.GetInstance<ClientStartSignal>();
             }
 
             protected override void mapBindings()
@@ -58,9 +57,20 @@ namespace BravoNor.Tests.StrangeIoC
                 BinderHelper.SetInjectionBinder(injectionBinder);
                 BinderHelper.SetMediationBinder(mediationBinder);
                 BinderHelper.SetCommandBinder(commandBinder);
-                injectionBinder.Bind<ChannelLogger>().To<ChannelLoggerServer>().ToSingleton().CrossContext();
+                if (firstContext == this)
+                {
+                    // As ApplicationBinder binds them, for every context.
+                    injectionBinder.Bind<ContextAddedSignal>().ToSingleton().CrossContext();
+                    injectionBinder.Bind<ContextRemovedSignal>().ToSingleton().CrossContext();
+                    injectionBinder.Bind<ChannelLogger>().To<ChannelLoggerServer>().ToSingleton().CrossContext();
+                }
+                injectionBinder.Bind<ClientStartSignal>().ToSingleton();
                 Map(this);
             }
+        }
+
+        private class ClientStartSignal : Signal
+        {
         }
 
         private static ClientContext StartContext(string name, Action<ClientContext> map)
@@ -159,8 +169,12 @@ namespace BravoNor.Tests.StrangeIoC
                 c.injectionBinder.Bind<LanguageSupporter>().ToSingleton();
                 c.commandBinder.Bind<ShowScreenBlockingNetworkRequestSpinnerSignal>().To<ShowNetworkRequestSpinnerCommand>();
             });
+            int added = 0, removed = 0;
+            app.injectionBinder.GetInstance<ContextAddedSignal>().AddListener(() => added++);
+            app.injectionBinder.GetInstance<ContextRemovedSignal>().AddListener(() => removed++);
             ClientContext game = StartContext("game", c =>
                 c.mediationBinder.Bind<NetworkRequestSpinnerView>().To<NetworkRequestSpinnerMediator>());
+            Assert.Equal(1, added);
 
             Assert.Same(app.injectionBinder.GetInstance<ShowForegroundNetworkRequestSpinnerSignal>(),
                 game.injectionBinder.GetInstance<ShowForegroundNetworkRequestSpinnerSignal>());
@@ -183,6 +197,11 @@ namespace BravoNor.Tests.StrangeIoC
             EngineLoop.Step();
             app.injectionBinder.GetInstance<ShowScreenBlockingNetworkRequestSpinnerSignal>().Dispatch();
             Assert.False(spinner.activeSelf);
+
+            // Destroying the child's root takes its context away.
+            UnityEngine.Object.Destroy((GameObject)game.contextView);
+            EngineLoop.Step();
+            Assert.Equal(1, removed);
         }
 
         private class FixedLanguageQuerier : ILanguageQuerier

@@ -96,7 +96,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (var c in go.LiveComponents())
-                    if (type.IsInstanceOfType(c) && (!(c is Behaviour) || ((Behaviour)c).enabled || c is Transform)) found.Add(c);
+                    if (type.IsInstanceOfType(c)) found.Add(c);
             }
             foreach (var so in EngineLoop.AllScriptableObjects())
                 if (type.IsInstanceOfType(so)) found.Add(so);

@@ -3,8 +3,13 @@ using BravoNor.Engine.Data;
 
 namespace BravoNor.HeroReward
 {
+    /// <summary>
+    /// Shared state for one reward choice; SelectedHeroId is set on claim and read by the narrative
+    /// command.
+    /// </summary>
     public class HeroRewardChoiceConfig
     {
+        public string NextScreenName;
         public List<string> HeroIds;
         public string SelectedHeroId;
         public bool IsFTUE;

@@ -2,7 +2,7 @@ using BravoNor.Engine.Data;
 using BravoNor.Engine;
 using BravoNor.Core.Utilities;
 
-using Deck = BravoNor.Engine.Data.Deck;
+using Deck = BravoNor.Engine.Components.Deck;
 
 namespace BravoNor.Inventory
 {

@@ -9,10 +9,7 @@ using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
 using strange.extensions.injector.api;
 using BravoNor.Inventory;
-using BravoNor.Core.Board;
-using BravoNor.UI.Cheats;
 using BravoNor.CollectionScreen;
-using BravoNor.Card;
 using BravoNor.CopernicusEvents;
 
 namespace BravoNor.CollectionScreen

@@ -8,7 +8,6 @@ using BravoNor.Core.DeckEditor;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.DeckEditor;
-using BravoNor.DeckEditor.CardList;
 using BravoNor.DeckEditor.Selector;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;

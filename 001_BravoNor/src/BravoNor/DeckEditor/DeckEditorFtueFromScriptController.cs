@@ -1,6 +1,5 @@
 using BravoNor.Engine;
 using BravoNor.Inventory;
-using BravoNor.Collection;
 using BravoNor.Engine.Data;
 using BravoNor.UI;
 using BravoNor.Utilities;
@@ -23,8 +22,6 @@ using System.Collections.Generic;
 using BravoNor.Core.Data;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Utilities;
-using BravoNor.UI.ItemGrant;
-using BravoNor.GameHud;
 
 namespace BravoNor.DeckEditor
 {

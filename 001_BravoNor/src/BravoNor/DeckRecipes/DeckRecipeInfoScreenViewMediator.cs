@@ -15,7 +15,6 @@ using strange.extensions.mediation.impl;
 using UnityEngine;
 using BravoNor.CopernicusEvents;
 using BravoNor.DeckEditor;
-using BravoNor.Enemy;
 using BravoNor.Inventory;
 using BravoNor.Store;
 using BravoNor.Utilities;

@@ -9,6 +9,7 @@ using strange.extensions.signal.impl;
 
 namespace BravoNor.DeckRecipes
 {
+    using Catalog = ValidationAndParsing.Catalog;
     // An alternative to MiniStoreService that loads a Sprite from a DeckRecipe's offer.  This
     // assumes the DeckRecipe offer will contain a pack, and will attempt to load its art from
     // whatever first offer is available.

@@ -4,7 +4,6 @@ using BravoNor.Game;
 using BravoNor.Progression;
 using BravoNor.Utilities;
 using BravoNor.DeckEditor;
-using BravoNor.Tracking;
 
 namespace BravoNor.DeckRecipes
 {

@@ -1,6 +1,5 @@
 using BravoNor.Purchasing;
 using BravoNor.Engine;
-using BravoNor.Tracking;
 
 namespace BravoNor.DeckRecipes
 {

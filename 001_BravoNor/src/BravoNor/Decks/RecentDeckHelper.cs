@@ -1,18 +1,12 @@
 using System.Collections.Generic;
 using BravoNor;
-using BravoNor.Communications;
 using BravoNor.Core;
-using BravoNor.Core.DeckOfflineValidation;
 using BravoNor.Core.Services;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
-using BravoNor.GatsSchemas;
 using BravoNor.Inventory;
-using BravoNor.Library;
 using BravoNor.LocalDataStore;
-using BravoNor.Mods;
-using BravoNor.Sales;
 
 namespace BravoNor.Decks
 {

@@ -9,10 +9,7 @@ using BravoNor.Core;
 using BravoNor.Core.DeckEditor;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
-using BravoNor.Game.Logger;
 using BravoNor.Inventory;
-using BravoNor.Library.Components;
-using BravoNor.Unlock.Hub;
 using UnityEngine;
 
 namespace BravoNor.Decks

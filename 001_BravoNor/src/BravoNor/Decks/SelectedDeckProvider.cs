@@ -9,7 +9,6 @@ using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
 using BravoNor.Inventory;
-using BravoNor.Library.Components;
 
 namespace BravoNor.Decks
 {

@@ -4,8 +4,6 @@ using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
-using BravoNor.Mods;
-using BravoNor.Multiplayer.Applications.Aws.Requests;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.NetworkRequest;
 using BravoNor.Identity;

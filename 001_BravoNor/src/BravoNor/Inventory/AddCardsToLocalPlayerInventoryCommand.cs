@@ -4,8 +4,6 @@ using BravoNor.Engine.Data;
 using BravoNor.LocalDataStore;
 using BravoNor.Utilities;
 using System.Collections.Generic;
-using BravoNor.Engine.Data.Util;
-using BravoNor.Utilities.Maps;
 
 namespace BravoNor.Inventory
 {

@@ -3,8 +3,6 @@ using BravoNor.LocalDataStore;
 using BravoNor.Utilities;
 using strange.extensions.command.impl;
 using System.Collections.Generic;
-using BravoNor.Engine.Data.Util;
-using BravoNor.Utilities.Maps;
 using BravoNor.ScheduledEvents;
 using BravoNor.Engine;
 using BravoNor.CopernicusEvents;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Core.Services;
 using Engine.Utilities;
-using Framework.UI;
 using BravoNor.Common;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
@@ -16,7 +15,6 @@ using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using BravoNor.HeroLevel;
 using BravoNor.LocalDataStore;
-using BravoNor.UI.Decks;
 using BravoNor.Utilities;
 
 namespace BravoNor.Inventory

@@ -2,7 +2,6 @@ using System;
 using BravoNor.Core.Data;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
-using BravoNor.Generated.ConfigInjectionContracts;
 using strange.extensions.command.impl;
 
 namespace BravoNor.Inventory

@@ -8,14 +8,9 @@ using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
-using BravoNor.Input;
 using BravoNor.Inventory;
 using BravoNor.PVP;
 using BravoNor.UI;
-using BravoNor.UI.Cards.TextEffects;
-using BravoNor.UI.GlobalResources;
-using BravoNor.UI.Resources;
-using BravoNor.UI.Utilities;
 using BravoNor.Utilities;
 using UnityEngine;
 

@@ -12,6 +12,7 @@ using BravoNor.Utilities;
 
 namespace BravoNor.Purchasing
 {
+    using Catalog = ValidationAndParsing.Catalog;
     /// <summary>
     /// Drives one purchase or fulfillment at a time through a state machine; all per-request data
     /// lives in PurchaseRequestScratchState, which is replaced on each new request.

@@ -3,6 +3,7 @@ using strange.extensions.mediation.impl;
 using ValidationAndParsing;
 
 namespace BravoNor.Purchasing {
+    using Catalog = ValidationAndParsing.Catalog;
     /// <summary>
     /// Disables the outcome buttons until the catalog says which currency the configured SKU uses.
     /// Then it applies the chosen outcome and starts the cheat purchase.

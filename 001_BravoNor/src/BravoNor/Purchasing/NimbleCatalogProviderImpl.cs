@@ -1,4 +1,5 @@
 using CLogChannels = BravoNor.Engine.LogChannels;
+using TimeProvider = BravoNor.Common.TimeProvider;
 using System;
 using System.Collections.Generic;
 using LanroNix.Utilities;

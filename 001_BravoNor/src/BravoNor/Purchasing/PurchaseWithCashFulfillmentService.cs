@@ -1,4 +1,3 @@
-using BravoNor.Engine.Services;
 using System;
 
 namespace BravoNor.Purchasing

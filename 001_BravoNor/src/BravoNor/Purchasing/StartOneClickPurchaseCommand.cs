@@ -8,6 +8,7 @@ using ValidationAndParsing;
 
 namespace BravoNor.Purchasing
 {
+	using Catalog = ValidationAndParsing.Catalog;
 	public class OneClickPurchaseFlowStartedSignal : Signal
 	{
 	}

@@ -6,6 +6,7 @@ using ValidationAndParsing;
 
 namespace BravoNor.Purchasing
 {
+	using Catalog = ValidationAndParsing.Catalog;
 	/// <summary>
 	/// Sends a purchase request either to the real purchase flow or to the debug flow, depending on
 	/// DebugConfig and the SKU currency.

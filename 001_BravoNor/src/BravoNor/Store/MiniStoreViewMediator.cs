@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BravoNor.Animation;
 using BravoNor.CopernicusEvents;
 using BravoNor.PackOpening;
 using BravoNor.Purchasing;

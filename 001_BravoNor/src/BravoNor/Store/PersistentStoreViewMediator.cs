@@ -6,7 +6,6 @@ using BravoNor.GameOver;
 using BravoNor.PackOpening;
 using BravoNor.Purchasing;
 using BravoNor.Quests;
-using BravoNor.Quests.HUD;
 using BravoNor.UI;
 using BravoNor.Utilities;
 using UnityEngine;

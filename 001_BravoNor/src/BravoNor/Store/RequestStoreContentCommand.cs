@@ -1,19 +1,11 @@
 using BravoNor.Application;
 using BravoNor.Cheats;
 using BravoNor.Common;
-using BravoNor.Coordinator;
-using BravoNor.Economy;
 using BravoNor.Engine;
 using BravoNor.Inventory;
 using BravoNor.Network;
-using BravoNor.Network.Protobuf;
-using BravoNor.NoCatalogInBuildFlow;
-using BravoNor.OfflineMode;
-using BravoNor.Player;
 using BravoNor.Purchasing;
 using BravoNor.Quests;
-using BravoNor.Quests.HUD;
-using BravoNor.UI.View;
 using BravoNor.Utilities;
 
 namespace BravoNor.Store

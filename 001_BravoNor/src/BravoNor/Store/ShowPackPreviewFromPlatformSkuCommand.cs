@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ValidationAndParsing;
 
 namespace BravoNor.Store {
+    using Catalog = ValidationAndParsing.Catalog;
 
     /// <summary>
     /// Process an platform SKU by looking at it's associated SKU and it's pack ID's

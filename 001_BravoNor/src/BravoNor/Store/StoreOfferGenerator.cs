@@ -6,6 +6,7 @@ using BravoNor.Store;
 
 namespace BravoNor.Store
 {
+	using Catalog = ValidationAndParsing.Catalog;
 	public class StoreOfferGenerator
 	{
 		[Inject]

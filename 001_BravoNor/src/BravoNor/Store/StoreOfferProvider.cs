@@ -9,11 +9,11 @@ using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Purchasing;
-using BravoNor.SignalUtils;
 using ValidationAndParsing;
 
 namespace BravoNor.Store
 {
+	using Catalog = ValidationAndParsing.Catalog;
 	public class StoreOfferProvider
 	{
 		[Inject]

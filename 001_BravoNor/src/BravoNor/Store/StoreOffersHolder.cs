@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using BravoNor.Common;
-using BravoNor.SignalUtils;
 using UnityEngine;
 using BravoNor.Multiplayer.Networking;
 using strange.extensions.signal.impl;

@@ -3,11 +3,9 @@ using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Utilities;
-using BravoNor.Data;
 using BravoNor.Quests;
 using UnityEngine;
 using Debug = BravoNor.Utilities.Debug;
-using BravoNor.Engine.LiveOpsData;
 using BravoNor.Engine;
 using BravoNor.Core.Utilities;
 

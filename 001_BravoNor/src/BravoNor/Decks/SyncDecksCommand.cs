@@ -36,7 +36,7 @@ namespace BravoNor.Decks
         public GuidGenerator GuidGenerator { private get; set; }
         [Inject]
         public ServerEnvironment ServerEnvironment { private get; set; }
-        [Inject(WebRequestProcessorNamedType.Aws)]
+        [Inject(WebRequestProcessorNamedType.AuthChecked)]
         public WebRequestProcessor WebRequestProcessor { private get; set; }
         [Inject]
         public WebRequestFactory WebRequestFactory { private get; set; }

@@ -17,7 +17,7 @@ namespace BravoNor.HeroLevel
     {
         [Inject]
         public LevelUpHeroRequest LevelUpHeroRequest { private get; set; }
-        [Inject(WebRequestProcessorNamedType.PERSISTENCE_MAIN)]
+        [Inject(WebRequestProcessorNamedType.AuthChecked)]
         public WebRequestProcessor WebRequestProcessor { private get; set; }
         [Inject]
         public ServerEnvironment ServerEnvironment { private get; set; }

@@ -32,7 +32,7 @@ namespace BravoNor.Inventory
         [Inject]
         public PlayerInventoryHolder InventoryHolder { private get; set; }
 
-        [Inject(WebRequestProcessorNamedType.API)]
+        [Inject(WebRequestProcessorNamedType.AuthChecked)]
         public WebRequestProcessor WebRequestProcessor { private get; set; }
 
         [Inject]

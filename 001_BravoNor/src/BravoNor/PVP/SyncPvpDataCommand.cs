@@ -24,7 +24,7 @@ namespace BravoNor.PVP
         [Inject]
         public WebRequestFactory WebRequestFactory { private get; set; }
 
-        [Inject(WebRequestProcessorNamedType.PublicServerHandler)]
+        [Inject(WebRequestProcessorNamedType.AuthChecked)]
         public WebRequestProcessor WebRequestProcessor { private get; set; }
 
         [Inject]

@@ -22,7 +22,7 @@ namespace BravoNor.Purchasing
 		[Inject]
 		public ChannelLogger ChannelLogger { private get; set; }
 
-		[Inject(WebRequestProcessorNamedType.WebRequestProcessor)]
+		[Inject(WebRequestProcessorNamedType.AuthChecked)]
 		public WebRequestProcessor WebRequestProcessor { private get; set; }
 
 		[Inject]

@@ -33,7 +33,7 @@ namespace BravoNor.Purchasing
 		[Inject]
 		public WebRequestFactory WebRequestFactory { private get; set; }
 
-		[Inject(WebRequestProcessorNamedType.WebRequestProcessor)]
+		[Inject(WebRequestProcessorNamedType.AuthChecked)]
 		public WebRequestProcessor WebRequestProcessor { private get; set; }
 
 		protected override void OnExecute()

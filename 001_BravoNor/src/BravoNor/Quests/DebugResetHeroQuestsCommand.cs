@@ -19,7 +19,7 @@ namespace BravoNor.Quests
         [Inject] public QuestWebRedeemer QuestWebRedeemer { private get; set; }
         [Inject] public QuestProvider QuestProvider { private get; set; }
         [Inject] public ServerEnvironment ServerEnvironment { private get; set; }
-        [Inject(WebRequestProcessorNamedType.MultiplayerWebRequestProcessor)] public WebRequestProcessor RequestProcessor { private get; set; }
+        [Inject(WebRequestProcessorNamedType.AuthChecked)] public WebRequestProcessor RequestProcessor { private get; set; }
         [Inject] public WebRequestFactory WebRequestFactory { private get; set; }
 
         public override void Execute()

@@ -33,7 +33,7 @@ namespace BravoNor.Quests
             set;
         }
 
-        [Inject(WebRequestProcessorNamedType.FOREGROUND)]
+        [Inject(WebRequestProcessorNamedType.AuthChecked)]
         public WebRequestProcessor RequestProcessor
         {
             private get;

@@ -37,7 +37,7 @@ namespace BravoNor.Supersonic
         [Inject]
         public WebRequestFactory WebRequestFactory { private get; set; }
 
-        [Inject(WebRequestProcessorNamedType.EA_SQUARED_REQUEST)]
+        [Inject(WebRequestProcessorNamedType.AuthChecked)]
         public WebRequestProcessor WebRequestProcessor { private get; set; }
 
         [Inject]

@@ -9,5 +9,6 @@ namespace BravoNor.Engine
         , Casual
         , Ranked
         , Challenge
+        , AutoRunAi
     }
 }

@@ -7,7 +7,7 @@ namespace BravoNor.Engine
     {
         DidNotFail
         , InvalidTarget
-        , NotEnoughResources
+        , InsufficientSun
         , IsNotFighter
         , HasNoTarget
         , IsNotALane
@@ -40,5 +40,13 @@ namespace BravoNor.Engine
         , GenericServerError
         , GenerationServiceFailure
         , BrokenCoreInvariant
+        , MissingPlays
+        , InvalidDependencies
+        , InvalidLane
+        , CANT_CONCEDE
+        , InvalidTargetType
+        , NoTargetsValid
+        , NoValidEntitiesForTargeting
+        , INVALID_CARD_ID
     }
 }

@@ -40,7 +40,7 @@ namespace BravoNor.Core.Systems {
         }
 
         private bool SetRelevantStat(SetStatEffect effect, Entity target) {
-            if(effect.StatType == CardStat.ATTACK) {
+            if(effect.StatType == CardStat.Attack) {
                 var attack = target.GetComponent<Attack>();
                 if(attack == null) {
                     // Missing component means the effect has no hold on this target, reported as
@@ -52,7 +52,7 @@ namespace BravoNor.Core.Systems {
                 // on the new value while continuous ones stay.
                 StripNonContinuousModifiers(attackValue);
                 attackValue.BaseValue = effect.Value;
-            } else if(effect.StatType == CardStat.HEALTH) {
+            } else if(effect.StatType == CardStat.Health) {
                 var health = target.GetComponent<Health>();
                 if(health == null) {
                     return false;
@@ -61,7 +61,7 @@ namespace BravoNor.Core.Systems {
                 health.MaxHealth.BaseValue = effect.Value;
                 // Damage is cleared, so the card ends at full health at the new maximum.
                 health.CurrentDamage = 0;
-            } else if(effect.StatType == CardStat.SUN_COST) {
+            } else if(effect.StatType == CardStat.SunCost) {
                 var sunCost = target.GetComponent<SunCost>();
                 if(sunCost == null) {
                     return false;

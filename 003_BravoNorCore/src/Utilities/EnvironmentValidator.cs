@@ -27,10 +27,10 @@ namespace BravoNor.Core.Utilities
 
         private bool HasValidTargets(Play play, ICollection<ServiceFailure> errors)
         {
-            // An environment play with no targets fails with MissingTargets.
+            // An environment play with no targets fails with HasNoTarget.
             if (!play.HasTargets())
             {
-                errors.Add(ServiceFailure.MissingTargets);
+                errors.Add(ServiceFailure.HasNoTarget);
                 return false;
             }
             return CheckAllTargetsValid(play, errors);

@@ -11,6 +11,7 @@ namespace BravoNor.Core.Utilities
         Error,
         Failed,
         Reconnected,
-        Disposing
+        Disposing,
+        Mulligan
     }
 }

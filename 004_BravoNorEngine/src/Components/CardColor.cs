@@ -18,6 +18,10 @@ namespace BravoNor.Engine.Components
         Hearty = 1 << 6,
         Sneaky = 1 << 7,
         Hungry = 1 << 8,
-        Madcap = 1 << 9
+        Madcap = 1 << 9,
+        /// <summary>
+        /// Every colour at once: the one key under which multicolour cards share their card face.
+        /// </summary>
+        GOLD_AND_RAINBOW = Kabloom | MegaGro | Guardian | Smarty | Solar | Brainy | Hearty | Sneaky | Hungry | Madcap
     }
 }

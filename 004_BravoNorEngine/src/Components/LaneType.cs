@@ -1,13 +1,14 @@
 namespace BravoNor.Engine.Components
 {
     /// <summary>
-    /// None comes last, so the default value is Highground.
+    /// Highground comes first, so the default value is Highground.
     /// </summary>
     public enum LaneType
     {
         Highground,
         Grass,
         Water,
-        None
+        None,
+        OneTimeEffectArea
     }
 }

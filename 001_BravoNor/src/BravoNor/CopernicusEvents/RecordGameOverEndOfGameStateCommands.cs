@@ -90,8 +90,8 @@ namespace BravoNor.CopernicusEvents
 
         public override void Execute()
         {
-            // A concession from an opponent who is not Active is recorded as a disconnect.
-            if (PvpModel.OpponentConnectivity == Connectivity.Active)
+            // A concession from an opponent who is not Connected is recorded as a disconnect.
+            if (PvpModel.OpponentConnectivity == Connectivity.Connected)
             {
                 CopernicusGameplayEventDataHolder.CommonGameplayEventData.EndOfGameState =
                     CopernicusGameplayEndOfGameState.OpponentConceded;

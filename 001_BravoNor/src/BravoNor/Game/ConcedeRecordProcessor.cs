@@ -83,17 +83,17 @@ namespace BravoNor.Game
         /// </summary>
         bool ShouldAddConcedeAnimation()
         {
-            if (PvpModel.OpponentConnectivity != Connectivity.Online)
+            if (PvpModel.OpponentConnectivity != Connectivity.Connected)
             {
                 return false;
             }
 
-            if (PvpModel.PlayerConnectivity != Connectivity.Online)
+            if (PvpModel.PlayerConnectivity != Connectivity.Connected)
             {
                 return false;
             }
 
-            return GameState.MULLIGAN != GameModel.GameState;
+            return GameState.Mulligan != GameModel.GameState;
         }
 
         void AddConcedeAnimation(bool isLocalPlayerConceded, SequencedEffectAnimation sequence)

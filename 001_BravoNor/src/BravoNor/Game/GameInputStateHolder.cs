@@ -93,7 +93,7 @@ namespace BravoNor.Game
         /// </summary>
         private GameInputState DetermineCurrentInputState()
         {
-            if (GameModel.GameState != BravoNor.Core.Utilities.GameState.Game) return GameInputState.NotAccepted;
+            if (GameModel.GameState != BravoNor.Core.Utilities.GameState.Playing) return GameInputState.NotAccepted;
 
             var currentTurnPhase = VisualTurnPhaseModel.GetCurrentTurnPhase();
 

@@ -35,7 +35,7 @@ namespace BravoNor.Game
             }
 
             // The rank star is shown only in ranked mode and is not refreshed afterwards.
-            if (PvpModel.Mode == Engine.PvpMode.RANKED)
+            if (PvpModel.Mode == Engine.PvpMode.Ranked)
             {
                 UpdateStar();
             }

@@ -106,7 +106,7 @@ namespace BravoNor.Game
 
         private void HandleOpponentDisconnected()
         {
-            PvpModel.OpponentConnectivity = Connectivity.DISCONNECTED;
+            PvpModel.OpponentConnectivity = Connectivity.NotConnected;
             Logger.LogDebug("PVP", "Opponent disconnected, Dispatching signal!");
             OpponetDisconnectedSignal.Dispatch();
         }
@@ -115,7 +115,7 @@ namespace BravoNor.Game
         {
             // The opponent is marked connected here because the failure is treated as local, not
             // theirs.
-            PvpModel.OpponentConnectivity = Connectivity.CONNECTED;
+            PvpModel.OpponentConnectivity = Connectivity.Connected;
 
             var error = new GameError(GameErrorCode.NETWORK_ERROR);
             var response = new ServerErrorResponseDto {
@@ -128,7 +128,7 @@ namespace BravoNor.Game
         
         public void ResumeNormalPlay()
         {
-            PvpModel.OpponentConnectivity = Connectivity.CONNECTED;
+            PvpModel.OpponentConnectivity = Connectivity.Connected;
             ReturnViewToNormalState();
         }
 

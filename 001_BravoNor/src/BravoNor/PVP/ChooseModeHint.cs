@@ -17,7 +17,7 @@ namespace BravoNor.PVP
         /// </summary>
         public void SetMode(PvpMode mode)
         {
-            var isModeChosen = mode != PvpMode.NONE;
+            var isModeChosen = mode != PvpMode.None;
             Animator.SetBool(PvpModeSelectAnimatorProperty.IsModeChosen.Id, isModeChosen);
         }
     }

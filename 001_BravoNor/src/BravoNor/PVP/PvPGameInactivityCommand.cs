@@ -28,11 +28,11 @@ namespace BravoNor.PVP
 
         public override void Execute()
         {
-            // Connectivity is set to FORFEIT before the end signal is dispatched, so listeners of
+            // Connectivity is set to Inactive before the end signal is dispatched, so listeners of
             // the end-game signal already see it.
             if (ShouldStopGameDueToInactivity())
             {
-                PvpModel.PlayerConnectivity = Connectivity.FORFEIT;
+                PvpModel.PlayerConnectivity = Connectivity.Inactive;
                 // Timers and pending polls are stopped before dispatch so neither keeps running
                 // into the ended game.
                 TurnTimers.Clear();
@@ -43,10 +43,10 @@ namespace BravoNor.PVP
 
         private bool ShouldStopGameDueToInactivity()
         {
-            // Both conditions must hold; an inactive period in any state other than PLAYED ends
+            // Both conditions must hold; an inactive period in any state other than Playing ends
             // nothing.
             return TimeThresholdDecider.HasExceededThreshold(TimeInactive) &&
-                   GameModel.GameState == GameState.PLAYED;
+                   GameModel.GameState == GameState.Playing;
         }
     }
 }

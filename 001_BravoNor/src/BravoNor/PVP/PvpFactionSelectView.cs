@@ -39,7 +39,7 @@ namespace BravoNor.PVP
 
         public void SetMode(PvpMode mode)
         {
-            var isModeChosen = mode != PvpMode.NONE;
+            var isModeChosen = mode != PvpMode.None;
             // Any mode other than NONE counts as chosen.
             Animator.SetBool(PvpModeSelectAnimatorProperty.IsModeChosen.Id, isModeChosen);
         }

@@ -17,13 +17,13 @@ namespace BravoNor.PVP
         {
             ChooseModeHint.SetMode(mode);
 
-            if (mode == PvpMode.CASUAL)
+            if (mode == PvpMode.Casual)
             {
                 SetIsSelected(CasualButton, true);
                 SetIsSelected(RankedButton, false);
             }
 
-            if (mode == PvpMode.RANKED)
+            if (mode == PvpMode.Ranked)
             {
                 SetIsSelected(CasualButton, false);
                 SetIsSelected(RankedButton, true);

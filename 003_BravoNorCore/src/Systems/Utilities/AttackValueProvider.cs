@@ -22,7 +22,7 @@ namespace BravoNor.Core.Systems.Utilities
                 return CreateAttackData(cardEntity, statOverride);
             }
 
-            return CreateAttackData(cardEntity, CardStat.CurrentAttack, false);
+            return CreateAttackData(cardEntity, CardStat.Attack, false);
         }
 
         AttackData CreateAttackData(Entity cardEntity, GrantableAbility statOverride)

@@ -1,4 +1,5 @@
 using BravoNor.Engine;
+using BravoNor.Core.Utilities;
 using BravoNor.Engine.Dtos;
 using strange.extensions.injector;
 

@@ -1,4 +1,5 @@
 using BravoNor.Engine;
+using BravoNor.Game;
 
 namespace BravoNor.Core
 {
@@ -17,7 +18,7 @@ namespace BravoNor.Core
         /// </summary>
         public string ConvertCard(Entity entity)
         {
-            var guid = GuidFinder.GetAssetId(entity);
+            var guid = GuidFinder.GetAssetId(entity.Id);
             return string.Format(CARD_FORMAT, entity.Id, guid);
         }
     }

@@ -2,7 +2,10 @@ using BravoNor.Core.AI;
 using BravoNor.Core.Systems;
 using BravoNor.Core.Systems.Utilities;
 using BravoNor.Core.Utilities;
+using System;
 using BravoNor.Engine;
+using BravoNor.Engine.Components;
+using BravoNor.Engine.Effects;
 using strange.extensions.injector.api;
 
 namespace BravoNor.Core.Application
@@ -99,6 +102,13 @@ namespace BravoNor.Core.Application
 			binder.Bind<TargetableFighterChecker>().ToSingleton();
 			binder.Bind<FighterDamageEffectCreator>().ToSingleton();
 			binder.Bind<PooledCardRetriever>().ToSingleton();
+
+			binder.Bind<TriggerValidator>().ToSingleton();
+			binder.Bind<TargetEntityFinder>().ToSingleton();
+			binder.Bind<TriggeredEffectTargetScoper>().ToSingleton();
+			binder.Bind<TriggeredEffectTargetChooser>().ToSingleton();
+			binder.Bind<EffectCreator>().ToSingleton();
+			binder.Bind<TriggeredEffectGrouper>().ToSingleton();
 		}
 
 		private static void BindAi(IInjectionBinder binder)
@@ -187,8 +197,41 @@ namespace BravoNor.Core.Application
 			Register<LoseByHealthSystem>(binder, router);
 			Register<LoseByDeckSystem>(binder, router);
 
+			// Triggered abilities: each kind of event wakes the effect entities holding its trigger.
+			RegisterTriggered<PlayCardEffect>(typeof(PlayTrigger), binder, router);
+			RegisterTriggered<DamageEffect>(typeof(DamageTrigger), binder, router);
+			RegisterTriggered<HealEffect>(typeof(HealTrigger), binder, router);
+			RegisterTriggered<BuffEffect>(typeof(BuffTrigger), binder, router);
+			RegisterTriggered<DestroyCardEffect>(typeof(DestroyCardTrigger), binder, router);
+			RegisterTriggered<DiscardFromPlayEffect>(typeof(DiscardFromPlayTrigger), binder, router);
+			RegisterTriggered<DrawCardEffect>(typeof(DrawCardTrigger), binder, router);
+			RegisterTriggered<DrawCardFromSubsetEffect>(typeof(DrawCardFromSubsetTrigger), binder, router);
+			RegisterTriggered<ExtraAttackEffect>(typeof(ExtraAttackTrigger), binder, router);
+			RegisterTriggered<MoveCardToLanesEffect>(typeof(MoveTrigger), binder, router);
+			RegisterTriggered<SlowEffect>(typeof(SlowedTrigger), binder, router);
+			RegisterTriggered<RevealEffect>(typeof(RevealTrigger), binder, router);
+			RegisterTriggered<RevealPhaseEndEffect>(typeof(RevealPhaseEndTrigger), binder, router);
+			RegisterTriggered<CombatPhaseStartEffect>(typeof(CombatStartTrigger), binder, router);
+			RegisterTriggered<CombatPhaseEndEffect>(typeof(CombatEndTrigger), binder, router);
+			RegisterTriggered<LaneCombatStartEffect>(typeof(LaneCombatStartTrigger), binder, router);
+			RegisterTriggered<LaneCombatEndEffect>(typeof(LaneCombatEndTrigger), binder, router);
+			RegisterTriggered<SurprisePhaseStartEffect>(typeof(SurprisePhaseStartTrigger), binder, router);
+			RegisterTriggered<TurnStartEffect>(typeof(TurnStartTrigger), binder, router);
+
 			Register<TriggeredEffectQueuingSystem>(binder, router);
 			Register<MessageSystem>(binder, router);
+		}
+
+		/// <summary>
+		/// The system for effect T finds the effect entities that hold the given trigger.
+		/// </summary>
+		public static void RegisterTriggered<T>(Type triggerType, IInjectionBinder binder, EffectRouter router) where T : Effect
+		{
+			binder.Bind<TriggeredEffectSystem<T>>().ToSingleton();
+			var system = binder.GetInstance<TriggeredEffectSystem<T>>();
+			system.Finder = new EffectEntityFinder(triggerType, binder.GetInstance<EntityModel>(),
+				binder.GetInstance<InstanceManager>(), binder.GetInstance<TriggerValidator>());
+			system.RegisterEffectHandlers(router);
 		}
 
 		private static void Register<T>(IInjectionBinder binder, EffectRouter router) where T : EffectSystem

@@ -18,7 +18,7 @@ namespace BravoNor.Core.Systems
         {
             bool result = false;
 
-            if (filter.AdditionalTargetType == AdditionalTargetType.AdditionalTargetQuery)
+            if (filter.AdditionalTargetType == AdditionalTargetType.Query)
             {
                 EntityQueryContext additionalTargetContext = CreateAdditionalTargetContext(effect, context);
                 result = filter.AdditionalTargetQuery.Matches(target, additionalTargetContext);

@@ -121,7 +121,7 @@ namespace BravoNor.Core.Systems
 
     private void RecordTruestrike(DamageEffect effect, Entity targetEntity)
     {
-      effect.Tags.Add(EffectTagType.HasBeenProcessed);
+      effect.Tags.Add(EffectTagType.Truestrike);
       BlockRecorder.RecordNoMeterChange(targetEntity);
     }
 

@@ -33,7 +33,7 @@ namespace BravoNor.Core.Systems
 
     private void SetRecordValues(Record record, int targetId)
     {
-      record.SetValue(BravoNor.Engine.RecordKey.AffectedPlayerId, targetId);
+      record.SetValue(BravoNor.Engine.RecordKey.PlayerId, targetId);
     }
   }
 }

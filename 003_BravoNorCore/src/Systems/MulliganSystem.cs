@@ -45,8 +45,8 @@ namespace BravoNor.Core.Systems
     private void RecordMulligan(int cardId, int playerId)
     {
       var record = History.AddRecord<MulliganCardRecord>();
-      record.SetValue(RecordKey.MulliganCardId, cardId);
-      record.SetValue(RecordKey.DrawCardPlayerId, playerId);
+      record.SetValue(RecordKey.CardId, cardId);
+      record.SetValue(RecordKey.PlayerId, playerId);
     }
 
     private void AddReturnCardEffect(int cardId)

@@ -58,7 +58,7 @@ namespace BravoNor.Core.Systems {
             {
                 if (ability.IsActive())
                 {
-                    ability.RemoveAllCountersForDuration(EffectDuration.NEXT_FIGHTER);
+                    ability.RemoveAllCountersForDuration(EffectDuration.NextFighter);
                     // Removal is attempted only; the remover decides whether other durations keep
                     // the ability alive.
                     GrantableAbilityRemover.TryRemoveAbility(entity, ability);

@@ -63,11 +63,7 @@ namespace BravoNor.Core.Systems {
             HandModifier.RemoveCard(hand, cardEntity);
         }
 
-        /// <summary>
-        /// The entity is passed where Environment is declared, so this relies on an implicit
-        /// conversion between the two types.
-        /// </summary>
-        private bool PutEnvironmentInLane(Environment environment, Lane lane, Entity laneEntity) {
+        private bool PutEnvironmentInLane(Entity environment, Lane lane, Entity laneEntity) {
             bool shouldCancelOut = ShouldCancelOut(lane);
             if (shouldCancelOut)
             {

@@ -23,14 +23,14 @@ namespace BravoNor.Core.Systems {
         public void ProcessEffect(RedirectAbilityStartEffect effect) {
             RedirectAbilityStartRecord record = History.AddRecord<RedirectAbilityStartRecord>();
             record.OriginalSourceId = effect.OriginalSourceId;
-            record.SetValue<int>(RecordKey.EFFECT_ENTITY_ID, effect.EffectEntityId);
-            record.SetValue<int>(RecordKey.SOURCE_ID, effect.SourceId);
-            record.SetValue<int>(RecordKey.ABILITY_GROUP_ID, effect.AbilityGroupId);
-            record.SetValue<int>(RecordKey.EFFECT_GROUP_ID, effect.EffectGroupId);
+            record.SetValue<int>(RecordKey.EffectEntityId, effect.EffectEntityId);
+            record.SetValue<int>(RecordKey.SourceId, effect.SourceId);
+            record.SetValue<int>(RecordKey.AbilityGroupId, effect.AbilityGroupId);
+            record.SetValue<int>(RecordKey.EffectGroupId, effect.EffectGroupId);
             // The effect entity is assumed to exist; only the redirector may be missing.
             Redirector redirector = Entities.GetEntityById(effect.EffectEntityId).GetAssignableComponent<Redirector>();
             if(redirector != null) {
-                record.SetValue<Type>(RecordKey.REDIRECTOR_TYPE, redirector.GetType());
+                record.SetValue<Type>(RecordKey.TriggerType, redirector.GetType());
             }
         }
     }

@@ -72,8 +72,8 @@ namespace BravoNor.Core.Systems
     private void AddRecord(int handId, int laneId, Effect effect)
     {
       var record = History.AddRecord<ReturnToHandFromPlayRecord>();
-      record.SetValue(RecordKey.ReturnToHandHand, handId);
-      record.SetValue(RecordKey.ReturnToLanePlayLaneId, laneId);
+      record.SetValue(RecordKey.HandId, handId);
+      record.SetValue(RecordKey.OldLaneId, laneId);
       record.SetDefaultIdsFromEffect(effect);
     }
   }

@@ -94,11 +94,11 @@ namespace BravoNor.Core.Systems {
 
         private void CreateRecord(SetStatEffect effect, Entity target) {
             var record = History.AddRecord<SetStatRecord>();
-            record.SetValue<int>(RecordKey.SOURCE_ID, effect.SourceId);
-            record.SetValue<int>(RecordKey.TARGET_ID, effect.TargetId);
-            record.SetValue<int>(RecordKey.EFFECT_ENTITY_ID, effect.EffectEntityId);
-            record.SetValue<int>(RecordKey.STAT_VALUE, effect.Value);
-            record.SetValue<CardStat>(RecordKey.STAT_TYPE, effect.StatType);
+            record.SetValue<int>(RecordKey.SourceId, effect.SourceId);
+            record.SetValue<int>(RecordKey.TargetId, effect.TargetId);
+            record.SetValue<int>(RecordKey.EffectEntityId, effect.EffectEntityId);
+            record.SetValue<int>(RecordKey.NewBaseValue, effect.Value);
+            record.SetValue<CardStat>(RecordKey.CardStatType, effect.StatType);
 
             // NOTE: Calculate "amount increased" by taking the difference between the difference between
             // the newly-set stat value and the current card stat value.
@@ -107,7 +107,7 @@ namespace BravoNor.Core.Systems {
             // stores nothing.
             if (statDifference > 0)
             {
-                record.SetValue<int>(RecordKey.STAT_DIFFERENCE_VALUE, statDifference);
+                record.SetValue<int>(RecordKey.NewBuffDelta, statDifference);
             }
         }
     }

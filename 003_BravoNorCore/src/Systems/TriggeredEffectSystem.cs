@@ -7,6 +7,14 @@ using BravoNor.Engine.Utilities;
 namespace BravoNor.Core.Systems
 {
     /// <summary>
+    /// A system that answers one kind of effect with the effect entities its finder picks.
+    /// </summary>
+    public interface TriggeredEffectSystem : EffectSystem
+    {
+        EffectEntityFinder Finder { get; set; }
+    }
+
+    /// <summary>
     /// Collects, for each effect of type T, the effects produced by matching effect entities and
     /// stores them by trigger data until the queuing system flushes them.
     /// </summary>

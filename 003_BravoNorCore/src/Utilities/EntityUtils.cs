@@ -32,6 +32,14 @@ namespace BravoNor.Core.Utilities
         }
 
         /// <summary>
+        /// True for an ability that is there and active.
+        /// </summary>
+        public static bool HasGrantableAbility<T>(T ability) where T : GrantableAbility
+        {
+            return ability != null && ability.IsActive();
+        }
+
+        /// <summary>
         /// The owning player's id, or -1 for an entity without an owner.
         /// </summary>
         public static int GetOwnerId(Entity entity)

@@ -12,7 +12,7 @@ namespace BravoNor.Core.Utilities
         private static readonly Dictionary<GrantableAbilityType, Type>  TypeToComponent = new Dictionary
             <GrantableAbilityType, Type>
             {
-                {GrantableAbilityType.DamageImmunity, typeof (DamageImmunity)},
+                {GrantableAbilityType.Unhurtable, typeof (DamageImmunity)},
                 {GrantableAbilityType.Deadly, typeof (Deadly)},
                 {GrantableAbilityType.Frenzy, typeof (Frenzy)},
                 {GrantableAbilityType.Truestrike, typeof (Truestrike)},

@@ -4,8 +4,6 @@ namespace BravoNor.Core.Utilities
     using Engine;
     using Engine.Components;
     using Engine.Dtos;
-    using Intents.Buffer;
-    using Validators;
 
     /// <summary>
     /// Checks the targets of a burst card play; every other card type passes without checks.

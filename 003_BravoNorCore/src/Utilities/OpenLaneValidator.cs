@@ -4,7 +4,6 @@ namespace BravoNor.Core.Utilities
     using Engine;
     using Engine.Components;
     using Engine.Dtos;
-    using Validators;
 
     /// <summary>
     /// Checks that each targeted lane can take the card, judged against the fighters the card's

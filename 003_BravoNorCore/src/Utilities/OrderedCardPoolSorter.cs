@@ -1,6 +1,5 @@
 namespace BravoNor.Core.Utilities
 {
-    using Components;
     using Engine;
     using Engine.Components;
 

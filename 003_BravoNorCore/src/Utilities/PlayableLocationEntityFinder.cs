@@ -26,6 +26,41 @@ namespace BravoNor.Core.Utilities
             return lanes;
         }
 
+        public virtual List<Entity> FindLaneEntitiesInCombatOrder()
+        {
+            var lanes = FindLaneEntities();
+            lanes.Sort((a, b) => a.GetComponent<Lane>().CombatOrderIndex.CompareTo(b.GetComponent<Lane>().CombatOrderIndex));
+            return lanes;
+        }
+
+        /// <summary>
+        /// The lane that fights just before the given one; null at the edge.
+        /// </summary>
+        public virtual Entity FindLeftLane(int combatOrderIndex)
+        {
+            return FindLaneAt(combatOrderIndex - 1);
+        }
+
+        /// <summary>
+        /// The lane that fights just after the given one; null at the edge.
+        /// </summary>
+        public virtual Entity FindRightLane(int combatOrderIndex)
+        {
+            return FindLaneAt(combatOrderIndex + 1);
+        }
+
+        private Entity FindLaneAt(int combatOrderIndex)
+        {
+            foreach (var lane in FindLaneEntities())
+            {
+                if (lane.GetComponent<Lane>().CombatOrderIndex == combatOrderIndex)
+                {
+                    return lane;
+                }
+            }
+            return null;
+        }
+
         /// <summary>
         /// Null when the game has no one-time effect zone.
         /// </summary>

@@ -7,7 +7,7 @@ namespace BravoNor.Core.Utilities
     /// <summary>
     /// Helpers that follow the association components from a player to the entities it owns.
     /// </summary>
-    public class PlayerUtils
+    public static class PlayerUtils
     {
         public static Entity CreatePlayer(EntityModel model)
         {
@@ -23,7 +23,7 @@ namespace BravoNor.Core.Utilities
             return playerEntity;
         }
 
-        public static Entity GetDeckEntityFromPlayer(Entity player, EntityModel model)
+        public static Entity GetDeckEntityFromPlayer(this Entity player, EntityModel model)
         {
             var deckAssociation = player.GetComponent<DeckAssociation>();
             if (deckAssociation == null)
@@ -40,12 +40,12 @@ namespace BravoNor.Core.Utilities
         /// Assumes the player has a deck association and that the deck entity carries a Deck
         /// component.
         /// </summary>
-        public static Deck GetDeckFromPlayer(Entity player, EntityModel model)
+        public static Deck GetDeckFromPlayer(this Entity player, EntityModel model)
         {
             return GetDeckEntityFromPlayer(player, model).GetComponent<Deck>();
         }
 
-        public static Entity GetHandEntityFromPlayer(Entity player, EntityModel model)
+        public static Entity GetHandEntityFromPlayer(this Entity player, EntityModel model)
         {
             var handAssociation = player.GetComponent<HandAssociation>();
             if (handAssociation == null)
@@ -56,12 +56,12 @@ namespace BravoNor.Core.Utilities
             return model.GetEntityById(handAssociation.HandEntityId);
         }
 
-        public static Hand GetHandFromPlayer(Entity player, EntityModel model)
+        public static Hand GetHandFromPlayer(this Entity player, EntityModel model)
         {
             return GetHandEntityFromPlayer(player, model).GetComponent<Hand>();
         }
 
-        public static Entity GetSuperpowerPoolEntityFromPlayer(Entity player, EntityModel model)
+        public static Entity GetSuperpowerPoolEntityFromPlayer(this Entity player, EntityModel model)
         {
             var superpowerPoolAssociation = player.GetComponent<SuperpowerPoolAssociation>();
             if (superpowerPoolAssociation == null)
@@ -72,12 +72,12 @@ namespace BravoNor.Core.Utilities
             return model.GetEntityById(superpowerPoolAssociation.SuperpowerPoolEntityId);
         }
 
-        public static SuperpowerPool GetSuperpowerPoolFromPlayer(Entity player, EntityModel model)
+        public static SuperpowerPool GetSuperpowerPoolFromPlayer(this Entity player, EntityModel model)
         {
             return GetSuperpowerPoolEntityFromPlayer(player, model).GetComponent<SuperpowerPool>();
         }
 
-        public static Entity GetDiscardPileEntityFromPlayer(Entity player, EntityModel model)
+        public static Entity GetDiscardPileEntityFromPlayer(this Entity player, EntityModel model)
         {
             var discardPileAssociation = player.GetComponent<DiscardPileAssociation>();
             if (discardPileAssociation == null)
@@ -88,7 +88,7 @@ namespace BravoNor.Core.Utilities
             return model.GetEntityById(discardPileAssociation.DiscardPileId);
         }
 
-        public static DiscardPile GetDiscardPileFromPlayer(Entity player, EntityModel model)
+        public static DiscardPile GetDiscardPileFromPlayer(this Entity player, EntityModel model)
         {
             return GetDiscardPileEntityFromPlayer(player, model).GetComponent<DiscardPile>();
         }

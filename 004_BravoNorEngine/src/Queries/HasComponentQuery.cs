@@ -22,6 +22,16 @@ namespace BravoNor.Engine.Queries
             return HasComponent(entity, ComponentType);
         }
 
+        /// <summary>
+        /// A pooled query for component T; the caller returns it.
+        /// </summary>
+        public static HasComponentQuery GetInstance<T>(InstanceManager instances) where T : Component
+        {
+            var query = instances.Acquire<HasComponentQuery>(false);
+            query.ComponentType = typeof(T);
+            return query;
+        }
+
         public static bool HasComponent(Entity entity, Type componentType)
         {
             if (!componentType.IsAbstract)

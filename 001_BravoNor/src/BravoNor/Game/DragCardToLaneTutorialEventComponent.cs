@@ -28,7 +28,7 @@ namespace BravoNor.Game
                 };
 
             config.TriggerConfig.TurnNumber = TurnNumber;
-            config.TriggerConfig.Type = GameEventTriggerType.OnRecord;
+            config.TriggerConfig.Type = GameEventTriggerType.Record;
 
             // Plants wait for ChoosingPlantsCompleted. Every other faction value waits for
             // ChoosingZombiesCompleted.

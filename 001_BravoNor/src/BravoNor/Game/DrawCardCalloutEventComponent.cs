@@ -31,7 +31,7 @@ namespace BravoNor.Game
         {
             var config = new DrawCardCalloutConfig();
 
-            config.TriggerConfig.Type = GameEventTriggerType.OnCardDrawn;
+            config.TriggerConfig.Type = GameEventTriggerType.DrawCard;
             config.TriggerConfig.TurnNumber = TurnNumber;
             config.TriggerConfig.CardId = Card.CardGuid;
 

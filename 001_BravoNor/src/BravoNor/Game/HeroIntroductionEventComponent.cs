@@ -21,7 +21,7 @@ namespace BravoNor.Game
             {
                 TriggerConfig =
                 {
-                    Type = GameEventTriggerType.TurnNumber,
+                    Type = GameEventTriggerType.Turn,
                     TurnNumber = this.TurnNumber,
                     RecordType = this.TriggerRecordType
                 }

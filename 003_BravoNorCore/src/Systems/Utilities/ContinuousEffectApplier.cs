@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BravoNor.Engine;
-using BravoNor.Engine.Aspects;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Effects;
 using BravoNor.Engine.Queries;

@@ -286,7 +286,7 @@ namespace BravoNor.Core.Systems.Utilities
             // Overridden attacks are tagged to always resolve.
             if (damageData.Attack.IsOverriden)
             {
-                effect.Tags.Add(EffectTagType.AlwaysResolve);
+                effect.Tags.Add(EffectTagType.AttackOverride);
             }
 
             effect.TargetId = damageData.TargetId;

@@ -1,6 +1,5 @@
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
-using BravoNor.Engine.Aspects;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Queries;
 

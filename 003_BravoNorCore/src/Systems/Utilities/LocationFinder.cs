@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using BravoNor.Core.Aspects;
 using BravoNor.Engine;
-using BravoNor.Engine.Aspects;
 using BravoNor.Engine.Components;
 
 namespace BravoNor.Core.Systems.Utilities

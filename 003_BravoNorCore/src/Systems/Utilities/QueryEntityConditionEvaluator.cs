@@ -16,20 +16,20 @@ namespace BravoNor.Core.Systems.Utilities
 			foreach (Entity entity in EntityFinder.FindEntities(queryCondition.Finder, context))
 			{
 				bool matches = queryCondition.Query.Matches(entity, context);
-				// AtLeastOneFails returns false on the first entity that fails to match, and
-				// AtLeastOneSucceeds returns true on the first match. With no entities found, the
+				// All returns false on the first entity that fails to match, and
+				// Any returns true on the first match. With no entities found, the
 				// first type gives true and the second gives false.
 				switch (queryCondition.ConditionEvaluationType)
 				{
-					case QueryEntityConditionEvaluationType.AtLeastOneFails:
+					case QueryEntityConditionEvaluationType.All:
 						if (!matches) return false;
 						break;
-					case QueryEntityConditionEvaluationType.AtLeastOneSucceeds:
+					case QueryEntityConditionEvaluationType.Any:
 						if (matches) return true;
 						break;
 				}
 			}
-			return evaluationType == QueryEntityConditionEvaluationType.AtLeastOneFails;
+			return evaluationType == QueryEntityConditionEvaluationType.All;
 		}
 	}
 }

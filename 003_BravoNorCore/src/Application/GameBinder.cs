@@ -103,6 +103,35 @@ namespace BravoNor.Core.Application
 			binder.Bind<FighterDamageEffectCreator>().ToSingleton();
 			binder.Bind<PooledCardRetriever>().ToSingleton();
 
+			binder.Bind<EntityUtils>().ToSingleton();
+			binder.Bind<CardTypeUtils>().ToSingleton();
+			binder.Bind<EffectEntityUtils>().ToSingleton();
+			binder.Bind<GameStateUtils>().ToSingleton();
+			binder.Bind<ValidatorFactory>().ToSingleton();
+			binder.Bind<PlayableLocationEntityFinder>().ToSingleton();
+			binder.Bind<PlayerEntityFinder>().ToSingleton();
+			binder.Bind<TurnCountGetter>().ToSingleton();
+			binder.Bind<StateCheckEffectAdder>().ToSingleton();
+			binder.Bind<StatCalculator>().ToSingleton();
+			binder.Bind<CardEntityFactory>().ToSingleton();
+			binder.Bind<DeckFactory>().ToSingleton();
+			binder.Bind<DefaultOwnerAssigner>().ToSingleton();
+			binder.Bind<CardResetter>().ToSingleton();
+			binder.Bind<EntityDestroyer>().ToSingleton();
+			binder.Bind<GrantableAbilityRemover>().ToSingleton();
+			binder.Bind<HandModifier>().ToSingleton();
+			binder.Bind<DeckModifier>().ToSingleton();
+			binder.Bind<SuperpowerPoolModifier>().ToSingleton();
+			binder.Bind<DiscardPileModifier>().ToSingleton();
+			binder.Bind<LaneModifier>().ToSingleton();
+			binder.Bind<OneTimeEffectZoneModifier>().ToSingleton();
+			binder.Bind<DrawSuperpowerHelper>().ToSingleton();
+			binder.Bind<HeroBlockValidator>().ToSingleton();
+			binder.Bind<SunCountIncrementor>().ToSingleton();
+			binder.Bind<SunCountCalculator>().ToSingleton();
+			binder.Bind<SunCountBuffRemover>().ToSingleton();
+
+			binder.Bind<EntityQueryContext>().To<EntityQueryContext>();
 			binder.Bind<TriggerValidator>().ToSingleton();
 			binder.Bind<TargetEntityFinder>().ToSingleton();
 			binder.Bind<TriggeredEffectTargetScoper>().ToSingleton();

@@ -75,6 +75,12 @@ public class NimbleBridge_Error
 		return domain;
 	}
 
+	// A managed error carries no underlying cause: the cause is the null error.
+	public NimbleBridge_Error GetCause()
+	{
+		return new NimbleBridge_Error(IntPtr.Zero);
+	}
+
 	public override string ToString()
 	{
 		return isNull ? "NimbleBridge_Error(none)" : string.Format("NimbleBridge_Error({0} {1}: {2})", domain, code, reason);

@@ -528,6 +528,16 @@ public class NimbleBridge_CustomMessage : NimbleBridge_MessagingMessage
 		this.payload = payload;
 	}
 
+	// A message addressed to one persona.
+	public NimbleBridge_CustomMessage(string recipientPersonaId, string customType, string payload) : this(customType, payload)
+	{
+		this.recipientPersonaId = recipientPersonaId;
+	}
+
+	private readonly string recipientPersonaId;
+
+	public string GetRecipientPersonaId() { return recipientPersonaId; }
+
 	public string GetCustomType() { return customType; }
 	public string GetPayload() { return payload; }
 

@@ -48,6 +48,8 @@ namespace strange.extensions.injector.api
 
 		object GetInstance(Type key, object name);
 
+		IInjectionBinding GetBinding<T>();
+
 		void Unbind<T>();
 
 		void Unbind(Type key);

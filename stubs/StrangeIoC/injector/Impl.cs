@@ -149,6 +149,12 @@ namespace strange.extensions.injector.impl
 			return ((Injector)injector).Instantiate(binding, key);
 		}
 
+		/// <summary>The binding for the type without a name, here or in the shared binder; null when it is unbound.</summary>
+		public IInjectionBinding GetBinding<T>()
+		{
+			return Find(typeof(T), null);
+		}
+
 		public void Unbind<T>()
 		{
 			Unbind(typeof(T), null);

@@ -1,7 +1,6 @@
 using BravoNor.Game;
 using UnityEngine;
 using BravoNor.Utilities;
-using LeanTweenType = global::LeanTweenType;
 
 namespace BravoNor.Game
 {

@@ -30,8 +30,8 @@ namespace BravoNor.Multiplayer.Networking
         /// </summary>
         public void SyncPlayerData()
         {
-            SyncCoordinator.RequestSyncLevel(SyncDataType.CARDS, SyncLevelRequired.FORCE_FETCH, ServerSyncResponder);
-            SyncCoordinator.RequestSyncLevel(SyncDataType.PLAYER_DATA, SyncLevelRequired.FORCE_FETCH, ServerSyncResponder);
+            SyncCoordinator.RequestSyncLevel(SyncDataType.PlayerInventory, SyncLevelRequired.MustSucceed, ServerSyncResponder);
+            SyncCoordinator.RequestSyncLevel(SyncDataType.User, SyncLevelRequired.MustSucceed, ServerSyncResponder);
             SyncCoordinator.SyncData();
         }
 
@@ -51,15 +51,15 @@ namespace BravoNor.Multiplayer.Networking
         }
 
         /// <summary>
-        /// Both must be SUCCESS; a result missing from the dictionary reads as the enum default and
-        /// counts as failure unless that default is SUCCESS.
+        /// Both must be Succeeded; a result missing from the dictionary reads as the enum default and
+        /// counts as failure unless that default is Succeeded.
         /// </summary>
         private bool SyncResultsSuccessful(ServerSyncResults results)
         {
-            SyncStatus cardStatus = GetStatus(SyncDataType.CARDS, results);
-            SyncStatus playerStatus = GetStatus(SyncDataType.PLAYER_DATA, results);
+            SyncStatus cardStatus = GetStatus(SyncDataType.PlayerInventory, results);
+            SyncStatus playerStatus = GetStatus(SyncDataType.User, results);
 
-            return cardStatus == playerStatus && cardStatus == SyncStatus.SUCCESS;
+            return cardStatus == playerStatus && cardStatus == SyncStatus.Succeeded;
         }
 
         private static SyncStatus GetStatus(SyncDataType dataType, ServerSyncResults results)

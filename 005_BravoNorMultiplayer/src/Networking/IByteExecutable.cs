@@ -1,5 +1,4 @@
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Data.Mappers;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
 

@@ -1,8 +1,6 @@
 using BravoNor.Core.Services;
 using BravoNor.Engine;
-using BravoNor.Engine.Data.Cards;
 using BravoNor.Engine.Dtos;
-using BravoNor.Engine.Dtos.Cards;
 
 namespace BravoNor.Multiplayer.Networking
 {

@@ -6,8 +6,9 @@ namespace BravoNor.Core.Systems.Utilities
 {
     /// <summary>
     /// Turns an effect entity's descriptors into effects. An entity with a target filter makes one
-    /// effect a descriptor for each target chosen (or one choice for the player when the
-    /// selection is manual); one without makes one untargeted effect a descriptor. The effects come
+    /// effect a descriptor for each target: those chosen with the play that triggered it, else
+    /// those the filter picks (or one choice for the player when the selection is manual); one
+    /// without a filter makes one untargeted effect a descriptor. The effects come
     /// from the entity's source card and its owner.
     /// </summary>
     public class EffectCreator
@@ -33,6 +34,18 @@ namespace BravoNor.Core.Systems.Utilities
             if (filter == null)
             {
                 AddEffects(effects, effectEntity, context, Entity.INVALID_ID);
+                return effects;
+            }
+
+            var chosen = effectEntity.GetComponent<PrimaryTargets>();
+            if (chosen != null)
+            {
+                // Targets chosen with the play are used once, by the effects of that play.
+                foreach (int target in chosen.TargetEntityIds)
+                {
+                    AddEffects(effects, effectEntity, context, target);
+                }
+                effectEntity.RemoveComponent<PrimaryTargets>();
                 return effects;
             }
 

@@ -1,7 +1,6 @@
 using BravoNor.Common;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;
-using BravoNor.Scripts.Utility;
 using BravoNor.Utilities;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System;
-using ThirdParty.Json.FullSerializer;
 
 using BravoNor.Common;
 using BravoNor.Core.Services;

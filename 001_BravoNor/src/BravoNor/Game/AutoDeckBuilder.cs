@@ -15,7 +15,6 @@ using BravoNor.Core.Data;
 using BravoNor.Core.Utilities;
 using BravoNor.Core.Services;
 using BravoNor.Core.DeckEditor;
-using BravoNor.Core.Annotations;
 
 namespace BravoNor.Game
 {

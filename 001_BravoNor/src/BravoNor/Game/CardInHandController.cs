@@ -5,8 +5,6 @@ using BravoNor.Core.Systems.Utilities;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
-using BravoNor.Game.Components.Utilities;
-using BravoNor.Utilities.Extensions;
 
 
 using UnityEngine;

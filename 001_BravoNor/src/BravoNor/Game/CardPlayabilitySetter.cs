@@ -1,5 +1,4 @@
 using BravoNor.Core.Utilities;
-using BravoNor.Core.Utilities.Validation;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 

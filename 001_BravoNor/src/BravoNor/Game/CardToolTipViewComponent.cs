@@ -1,5 +1,4 @@
 using BravoNor.Common;
-using BravoNor.Scripts.Details;
 using BravoNor.Utilities;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;

@@ -2,7 +2,6 @@ using System;
 using Multiplayer;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;
-using BravoNor.Scripts.Utilities;
 using BravoNor.Utilities;
 
 namespace BravoNor.Game

@@ -1,7 +1,6 @@
 using BravoNor.Common;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;
-using BravoNor.Engine.Systems;
 using BravoNor.Engine.Records;
 using UnityEngine;
 

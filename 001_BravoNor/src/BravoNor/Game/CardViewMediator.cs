@@ -1,6 +1,5 @@
 using BravoNor.Engine.Components;
 using BravoNor.Progression;
-using BravoNor.Progression.UI;
 using strange.extensions.mediation.impl;
 using BravoNor.Application;
 

@@ -1,6 +1,5 @@
 using BravoNor.Application;
 using BravoNor.Progression;
-using BravoNor.Progression.UI;
 
 namespace BravoNor.Game
 {

@@ -1,5 +1,4 @@
 using BravoNor.Application;
-using BravoNor.Input.Targeting;
 
 namespace BravoNor.Game
 {

@@ -1,6 +1,5 @@
 using BravoNor.Common;
 using BravoNor.Engine;
-using BravoNor.Input.Targeting;
 
 namespace BravoNor.Game
 {

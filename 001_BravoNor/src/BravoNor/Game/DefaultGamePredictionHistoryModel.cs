@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BravoNor.Engine.Dtos;
 using BravoNor.Multiplayer.Networking;
-using BravoNor.Multiplayer.Networking.dtos;
 using BravoNor.Engine;
 
 namespace BravoNor.Game

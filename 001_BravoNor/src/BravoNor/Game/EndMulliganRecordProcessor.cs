@@ -1,5 +1,4 @@
 using BravoNor.Core.Utilities;
-using BravoNor.Core.ViewBuilders;
 using BravoNor.Engine;
 using BravoNor.Engine.Records;
 

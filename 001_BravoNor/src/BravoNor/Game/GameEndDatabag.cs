@@ -1,4 +1,3 @@
-using EnumUtil;
 using BravoNor.Core;
 using BravoNor.Core.Application;
 using BravoNor.Common;

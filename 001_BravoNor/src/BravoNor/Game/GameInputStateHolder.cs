@@ -1,11 +1,9 @@
-using BravoNor.CopernicusTelemetry.Helpers;
 using BravoNor.Core.Systems.Utilities;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Effects;
 using UnityEngine;
 using strange.extensions.command.api;
-using BravoNor.CopernicusTelemetry.Performance;
 using EffectType = BravoNor.Engine.EffectType;
 
 namespace BravoNor.Game

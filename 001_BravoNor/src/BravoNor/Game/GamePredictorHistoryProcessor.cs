@@ -1,8 +1,6 @@
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 using BravoNor.Multiplayer.Networking;
-using BravoNor.Engine.Core.Records;
-using BravoNor.CopernicusPerformance.DefaultProfilers;
 using System.Collections.Generic;
 
 namespace BravoNor.Game

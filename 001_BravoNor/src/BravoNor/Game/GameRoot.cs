@@ -1,4 +1,3 @@
-using BravoNor.CopernicusPerformance.CelibPerformance;
 using strange.extensions.injector.api;
 using UnityEngine;
 

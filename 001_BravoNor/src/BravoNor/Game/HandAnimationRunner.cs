@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BravoNor.Animation;
 using System.Collections;
 using System;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using BravoNor.Common;
 using strange.extensions.mediation.impl;
-using BravoNor.Core.Audio;
-using BravoNor.Core.Unity;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 

@@ -1,6 +1,5 @@
 using BravoNor.Common;
 using strange.extensions.context.api;
-using BravoNor.Core.Extensions;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using UnityEngine;

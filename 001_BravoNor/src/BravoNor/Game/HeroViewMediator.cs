@@ -1,5 +1,4 @@
 using strange.extensions.mediation.impl;
-using BravoNor.Core.MediatorUtils;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Dtos;
 

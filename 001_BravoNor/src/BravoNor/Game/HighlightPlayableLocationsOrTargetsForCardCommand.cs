@@ -1,6 +1,5 @@
 using BravoNor.Application;
 using BravoNor.Common;
-using BravoNor.Core.Unity;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 

@@ -1,7 +1,6 @@
 namespace BravoNor.Game {
 
 	using BravoNor.Quests;
-	using BravoNor.Common.Extensions;
 
 	using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 namespace BravoNor.Game {
 
-	using BravoNor.Common.Animations;
 	using BravoNor.Engine.Records;
 
 	public class KeepSuperblockRecordProcessor {

@@ -6,7 +6,6 @@ using BravoNor.Common;
 using BravoNor.ContentDelivery;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
-using BravoNor.Entrypoint;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.NetworkRequest;
 

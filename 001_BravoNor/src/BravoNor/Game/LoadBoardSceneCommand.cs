@@ -1,4 +1,3 @@
-using BravoNor.Console;
 
 namespace BravoNor.Game
 {

@@ -1,14 +1,7 @@
 using BravoNor.Application;
-using BravoNor.Architecture;
-using BravoNor.Cards.Views;
 using BravoNor.Network;
 using BravoNor.Utilities;
-using BravoNor.Resolution.Effects;
 using BravoNor.Common;
-using BravoNor.Resolution.Components;
-using BravoNor.Resolution.Components.Views;
-using BravoNor.Resolution.Views.Animations;
-using BravoNor.Resolution.Views.Components;
 using System;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;

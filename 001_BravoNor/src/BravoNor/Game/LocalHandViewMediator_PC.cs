@@ -1,8 +1,5 @@
-using BravoNor.Architecture;
-using BravoNor.Cards.Views;
 using BravoNor.Network;
 using BravoNor.PC;
-using BravoNor.PC.View;
 using BravoNor.Utilities;
 using strange.extensions.signal.impl;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using BravoNor.Resolution.Components.RevealEnvironmentEffect;
-using BravoNor.Resolution.Views.Animations.RevealEnvironmentEffect;
 using UnityEngine;
 
 namespace BravoNor.Game

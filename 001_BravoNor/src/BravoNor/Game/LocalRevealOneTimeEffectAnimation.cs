@@ -1,8 +1,4 @@
-using BravoNor.Cards.Library.Utilities;
 using BravoNor.Core.Utilities;
-using BravoNor.Resolution.Components.RevealOneTimeEffect;
-using BravoNor.Resolution.Components.Views;
-using BravoNor.Resolution.Components.Views.Animations;
 using BravoNor.Utilities;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using BravoNor.Resolution.Components.RevealOneTimeEffect;
 using UnityEngine;
 
 namespace BravoNor.Game

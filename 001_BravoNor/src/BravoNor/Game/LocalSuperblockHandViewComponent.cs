@@ -1,5 +1,3 @@
-using BravoNor.Architecture;
-using BravoNor.Cards.Views;
 using UnityEngine;
 using TouchScript.Gestures;
 

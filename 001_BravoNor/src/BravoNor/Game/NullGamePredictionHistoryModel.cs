@@ -1,6 +1,5 @@
 using BravoNor.Engine.Dtos;
 using BravoNor.Multiplayer.Networking;
-using BravoNor.Multiplayer.Networking.dtos;
 using BravoNor.Engine;
 using strange.extensions.injector.api;
 

@@ -1,4 +1,3 @@
-using BravoNor.Engine.Commands;
 
 namespace BravoNor.Game
 {

@@ -1,10 +1,7 @@
 using BravoNor.Core.Systems.Utilities;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
-using BravoNor.Engine.Components.Value;
 using BravoNor.Engine.Records;
-using BravoNor.Engine.Registries;
-using BravoNor.Sound;
 using UnityEngine;
 
 namespace BravoNor.Game

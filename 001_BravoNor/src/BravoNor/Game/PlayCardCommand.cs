@@ -4,7 +4,6 @@ using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
-using BravoNor.Engine.Registries;
 
 namespace BravoNor.Game
 {

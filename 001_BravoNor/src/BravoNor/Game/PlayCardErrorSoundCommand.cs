@@ -1,8 +1,6 @@
 using BravoNor.Application;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
-using BravoNor.Engine.Components.Value;
-using BravoNor.Engine.Registries;
 
 namespace BravoNor.Game
 {

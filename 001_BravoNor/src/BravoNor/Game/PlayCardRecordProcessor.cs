@@ -4,9 +4,7 @@ using BravoNor.Core.Systems.Utilities;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
-using BravoNor.Engine.Components.Value;
 using BravoNor.Engine.Records;
-using BravoNor.Engine.Registries;
 
 namespace BravoNor.Game
 {

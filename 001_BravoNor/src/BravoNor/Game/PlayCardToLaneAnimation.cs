@@ -1,10 +1,8 @@
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
-using BravoNor.Core.Systems.Providers;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
-using BravoNor.Engine.Components.Item;
 using UnityEngine;
 
 namespace BravoNor.Game

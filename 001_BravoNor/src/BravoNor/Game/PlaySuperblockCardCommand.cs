@@ -4,7 +4,6 @@ using BravoNor.Core.Systems;
 using BravoNor.Core.Utilities;
 using BravoNor.Core.Services;
 using BravoNor.Engine;
-using BravoNor.Engine.Requests;
 using BravoNor.Engine.Dtos;
 
 namespace BravoNor.Game {

@@ -1,11 +1,9 @@
 using UnityEngine;
-using BravoNor.Effects;
 using BravoNor.Common;
 using BravoNor.Core.Services;
 using BravoNor.Core.Systems;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
-using BravoNor.Effects.Actions;
 
 namespace BravoNor.Game {
     /// <summary>

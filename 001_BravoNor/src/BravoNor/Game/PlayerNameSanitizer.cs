@@ -1,4 +1,3 @@
-using BravoNor.Core.Environment;
 namespace BravoNor.Game
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using BravoNor.Effects.Actions;
 using BravoNor.Engine;
 using BravoNor.Engine.Records;
 using BravoNor.Game;

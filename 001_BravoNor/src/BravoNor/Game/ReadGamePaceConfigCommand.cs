@@ -1,5 +1,4 @@
 using BravoNor.Application;
-using BravoNor.Visuals;
 
 namespace BravoNor.Game
 {

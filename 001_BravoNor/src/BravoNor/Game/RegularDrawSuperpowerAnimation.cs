@@ -1,5 +1,4 @@
 using BravoNor.Core.Data;
-using BravoNor.Core.Managers;
 using BravoNor.Core.Utilities;
 using BravoNor.Utilities;
 using UnityEngine;

@@ -1,9 +1,4 @@
 using BravoNor.Engine.Components;
-using BravoNor.Resolution.Components.RevealEnvironmentEffect;
-using BravoNor.Resolution.Components.Views;
-using BravoNor.Resolution.Components.Views.Factories;
-using BravoNor.Resolution.Views.Animations;
-using BravoNor.Resolution.Views.Components;
 using BravoNor.Utilities;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
-using BravoNor.Application.AppContext;
-using BravoNor.Common.EventAuditLogging;
+using static BravoNor.Application.AppContext;
 using BravoNor.Core.Data;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;

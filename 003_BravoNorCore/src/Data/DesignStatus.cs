@@ -1,0 +1,11 @@
+namespace BravoNor.Core.Data
+{
+    /// <summary>
+    /// How far a node's design has come.
+    /// </summary>
+    public enum DesignStatus
+    {
+        InProgress,
+        Done
+    }
+}

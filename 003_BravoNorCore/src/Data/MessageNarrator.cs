@@ -1,0 +1,10 @@
+namespace BravoNor.Core.Data
+{
+    /// <summary>
+    /// The character who speaks a tutorial message.
+    /// </summary>
+    public enum MessageNarrator
+    {
+        IceWizard
+    }
+}

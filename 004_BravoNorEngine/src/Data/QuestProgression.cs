@@ -16,7 +16,23 @@ namespace BravoNor.Engine.Data
             InProgress,
             PendingTurnIn,
             Complete,
-            Progressed
+            Progressed,
+            // Names the client reads and writes for the same five states.
+            None = New,
+            NotStarted = New,
+            NotReceived = New,
+            LockedInProgress = InProgress,
+            PartiallyCompleted = Progressed,
+            ResetNeeded = InProgress,
+            ViewedPopup = InProgress,
+            ReadyForCompletion = PendingTurnIn,
+            UnTurnedIn = PendingTurnIn,
+            READY_FOR_TURN_IN = PendingTurnIn,
+            Completed = PendingTurnIn,
+            QUEST_COMPLETE = Complete,
+            Redeemed = Complete,
+            Claimed = Complete,
+            Invalidated = Progressed
         }
         public ClientQuestData QuestData = null;
         public List<QuestEventProgression> EventProgressions = new List<QuestEventProgression>();

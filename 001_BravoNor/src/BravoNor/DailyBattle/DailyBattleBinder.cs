@@ -1,6 +1,4 @@
 using BravoNor.Application;
-using BravoNor.CoordinationFromLobby;
-using BravoNor.DailyBattle.DataReadout;
 using BravoNor.DailyBattle;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.api;

@@ -1,5 +1,4 @@
 using BravoNor.Game;
-using BravoNor.Utility;
 
 namespace BravoNor.DailyBattle
 {

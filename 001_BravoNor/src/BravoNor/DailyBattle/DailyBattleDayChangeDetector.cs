@@ -1,4 +1,3 @@
-using BravoNor.CoordinationFromLobby;
 using BravoNor.Engine.Utilities;
 using BravoNor.Quests;
 using UnityEngine;

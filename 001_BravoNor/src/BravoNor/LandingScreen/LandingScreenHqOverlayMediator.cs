@@ -6,7 +6,6 @@ using BravoNor.Progression;
 using BravoNor.Quests;
 using BravoNor.UI;
 using BravoNor.Utilities;
-using BravoNor.Powerups;
 using strange.extensions.mediation.impl;
 
 

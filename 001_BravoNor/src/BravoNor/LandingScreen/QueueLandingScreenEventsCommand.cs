@@ -3,8 +3,6 @@ using BravoNor.Common;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Utilities;
 using BravoNor.Identity;
-using BravoNor.Powerups;
-using BravoNor.Octavius;
 using BravoNor.Quests;
 using BravoNor.ScheduledEvents;
 using BravoNor.Store;

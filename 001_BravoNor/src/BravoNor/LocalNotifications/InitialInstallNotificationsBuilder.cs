@@ -3,8 +3,6 @@ using BravoNor.Common;
 using BravoNor.Engine.Data;
 using BravoNor.Inventory;
 using BravoNor.Multiplayer.Networking;
-using BravoNor.Multiplayer.Notification;
-using BravoNor.Multiplayer.Player;
 using BravoNor.Identity;
 
 namespace BravoNor.LocalNotifications

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using BravoNor.Engine.Data;
-using BravoNor.Rewards;
-using BravoNor.Services.Rewards;
 
 namespace BravoNor.Quests
 {

@@ -1,6 +1,5 @@
 using System;
 using BravoNor.Game;
-using BravoNor.Game.Sfx;
 using BravoNor.GameOver;
 using BravoNor.Quests.HeroQuest;
 using UnityEngine;

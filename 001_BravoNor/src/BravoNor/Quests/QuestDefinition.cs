@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BravoNor.Assets;
 using BravoNor.Common;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;

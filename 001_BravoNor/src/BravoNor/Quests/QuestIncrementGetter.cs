@@ -1,5 +1,4 @@
 using BravoNor.Engine;
-using BravoNor.Engine.Effects.QuestIncrementers;
 
 namespace BravoNor.Quests
 {

@@ -1,7 +1,6 @@
 using BravoNor.Utilities;
 using UnityEngine;
 using System;
-using BravoNor.UI.Popup;
 
 namespace BravoNor.Quests
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using BravoNor.Engine;
-using BravoNor.Game.Data.MainData;
 using BravoNor.Quests.QuestConstraints;
-using BravoNor.Core.Tracking;
 namespace BravoNor.Quests
 {
     /// <summary>

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using BravoNor.Game.Data.MainData;
 using BravoNor.Quests.QuestConstraints;
-using BravoNor.Core.Tracking;
 namespace BravoNor.Quests
 {
     public class QuestProcessorFactory

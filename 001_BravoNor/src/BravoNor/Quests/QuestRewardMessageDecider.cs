@@ -1,4 +1,3 @@
-using BravoNor.Quests.MetaQuest;
 
 namespace BravoNor.Quests
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using strange.framework.api;
 using BravoNor.Engine;
 using BravoNor.Engine.Effects;
-using BravoNor.Engine.Solvers;
 
 namespace BravoNor.Quests
 {

@@ -8,7 +8,6 @@ using BravoNor.Engine.Utilities;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Utilities;
 using BravoNor.Engine.Dtos;
-using BravoNor.Heroes;
 using BravoNor.Engine.Data;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using BravoNor.CardInspection;
 using BravoNor.Catalog;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
-using BravoNor.Economy;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Progression;
@@ -18,7 +17,6 @@ using strange.extensions.mediation.api;
 namespace BravoNor.Quests
 {
     using BravoNor.Game;
-    using BravoNor.Quests.MetaQuest;
 
     /// <summary>
     /// Sets up the quest context in StrangeIoC: injections, view mediators and signal-to-command

@@ -1,7 +1,6 @@
 using BravoNor.Core.Systems.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
-using BravoNor.Engine.Modes;
 
 namespace BravoNor.Quests
 {

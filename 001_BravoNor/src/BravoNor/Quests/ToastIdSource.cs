@@ -1,4 +1,3 @@
-using BravoNor.Data;
 
 namespace BravoNor.Quests
 {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using BravoNor.Common.RestEvent;
 using BravoNor.Core.Services;
 using BravoNor.Engine.Data;
 using BravoNor.Identity;
-using BravoNor.NetworkRequest.UserData;
 using BravoNor.Progression;
 using BravoNor.Utilities;
 using UnityEngine;

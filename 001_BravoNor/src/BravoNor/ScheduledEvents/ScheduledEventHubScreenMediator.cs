@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Core;
-using Core.Signals;
 using BravoNor.CardInspection;
 using BravoNor.Common;
 using BravoNor.Core.Utilities;
@@ -10,8 +9,6 @@ using BravoNor.DailyBattle;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Intents;
-using BravoNor.Engine.Synergies;
 using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using BravoNor.HeroSelect;

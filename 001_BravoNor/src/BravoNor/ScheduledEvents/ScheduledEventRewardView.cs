@@ -1,9 +1,6 @@
-using BravoNor.CardInfo;
 using BravoNor.Common;
 using BravoNor.DeckEditor;
-using BravoNor.Sound;
 using BravoNor.UI;
-using BravoNor.UI.FactionTheme;
 using BravoNor.Utilities;
 using strange.extensions.signal.impl;
 using UnityEngine;

@@ -1,10 +1,8 @@
 using UnityEngine;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
-using BravoNor.Messages;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
-using BravoNor.Sound;
 using BravoNor.Application;
 
 namespace BravoNor.ScheduledEvents

@@ -5,9 +5,7 @@ using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using BravoNor.UI;
-using BravoNor.UI.FactionTheme;
 using BravoNor.Engine.Components;
-using BravoNor.Engine.Modes.Scheduling;
 using BravoNor.Engine.Utilities;
 using BravoNor.DeckRecipes;
 

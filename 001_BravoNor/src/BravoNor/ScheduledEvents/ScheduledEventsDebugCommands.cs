@@ -10,13 +10,10 @@ using BravoNor.Engine.Components;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Utilities;
 using BravoNor.Game;
-using BravoNor.Game.Game;
 using BravoNor.Inventory;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Purchasing;
-using BravoNor.UI.View.Buttons;
 using BravoNor.Utilities;
-using BravoNor.Utilities.Log;
 using CardColor = BravoNor.Engine.Components.CardColor;
 
 namespace BravoNor.ScheduledEvents

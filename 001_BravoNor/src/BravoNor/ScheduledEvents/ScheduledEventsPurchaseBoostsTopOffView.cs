@@ -1,6 +1,5 @@
 using BravoNor.Store;
 using BravoNor.Utilities;
-using BravoNor.Utilities.Log;
 using BravoNor.Engine;
 using TMPro;
 using BravoNor.Common;

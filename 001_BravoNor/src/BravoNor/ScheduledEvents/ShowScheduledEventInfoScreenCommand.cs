@@ -1,5 +1,4 @@
 using BravoNor.Common;
-using BravoNor.Scenes;
 using BravoNor.UI;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;

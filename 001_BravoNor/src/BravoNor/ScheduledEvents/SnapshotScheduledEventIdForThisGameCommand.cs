@@ -1,5 +1,4 @@
 using BravoNor.ScheduledEvents;
-using BravoNor.Scenes;
 using strange.extensions.command.impl;
 
 namespace BravoNor.ScheduledEvents

@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using BravoNor.Rewards;
 
 namespace BravoNor.Quests.HeroQuest
 {

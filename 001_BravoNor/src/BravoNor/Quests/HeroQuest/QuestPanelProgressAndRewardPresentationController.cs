@@ -1,7 +1,5 @@
 using System;
-using BravoNor.Data;
 using BravoNor.Engine;
-using BravoNor.Engine.HeroQuest;
 using strange.extensions.signal.impl;
 
 namespace BravoNor.Quests.HeroQuest

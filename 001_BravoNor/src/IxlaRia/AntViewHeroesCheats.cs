@@ -1,7 +1,6 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using NimbleNetwork;
-using NimbleBridge_MessagingService;
+using static NimbleBridge_MessagingService;
 using Carrot;
 using System;
 

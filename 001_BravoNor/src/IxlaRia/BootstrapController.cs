@@ -1,4 +1,5 @@
 using System.Collections;
+using IRoutineRunner = BravoNor.Engine.Utilities.IRoutineRunner;
 using strange.extensions.mediation.api;
 using strange.extensions.signal.impl;
 using UnityEngine;

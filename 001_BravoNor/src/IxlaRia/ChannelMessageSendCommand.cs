@@ -1,6 +1,7 @@
 namespace IxlaRia
 {
 	using System.Collections;
+	using IRoutineRunner = BravoNor.Engine.Utilities.IRoutineRunner;
 	using UnityEngine;
 	using strange.extensions.command.impl;
 	using strange.extensions.signal.impl;

@@ -1,4 +1,3 @@
-using Chat.Signals.Discovery;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
 using System;

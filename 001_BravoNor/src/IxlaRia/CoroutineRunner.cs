@@ -1,4 +1,5 @@
 using System.Collections;
+using IRoutineRunner = BravoNor.Engine.Utilities.IRoutineRunner;
 using strange.extensions.context.api;
 using UnityEngine;
 
@@ -26,6 +27,11 @@ namespace IxlaRia
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return mb.StartCoroutine(routine);
+        }
+
+        void IRoutineRunner.StartCoroutine(IEnumerator routine)
+        {
+            StartCoroutine(routine);
         }
 
         /// <summary>

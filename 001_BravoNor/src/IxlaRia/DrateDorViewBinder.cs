@@ -1,5 +1,4 @@
 using BravoNor.Core;
-using BravoNor.UI.Core;
 
 namespace IxlaRia
 {

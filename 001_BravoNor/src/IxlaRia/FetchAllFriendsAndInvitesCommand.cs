@@ -1,4 +1,3 @@
-using Multiplayer;
 
 namespace IxlaRia
 {

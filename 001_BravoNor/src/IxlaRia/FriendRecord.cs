@@ -66,9 +66,9 @@ namespace IxlaRia
         /// pending-message holder and per-friend presence signal.
         /// </summary>
         public PendingMessage ChatChannelPendingMessages = new PendingMessage();
-        public FriendPresenceUpdatedSignal FriendPresenceUpdatedSignal = new FriendPresenceUpdatedSignal();
+        public OnFriendPresenceUpdatedSignal FriendPresenceUpdatedSignal = new OnFriendPresenceUpdatedSignal();
 
-        private FriendPresenceUpdatedSignal GlobalFriendPresenceUpdatedSignal;
+        private OnFriendPresenceUpdatedSignal GlobalFriendPresenceUpdatedSignal;
         private OnFriendChatChannelAdded OnFriendChatChannelAdded;
 
 
@@ -116,7 +116,7 @@ namespace IxlaRia
             this.IsConnectedToChatChannel = false;
         }
 
-        public void SetSignals(FriendPresenceUpdatedSignal globalFriendPresenceUpdatedSignal, OnFriendChatChannelAdded onFriendChatChannelAdded)
+        public void SetSignals(OnFriendPresenceUpdatedSignal globalFriendPresenceUpdatedSignal, OnFriendChatChannelAdded onFriendChatChannelAdded)
         {
             this.GlobalFriendPresenceUpdatedSignal = globalFriendPresenceUpdatedSignal;
             this.OnFriendChatChannelAdded = onFriendChatChannelAdded;
@@ -180,7 +180,7 @@ namespace IxlaRia
             this.IsAnonymousFriend = false;
         }
 
-        public FriendPresenceUpdatedSignal GetFriendPresenceUpdatedSignal()
+        public OnFriendPresenceUpdatedSignal GetFriendPresenceUpdatedSignal()
         {
             return FriendPresenceUpdatedSignal;
         }

@@ -10,7 +10,7 @@ namespace IxlaRia
     public class FriendRecordFactory : IFriendRecordFactory
     {
         [Inject]
-        public FriendPresenceUpdatedSignal GlobalFriendPresenceUpdatedSignal { private get; set; }
+        public OnFriendPresenceUpdatedSignal GlobalFriendPresenceUpdatedSignal { private get; set; }
 
         [Inject]
         public OnFriendChatChannelAdded OnFriendChatChannelAdded { private get; set; }

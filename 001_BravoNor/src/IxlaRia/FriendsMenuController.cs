@@ -1,8 +1,6 @@
 using System;
-using Multiplayer;
 using System.Collections.Generic;
 using UnityEngine;
-using Multiplayer.Quarks;
 
 namespace IxlaRia
 {
@@ -35,10 +33,10 @@ namespace IxlaRia
 		public FriendRemoveSignal FriendRemoveSignal { get; set; }
 
 		[Inject]
-		public FriendInviteReceivedSignal FriendInviteReceivedSignal { get; set; }
+		public OnFriendInviteReceivedSignal FriendInviteReceivedSignal { get; set; }
 
 		[Inject]
-		public FriendInviteAcceptedSignal FriendInviteAcceptedSignal { get; set; }
+		public OnFriendAcceptedInviteSignal FriendInviteAcceptedSignal { get; set; }
 
 		[Inject]
 		public FriendCameOnlineSignal FriendCameOnlineSignal { get; set; }

@@ -1,5 +1,5 @@
-using ExternServices;
 using System;
+using IRoutineRunner = BravoNor.Engine.Utilities.IRoutineRunner;
 using System.Collections;
 using System.IO;
 using UnityEngine;

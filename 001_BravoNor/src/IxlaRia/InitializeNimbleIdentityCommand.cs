@@ -1,4 +1,5 @@
 using strange.extensions.command.impl;
+using IRoutineRunner = BravoNor.Engine.Utilities.IRoutineRunner;
 using System;
 using System.Collections;
 using System.Collections.Generic;

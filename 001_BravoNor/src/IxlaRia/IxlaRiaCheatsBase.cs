@@ -1,6 +1,6 @@
 using System.Collections;
+using IRoutineRunner = BravoNor.Engine.Utilities.IRoutineRunner;
 using Carrot;
-using Multiplayer;
 using strange.extensions.injector.api;
 using UnityEngine;
 using IInjectionBinder = strange.extensions.injector.api.IInjectionBinder;

@@ -1,8 +1,6 @@
-using BravoNor.UI.Views;
-using BravoNor.Utils.Models;
 using strange.extensions.signal.impl;
+using IRoutineRunner = BravoNor.Engine.Utilities.IRoutineRunner;
 using Newtonsoft.Json.Linq;
-using BravoNor.Config;
 using BravoNor.Core;
 
 namespace IxlaRia

@@ -1,8 +1,5 @@
-using BravoNor.UI.Views;
-using BravoNor.Utils.Models;
 using strange.extensions.signal.impl;
 using Newtonsoft.Json.Linq;
-using BravoNor.Config;
 using BravoNor.Core;
 using UnityEngine;
 

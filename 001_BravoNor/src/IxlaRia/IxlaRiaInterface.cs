@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using Carrot;
 using UnityEngine;
-using StringFormatter = BravoNor.Common.StringFormatter;
-using Session = NimbleCommands.Session;
+using StringFormatter = BravoNor.Utilities.StringFormatter;
 namespace IxlaRia
 {
     /// <summary>

@@ -4,19 +4,6 @@ using UnityEngine.UI;
 
 namespace IxlaRia
 {
-	/// <summary>
-	/// Which validation message the name entry screen shows; SetMessageVisible keeps exactly one of
-	/// them active.
-	/// </summary>
-	public enum NameEntryMessage
-	{
-		Description,
-		Error,
-		Duplicate,
-		NotConnected,
-		NotAllowed,
-		WrongLength,
-	}
 
 	public class NameEntryView : ScreenView
 	{

@@ -1,4 +1,3 @@
-using Chat.Signals.Discovery;
 using UnityEngine.UI;
 using UnityEngine;
 using System;

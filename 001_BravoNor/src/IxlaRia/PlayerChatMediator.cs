@@ -1,8 +1,5 @@
 using BravoNor.Application;
-using BravoNor.Config;
 using BravoNor.Core;
-using BravoNor.UI.Utils;
-using BravoNor.Utils.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,9 +1,6 @@
 using Newtonsoft.Json.Linq;
 using BravoNor.Application;
-using BravoNor.Config;
 using BravoNor.Core;
-using BravoNor.UI.Views;
-using BravoNor.Utils.Utils;
 using System;
 using System.Collections;
 using System.Collections.Generic;

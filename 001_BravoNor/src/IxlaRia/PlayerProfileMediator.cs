@@ -1,5 +1,4 @@
 using BravoNor.Core;
-using BravoNor.UI.Models.Animations;
 using UnityEngine;
 using UnityEngine.UI;
 

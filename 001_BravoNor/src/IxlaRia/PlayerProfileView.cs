@@ -1,7 +1,3 @@
-using BravoNor.UI.Utils;
-using BravoNor.UI.Views;
-using BravoNor.Utils.Models;
-using BravoNor.Utils.Utils;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using IRoutineRunner = BravoNor.Engine.Utilities.IRoutineRunner;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;

@@ -1,8 +1,3 @@
-using BravoNor.UI.Models;
-using BravoNor.UI.Models.Localization;
-using BravoNor.UI.Views;
-using BravoNor.Utils.Models;
-using BravoNor.UI.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;

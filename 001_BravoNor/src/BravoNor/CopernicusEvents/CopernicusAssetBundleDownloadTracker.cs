@@ -1,5 +1,4 @@
 using BravoNor.ContentDelivery;
-using BravoNor.Application.Signals;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.Utilities;

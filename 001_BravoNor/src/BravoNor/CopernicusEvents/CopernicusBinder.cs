@@ -1,7 +1,6 @@
 using LanroNix.Copernicus;
 using LanroNix.Utilities;
 using BravoNor.Application;
-using BravoNor.Application.Signals;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.DeckEditor;

@@ -1,20 +1,14 @@
 using System;
 using BravoNor.Application;
 using BravoNor.Common;
-using BravoNor.Config.RemoteConfigService;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
-using BravoNor.Evergarden.Service;
 using BravoNor.LocalDataStore;
 using BravoNor.Matchmaking;
 using BravoNor.Multiplayer.Config;
 using BravoNor.Multiplayer.Networking;
-using BravoNor.Platform;
 using BravoNor.PVP;
-using BravoNor.Quests.Impl;
-using BravoNor.Security;
-using BravoNor.Web.Process;
 using strange.extensions.context.api;
 using UnityEngine;
 

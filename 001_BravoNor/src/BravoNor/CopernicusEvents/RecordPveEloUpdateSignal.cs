@@ -1,4 +1,3 @@
-using BravoNor.Client.EloUpdate;
 using strange.extensions.signal.impl;
 
 namespace BravoNor.CopernicusEvents

@@ -1,7 +1,5 @@
-using BravoNor.Card;
 using BravoNor.Core;
 using strange.extensions.signal.impl;
-using TeamEditor;
 
 namespace BravoNor.CopernicusEvents
 {

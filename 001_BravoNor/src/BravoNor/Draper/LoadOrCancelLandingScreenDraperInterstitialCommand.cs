@@ -1,5 +1,4 @@
 using BravoNor.Application;
-using BravoNor.Core.Identity;
 
 namespace BravoNor.Draper
 {

@@ -1,5 +1,4 @@
 using BravoNor.Application;
-using BravoNor.Core.Identity.Match;
 using BravoNor.Engine.Data;
 using BravoNor.Identity;
 using BravoNor.Multiplayer.Networking;

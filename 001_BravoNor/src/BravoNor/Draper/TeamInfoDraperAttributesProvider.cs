@@ -5,7 +5,6 @@ namespace BravoNor.Draper
     using Core.Utilities;
     using Engine;
     using Engine.Components;
-    using Engine.Settings;
     using Inventory;
     using strange.extensions.injector.api;
 

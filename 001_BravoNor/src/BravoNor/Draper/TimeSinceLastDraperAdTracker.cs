@@ -1,6 +1,7 @@
 namespace BravoNor.Draper
 {
     using System;
+    using TimeProvider = BravoNor.Common.TimeProvider;
     using Common;
     using CopernicusEvents;
     using strange.extensions.injector.api;

@@ -1,8 +1,8 @@
 using IxlaRia;
+using IRoutineRunner = BravoNor.Engine.Utilities.IRoutineRunner;
 using BravoNor.Common;
 using BravoNor.Decks;
 using BravoNor.DeckEditor.Selector;
-using BravoNor.Economy;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
@@ -135,7 +135,7 @@ namespace BravoNor.Social
 		/// </summary>
 		void InitWithChallengeState(ChallengeStatus currentStatus)
 		{
-			if (currentStatus == ChallengeStatus.NoChallenge || currentStatus == ChallengeStatus.Preparing)
+			if (currentStatus == ChallengeStatus.None || currentStatus == ChallengeStatus.Preparing)
 			{
 				HandleFactionSelected(DeckSelectionModel.SelectedFaction.ToString());
 			}

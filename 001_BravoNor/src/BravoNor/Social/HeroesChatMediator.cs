@@ -1,15 +1,9 @@
 using BravoNor.Game;
-using BravoNor.Game.Localization;
-using BravoNor.View;
 using strange.extensions.mediation.impl;
-using BravoNor.Economy;
 using IxlaRia;
 using UnityEngine.UI;
-using BravoNor.GUI;
 using BravoNor.Common;
 using BravoNor.Decks;
-using BravoNor.PvE;
-using BravoNor.Challenges;
 using UnityEngine;
 using BravoNor.Engine;
 

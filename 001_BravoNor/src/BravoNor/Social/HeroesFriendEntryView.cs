@@ -3,7 +3,6 @@ namespace BravoNor.Social
 	using BravoNor.Common;
 	using BravoNor.Game;
 	using BravoNor.PVP;
-	using BravoNor.RankProfile;
 	using UnityEngine;
 	using UnityEngine.UI;
 	using TMPro;

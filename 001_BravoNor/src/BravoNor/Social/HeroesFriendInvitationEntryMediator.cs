@@ -2,7 +2,6 @@ namespace BravoNor.Social
 {
 
 	using IxlaRia;
-	using BravoNor.RankProfile;
 	using strange.extensions.mediation.impl;
 
 	public class HeroesFriendInvitationEntryMediator : Mediator

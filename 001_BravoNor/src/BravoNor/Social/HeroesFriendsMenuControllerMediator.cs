@@ -2,7 +2,6 @@ namespace BravoNor.Social
 {
 
 	using BravoNor.PVP;
-	using BravoNor.RankProfile;
 	using strange.extensions.mediation.impl;
 
 	public class HeroesFriendsMenuControllerMediator : Mediator

@@ -4,27 +4,16 @@ using UnityEngine;
 using BravoNor.Decks;
 using BravoNor.Engine;
 using BravoNor.Game;
-using BravoNor.Economy;
 using static BravoNor.Social.HeroesFriendsMenuControllerMediator;
-using BravoNor.Decks.ViewModel;
 using BravoNor.DeckRecipes;
 using BravoNor.DeckEditor;
-using BravoNor.Hero.Skins;
 using BravoNor.Quests;
-using BravoNor.Scoring;
-using BravoNor.Achievements;
 using BravoNor.Store;
-using BravoNor.Vfx;
 using BravoNor.Common;
 using BravoNor.UI.FancyDeckSelector;
-using Multiplayer;
 using BravoNor.DeckEditor.Selector;
-using BravoNor.Engine.Commands;
 using BravoNor.DeckSelector;
 using BravoNor.Application;
-using BravoNor.CardInfo.Presenter;
-using BravoNor.RentableCards;
-using BravoNor.Achievements.Gifting;
 
 namespace BravoNor.Social
 {

@@ -12,6 +12,7 @@ using BravoNor.CopernicusEvents;
 using BravoNor.Identity;
 using BravoNor.UI;
 using IxlaRia;
+using IdentityChangedSignal = BravoNor.Identity.IdentityChangedSignal;
 using BravoNor.LocalDataStore;
 using System.Linq;
 

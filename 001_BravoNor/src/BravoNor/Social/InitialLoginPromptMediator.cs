@@ -1,6 +1,7 @@
 using System;
 using BravoNor.Common;
 using IxlaRia;
+using ScreenLoader = BravoNor.Common.ScreenLoader;
 using BravoNor.NetworkRequest;
 using BravoNor.Utilities;
 using BravoNor.Progression;

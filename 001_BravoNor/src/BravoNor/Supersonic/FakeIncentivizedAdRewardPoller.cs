@@ -12,8 +12,6 @@ using BravoNor.Multiplayer;
 using BravoNor.Multiplayer.Config;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.NetworkRequest;
-using BravoNor.Scene;
-using BravoNor.Scene.DialogBox.Services;
 
 namespace BravoNor.Supersonic
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using BravoNor.Common;
 using BravoNor.Engine;
 using BravoNor.Game;
-using BravoNor.Game.Models;
 
 namespace BravoNor.Supersonic
 {

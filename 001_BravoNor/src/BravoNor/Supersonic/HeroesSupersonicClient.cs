@@ -9,7 +9,6 @@ using BravoNor.Identity;
 using BravoNor.Game;
 using strange.extensions.signal.impl;
 using BravoNor.Application;
-using BravoNor.Scene.DialogBox.Services;
 
 namespace BravoNor.Supersonic
 {

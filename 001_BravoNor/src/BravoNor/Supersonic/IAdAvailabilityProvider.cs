@@ -1,4 +1,3 @@
-using BravoNor.Ads.Common;
 
 namespace BravoNor.Supersonic
 {

@@ -11,7 +11,6 @@ using BravoNor.GameOver;
 using BravoNor.Multiplayer;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.NetworkRequest;
-using BravoNor.Scene.DialogBox.Services;
 using strange.extensions.context.api;
 using UnityEngine;
 using strange.extensions.injector.api;

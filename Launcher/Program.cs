@@ -13,6 +13,25 @@ namespace BravoNor.Launcher
         private const string DefaultRootView = "BravoNor.Application.AppRoot";
         private const int DefaultFrames = 300;
 
+        // What the first scene holds beside AppRoot on the root object: the components AppContext
+        // looks up there (AppContext.BindComponents). The editor-only identity component is not in
+        // a device build's scene.
+        private static readonly string[] AppRootSceneComponents =
+        {
+            "BravoNor.UnityLevelLoader",
+            "BravoNor.Common.HeroesCopernicusComponent",
+            "BravoNor.Common.HeroesGatsComponent",
+            "BravoNor.Swrve.HeroesSwrveComponent",
+            "BravoNor.LocalNotifications.HeroesLocalNotificationComponent",
+            "BravoNor.Quests.HeroesQuestSettingsComponent",
+            "BravoNor.Application.InputNotifierComponent",
+            "BravoNor.Common.AsyncSchedulerComponent",
+            "BravoNor.Common.AutoGUISoundEventGenerator",
+            "BravoNor.Game.CameraController",
+            "BravoNor.Common.HeroesGatsConfig",
+            "BravoNor.Utilities.DebugCanvasRoot",
+        };
+
         public static int Main(string[] args)
         {
             string rootViewName = args.Length > 0 ? args[0] : DefaultRootView;
@@ -32,8 +51,18 @@ namespace BravoNor.Launcher
             }
 
             Console.WriteLine("Starting " + rootView.FullName + " for " + frames + " frames");
+            // As when a scene loads: every component is on the object before any of them wakes.
             var rootObject = new GameObject(rootView.Name);
+            rootObject.SetActive(false);
             rootObject.AddComponent(rootView);
+            if (rootView.FullName == DefaultRootView)
+                foreach (string name in AppRootSceneComponents)
+                {
+                    Type component = game.GetType(name);
+                    if (component == null) Console.Error.WriteLine("Scene component " + name + " is not in the BravoNor assembly; left out.");
+                    else rootObject.AddComponent(component);
+                }
+            rootObject.SetActive(true);
             int run = EngineLoop.RunFrames(frames);
             bool quit = EngineLoop.QuitRequested;
             EngineLoop.Shutdown();

@@ -9,7 +9,7 @@ public static class EntityExtensions
     /// </summary>
     public static FactionType GetFaction(this Entity entity)
     {
-        FactionType faction = entity.HasComponent<Plants>() ? FactionType.PLANTS : FactionType.ZOMBIES;
+        FactionType faction = entity.HasComponent<Plants>() ? FactionType.Plants : FactionType.Zombies;
         return faction;
     }
 }

@@ -101,8 +101,8 @@ public class SoundManager : View, SoundManagerInterface
     #region Event Listeners and Callbacks
     public void MusicEvent(FactionType _factionType)
     {
-        // Any faction other than Plant selects the zombie state.
-        AkSoundEngine.SetState("Music_Game_Flow_State", _factionType == FactionType.Plant ? "Music_Gameplay_Plant_Plan" : "Music_Gameplay_Zombie_Plan");
+        // Any faction other than Plants selects the zombie state.
+        AkSoundEngine.SetState("Music_Game_Flow_State", _factionType == FactionType.Plants ? "Music_Gameplay_Plant_Plan" : "Music_Gameplay_Zombie_Plan");
     }
 
     public void PlayLaneCombatEffectAnimationSound(string playableType, FactionType faction, string guid, string stateName, GameObject card)

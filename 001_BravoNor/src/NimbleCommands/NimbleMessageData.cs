@@ -1,4 +1,3 @@
-using BitSmasher;
 
 namespace NimbleCommands
 {

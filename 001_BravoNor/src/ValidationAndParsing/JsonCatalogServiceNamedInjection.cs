@@ -1,7 +1,5 @@
-using BravoNor.Data.ValidationAndParsing;
 using ValidationAndParsing;
 using LanroNix;
-using BravoNor.Constraints;
 
 namespace ValidationAndParsing
 {

@@ -7,5 +7,6 @@ namespace BravoNor.Engine.Data
     {
         None
         , WorldWide
+        , PlayerCreated
     }
 }

@@ -7,6 +7,15 @@ namespace BravoNor.Multiplayer.Config
 		Stage = 2,
 		Prod = 3,
 		LoadTest = 4,
+		Debug,
+		Beta,
+		Local,
+		Editor,
+		Development,
+		Prationalized,
+		Live,
+		STAGE,
+		PROD,
 	}
 
 	public interface BuildInfoProvider

@@ -7,7 +7,6 @@ using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Utilities;
 using BravoNor.Identity;
-using BravoNor.Layout.Profile;
 using BravoNor.LocalDataStore;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Progression;

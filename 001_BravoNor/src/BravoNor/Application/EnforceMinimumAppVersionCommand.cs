@@ -8,7 +8,6 @@ using BravoNor.Engine;
 using BravoNor.LandingScreen;
 using BravoNor.NetworkRequest;
 using BravoNor.Utilities;
-using AppContext;
 
 namespace BravoNor.Application
 {

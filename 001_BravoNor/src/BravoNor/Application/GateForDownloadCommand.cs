@@ -7,7 +7,6 @@ using BravoNor.Common.AssetBundles;
 using BravoNor.Common;
 using BravoNor.ContentDelivery;
 using BravoNor.Engine;
-using BravoNor.Hub;
 using BravoNor.UI;
 using BravoNor.Utilities;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System;
-using Multiplayer;
 using UnityEngine;
 
 namespace BravoNor.Application

@@ -4,7 +4,6 @@ using System.Text;
 using UnityEngine;
 using BravoNor.Engine.Performance;
 using BravoNor.Utilities;
-using BravoNor.Delegates;
 
 namespace BravoNor.Application
 {

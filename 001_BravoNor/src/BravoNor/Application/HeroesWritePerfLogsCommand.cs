@@ -4,7 +4,6 @@ using BravoNor.Common;
 using BravoNor.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Performance;
-using BravoNor.Engine.SaveData;
 
 namespace BravoNor.Application
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using BravoNor.CardChoice;
 using BravoNor.Cheats;
 using BravoNor.DeckRecipes;
 using BravoNor.Engine.Data;
@@ -8,7 +7,6 @@ using BravoNor.GameOver;
 using BravoNor.HeroReward;
 using BravoNor.Inventory;
 using BravoNor.PackOpening;
-using BravoNor.PackPreview;
 using BravoNor.Purchasing;
 using BravoNor.Store;
 using BravoNor.Utilities;

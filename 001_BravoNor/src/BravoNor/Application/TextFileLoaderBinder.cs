@@ -1,4 +1,5 @@
 using BravoNor.Common;
+using strange.extensions.injector.api;
 
 namespace BravoNor.Application
 {

@@ -12,7 +12,6 @@ using BravoNor.Game;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
-using BravoNor.Engine.UnityAdapter;
 using BravoNor.AssetBundles;
 using System;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using BravoNor.Application.AppContext;
+using static BravoNor.Application.AppContext;
 using BravoNor.Common.EventAuditLogging;
 using BravoNor.Core.Data;
 using BravoNor.Core.Services;

@@ -82,7 +82,7 @@ namespace BravoNor.Identity
                    .To<ShowOnlineRequiredForServerSyncMessageCommand>();
             commandBinder.Bind<OnlineRequiredForIdentitySignal>()
                 .To<HideNetworkRequestSpinnerCommand>()
-                    .To<ShowOnlineRequiredForIdentityScreenCommand>();
+                    .To<ShowOnlineRequiredForIdentityCommand>();
             commandBinder.Bind<OnlineRequiredForIdentityReconciliationSignal>()
                 .To<HideNetworkRequestSpinnerCommand>()
                     .To<ShowOnlineRequiredForIdentityReconciliationCommand>();

@@ -192,7 +192,7 @@ namespace BravoNor.Identity
             bool logicAlreadyContainsKey = this.LastLoadedUser.NamedDates[logicKey].TryGetValue(dateKey, out currentTimeInSeconds);
 
             long newTimeInSeconds = dateTime.ToEpochTimeSecondsInt64();
-            // With UseMostRecent, storing 100 and then 90 keeps 100. An equal value never replaces
+            // With HighestValueInUtcTimestampFormat, storing 100 and then 90 keeps 100. An equal value never replaces
             // the stored one, so it is not sent to the delta again.
             if (logicAlreadyContainsKey && !this.DoesNewTimeReplaceOldTime(newTimeInSeconds, currentTimeInSeconds, resolutionLogic))
             {
@@ -223,9 +223,9 @@ namespace BravoNor.Identity
         {
             switch (resolutionLogic)
             {
-                case (DateConflictResolutionLogic.UseMostRecent):
+                case (DateConflictResolutionLogic.HighestValueInUtcTimestampFormat):
                     return newTimeInSeconds > oldTimeInSeconds;
-                case (DateConflictResolutionLogic.UseEarliest):
+                case (DateConflictResolutionLogic.LowestValueInUtcTimestampFormat):
                     return newTimeInSeconds < oldTimeInSeconds;
                 default:
                     return false;
@@ -301,13 +301,13 @@ namespace BravoNor.Identity
         /// </summary>
         public DateTime? GetPromoExpiration(string promoId)
         {
-            return this.GetDate(this.GetKeyForPromoExpiration(promoId), DateConflictResolutionLogic.UseMostRecent);
+            return this.GetDate(this.GetKeyForPromoExpiration(promoId), DateConflictResolutionLogic.HighestValueInUtcTimestampFormat);
         }
 
         public void SetPromoExpiration(string promoId, DateTime expiration)
         {
             var dateKey = this.GetKeyForPromoExpiration(promoId);
-            this.SetDate(dateKey, expiration, DateConflictResolutionLogic.UseMostRecent);
+            this.SetDate(dateKey, expiration, DateConflictResolutionLogic.HighestValueInUtcTimestampFormat);
         }
     }
 }

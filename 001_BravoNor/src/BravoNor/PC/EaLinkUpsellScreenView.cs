@@ -1,7 +1,6 @@
 using BravoNor.Common;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using BravoNor.Cards;
 using BravoNor.UI;
 
 namespace BravoNor.PC

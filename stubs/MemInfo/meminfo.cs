@@ -1,0 +1,47 @@
+// Stands in for the Android memory-info plugin (global meminfo): getMemInfo reads the system's
+// memory figures, in kilobytes, into minf. Here they come from /proc/meminfo where the machine has it.
+using System.IO;
+
+public static class meminfo
+{
+	public struct meminf
+	{
+		public long memtotal;
+		public long memfree;
+		public long memavailable;
+		public long buffers;
+		public long cached;
+	}
+
+	public static meminf minf;
+
+	// False when the figures cannot be read.
+	public static bool getMemInfo()
+	{
+		const string path = "/proc/meminfo";
+		if (!File.Exists(path))
+		{
+			return false;
+		}
+		var read = new meminf();
+		foreach (string line in File.ReadAllLines(path))
+		{
+			string[] parts = line.Split(new[] { ':', ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			long value;
+			if (parts.Length < 2 || !long.TryParse(parts[1], out value))
+			{
+				continue;
+			}
+			switch (parts[0])
+			{
+				case "MemTotal": read.memtotal = value; break;
+				case "MemFree": read.memfree = value; break;
+				case "MemAvailable": read.memavailable = value; break;
+				case "Buffers": read.buffers = value; break;
+				case "Cached": read.cached = value; break;
+			}
+		}
+		minf = read;
+		return true;
+	}
+}

@@ -5,9 +5,9 @@ using BravoNor.Engine.Dtos;
 namespace BravoNor.Multiplayer.Networking
 {
     /// <summary>
-    /// The server has found an opponent: the match's game id ("g"), the opponent's id ("o") and
-    /// selection data ("sd", as the selection data serializer writes it) are kept, the match is
-    /// reported made, and the client tells the server it is here.
+    /// The server has found an opponent: the match's game id ("g", kept as the ticket), the
+    /// opponent's id ("o") and selection data ("sd", as the selection data serializer writes it)
+    /// are kept, the match is reported made, and the client tells the server it is here.
     /// </summary>
     public class MatchReadyResponseExecutable : JsonExecutable
     {
@@ -30,6 +30,7 @@ namespace BravoNor.Multiplayer.Networking
         {
             var provider = new JsonValueProvider(Data);
             PvpModel.IsCurrentlyMatchmaking = false;
+            PvpModel.MatchmakingTicket = provider.GetValue<string>(GAME_ID_KEY);
             PvpModel.OpponentPlayerId = provider.GetValue<string>(OPPONENT_ID_KEY);
             var selection = provider.GetValue<string>(OPPONENT_SELECTION_KEY);
             if (!string.IsNullOrEmpty(selection))
@@ -38,7 +39,7 @@ namespace BravoNor.Multiplayer.Networking
                     Convert.FromBase64String(selection), new PlayerSelectionData());
             }
             StateUpdateHandler.HandleMatchMade();
-            MatchmakingClient.SendImHereRequest(provider.GetValue<string>(GAME_ID_KEY));
+            MatchmakingClient.SendImHereRequest(PvpModel.MatchmakingTicket);
         }
     }
 }

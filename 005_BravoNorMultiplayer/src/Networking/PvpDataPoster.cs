@@ -19,6 +19,8 @@ namespace BravoNor.Multiplayer.Networking
         public virtual Cancelable PostWithoutRetries(string url, string body, Action<ServerErrorResponseDto> onFailure)
         {
             var request = RequestFactory.CreateStringPostRequest(url, body, true, delegate { }, onFailure);
+            RequestFactory.AddAuthTokenHeaders(request);
+            RequestFactory.AddVersionsHeaders(request);
             request.RetryCount = 0;
             request.ForcedRetryCount = 0;
             return RequestProcessor.Process(request);

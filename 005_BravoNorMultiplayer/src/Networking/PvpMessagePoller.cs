@@ -32,6 +32,8 @@ namespace BravoNor.Multiplayer.Networking
             CancelExistingPollRequests();
             var request = RequestFactory.CreateStringPostRequest(UrlFactory.GetUrl(MpCompleteUrl.PvPPoll), "{}", true,
                 HandleMessages, HandleFailure);
+            RequestFactory.AddAuthTokenHeaders(request);
+            RequestFactory.AddVersionsHeaders(request);
             CurrentPoll = RequestProcessor.Process(request);
         }
 

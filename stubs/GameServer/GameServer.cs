@@ -1,0 +1,231 @@
+// Stands in for the game's servers, which are not part of this project: a plain HTTP server on
+// 127.0.0.1 at a free port that answers the client's matchmaking calls in the shape the client
+// reads them (a JSON object whose "ty" names the reply). Players are told apart by the persona
+// header the client sends with each call.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
+
+namespace GameServer
+{
+    public class GameServer : IDisposable
+    {
+        public const string PERSONA_HEADER = "PELBERIX-PERSONA-ID";
+        private const int POLL_WAIT_MILLISECONDS = 2000;
+
+        private readonly HttpListener Listener = new HttpListener();
+        private readonly Thread ListenThread;
+        private readonly object Lock = new object();
+        private readonly Dictionary<string, Seeker> Seekers = new Dictionary<string, Seeker>();
+        private Seeker Waiting;
+        private int NextGameId = 1;
+
+        public string BaseUrl { get; private set; }
+
+        private class Seeker
+        {
+            public string PlayerId;
+            public string SelectionData;
+            public string GameId;
+            public Seeker Opponent;
+            public bool Joined;
+        }
+
+        private GameServer()
+        {
+            int port = FindFreePort();
+            BaseUrl = "http://127.0.0.1:" + port;
+            Listener.Prefixes.Add(BaseUrl + "/");
+            Listener.Start();
+            ListenThread = new Thread(Listen) { IsBackground = true, Name = "GameServer" };
+            ListenThread.Start();
+        }
+
+        public static GameServer Start()
+        {
+            return new GameServer();
+        }
+
+        private static int FindFreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        private void Listen()
+        {
+            while (Listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = Listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                ThreadPool.QueueUserWorkItem(_ => Serve(context));
+            }
+        }
+
+        private void Serve(HttpListenerContext context)
+        {
+            string body;
+            using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+            {
+                body = reader.ReadToEnd();
+            }
+            string player = context.Request.Headers[PERSONA_HEADER];
+            object reply = string.IsNullOrEmpty(player)
+                ? null
+                : Answer(context.Request.Url.AbsolutePath, player, ReadObject(body));
+            byte[] bytes = Encoding.UTF8.GetBytes(reply == null ? "{}" : JsonSerializer.Serialize(reply));
+            context.Response.StatusCode = reply == null ? 400 : 200;
+            context.Response.ContentType = "application/json";
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
+        }
+
+        private static Dictionary<string, string> ReadObject(string body)
+        {
+            try
+            {
+                var values = new Dictionary<string, string>();
+                using (var document = JsonDocument.Parse(string.IsNullOrEmpty(body) ? "{}" : body))
+                {
+                    foreach (var property in document.RootElement.EnumerateObject())
+                    {
+                        values[property.Name] = property.Value.ToString();
+                    }
+                }
+                return values;
+            }
+            catch (JsonException)
+            {
+                return new Dictionary<string, string>();
+            }
+        }
+
+        private object Answer(string path, string player, Dictionary<string, string> request)
+        {
+            switch (path)
+            {
+                case "/matchmaking/v1/makeMatch": return MakeMatch(player, request);
+                case "/matchmaking/v1/matchPoll": return PollMatch(player);
+                case "/matchmaking/v1/joinMatch": return JoinMatch(player, request);
+                case "/matchmaking/v1/cancelMatch": return CancelMatch(player);
+                default: return null;
+            }
+        }
+
+        /// <summary>
+        /// The first player to ask waits; the next one is matched with them.
+        /// </summary>
+        private object MakeMatch(string player, Dictionary<string, string> request)
+        {
+            lock (Lock)
+            {
+                string selection;
+                request.TryGetValue("sd", out selection);
+                var seeker = new Seeker { PlayerId = player, SelectionData = selection };
+                Seekers[player] = seeker;
+                if (Waiting == null || Waiting.PlayerId == player)
+                {
+                    Waiting = seeker;
+                    return Wait();
+                }
+                Seeker other = Waiting;
+                Waiting = null;
+                string gameId = "game-" + NextGameId++;
+                seeker.GameId = other.GameId = gameId;
+                seeker.Opponent = other;
+                other.Opponent = seeker;
+                Monitor.PulseAll(Lock);
+                return MatchReady(seeker);
+            }
+        }
+
+        /// <summary>
+        /// Holds the poll a while for a match to be made, then says to wait again.
+        /// </summary>
+        private object PollMatch(string player)
+        {
+            lock (Lock)
+            {
+                Seeker seeker;
+                if (!Seekers.TryGetValue(player, out seeker))
+                {
+                    return new Dictionary<string, object> { { "ty", "MatchFailed" } };
+                }
+                if (seeker.Opponent == null)
+                {
+                    Monitor.Wait(Lock, POLL_WAIT_MILLISECONDS);
+                }
+                return seeker.Opponent == null ? Wait() : MatchReady(seeker);
+            }
+        }
+
+        private object JoinMatch(string player, Dictionary<string, string> request)
+        {
+            lock (Lock)
+            {
+                Seeker seeker;
+                string gameId;
+                request.TryGetValue("g", out gameId);
+                if (!Seekers.TryGetValue(player, out seeker) || seeker.GameId == null || seeker.GameId != gameId)
+                {
+                    return new Dictionary<string, object> { { "ty", "MatchFailed" } };
+                }
+                seeker.Joined = true;
+                return new Dictionary<string, object> { { "ty", "JoinMatch" }, { "g", gameId } };
+            }
+        }
+
+        private object CancelMatch(string player)
+        {
+            lock (Lock)
+            {
+                if (Waiting != null && Waiting.PlayerId == player)
+                {
+                    Waiting = null;
+                }
+                Seekers.Remove(player);
+                return new Dictionary<string, object>();
+            }
+        }
+
+        private static object Wait()
+        {
+            return new Dictionary<string, object> { { "ty", "WaitingForMatch" }, { "eta", 1 } };
+        }
+
+        private static object MatchReady(Seeker seeker)
+        {
+            return new Dictionary<string, object>
+            {
+                { "ty", "MatchReady" },
+                { "g", seeker.GameId },
+                { "o", seeker.Opponent.PlayerId },
+                { "sd", seeker.Opponent.SelectionData }
+            };
+        }
+
+        public void Dispose()
+        {
+            lock (Lock)
+            {
+                Monitor.PulseAll(Lock);
+            }
+            Listener.Close();
+        }
+    }
+}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using IxlaRia;
+using NimbleCommands;
 using Carrot;
 using FullSerializer;
 using strange.extensions.signal.impl;

@@ -39,7 +39,7 @@ namespace BravoNor.ContentDelivery
         {
             injectionBinder.Bind<ResourceTracker>().ToSingleton().CrossContext();
             injectionBinder.Bind<ResourceCache>().To<HeroesResourceCache>().ToSingleton().CrossContext();
-            injectionBinder.Bind<ResourceInstantiator>().To<UnityResourceInstantiator>().ToSingleton().ToName(AppContext.AppRootBindingNames.ResourceLoader).CrossContext();
+            injectionBinder.Bind<ResourceInstantiator>().To<UnityResourceInstantiator>().ToSingleton().ToName(BravoNor.Application.AppContext.AppRootBindingNames.ResourceLoader).CrossContext();
             // With bundle download disabled, no remote URI creator is bound here, so anything that
             // needs AssetBundleUriCreatorInterface must get it from another binding.
             if (!AssetBundlePrefs.DisableAssetBundleDownload)

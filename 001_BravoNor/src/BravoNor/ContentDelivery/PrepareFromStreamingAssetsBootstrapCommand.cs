@@ -1,4 +1,5 @@
 using BravoNor.Common;
+using BravoNor.Common.AssetBundles;
 using BravoNor.Engine;
 using BravoNor.Game;
 using BravoNor.Multiplayer.Networking;

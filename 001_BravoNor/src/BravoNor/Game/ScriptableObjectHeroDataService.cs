@@ -1,5 +1,4 @@
 using static BravoNor.Application.AppContext;
-using BravoNor.Common.EventAuditLogging;
 using BravoNor.Core.Data;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;

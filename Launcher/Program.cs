@@ -16,7 +16,7 @@ namespace BravoNor.Launcher
         // What the first scene holds beside AppRoot on the root object: the components AppContext
         // looks up there (AppContext.BindComponents). The editor-only identity component is not in
         // a device build's scene.
-        private static readonly string[] AppRootSceneComponents =
+        public static readonly string[] AppRootSceneComponents =
         {
             "BravoNor.UnityLevelLoader",
             "BravoNor.Common.HeroesCopernicusComponent",

@@ -5,6 +5,7 @@ namespace BravoNor.Engine {
     public enum ChannelLoggerLevel {
         Verbose = -1,
         Debug = 0,
+        Information,
         Warning,
         Error,
         Off

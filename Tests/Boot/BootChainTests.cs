@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using BravoNor.Application;
-using BravoNor.Core.Utilities;
 using BravoNor.Game;
+using AppContext = BravoNor.Application.AppContext;
+using BravoNor.Core.Utilities;
 using strange.extensions.context.impl;
 using UnityEngine;
 using Xunit;

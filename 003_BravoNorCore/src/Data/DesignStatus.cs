@@ -5,7 +5,5 @@ namespace BravoNor.Core.Data
     /// </summary>
     public enum DesignStatus
     {
-        InProgress,
-        Done
     }
 }

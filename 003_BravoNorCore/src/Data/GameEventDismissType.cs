@@ -1,16 +1,16 @@
 namespace BravoNor.Core.Data
 {
     /// <summary>
-    /// What ends a scripted game event's message.
+    /// What takes a game event's message off the screen.
     /// </summary>
     public enum GameEventDismissType
     {
-        Tap,
-        Card,
-        WaitForSeconds,
-        TapFightButton,
-        Time,
-        InputToScreen,
-        DismissViaGameState
+        Tap
+        , Card
+        , WaitForSeconds
+        , TapFightButton
+        , Time
+        , InputToScreen
+        , DismissViaGameState
     }
 }

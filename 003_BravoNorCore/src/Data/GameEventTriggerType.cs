@@ -1,20 +1,17 @@
 namespace BravoNor.Core.Data
 {
     /// <summary>
-    /// What starts a scripted game event; a type without its own trigger falls to a card-played trigger.
+    /// What starts a scripted game event.
     /// </summary>
     public enum GameEventTriggerType
     {
-        CardPlayed,
-        Turn,
-        TurnNumber,
-        FirstBlock,
-        BeforeCombatWithBlock,
-        PlayedAllCards,
-        Record,
-        OnRecord,
-        DrawCard,
-        OnCardDrawn,
-        AllInstancesOfPlayCard
+        Turn
+        , FirstBlock
+        , BeforeCombatWithBlock
+        , CardPlayed
+        , PlayedAllCards
+        , Record
+        , DrawCard
+        , AllInstancesOfPlayCard
     }
 }

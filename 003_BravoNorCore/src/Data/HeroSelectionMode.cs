@@ -1,11 +1,11 @@
 namespace BravoNor.Core.Data
 {
     /// <summary>
-    /// Whether the player picks the hero for a node or the node fixes it.
+    /// Whether a node fixes the hero or the player picks it.
     /// </summary>
     public enum HeroSelectionMode
     {
-        PlayerChoice,
         FixedOnNode
+        , ChosenByPlayer
     }
 }

@@ -1,7 +1,7 @@
 namespace BravoNor.Core.Data
 {
     /// <summary>
-    /// The character who speaks a tutorial message.
+    /// Who speaks a game message.
     /// </summary>
     public enum MessageNarrator
     {

@@ -1,12 +1,12 @@
 namespace BravoNor.Core.Data
 {
     /// <summary>
-    /// The layout a tutorial message is shown in.
+    /// How a game message is shown.
     /// </summary>
     public enum MessageViewType
     {
-        Center,
-        Label,
-        ToastWithLeftHighlightedRightArrow
+        Center
+        , Label
+        , ToastWithLeftHighlightedRightArrow
     }
 }

@@ -1,11 +1,11 @@
 namespace BravoNor.Core.Data
 {
     /// <summary>
-    /// How a node is drawn on the progression map.
+    /// What stands for a node on the map.
     /// </summary>
     public enum NodeRepresentationType
     {
-        HERO,
-        SPECIAL
+        HERO
+        , SPECIAL
     }
 }

@@ -5,7 +5,7 @@ namespace BravoNor.Core.Data
     /// </summary>
     public enum PointerPositionType
     {
-        Card,
-        LaneSlot
+        Card
+        , LaneSlot
     }
 }

@@ -5,7 +5,7 @@ using BravoNor.Core.Utilities;
 using BravoNor.HeroLevels;
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using Logger = BravoNor.Utilities.Logger;
+using Logger = BravoNor.Application.Logger;
 
 namespace BravoNor.Game {
    /// <summary>

@@ -4,7 +4,6 @@ using BravoNor.Engine;
 using BravoNor.Engine.Effects;
 using UnityEngine;
 using strange.extensions.command.api;
-using EffectType = BravoNor.Engine.EffectType;
 
 namespace BravoNor.Game
 {
@@ -91,7 +90,7 @@ namespace BravoNor.Game
         /// </summary>
         private GameInputState DetermineCurrentInputState()
         {
-            if (GameModel.GameState != BravoNor.Core.Utilities.GameState.Game) return GameInputState.NotAccepted;
+            if (GameModel.GameState != BravoNor.Core.Utilities.GameState.Playing) return GameInputState.NotAccepted;
 
             var currentTurnPhase = VisualTurnPhaseModel.GetCurrentTurnPhase();
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BravoNor.Engine;
-using BravoNor.Game.Data.MainData;
 using BravoNor.Quests.QuestConstraints;
 namespace BravoNor.Quests
 {

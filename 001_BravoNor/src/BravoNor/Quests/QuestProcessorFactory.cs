@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BravoNor.Game.Data.MainData;
 using BravoNor.Quests.QuestConstraints;
 namespace BravoNor.Quests
 {

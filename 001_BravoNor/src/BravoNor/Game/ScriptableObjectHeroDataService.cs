@@ -71,12 +71,4 @@ namespace BravoNor.Game
             return AllHeroIds;
 		}
 	}
-
-    public class MissingHeroDataException : Exception
-    {
-        public MissingHeroDataException(string heroId)
-            : base("No hero asset by id: " + heroId)
-        {
-        }
-    }
 }

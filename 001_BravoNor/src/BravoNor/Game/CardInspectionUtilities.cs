@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using BravoNor.CardInspection;
+using BravoNor.Core;
 using BravoNor.Core.Systems;
 using BravoNor.Core.Systems.Utilities;
 using BravoNor.Core.Utilities;

@@ -12,6 +12,7 @@ namespace BravoNor.Engine.Data
         PveProgressWins = 3,
         PveProgressLosses = 4,
         LinearQuestCompletions = 5,
-        TotalHeroUsages = 6
+        TotalHeroUsages = 6,
+        FeatureToggleFlag = 7
     }
 }

@@ -4,7 +4,7 @@ namespace BravoNor.Engine.Data
 {
     /// <summary>
     /// Tag numbers are persisted, so numbers are never reused; LinearQuest1 to LinearQuest23 run 7
-    /// to 29 and LinearQuestMax is 30. A new tag takes the next free number, which is 81. A tag
+    /// to 29 and LinearQuestMax is 30. A new tag takes the next free number, which is 83. A tag
     /// that is no longer used keeps its number, as DefunctProgressiveRegistrationRecorded (70) does
     /// beside ProgressiveRegistrationRecorded (75).
     /// </summary>
@@ -92,6 +92,8 @@ namespace BravoNor.Engine.Data
         HasSeenFtueDeckRecipeTutorial2 = 77,
         DeckRecipeWarningSeenCount = 78,
         HasSeenNewDeckSelectorTutorial = 79,
-        HasSeenDailyBattleTutorial = 80
+        HasSeenDailyBattleTutorial = 80,
+        LastCompletedPlantModeIndex = 81,
+        LastCompletedProgressionModeIndex = 82
     }
 }

@@ -24,7 +24,15 @@ namespace BravoNor.AutomationServer
 			DefaultAutomationTimeRecorder timeRecorder = DefaultAutomationTimeRecorder.GetInstance();
 			injectionBinder.Bind<AutomationTimeRecorder>().ToValue(timeRecorder).CrossContext();
 			injectionBinder.Bind<AutomationServerData>().ToValue(timeRecorder.Data).CrossContext();
-			injectionBinder.Bind<AutomationServerControllerInterface>().To<DummyAutomationServerController>().ToSingleton().CrossContext();
+			// Only an automation build answers automation requests; elsewhere requests are dropped.
+			if (DefineReader.GetInstance().IsAutomationEnvironment())
+			{
+				injectionBinder.Bind<AutomationServerControllerInterface>().To<AutomationServerController>().ToSingleton().CrossContext();
+			}
+			else
+			{
+				injectionBinder.Bind<AutomationServerControllerInterface>().To<DummyAutomationServerController>().ToSingleton().CrossContext();
+			}
 		}
 
 		public override void BindMediators(IMediationBinder mediationBinder)

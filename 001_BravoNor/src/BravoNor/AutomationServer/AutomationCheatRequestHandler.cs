@@ -1,5 +1,4 @@
 using System;
-using Platform;
 using System.Collections.Generic;
 using TouchScript;
 using BravoNor.Cheats;
@@ -241,10 +240,10 @@ namespace BravoNor.AutomationServer
                             InjectionBinder.GetInstance<UserService>().Save();
                             break;
                         case AutomationCheatCommandType.SetGamesCompletedAsPlants:
-                            UnsafeSetTagValue(InjectionBinder.GetInstance<UserService>(), UserTag.GameCompletedPlants, int.Parse(request.Parameter.Trim()));                            
+                            UnsafeSetTagValue(InjectionBinder.GetInstance<UserService>(), UserTag.PvEGamesCompletedAsPlants, int.Parse(request.Parameter.Trim()));                            
                             break;
                         case AutomationCheatCommandType.SetGamesCompletedAsZombies:
-                            UnsafeSetTagValue(InjectionBinder.GetInstance<UserService>(), UserTag.GameCompletedZombies, int.Parse(request.Parameter.Trim()));                            
+                            UnsafeSetTagValue(InjectionBinder.GetInstance<UserService>(), UserTag.PvEGamesCompletedAsZombies, int.Parse(request.Parameter.Trim()));                            
                             break;
                         case AutomationCheatCommandType.UnlockZombieHq:
                             InjectionBinder.GetInstance<UserService>().Tag(DynamicTagType.FeatureToggleFlag, DynamicTags.ZombieHqUnlock, 1);
@@ -277,7 +276,7 @@ namespace BravoNor.AutomationServer
                             InjectionBinder.GetInstance<AddCardsToLocalPlayerInventorySignal>().Dispatch(silverCards);
                             break;
                         case AutomationCheatCommandType.LimitFps:
-                            Application.targetFrameRate = int.Parse(request.Parameter);
+                            UnityEngine.Application.targetFrameRate = int.Parse(request.Parameter);
                             // vSync is turned off because, while it is on, Unity ignores
                             // targetFrameRate.
                             QualitySettings.vSyncCount = 0;
@@ -290,7 +289,7 @@ namespace BravoNor.AutomationServer
                             channelNames.Remove(string.Empty);
                             foreach (string channelName in channelNames)
                             {                                
-                                InjectionBinder.GetInstance<LogLevelChanger>().SetThreshold(channelName, logLevel);
+                                InjectionBinder.GetInstance<LogLevelChanger>().SetThreshold(channelName, logLevel, true);
                             }
                             break;
                         case AutomationCheatCommandType.TurnOffIncentivizedAds:

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using BravoNor.Core.Services;
-using BravoNor.Token;
 using BravoNor.Progression;
 using System.Collections.Generic;
 

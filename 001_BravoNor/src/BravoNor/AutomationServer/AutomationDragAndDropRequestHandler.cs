@@ -39,7 +39,7 @@ namespace BravoNor.AutomationServer
             }
             if (!dragAndDropBehaviorAdded)
             {
-                HandleRequest(request, "Fail", "Unable to process drag and drop " + dragAndDropFailedResult);
+                controller.HandleRequest(request, "Fail", "Unable to process drag and drop " + dragAndDropFailedResult);
             }
         }
 

@@ -1,7 +1,6 @@
 using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.DailyBattle;
-using BravoNor.Draper.Common.Utilities;
 using BravoNor.Inbox;
 using BravoNor.Inventory;
 using BravoNor.LocalDataStore;
@@ -20,7 +19,6 @@ using BravoNor.Engine.Utilities;
 using strange.extensions.command.api;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.api;
-using BravoNor.Hints;
 
 namespace BravoNor.Cheats
 {

@@ -1,4 +1,4 @@
-using BravoNor.Common.StateMachineBehaviourListener;
+using static BravoNor.Common.StateMachineBehaviourListener;
 
 namespace BravoNor.GameOver
 {

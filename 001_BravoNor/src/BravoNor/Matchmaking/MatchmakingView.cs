@@ -1,7 +1,6 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using BravoNor.Utilities.Audio;
 
 namespace BravoNor.Matchmaking
 {

@@ -1,4 +1,3 @@
-using BravoNor.Common.Audio;
 using BravoNor.Decks;
 using BravoNor.DeckSelector;
 using BravoNor.Engine;

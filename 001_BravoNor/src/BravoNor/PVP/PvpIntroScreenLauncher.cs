@@ -1,5 +1,4 @@
 using BravoNor.Common;
-using BravoNor.Common.Audio;
 using BravoNor.Engine.Data;
 using BravoNor.Identity;
 using BravoNor.UI;

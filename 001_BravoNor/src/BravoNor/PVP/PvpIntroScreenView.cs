@@ -1,4 +1,3 @@
-using BravoNor.Common.Audio;
 using BravoNor.UI;
 using BravoNor.Utilities;
 using strange.extensions.mediation.impl;

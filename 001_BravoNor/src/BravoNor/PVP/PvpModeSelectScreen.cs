@@ -1,13 +1,11 @@
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.DeckEditor.Selector;
-using BravoNor.DeckEditor.Selector.Logic;
 using BravoNor.Decks;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
 using BravoNor.UI;
-using BravoNor.UI.Glossary;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,15 +1,10 @@
 using BravoNor.Application;
-using BravoNor.Commands;
 using BravoNor.Common;
 using BravoNor.Decks;
 using BravoNor.DeckEditor.Selector;
-using BravoNor.DeckEditor.Selector.Logic;
-using BravoNor.DeckEditor.Utils;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 using BravoNor.Game;
-using BravoNor.Networking;
-using BravoNor.Network.Trophies;
 using BravoNor.Social;
 using BravoNor.UI;
 

@@ -1,7 +1,6 @@
 using IxlaRia;
 using BravoNor.Common;
 using BravoNor.Game;
-using BravoNor.UI.Cards.TagViews;
 using strange.extensions.command.impl;
 
 namespace BravoNor.PVP

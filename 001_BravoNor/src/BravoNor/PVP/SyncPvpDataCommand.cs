@@ -1,9 +1,6 @@
 using BravoNor.Application;
-using BravoNor.Commands;
 using BravoNor.Common;
 using BravoNor.Core;
-using BravoNor.Engine.Challenges;
-using BravoNor.Engine.CurrentUi;
 using BravoNor.Engine.Dtos;
 using BravoNor.Game;
 using BravoNor.Identity;

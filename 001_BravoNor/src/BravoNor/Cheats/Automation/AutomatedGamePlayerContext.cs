@@ -3,7 +3,6 @@ using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using BravoNor.Game;
 using strange.extensions.signal.impl;
-using BravoNor.EntityView;
 
 namespace BravoNor.Cheats.Automation
 {

@@ -1,8 +1,6 @@
 using System;
-using BravoNor.Data.ValidationAndParsing;
 using ValidationAndParsing;
 using LanroNix;
-using BravoNor.Constraints;
 
 namespace ValidationAndParsing
 {

@@ -18,6 +18,8 @@ namespace BravoNor.Engine.Components
         Hearty = 1 << 6,
         Sneaky = 1 << 7,
         Hungry = 1 << 8,
-        Madcap = 1 << 9
+        Madcap = 1 << 9,
+        // Every colour at once: the one key that all multicolour cards share.
+        GOLD_AND_RAINBOW = Kabloom | MegaGro | Guardian | Smarty | Solar | Brainy | Hearty | Sneaky | Hungry | Madcap
     }
 }

@@ -1,11 +1,12 @@
 using BravoNor.Application;
+using strange.extensions.command.api;
 using strange.extensions.injector.api;
 
 namespace BravoNor.Crafting
 {
     /// <summary>
     /// Binds the craft broker that the card inspection overlay uses, and the signal it commits
-    /// crafts through.
+    /// crafts through, which runs CraftCardCommand.
     /// </summary>
     public class CraftingBinder : MvcsContextBinder
     {
@@ -20,6 +21,11 @@ namespace BravoNor.Crafting
         {
             injectionBinder.Bind<CraftBroker>().ToSingleton().CrossContext();
             injectionBinder.Bind<CraftCardSignal>().ToSingleton().CrossContext();
+        }
+
+        public override void BindCommands(ICommandBinder commandBinder)
+        {
+            commandBinder.Bind<CraftCardSignal>().To<CraftCardCommand>();
         }
     }
 }

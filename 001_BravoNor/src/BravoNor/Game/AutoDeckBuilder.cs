@@ -15,7 +15,7 @@ using BravoNor.Core.Data;
 using BravoNor.Core.Utilities;
 using BravoNor.Core.Services;
 using BravoNor.Core.DeckEditor;
-using BravoNor.Core.Annotations;
+using JetBrains.Annotations;
 
 namespace BravoNor.Game
 {

@@ -2,8 +2,6 @@ using BravoNor.Common;
 using strange.extensions.context.api;
 using strange.extensions.injector.api;
 using System;
-using BravoNor.Communication;
-using BravoNor.Game.InGame;
 using BravoNor.Progression;
 using UnityEngine;
 

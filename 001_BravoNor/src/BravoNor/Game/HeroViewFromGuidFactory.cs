@@ -1,8 +1,6 @@
 using System;
 using BravoNor.Common;
-using BravoNor.Core.Unity;
 using strange.extensions.context.api;
-using BravoNor.Core.Extensions;
 using BravoNor.Engine;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using BravoNor.Engine;
-using BravoNor.Core.Effects;
 
 namespace BravoNor.Game
 {

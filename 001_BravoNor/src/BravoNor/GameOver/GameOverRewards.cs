@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BravoNor.Engine.Level;
 using BravoNor.Inventory;
 
 namespace BravoNor.GameOver

@@ -1,7 +1,6 @@
 using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.Engine.Components;
-using BravoNor.Engine.Configuration;
 using BravoNor.Game;
 using BravoNor.UI;
 using BravoNor.Utilities;

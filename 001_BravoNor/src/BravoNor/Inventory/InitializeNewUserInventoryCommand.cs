@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Core.Services;
+using BravoNor.Core.Services;
 using BravoNor.Application;
 using BravoNor.LocalDataStore;
 

@@ -46,13 +46,13 @@ namespace BravoNor.PackOpening
 			{
 				switch(contents.Type)
 				{
-					case InventoryType.Card:
+					case InventoryType.CARD:
 						packAndRewards.Rewards.Add(BuildPackRewardDisplayForCard(contents));
 						break;
-					case InventoryType.Heroes:
+					case InventoryType.HERO:
 						packAndRewards.Rewards.Add(BuildPackRewardDisplayForHero(contents));
 						break;
-					case InventoryType.GameCurrency:
+					case InventoryType.CURRENCY:
 						packAndRewards.Rewards.Add(BuildPackRewardDisplayForCurrency(contents));
 						break;
 				}
@@ -71,7 +71,7 @@ namespace BravoNor.PackOpening
 			return new PackOpeningScreenConfig.PackRewardDisplay
 			{
 				AssetId = contents.Id,
-				Type = InventoryType.Card,
+				Type = InventoryType.CARD,
 				Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None,
 				Rarity = rarity
 			};
@@ -83,7 +83,7 @@ namespace BravoNor.PackOpening
 			return new PackOpeningScreenConfig.PackRewardDisplay
 			{
 				AssetId = contents.Id,
-				Type = InventoryType.Heroes,
+				Type = InventoryType.HERO,
 				Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None,
 				Rarity = Engine.Components.RarityValue.Legendary
 			};
@@ -95,7 +95,7 @@ namespace BravoNor.PackOpening
 			return new PackOpeningScreenConfig.PackRewardDisplay
 			{
 				AssetId = contents.Id,
-				Type = InventoryType.GameCurrency,
+				Type = InventoryType.CURRENCY,
 				Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None,
 				Rarity = Engine.Components.RarityValue.Legendary,
 				Quantity = contents.Quantity

@@ -54,13 +54,13 @@ namespace BravoNor.PackOpening
 			CopernicusGameCurrencyType type;
 			switch (item.Type)
 			{
-				case InventoryType.Card:
+				case InventoryType.CARD:
 					type = CopernicusGameCurrencyType.Card;
 					break;
-				case InventoryType.Heroes:
+				case InventoryType.HERO:
 					type = CopernicusGameCurrencyType.Hero;
 					break;
-				case InventoryType.GameCurrency:
+				case InventoryType.CURRENCY:
 					type = CopernicusGameCurrencyType.Currency;
 					break;
 				default:
@@ -91,11 +91,11 @@ namespace BravoNor.PackOpening
 		{
 			switch(item.Type)
 			{
-				case InventoryType.Card:
+				case InventoryType.CARD:
 					return PlayerInventoryUtility.GetCardInventoryCount(int.Parse(item.Id), PlayerInventoryHolder.GetLocalPlayerInventory().Cards);
-				case InventoryType.Heroes:
+				case InventoryType.HERO:
 					return PlayerInventoryUtility.GetHeroInventoryCount(item.Id, PlayerInventoryHolder.GetLocalPlayerInventory().Heroes);
-				case InventoryType.GameCurrency:
+				case InventoryType.CURRENCY:
 					return CurrencyUtilities.GetCurrentCurrencyBalance(item.Id, PlayerInventoryHolder.GetLocalPlayerInventory().Currencies);
 			}
 			return 0;

@@ -164,7 +164,7 @@ namespace BravoNor.PackOpening
             {
                 foreach (PackOpeningScreenConfig.PackRewardDisplay reward in pack.Rewards)
                 {
-                    if (reward.Type == InventoryType.Hero)
+                    if (reward.Type == InventoryType.HERO)
                     {
                         heroIds.Add(reward.AssetId);
                     }

@@ -147,13 +147,13 @@ namespace BravoNor.PackOpening
 				PackOpeningPanelView.RewardLocation viewLocation = (PackOpeningPanelView.RewardLocation)i;
 				switch (reward.Type)
 				{
-					case BravoNor.Engine.Data.InventoryType.Card:
+					case BravoNor.Engine.Data.InventoryType.CARD:
                         request = ResourceInstantiator.InstantiatePrefabAsync<CardInspectionPanelView>(MINIINSPECTIONPANEL_PREFAB, (CardInspectionPanelView view) =>
 						{
 							HandleMiniInspectionViewCreated(viewLocation, reward, view);
 						});
 						break;
-					case BravoNor.Engine.Data.InventoryType.Hero:
+					case BravoNor.Engine.Data.InventoryType.HERO:
 						request = ResourceInstantiator.InstantiatePrefabAsync<HeroInspectionPanelView>(HEROINSPECTIONPANEL_PREFAB, (HeroInspectionPanelView view) =>
 						{
 							HandleMiniHeroInspectionViewCreated(viewLocation, reward, view);
@@ -314,7 +314,7 @@ namespace BravoNor.PackOpening
 			{
 				PackRewardView tappedView = View.GetRewardView((PackOpeningPanelView.RewardLocation)i);
 				PackOpeningScreenConfig.PackRewardDisplay displayedConfig = View.DisplayedRewards[i];
-				if (tappedView.CanInspect && displayedConfig.Type == BravoNor.Engine.Data.InventoryType.Card)
+				if (tappedView.CanInspect && displayedConfig.Type == BravoNor.Engine.Data.InventoryType.CARD)
 				{
 					config.ItemsToBeViewed.Add(new InspectionItem(Int32.Parse(displayedConfig.AssetId)));
 					if ((int)location == i)
@@ -326,7 +326,7 @@ namespace BravoNor.PackOpening
 					}
 				}
 
-				if (tappedView.CanInspect && displayedConfig.Type == BravoNor.Engine.Data.InventoryType.Hero)
+				if (tappedView.CanInspect && displayedConfig.Type == BravoNor.Engine.Data.InventoryType.HERO)
 				{
                     config.ItemsToBeViewed.Add(new InspectionItem(displayedConfig.AssetId));
                     if ((int)location == i)

@@ -117,7 +117,7 @@ namespace BravoNor.PackOpening
             {
                 foreach (PackOpeningScreenConfig.PackRewardDisplay packRewardDisplay in packAndRewards.Rewards)
                 {
-                    if (packRewardDisplay.Type.Equals(InventoryType.Card))
+                    if (packRewardDisplay.Type.Equals(InventoryType.CARD))
                     {
                         // A card reward's AssetId must be an integer card id; int.Parse throws on
                         // anything else. Each reward adds one copy, so duplicates across packs add
@@ -136,7 +136,7 @@ namespace BravoNor.PackOpening
             {
                 foreach (PackOpeningScreenConfig.PackRewardDisplay packRewardDisplay in packAndRewards.Rewards)
                 {
-                    if (packRewardDisplay.Type.Equals(InventoryType.Hero))
+                    if (packRewardDisplay.Type.Equals(InventoryType.HERO))
                     {
                         list.Add(packRewardDisplay.AssetId);
                     }
@@ -152,7 +152,7 @@ namespace BravoNor.PackOpening
                 PackOpeningScreenConfig.PackAndRewards packAndRewards = packOpeningScreenConfig.Packs[i];
                 foreach (PackOpeningScreenConfig.PackRewardDisplay packRewardDisplay in packAndRewards.Rewards)
                 {
-                    if (packRewardDisplay.Type.Equals(InventoryType.HeroShard))
+                    if (packRewardDisplay.Type.Equals(InventoryType.CURRENCY))
                     {
                         PackOpeningSummaryScreenController.FillHeroShardCountsFromPackRewards(shardCountsPerPack, shardCounts, i, packRewardDisplay);
                     }
@@ -287,7 +287,7 @@ namespace BravoNor.PackOpening
                 PackOpeningScreenConfig.PackAndRewards packAndRewards = this.PackOpeningScreenConfig.Packs[i];
                 foreach (PackOpeningScreenConfig.PackRewardDisplay packRewardDisplay in packAndRewards.Rewards)
                 {
-                    if (packRewardDisplay.Type.Equals(InventoryType.Card))
+                    if (packRewardDisplay.Type.Equals(InventoryType.CARD))
                     {
                         int num = int.Parse(packRewardDisplay.AssetId);
                         CollectionCardFrameViewConfiguration collectionCardFrameViewConfiguration = this.CreateViewConfigForCardData(num);
@@ -385,7 +385,7 @@ namespace BravoNor.PackOpening
                 PackOpeningScreenConfig.PackAndRewards packAndRewards = this.PackOpeningScreenConfig.Packs[i];
                 foreach (PackOpeningScreenConfig.PackRewardDisplay packRewardDisplay in packAndRewards.Rewards)
                 {
-                    if (packRewardDisplay.Type.Equals(InventoryType.Hero))
+                    if (packRewardDisplay.Type.Equals(InventoryType.HERO))
                     {
                         string text = packRewardDisplay.AssetId;
                         CardCollectionHeroIconView cardCollectionHeroIconView = this.PackOpeningSummaryPanelView.AddHeroIcon(text, i);

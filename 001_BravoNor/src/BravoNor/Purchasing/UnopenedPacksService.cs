@@ -101,7 +101,7 @@ namespace BravoNor.Purchasing
 			{
 				foreach (var content in pack.Contents)
 				{
-					if (content.Type != InventoryType.Card)
+					if (content.Type != InventoryType.CARD)
 						continue;
 					
 					var cardId = int.Parse(content.Id);

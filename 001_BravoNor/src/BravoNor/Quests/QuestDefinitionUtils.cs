@@ -1,7 +1,6 @@
 using BravoNor.Game;
 using BravoNor.Engine.Data;
 using static BravoNor.Engine.Data.QuestProgression;
-using BravoNor.Engine.Logic;
 
 namespace BravoNor.Quests
 {

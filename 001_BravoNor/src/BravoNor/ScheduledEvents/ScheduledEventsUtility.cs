@@ -1,11 +1,8 @@
-using Helpers;
 using JetBrains.Annotations;
-using Multiplayer;
+using BravoNor.Multiplayer;
 using BravoNor.Application;
 using BravoNor.Cheats;
-using BravoNor.Commands;
 using BravoNor.CopernicusEvents;
-using BravoNor.CopernicusEvents.Core;
 using BravoNor.Core.Data;
 using BravoNor.Core.Services;
 using BravoNor.Engine;
@@ -25,7 +22,6 @@ using BravoNor.Identity;
 using BravoNor.Common;
 using BravoNor.Utilities;
 using strange.extensions.signal.impl;
-using BravoNor.Scenes;
 
 namespace BravoNor.ScheduledEvents
 {

@@ -5,7 +5,6 @@ using BravoNor.Inventory;
 using BravoNor.Utilities;
 using BravoNor.Quests;
 using UnityEngine;
-using Debug = BravoNor.Utilities.Debug;
 using BravoNor.Engine;
 using BravoNor.Core.Utilities;
 

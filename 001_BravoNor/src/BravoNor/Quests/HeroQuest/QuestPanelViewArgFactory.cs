@@ -1,6 +1,4 @@
-using BravoNor.Engine.LiveOpsData;
 using JetBrains.Annotations;
-using BravoNor.Data;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.UI;

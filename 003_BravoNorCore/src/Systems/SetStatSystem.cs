@@ -40,7 +40,7 @@ namespace BravoNor.Core.Systems {
         }
 
         private bool SetRelevantStat(SetStatEffect effect, Entity target) {
-            if(effect.StatType == CardStat.ATTACK) {
+            if(effect.StatType == CardStat.Attack) {
                 var attack = target.GetComponent<Attack>();
                 if(attack == null) {
                     // Missing component means the effect has no hold on this target, reported as
@@ -52,7 +52,7 @@ namespace BravoNor.Core.Systems {
                 // on the new value while continuous ones stay.
                 StripNonContinuousModifiers(attackValue);
                 attackValue.BaseValue = effect.Value;
-            } else if(effect.StatType == CardStat.HEALTH) {
+            } else if(effect.StatType == CardStat.Health) {
                 var health = target.GetComponent<Health>();
                 if(health == null) {
                     return false;
@@ -61,7 +61,7 @@ namespace BravoNor.Core.Systems {
                 health.MaxHealth.BaseValue = effect.Value;
                 // Damage is cleared, so the card ends at full health at the new maximum.
                 health.CurrentDamage = 0;
-            } else if(effect.StatType == CardStat.SUN_COST) {
+            } else if(effect.StatType == CardStat.SunCost) {
                 var sunCost = target.GetComponent<SunCost>();
                 if(sunCost == null) {
                     return false;
@@ -94,11 +94,11 @@ namespace BravoNor.Core.Systems {
 
         private void CreateRecord(SetStatEffect effect, Entity target) {
             var record = History.AddRecord<SetStatRecord>();
-            record.SetValue<int>(RecordKey.SOURCE_ID, effect.SourceId);
-            record.SetValue<int>(RecordKey.TARGET_ID, effect.TargetId);
-            record.SetValue<int>(RecordKey.EFFECT_ENTITY_ID, effect.EffectEntityId);
-            record.SetValue<int>(RecordKey.STAT_VALUE, effect.Value);
-            record.SetValue<CardStat>(RecordKey.STAT_TYPE, effect.StatType);
+            record.SetValue<int>(RecordKey.SourceId, effect.SourceId);
+            record.SetValue<int>(RecordKey.TargetId, effect.TargetId);
+            record.SetValue<int>(RecordKey.EffectEntityId, effect.EffectEntityId);
+            record.SetValue<int>(RecordKey.NewBaseValue, effect.Value);
+            record.SetValue<CardStat>(RecordKey.CardStatType, effect.StatType);
 
             // NOTE: Calculate "amount increased" by taking the difference between the difference between
             // the newly-set stat value and the current card stat value.
@@ -107,7 +107,7 @@ namespace BravoNor.Core.Systems {
             // stores nothing.
             if (statDifference > 0)
             {
-                record.SetValue<int>(RecordKey.STAT_DIFFERENCE_VALUE, statDifference);
+                record.SetValue<int>(RecordKey.NewBuffDelta, statDifference);
             }
         }
     }

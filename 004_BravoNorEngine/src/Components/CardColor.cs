@@ -19,7 +19,9 @@ namespace BravoNor.Engine.Components
         Sneaky = 1 << 7,
         Hungry = 1 << 8,
         Madcap = 1 << 9,
-        // Every colour at once: the one key that all multicolour cards share.
+        /// <summary>
+        /// Every colour at once: the one key under which multicolour cards share their card face.
+        /// </summary>
         GOLD_AND_RAINBOW = Kabloom | MegaGro | Guardian | Smarty | Solar | Brainy | Hearty | Sneaky | Hungry | Madcap
     }
 }

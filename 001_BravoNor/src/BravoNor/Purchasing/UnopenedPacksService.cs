@@ -150,7 +150,7 @@ namespace BravoNor.Purchasing
 			}
 
 			PlayerInventoryHolder.GetLocalPlayerInventory ().UnopenedBoosterPacks.Clear();
-			PlayerInventoryHolder.MarkDirty (dispatchChangedSignal: true);
+			PlayerInventoryHolder.MarkDirty (true);
 			PlayerInventoryModifiedSignal.Dispatch ();
 			ClearAllUnopenedPacksOnServerSignal.Dispatch ();
             UnopenedPackCountChangedSignal.Dispatch();

@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using BravoNor.Multiplayer;
 using BravoNor.Application;
 using BravoNor.Cheats;
 using BravoNor.CopernicusEvents;

@@ -145,8 +145,8 @@ namespace BravoNor.CollectionScreen
 			
 			// Both faction buttons get a badge on entry. After a switch only the other faction's
 			// badge is hidden, and it is not restored on switching back.
-			ShowNewMarkerForFactionButton(FactionType.Plant, true);
-			ShowNewMarkerForFactionButton(FactionType.Zombie, true);
+			ShowNewMarkerForFactionButton(FactionType.Plants, true);
+			ShowNewMarkerForFactionButton(FactionType.Zombies, true);
 			
 			SellAllCardsSucceededSignal.AddListener(OnSellAllCardsSucceeded);
 			CollectionScreenCollectionPanelView.SellAllExcessCardsWidgetHolder.SellButton.TapSignal.AddListener(OnSellAllExcessCardsButtonTapped);
@@ -348,7 +348,7 @@ namespace BravoNor.CollectionScreen
 	        SelectedFaction = faction;
 			DataProvider.Faction = faction;
 			SetupViewForFaction(faction);
-			FactionType otherViewFaction = (faction == FactionType.Plant) ? FactionType.Zombie : FactionType.Plant;
+			FactionType otherViewFaction = (faction == FactionType.Plants) ? FactionType.Zombies : FactionType.Plants;
 			ShowNewMarkerForFactionButton(otherViewFaction, false);
 			CollectionScreenCollectionPanelView.ClearAllCardViews();
             CollectionCardFrameViewPool.RemoveSpritesFromCards();
@@ -672,7 +672,7 @@ namespace BravoNor.CollectionScreen
 		private List<Currency> GetShardCurrenciesForFaction(FactionType faction)
 		{
 			CurrenciesConfig currencyConfig = CurrenciesConfigurationDataService.GetCurrenciesConfiguration();
-			string groupId = faction == FactionType.Plant ? PLANT_SHARD_CURRENCY_GROUP : ZOMBIE_SHARD_CURRENCY_GROUP;
+			string groupId = faction == FactionType.Plants ? PLANT_SHARD_CURRENCY_GROUP : ZOMBIE_SHARD_CURRENCY_GROUP;
 			// The dictionary indexer throws KeyNotFoundException if the config lacks the group.
 			List<Currency> shardsForFaction = currencyConfig.groups[groupId];
 			return shardsForFaction;

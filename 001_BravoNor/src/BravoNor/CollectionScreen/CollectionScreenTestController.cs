@@ -28,7 +28,7 @@ namespace BravoNor.CollectionScreen
 			CollectionScreenCollectionPanelView = (CollectionScreenCollectionPanelView)CollectionView.CardScreenPanelManager;
 			CollectionScreenCollectionPanelView.SetupView(CardPool);
 			CollectionView.OnFactionSelectButtonTapped.AddListener(HandleFactionSelected);
-			HandleFactionSelected(FactionType.Plant);
+			HandleFactionSelected(FactionType.Plants);
 		}
 		
 		/// <summary>

@@ -31,12 +31,12 @@ namespace BravoNor.CollectionScreen
 
         public void HandlePlantFactionTapped()
         {
-            OnFactionSelectButtonTapped.Dispatch(FactionType.Plant);
+            OnFactionSelectButtonTapped.Dispatch(FactionType.Plants);
         }
 
         public void HandleZombieFactionTapped()
         {
-            OnFactionSelectButtonTapped.Dispatch(FactionType.Zombie);
+            OnFactionSelectButtonTapped.Dispatch(FactionType.Zombies);
         }
 
         public void HandleDecksButtonTapped()
@@ -48,7 +48,7 @@ namespace BravoNor.CollectionScreen
         {
             // Any faction other than Plant uses the zombie badge, so a new faction value would
             // land on it.
-            NewBadgeView view = faction == FactionType.Plant ? PlantFactionNewBadge : ZombieFactionNewBadge;
+            NewBadgeView view = faction == FactionType.Plants ? PlantFactionNewBadge : ZombieFactionNewBadge;
 
             // Count and rarity are ignored when hiding; they only matter when isVisible is true.
             if (!isVisible)

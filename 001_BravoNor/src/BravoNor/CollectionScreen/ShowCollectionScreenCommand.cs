@@ -34,7 +34,7 @@ namespace BravoNor.CollectionScreen
             Screen.CardScreenConfig = new CollectionScreenConfig()
             {
                 DeckEditorControllerType = typeof(CollectionScreenController),
-                Faction = FactionType.Plant
+                Faction = FactionType.Plants
             };
             // The load is asynchronous, so the screen is not ready when Execute returns.
             ScreenLoader.ReplaceScreenAndMaintainAsync(Screen);

@@ -18,7 +18,7 @@ namespace BravoNor.Common
 		/// Layout: cache/bundles/files holds final bundles, cache/bundles/staged holds staged ones,
 		/// cache/abg holds group files, and cache/bundles/versions is the version file.
 		/// </summary>
-		public static readonly string CacheDir = string.Format("{0}/cache/", Application.persistentDataPath);
+		public static readonly string CacheDir = string.Format("{0}/cache/", UnityEngine.Application.persistentDataPath);
 		public static readonly string BundleCacheDir = string.Format("{0}bundles/", CacheDir);
 		public static readonly string FinalBundleCacheDir = string.Format("{0}files/", BundleCacheDir);
 		public static readonly string StagedBundleCacheDir = string.Format("{0}staged/", BundleCacheDir);

@@ -45,7 +45,7 @@ namespace BravoNor.DeckRecipes
         {
             DeckRecipeDefinition recipe = DeckRecipeProvider.TryFindDeckRecipe(Context.DeckRecipeId);
             // When the id does not match an active recipe, Zombie is reported as the faction.
-            FactionType faction = recipe != null ? recipe.Hero.Faction : FactionType.Zombie;
+            FactionType faction = recipe != null ? recipe.Hero.Faction : FactionType.Zombies;
             CopernicusUIBehaviorEvent newEvent = new CopernicusUIBehaviorEvent
             {
                 Type = UIBehaviorType.DeckRecipe,

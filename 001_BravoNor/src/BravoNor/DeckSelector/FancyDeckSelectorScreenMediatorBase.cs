@@ -165,8 +165,8 @@ namespace BravoNor.DeckSelector {
 		}
 
 		private void FillDeckCounter() {
-			// The count passed here uses FactionType.Plant, not the context's starting faction.
-			int customDeckCount = PlayerDeckProvider.GetCustomDeckCount(FactionType.Plant);
+			// The count passed here uses FactionType.Plants, not the context's starting faction.
+			int customDeckCount = PlayerDeckProvider.GetCustomDeckCount(FactionType.Plants);
 
 			string counterText = string.Format(DECK_COUNTER_FORMAT_STRING, customDeckCount, PlayerDeckProvider.GetCustomDeckLimit());
 			View.SetDeckCounterLabel(counterText);

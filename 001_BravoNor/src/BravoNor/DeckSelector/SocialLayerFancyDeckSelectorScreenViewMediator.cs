@@ -68,9 +68,9 @@ namespace BravoNor.DeckSelector
 		
         protected override string GetCurrentlySelectedDeckId() 
         {
-            // FactionType.Any has no single stored selection, so it falls through to an empty id,
+            // FactionType.All has no single stored selection, so it falls through to an empty id,
             // as does a side with nothing chosen yet.
-            if (HeroesChallengeMenuDeckSelectionModel.SelectedFaction != Engine.FactionType.Any &&
+            if (HeroesChallengeMenuDeckSelectionModel.SelectedFaction != Engine.FactionType.All &&
                 HeroesChallengeMenuDeckSelectionModel.SelectedDeckIds.ContainsKey(HeroesChallengeMenuDeckSelectionModel.SelectedFaction))
             {
                 return HeroesChallengeMenuDeckSelectionModel.SelectedDeckIds[HeroesChallengeMenuDeckSelectionModel.SelectedFaction];

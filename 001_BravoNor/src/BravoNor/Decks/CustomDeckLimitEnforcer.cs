@@ -24,7 +24,7 @@ namespace BravoNor.Decks
 		/// </summary>
 		public bool IsAtCustomDeckLimit()
 		{
-			return PlayerDeckProvider.GetCustomDeckCount(FactionType.Any) >= PlayerDeckProvider.GetCustomDeckLimit();
+			return PlayerDeckProvider.GetCustomDeckCount(FactionType.All) >= PlayerDeckProvider.GetCustomDeckLimit();
 		}
 
 		public void ShowAtCustomDeckLimitMessage()

@@ -151,7 +151,7 @@ namespace BravoNor.Decks
 				}
 		
 				HeroConfig heroConfig = HeroDataService.GetHero(deck.HeroId);
-				if (faction == FactionType.Any || heroConfig.Faction == faction)
+				if (faction == FactionType.All || heroConfig.Faction == faction)
 				{
 					deckIds.Add(deck.Id);
 				}

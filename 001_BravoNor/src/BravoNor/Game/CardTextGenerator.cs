@@ -72,7 +72,7 @@ namespace BravoNor.Game
 		{
 			if (cardData.IsFighter)
 			{
-				return cardData.Faction == Engine.FactionType.Plant ? LOCKEY_TYPE_PLANT : LOCKEY_TYPE_ZOMBIE;
+				return cardData.Faction == Engine.FactionType.Plants ? LOCKEY_TYPE_PLANT : LOCKEY_TYPE_ZOMBIE;
 			}
 			else if (cardData.IsPower)
 			{

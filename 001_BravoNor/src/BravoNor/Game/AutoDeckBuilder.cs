@@ -16,6 +16,7 @@ using BravoNor.Core.Data;
 using BravoNor.Core.Utilities;
 using BravoNor.Core.Services;
 using BravoNor.Core.DeckEditor;
+using JetBrains.Annotations;
 
 namespace BravoNor.Game
 {

@@ -3,7 +3,7 @@ using BravoNor.Store;
 using BravoNor.Engine;
 using BravoNor.UI;
 using BravoNor.Utilities;
-using Quests;
+using BravoNor.Quests;
 using UnityEngine;
 using System;
 using UnityEngine.UI;

@@ -1,3 +1,4 @@
+using BravoNor.Application;
 using strange.extensions.command.impl;
 using BravoNor.Engine.Utilities;
 

@@ -1,3 +1,4 @@
+using BravoNor.Quests.HeroQuest;
 using System;
 using System.Collections.Generic;
 using BravoNor.Engine.Data;

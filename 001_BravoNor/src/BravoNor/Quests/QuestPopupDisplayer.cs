@@ -3,7 +3,6 @@ using BravoNor.Store;
 using BravoNor.Engine;
 using BravoNor.UI;
 using BravoNor.Utilities;
-using Quests;
 using UnityEngine;
 using System;
 using UnityEngine.UI;

@@ -1,3 +1,4 @@
+using BravoNor.Quests.HeroQuest;
 using System;
 using BravoNor.Common;
 using BravoNor.Utilities;

@@ -1,3 +1,4 @@
+using BravoNor.Quests.HeroQuest;
 using BravoNor.UI;
 using strange.extensions.signal.impl;
 using UnityEngine;

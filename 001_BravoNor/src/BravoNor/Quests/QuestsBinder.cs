@@ -1,7 +1,6 @@
 using strange.extensions.injector.api;
 using BravoNor.Application;
 using BravoNor.CardInspection;
-using BravoNor.Catalog;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.Identity;

@@ -1,6 +1,5 @@
 using BravoNor.Common;
 using BravoNor.Application;
-using BravoNor.Catalog;
 using System;
 using BravoNor.Game;
 using BravoNor.GameOver;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Core;
 using BravoNor.CardInspection;
 using BravoNor.Common;
 using BravoNor.Core.Utilities;

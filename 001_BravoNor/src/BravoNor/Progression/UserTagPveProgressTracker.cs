@@ -24,7 +24,7 @@ namespace BravoNor.Progression
         public void RecordWin(int progressionId, int nodeIndex)
         {
             // Tag adds to the stored count. Nothing is saved here; callers must call Save.
-            UserService.Tag(DynamicTagType.PveMapWin, TagIdForProgressionNode(progressionId, nodeIndex), 1);
+            UserService.Tag(DynamicTagType.PveProgressWins, TagIdForProgressionNode(progressionId, nodeIndex), 1);
         }
 
         private static string TagIdForProgressionNode(int progressionId, int nodeIndex)
@@ -36,17 +36,17 @@ namespace BravoNor.Progression
 
         public void RecordLoss(int progressionId, int nodeIndex)
         {
-            UserService.Tag(DynamicTagType.PveMapLoss, TagIdForProgressionNode(progressionId, nodeIndex), 1);
+            UserService.Tag(DynamicTagType.PveProgressLosses, TagIdForProgressionNode(progressionId, nodeIndex), 1);
         }
 
         public int GetWins(int progressionId, int nodeIndex)
         {
-            return UserService.GetTagValue(DynamicTagType.PveMapWin, TagIdForProgressionNode(progressionId, nodeIndex));
+            return UserService.GetTagValue(DynamicTagType.PveProgressWins, TagIdForProgressionNode(progressionId, nodeIndex));
         }
 
         public int GetLosses(int progressionId, int nodeIndex)
         {
-            return UserService.GetTagValue(DynamicTagType.PveMapLoss, TagIdForProgressionNode(progressionId, nodeIndex));
+            return UserService.GetTagValue(DynamicTagType.PveProgressLosses, TagIdForProgressionNode(progressionId, nodeIndex));
         }
 
         /// <summary>
@@ -80,13 +80,13 @@ namespace BravoNor.Progression
             var wins = GetWins(progressionId, nodeIndex);
             if (wins != 0)
             {
-                UserService.Tag(DynamicTagType.PveMapWin, TagIdForProgressionNode(progressionId, nodeIndex), -wins);
+                UserService.Tag(DynamicTagType.PveProgressWins, TagIdForProgressionNode(progressionId, nodeIndex), -wins);
             }
 
             var losses = GetLosses(progressionId, nodeIndex);
             if (losses != 0)
             {
-                UserService.Tag(DynamicTagType.PveMapLoss, TagIdForProgressionNode(progressionId, nodeIndex), -losses);
+                UserService.Tag(DynamicTagType.PveProgressLosses, TagIdForProgressionNode(progressionId, nodeIndex), -losses);
             }
         }
 

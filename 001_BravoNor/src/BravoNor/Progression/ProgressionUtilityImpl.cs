@@ -255,17 +255,17 @@ namespace BravoNor.Progression
         }
 
         /// <summary>
-        /// Mech counts both plant and zombie nodes; any other faction value throws.
+        /// All counts both plant and zombie nodes; any other faction value throws.
         /// </summary>
         public int GetTotalNodeCount(FactionType forFaction)
         {
             switch (forFaction)
             {
-                case FactionType.Plant:
+                case FactionType.Plants:
                     return PlantProgressionNodes.Count;
-                case FactionType.Zombie:
+                case FactionType.Zombies:
                     return ZombieProgressionNodes.Count;
-                case FactionType.Mech:
+                case FactionType.All:
                     return PlantProgressionNodes.Count + ZombieProgressionNodes.Count;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(forFaction), forFaction, null);

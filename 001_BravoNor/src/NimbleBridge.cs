@@ -171,7 +171,7 @@ public interface NimbleBridge_LogSource
 #if UNITY_EDITOR || UNITY_ANDROID
 public enum NimbleBridge_MessageType
 {
-    CHAT_MESSAGE, NOTIFICATION_MESSAGE, CUSTOM_MESSAGE
+    CHAT_MESSAGE, NOTIFICATION_MESSAGE, CUSTOM_MESSAGE, UNKOWN_MESSAGE
 }
 #endif
 
@@ -307,7 +307,7 @@ internal struct NimbleBridge_NexusPersonaArray
 #if UNITY_EDITOR || UNITY_ANDROID
 public enum NimbleBridge_NotificationType
 {
-    USER_CONNECTED, USER_DISCONNECTED, USER_JOINED, USER_KICKED, USER_LEFT
+    USER_CONNECTED, USER_DISCONNECTED, USER_JOINED, USER_KICKED, USER_LEFT, UNKNOWN
 }
 #endif
 

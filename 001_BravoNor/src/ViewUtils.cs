@@ -6,9 +6,9 @@ using UnityEngine.UI;
 /// <summary>
 /// Each helper does nothing when the target it is given is null.
 /// </summary>
-public class ViewUtils
+public static class ViewUtils
 {
-    public static void BindSignalToButton(Button button, Signal signal)
+    public static void BindSignalToButton(this Button button, Signal signal)
     {
         if (button != null && signal != null)
         {

@@ -427,6 +427,11 @@ public class NimbleBridge_MessagingChannel
 		callback(NimbleBridge_Error.NotAvailable("messaging"));
 	}
 
+	public void Subscribe(ChannelCallback callback, NimbleBridge_MessagingChannelListener listener)
+	{
+		Subscribe(callback);
+	}
+
 	public void Unsubscribe(ChannelCallback callback)
 	{
 		callback(NimbleBridge_Error.NotAvailable("messaging"));

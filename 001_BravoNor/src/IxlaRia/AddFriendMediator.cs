@@ -74,7 +74,7 @@ namespace IxlaRia
 		{
 			switch(status)
 			{
-				case NimbleCommands.NimbleCommandStatus.OK:
+				case NimbleCommands.NimbleCommandStatus.Success:
 					AddFriendSuccess();
 					break;
 				case NimbleCommands.NimbleCommandStatus.FailInviteeAlreadyFriend:

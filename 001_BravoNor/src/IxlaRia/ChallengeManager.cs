@@ -20,6 +20,9 @@ namespace IxlaRia
         public ChallengeReadyForPlaySignal ChallengeReadyForPlaySignal { private get; set; }
 
         [Inject]
+        public ChallengeOnInviteReceivedSignal ChallengeOnInviteReceivedSignal { private get; set; }
+
+        [Inject]
         public NimbleChallengeAutoDeclineSendSignal NimbleChallengeAutoDeclineSendSignal { private get; set; }
 
         private readonly ChallengeState state = new ChallengeState();
@@ -139,6 +142,10 @@ namespace IxlaRia
                     state.ChallengeID = message.ChallengeID;
                     state.GameMetadataOpponent = message.GameMetadata;
                     SetStatus(ChallengeStatus.ChallengeReceived);
+                    if (ChallengeOnInviteReceivedSignal != null)
+                    {
+                        ChallengeOnInviteReceivedSignal.Dispatch(senderPersonaId);
+                    }
                 }
                 else if (!IsCurrentOpponent(senderPersonaId))
                 {

@@ -32,3 +32,19 @@ namespace IxlaRia
     /// </summary>
     public class ChallengeOpponentCompatibilityTestSignal : Signal<FriendRecord, Action<bool>> { }
 }
+
+namespace IxlaRia
+{
+    public class ChallengeAutoDeclineSignal : Signal<string> { }
+
+    public class ChallengeSetLocalMetadataSignal : Signal<string> { }
+
+    public class ChallengeClearSignal : Signal { }
+
+    /// <summary>
+    /// Carries the persona id of the friend whose challenge just arrived.
+    /// </summary>
+    public class ChallengeOnInviteReceivedSignal : Signal<string> { }
+
+    public class ChallengeShowToastSignal : Signal<FriendRecord> { }
+}

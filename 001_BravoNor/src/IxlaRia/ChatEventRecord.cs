@@ -28,7 +28,7 @@ namespace IxlaRia
         /// <summary>
         /// Set for a message that arrives already read (an old message replayed from history).
         /// </summary>
-        public bool IsRead;
+        public bool HasBeenRead;
 
         private ChatEventRecord(string personaId, string message, long timeStamp, ChatEventType eventType, ChatEventDirection eventDir)
         {
@@ -42,27 +42,40 @@ namespace IxlaRia
         public static ChatEventRecord CreateDirectMsg(string personaId, string message, long timeStamp, bool isRead)
         {
             ChatEventRecord record = new ChatEventRecord(personaId, message, timeStamp, ChatEventType.DirectChatEvent, ChatEventDirection.Incoming);
-            record.IsRead = isRead;
+            record.HasBeenRead = isRead;
             return record;
         }
 
         public static ChatEventRecord CreateOutgoingDirectMsg(string personaId, string message, long timeStamp)
         {
             ChatEventRecord record = new ChatEventRecord(personaId, message, timeStamp, ChatEventType.DirectChatEvent, ChatEventDirection.Outgoing);
-            record.IsRead = true;
+            record.HasBeenRead = true;
             return record;
         }
 
         public static ChatEventRecord CreateSystemChatMsg(string personaId, string message)
         {
             ChatEventRecord record = new ChatEventRecord(personaId, message, TimeHelper.GetUtcNowUnixTimeInSeconds(), ChatEventType.SystemChatEvent, ChatEventDirection.Outgoing);
-            record.IsRead = true;
+            record.HasBeenRead = true;
             return record;
         }
 
         public static ChatEventRecord CreateIncomingSystemInternalMsg(string personaId, string message, long timeStamp)
         {
             return new ChatEventRecord(personaId, message, timeStamp, ChatEventType.SystemEvent, ChatEventDirection.Incoming);
+        }
+
+        public bool IsOutgoing()
+        {
+            return EventDir == ChatEventDirection.Outgoing;
+        }
+
+        /// <summary>
+        /// Only a friend's direct message leads from its toast to the chat with them.
+        /// </summary>
+        public bool AllowToastPressToChat()
+        {
+            return EventType == ChatEventType.DirectChatEvent;
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace IxlaRia
 
         public override void Execute()
         {
-            ChatEventRecord.IsRead = ChatEventRecord.IsRead || IsOldMessage;
+            ChatEventRecord.HasBeenRead = ChatEventRecord.HasBeenRead || IsOldMessage;
             ChatLogDatabase.AddChatEvent(ChatEventRecord);
         }
     }

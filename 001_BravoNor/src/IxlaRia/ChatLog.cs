@@ -47,7 +47,7 @@ namespace IxlaRia
         {
             for (int i = 0; i < log.Count; i++)
             {
-                log[i].IsRead = true;
+                log[i].HasBeenRead = true;
             }
             CountUnread = 0;
         }
@@ -55,7 +55,7 @@ namespace IxlaRia
         public void Add(ChatEventRecord chatEvent)
         {
             log.Add(chatEvent);
-            if (chatEvent.EventDir == ChatEventRecord.ChatEventDirection.Incoming && !chatEvent.IsRead && !chatEvent.IsSystemIncoming())
+            if (chatEvent.EventDir == ChatEventRecord.ChatEventDirection.Incoming && !chatEvent.HasBeenRead && !chatEvent.IsSystemIncoming())
             {
                 CountUnread = countUnread + 1;
             }

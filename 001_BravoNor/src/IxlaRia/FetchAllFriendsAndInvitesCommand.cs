@@ -52,7 +52,7 @@ namespace IxlaRia
 			OnInvitesFetchedSignal.AddListener(OnInvitesFetched);
 			OnAnonymousFriendsFetchedSignal.AddListener(OnAnonymousFriendsFetched);
 			
-			if (IxlaRiaWrapper.Instance.NimbleFacebook.GetState() == NimbleFacebookState.LOGGED_IN) // Only wait for this callback if the user is logged in with FB.
+			if (IxlaRiaWrapper.Instance.NimbleFacebook.GetState() == NimbleBridge_Facebook2.State.FACEBOOK_LOGGED_IN) // Only wait for this callback if the user is logged in with FB.
 			{
 				OnFacebookFriendsFetchedSignal.AddListener(OnFacebookFriendsFetched);
 			}

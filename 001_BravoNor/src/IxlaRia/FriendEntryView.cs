@@ -17,7 +17,9 @@ namespace IxlaRia
 		{
 			ChatOnline,
 			ChatOffline,
-			UnderageOrUnknown
+			UnderageOrUnknown,
+			ChatDefault,
+			Edit
 		}
 
 		[SerializeField]

@@ -100,13 +100,13 @@ namespace IxlaRia
             // active or inactive together.
             BindSignalToCommand<FriendRemoveSignal, FriendRemoveCommand>(enableFriendsService);
             BindSignalToCommand<FriendsFetchInvitesSignal, FriendsFetchInvitesCommand>(enableFriendsService);
-            BindSignalToCommand<FriendInviteReceivedSignal, FriendInviteReceivedCommand>(enableFriendsService);
-            BindSignalToCommand<FriendInviteAcceptedSignal, FriendInviteAcceptedCommand>(enableFriendsService);
+            BindSignalToCommand<OnFriendInviteReceivedSignal, FriendInviteReceivedCommand>(enableFriendsService);
+            BindSignalToCommand<OnFriendAcceptedInviteSignal, FriendInviteAcceptedCommand>(enableFriendsService);
             BindSignalToCommand<FriendPlayerAcceptInviteSignal, FriendPlayerAcceptInviteCommand>(enableFriendsService);
             BindSignalToCommand<FriendPlayerDeclineInviteSignal, FriendPlayerDeclineInviteCommand>(enableFriendsService);
             BindSignalToCommand<FriendsFetchWithPresenceSubscribeSignal, FriendsFetchWithPresenceSubscribeCommand>(enableFriendsService);
-            BindSignalToCommand<FriendPresenceUpdatedSignal, FriendPresenceUpdatedCommand>(enableFriendsService);
-            BindSignalToCommand<FriendPresenceReceivedSignal, FriendPresenceReceivedCommand>(enableFriendsService);
+            BindSignalToCommand<OnFriendPresenceUpdatedSignal, FriendPresenceUpdatedCommand>(enableFriendsService);
+            BindSignalToCommand<OnFriendPresenceReceivedSignal, FriendPresenceReceivedCommand>(enableFriendsService);
             BindSignalToCommand<FriendCameOnlineSignal, SubscribeToChannelOnFriendOnlineCommand>(enableFriendsService);
             BindSignalToCommand<FriendInfoCacheUpdateFriendInfoSignal, FriendInfoCacheUpdateFriendInfoCommand>(enableFriendsService);
             BindSignalToCommand<OnFriendsCachedInformationFetchedSignal, OnFriendsCachedInformationFetchedCommand>(enableFriendsService);

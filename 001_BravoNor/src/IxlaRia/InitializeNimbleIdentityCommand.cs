@@ -46,7 +46,7 @@ namespace IxlaRia
 
         public virtual void InitializedNimbleIdentityCallback(NimbleCommandStatus commandStatus)
         {
-            if (commandStatus == NimbleCommandStatus.STATUS_OK)
+            if (commandStatus == NimbleCommandStatus.Success)
             { 
             // Checks identity immediately when Nexus is ready or the network isn't OK; otherwise
             // it waits for the network to die or for the configured timeout, whichever comes

@@ -104,28 +104,28 @@ namespace IxlaRia
 
         private void CommandNexusState_Unavailable(string data)
         {
-            NimbleNexusUtilities.StatusInfo statusInfo = NimbleNexusUtilities.CreateNexusStatusInfo(
+            NimbleBridge_NexusService.StatusInfo statusInfo = NimbleNexusUtilities.CreateNexusStatusInfo(
                 NimbleBridge_NexusService.StatusInfo.Status.UNAVAILABLE, false, false);
             UpdateNexusStatusSignal.Dispatch(statusInfo);
         }
 
         private void CommandNexusState_Offline(string data)
         {
-            NimbleNexusUtilities.StatusInfo statusInfo = NimbleNexusUtilities.CreateNexusStatusInfo(
+            NimbleBridge_NexusService.StatusInfo statusInfo = NimbleNexusUtilities.CreateNexusStatusInfo(
                 NimbleBridge_NexusService.StatusInfo.Status.OFFLINE, false, false);
             UpdateNexusStatusSignal.Dispatch(statusInfo);
         }
 
         private void CommandNexusState_Authenticating(string data)
         {
-            NimbleNexusUtilities.StatusInfo statusInfo = NimbleNexusUtilities.CreateNexusStatusInfo(
+            NimbleBridge_NexusService.StatusInfo statusInfo = NimbleNexusUtilities.CreateNexusStatusInfo(
                 NimbleBridge_NexusService.StatusInfo.Status.AUTHENTICATING, false, false);
             UpdateNexusStatusSignal.Dispatch(statusInfo);
         }
 
         private void CommandNexusState_Ready(string data)
         {
-            NimbleNexusUtilities.StatusInfo statusInfo = NimbleNexusUtilities.CreateNexusStatusInfo(
+            NimbleBridge_NexusService.StatusInfo statusInfo = NimbleNexusUtilities.CreateNexusStatusInfo(
                 NimbleBridge_NexusService.StatusInfo.Status.READY, false, false);
             UpdateNexusStatusSignal.Dispatch(statusInfo);
         }

@@ -17,6 +17,11 @@ namespace IxlaRia
 		{
 
 		}
+
+		public strange.extensions.injector.api.ICrossContextInjectionBinder InjectionBinder
+		{
+			get { return injectionBinder; }
+		}
 		
 		/// <summary>
 		/// This, Binds the client command bindings.

@@ -26,7 +26,7 @@ namespace IxlaRia
 			BindSignalToCommand<CustomMessageReceivedSignal, CustomMessageReceivedCommand>(enabled);
 			BindSignalToCommand<MessagingServiceReceivedChannelsInfoSignal, MessagingServiceReceivedChannelsInfoCommand>(enabled);
 			BindSignalToCommand<MessagingServiceReceivedChatInvitationSignal, MessagingServiceReceivedChatInvitationCommand>(enabled);
-			BindSignalToCommand<FriendsFetchedSucessfullySignal, UpdateChannelsOnFriendsReceivedCommand>(enabled);
+			BindSignalToCommand<OnAnonymousFriendsFetchedSignal, UpdateChannelsOnFriendsReceivedCommand>(enabled);
 			BindSignalToCommand<ChannelMessageSendSignal, ChannelMessageSendCommand>(enabled);
 			BindSignalToCommand<ChannelHistoryFetchSignal, ChannelHistoryFetchCommand>(enabled);
 		}

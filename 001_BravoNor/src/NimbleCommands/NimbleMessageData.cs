@@ -1,3 +1,4 @@
+using IxlaRia;
 
 namespace NimbleCommands
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using IRoutineRunner = BravoNor.Engine.Utilities.IRoutineRunner;
 using Carrot;
 using BravoNor.Common;
 using strange.extensions.command.api;

@@ -9,7 +9,7 @@ namespace BravoNor.Utilities
 		/// </summary>
 		public static void OpenURL(string url)
 		{
-			Application.OpenURL(url);
+			UnityEngine.Application.OpenURL(url);
 		}
 	}
 }

@@ -4,7 +4,7 @@ namespace BravoNor.Engine.Data
 {
     /// <summary>
     /// Tag numbers are persisted, so numbers are never reused; LinearQuest1 to LinearQuest23 run 7
-    /// to 29 and LinearQuestMax is 30. A new tag takes the next free number, which is 81. A tag
+    /// to 29 and LinearQuestMax is 30. A new tag takes the next free number, which is 83. A tag
     /// that is no longer used keeps its number, as DefunctProgressiveRegistrationRecorded (70) does
     /// beside ProgressiveRegistrationRecorded (75).
     /// </summary>
@@ -59,6 +59,15 @@ namespace BravoNor.Engine.Data
         HasSeenQuestsTutorial = 44,
         TotalPlantPvEWins = 45,
         TotalZombiePvEWins = 46,
+        // Names the client reads for the tags above, and the tags it reads that had no number yet.
+        TotalPlantPvEWin = TotalPlantPvEWins,
+        TotalZombiePvEWin = TotalZombiePvEWins,
+        TotalPlayerWinPVE = 90,
+        TotalPlayerLossPVE = 91,
+        FirstTutorialWinBit = 92,
+        SecondTutorialWinBit = 93,
+        TutorialCompleteFlagBit3 = 94,
+        TutorialCompleteFlagBit4 = 95,
         DeckBuilderShowAll = 47,
         TotalQuestCompletions = 48,
         HasSeenTempStoreTutorial = 49,
@@ -92,6 +101,8 @@ namespace BravoNor.Engine.Data
         HasSeenFtueDeckRecipeTutorial2 = 77,
         DeckRecipeWarningSeenCount = 78,
         HasSeenNewDeckSelectorTutorial = 79,
-        HasSeenDailyBattleTutorial = 80
+        HasSeenDailyBattleTutorial = 80,
+        LastCompletedPlantModeIndex = 81,
+        LastCompletedProgressionModeIndex = 82
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using Multiplayer;
+using BravoNor.Core;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;
 using BravoNor.Utilities;

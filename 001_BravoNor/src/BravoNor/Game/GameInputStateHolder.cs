@@ -4,7 +4,6 @@ using BravoNor.Engine;
 using BravoNor.Engine.Effects;
 using UnityEngine;
 using strange.extensions.command.api;
-using EffectType = BravoNor.Engine.EffectType;
 
 namespace BravoNor.Game
 {

@@ -30,7 +30,7 @@ namespace BravoNor.Quests
             var heroQuests = new List<string> ();
 			foreach (var clientQuestData in Quests)
 			{
-				if (clientQuestData.QuestType == QuestType.JourneyStep)
+				if (clientQuestData.QuestType == QuestType.Hero)
 				{
 					heroQuests.Add (clientQuestData.Id);
 				}
@@ -43,7 +43,7 @@ namespace BravoNor.Quests
             var nonHeroQuests = new List<string>();
             foreach (var clientQuestData in Quests)
             {
-                if (clientQuestData.QuestType != QuestType.JourneyStep)
+                if (clientQuestData.QuestType != QuestType.Hero)
                 {
                     nonHeroQuests.Add (clientQuestData.Id);
                 }

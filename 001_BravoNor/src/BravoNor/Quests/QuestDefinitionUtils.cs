@@ -41,15 +41,15 @@ namespace BravoNor.Quests
             // anything left over becomes HeroRegular.
             if (questData.IsRandomQuest())
             {
-                return QuestType.DailyRandom;
+                return QuestType.Random;
             }
             else if (IsFeatureUnlockQuest(questData.Id))
             {
                 return QuestType.FeatureUnlock;
             }
 
-            // Fall back on considering it a HeroRegular quest type (which includes Nemesis)
-            return QuestType.HeroRegular;
+            // Fall back on considering it a Hero quest type (which includes Nemesis)
+            return QuestType.Hero;
         }
 
         // Overridable for testing

@@ -142,7 +142,7 @@ namespace BravoNor.Quests
                 ClientQuestData clientQuestData = this.ClientQuestHolder.Quests[i];
                 if (clientQuestData.Id == questId)
                 {
-                    return clientQuestData.QuestType == QuestType.HeroCore;
+                    return clientQuestData.QuestType == QuestType.Hero;
                 }
             }
             return false;
@@ -159,12 +159,12 @@ namespace BravoNor.Quests
             for (int i = 0; i < questProgress; i++)
             {
                 bool isLinearQuestComplete = false;
-                // Each step holds alternative quest ids. A SuperQuest tag of at least 1 on any one
+                // Each step holds alternative quest ids. A LinearQuestCompletions tag of at least 1 on any one
                 // of them completes the step.
                 foreach (string questId in linearQuestProgression.Quests2[i].QuestIds)
                 {
                     const int questThreshold = 1;
-                    int count = UserService.GetTagValue(DynamicTagType.SuperQuest, questId);
+                    int count = UserService.GetTagValue(DynamicTagType.LinearQuestCompletions, questId);
                     if (count < questThreshold)
                     {
                         continue;
@@ -203,7 +203,7 @@ namespace BravoNor.Quests
                 {
                     // Steps before the given index get their tags set to 1 and later ones to 0.
                     // For example, progress 2 marks steps 0 and 1 as done.
-                    UnsafeSetTagValue(DynamicTagType.SuperQuest, id, i < progress ? 1 : 0);
+                    UnsafeSetTagValue(DynamicTagType.LinearQuestCompletions, id, i < progress ? 1 : 0);
                 }
             }
             UserService.Save();

@@ -328,7 +328,7 @@ namespace BravoNor.Quests
                 {
                     Id = quest,
                     LinearProgression = true,
-                    QuestType = QuestType.LinearFeatureUnlock,
+                    QuestType = QuestType.FeatureUnlock,
                     UtcStartTime = DateTimeFactory.UtcNow()
                 };
                 UpdateAvailableFeatureUnlockQuest(data, quest);
@@ -585,7 +585,7 @@ namespace BravoNor.Quests
             {
                 IndividualQuest dailyQuest = kvp;
                 bool isFeatureUnlockQuest = QuestDefinitionUtils.IsInLinearProgression(dailyQuest.Id);
-                ProcessIndividualQuest(dailyQuest, isFeatureUnlockQuest? QuestType.LinearQuest : QuestType.RandomQuest);
+                ProcessIndividualQuest(dailyQuest, isFeatureUnlockQuest? QuestType.Linear : QuestType.Random);
             }
 
             foreach(var kvp in quests.Chains)
@@ -644,7 +644,7 @@ namespace BravoNor.Quests
 
         private void ProcessHeroQuest(IndividualQuest dailyQuest, string heroId)
         {
-            ClientQuestData questData = CreateClientQuest(dailyQuest, QuestType.HeroChain);
+            ClientQuestData questData = CreateClientQuest(dailyQuest, QuestType.Hero);
             questData.AssociatedHeroId = heroId;
 
             if (QuestIsNew(questData))
@@ -664,7 +664,7 @@ namespace BravoNor.Quests
                 Reward = dailyQuest.Rewards.gems,
                 Rewards = dailyQuest.Rewards,
                 Id = dailyQuest.Id,
-                LinearProgression = questType != QuestType.RandomQuest,
+                LinearProgression = questType != QuestType.Random,
                 QuestType = questType,
                 UtcStartTime = DateTimeFactory.UtcNow()
             };
@@ -907,7 +907,7 @@ namespace BravoNor.Quests
         public virtual bool IsDeprecatedQuest(ClientQuestData questData)
         {
             
-            if (QuestDefinitionUtils.GetAccurateQuestType(questData) != QuestType.LinearQuest)
+            if (QuestDefinitionUtils.GetAccurateQuestType(questData) != QuestType.Linear)
             {
                 return false;
             }
@@ -1026,9 +1026,9 @@ namespace BravoNor.Quests
                 return;
             }
 
-            if (QuestDefinitionUtils.GetAccurateQuestType(data) == QuestType.LinearQuest)
+            if (QuestDefinitionUtils.GetAccurateQuestType(data) == QuestType.Linear)
             {
-                UserService.Tag(DynamicTagType.CompleteQuest, questId, 1);
+                UserService.Tag(DynamicTagType.LinearQuestCompletions, questId, 1);
                 UserService.Save();
             }
 

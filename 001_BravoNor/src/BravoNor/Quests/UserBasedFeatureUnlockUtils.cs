@@ -136,7 +136,7 @@ namespace BravoNor.Quests
         /// </summary>
         public virtual bool IsFeatureUnlockQuestCompleted(string questId)
         {
-            return UserService.GetTagValue(DynamicTagType.FeatureUnlockQuest, questId) > 0;
+            return UserService.GetTagValue(DynamicTagType.FeatureUnlockCompletion, questId) > 0;
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace BravoNor.Quests
         /// </summary>
         public virtual void RecordFeatureUnlocked(string questId)
         {
-            UserService.Tag(DynamicTagType.FeatureUnlockQuest, questId, 1);
+            UserService.Tag(DynamicTagType.FeatureUnlockCompletion, questId, 1);
         }
 
         public virtual bool IsPlantHqUnlocked()

@@ -4,119 +4,128 @@ using UnityEngine.UI;
 
 namespace BravoNor.Game
 {
-	/// <summary>
-	/// Darkens every sprite and UI graphic under its object by a brightness factor (1 = as
-	/// authored, 0 = black), moving toward the target over DimTime seconds. The authored colours
-	/// are read by ScrapeRenderers and kept, so the dimming can be cleared and reapplied.
-	/// </summary>
-	public class Dimmer : MonoBehaviour
-	{
-		public float DimTime;
+    /// <summary>
+    /// Darkens an object and its children: every sprite, renderer material and UI graphic found
+    /// by ScrapeRenderers shows its own colour times the current level (1 undimmed), which moves
+    /// to the target level over DimTime seconds (at once when DimTime is 0).
+    /// </summary>
+    public class Dimmer : MonoBehaviour
+    {
+        public float DimTime = 0.25f;
 
-		private readonly List<SpriteRenderer> Sprites = new List<SpriteRenderer>();
-		private readonly List<Color> SpriteColors = new List<Color>();
-		private readonly List<Graphic> Graphics = new List<Graphic>();
-		private readonly List<Color> GraphicColors = new List<Color>();
+        private readonly List<SpriteRenderer> Sprites = new List<SpriteRenderer>();
+        private readonly List<Color> SpriteColors = new List<Color>();
+        private readonly List<Material> Materials = new List<Material>();
+        private readonly List<Color> MaterialColors = new List<Color>();
+        private readonly List<Graphic> Graphics = new List<Graphic>();
+        private readonly List<Color> GraphicColors = new List<Color>();
 
-		private float Current = 1f;
-		private float Target = 1f;
-		private float From = 1f;
-		private float Elapsed;
+        private float Current = 1.0f;
+        private float Target = 1.0f;
+        private bool Scraped;
 
-		/// <summary>
-		/// Finds the renderers under this object and keeps their present colours as the undimmed
-		/// ones.
-		/// </summary>
-		public void ScrapeRenderers()
-		{
-			Sprites.Clear();
-			Graphics.Clear();
-			Sprites.AddRange(GetComponentsInChildren<SpriteRenderer>(true));
-			Graphics.AddRange(GetComponentsInChildren<Graphic>(true));
-			RecalculateColorValues();
-		}
+        public void ScrapeRenderers()
+        {
+            ClearDimmer();
+            Sprites.Clear();
+            Materials.Clear();
+            Graphics.Clear();
+            foreach (var sprite in GetComponentsInChildren<SpriteRenderer>(true))
+            {
+                Sprites.Add(sprite);
+            }
+            foreach (var renderer in GetComponentsInChildren<Renderer>(true))
+            {
+                if (!(renderer is SpriteRenderer) && renderer.material != null)
+                {
+                    Materials.Add(renderer.material);
+                }
+            }
+            foreach (var graphic in GetComponentsInChildren<Graphic>(true))
+            {
+                Graphics.Add(graphic);
+            }
+            Scraped = true;
+            RecalculateColorValues();
+        }
 
-		/// <summary>
-		/// Takes the renderers' present colours as the undimmed ones.
-		/// </summary>
-		public void RecalculateColorValues()
-		{
-			SpriteColors.Clear();
-			GraphicColors.Clear();
-			foreach (SpriteRenderer sprite in Sprites)
-			{
-				SpriteColors.Add(sprite.color);
-			}
-			foreach (Graphic graphic in Graphics)
-			{
-				GraphicColors.Add(graphic.color);
-			}
-		}
+        /// <summary>
+        /// Takes the colours the objects show now as their undimmed colours.
+        /// </summary>
+        public void RecalculateColorValues()
+        {
+            if (!Scraped)
+            {
+                ScrapeRenderers();
+                return;
+            }
+            SpriteColors.Clear();
+            foreach (var sprite in Sprites)
+            {
+                SpriteColors.Add(sprite.color);
+            }
+            MaterialColors.Clear();
+            foreach (var material in Materials)
+            {
+                MaterialColors.Add(material.color);
+            }
+            GraphicColors.Clear();
+            foreach (var graphic in Graphics)
+            {
+                GraphicColors.Add(graphic.color);
+            }
+        }
 
-		/// <summary>
-		/// With a DimTime of 0 the target applies at once; otherwise Update moves toward it.
-		/// </summary>
-		public void SetTarget(float target)
-		{
-			From = Current;
-			Target = target;
-			Elapsed = 0;
-			if (DimTime <= 0)
-			{
-				Apply(Target);
-			}
-		}
+        public void SetTarget(float target)
+        {
+            Target = Mathf.Clamp01(target);
+            if (DimTime <= 0)
+            {
+                Current = Target;
+                ReapplyDimmer();
+            }
+        }
 
-		/// <summary>
-		/// Puts the undimmed colours back, leaving the target in place for ReapplyDimmer.
-		/// </summary>
-		public void ClearDimmer()
-		{
-			Write(1f);
-		}
+        /// <summary>
+        /// Gives every object its undimmed colour back; the level returns to 1.
+        /// </summary>
+        public void ClearDimmer()
+        {
+            Current = 1.0f;
+            Target = 1.0f;
+            ReapplyDimmer();
+        }
 
-		public void ReapplyDimmer()
-		{
-			Write(Current);
-		}
+        public void ReapplyDimmer()
+        {
+            for (int i = 0; i < Sprites.Count && i < SpriteColors.Count; i++)
+            {
+                Sprites[i].color = Dim(SpriteColors[i]);
+            }
+            for (int i = 0; i < Materials.Count && i < MaterialColors.Count; i++)
+            {
+                Materials[i].color = Dim(MaterialColors[i]);
+            }
+            for (int i = 0; i < Graphics.Count && i < GraphicColors.Count; i++)
+            {
+                Graphics[i].color = Dim(GraphicColors[i]);
+            }
+        }
 
-		private void Update()
-		{
-			if (Current == Target)
-			{
-				return;
-			}
-			Elapsed += Time.deltaTime;
-			Apply(DimTime <= 0 ? Target : Mathf.Lerp(From, Target, Elapsed / DimTime));
-		}
+        private void Update()
+        {
+            if (Mathf.Approximately(Current, Target))
+            {
+                return;
+            }
+            float step = DimTime > 0 ? Time.deltaTime / DimTime : 1.0f;
+            Current = Mathf.MoveTowards(Current, Target, step);
+            ReapplyDimmer();
+        }
 
-		private void Apply(float brightness)
-		{
-			Current = brightness;
-			Write(brightness);
-		}
-
-		private void Write(float brightness)
-		{
-			for (int i = 0; i < Sprites.Count && i < SpriteColors.Count; i++)
-			{
-				if (Sprites[i] != null)
-				{
-					Sprites[i].color = Scale(SpriteColors[i], brightness);
-				}
-			}
-			for (int i = 0; i < Graphics.Count && i < GraphicColors.Count; i++)
-			{
-				if (Graphics[i] != null)
-				{
-					Graphics[i].color = Scale(GraphicColors[i], brightness);
-				}
-			}
-		}
-
-		private static Color Scale(Color color, float brightness)
-		{
-			return new Color(color.r * brightness, color.g * brightness, color.b * brightness, color.a);
-		}
-	}
+        private Color Dim(Color color)
+        {
+            return new Color(color.r * Current, color.g * Current, color.b * Current, color.a);
+        }
+    }
 }

@@ -1,4 +1,6 @@
 using BravoNor.Core.Data;
+using BravoNor.Engine;
+using BravoNor.Engine.Dtos;
 using BravoNor.Core.Utilities;
 using BravoNor.Progression;
 using System;

@@ -28,11 +28,11 @@ namespace BravoNor.Common
             switch (Destination)
             {
                 case NavigationType.PlantHq:
-                    UIBehaviorTransitionStartSignal.Dispatch(UIBehaviorTransitionTrackerScreen.LandingScreen, FactionType.Plant.ToString());
+                    UIBehaviorTransitionStartSignal.Dispatch(UIBehaviorTransitionTrackerScreen.LandingScreen, FactionType.Plants.ToString());
                     ShowPlantHeadQuartersSignal.Dispatch();                    
                     break;
                 case NavigationType.ZombieHq:
-                    UIBehaviorTransitionStartSignal.Dispatch(UIBehaviorTransitionTrackerScreen.LandingScreen, FactionType.Zombie.ToString());
+                    UIBehaviorTransitionStartSignal.Dispatch(UIBehaviorTransitionTrackerScreen.LandingScreen, FactionType.Zombies.ToString());
                     ShowZombieHeadQuartersSignal.Dispatch();
                     break;
             }

@@ -3,7 +3,6 @@ using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.LocalDataStore;
-using BravoNor.Scenes;
 using strange.extensions.mediation.impl;
 
 namespace BravoNor.SettingsScreen

@@ -512,7 +512,7 @@ namespace BravoNor.Common
             if(transition.NextScreen != null && 
                 transition.NextScreen.Request != null &&
                 transition.NextScreen.Request.ScreenConfig != null &&
-                transition.NextScreen.Request.ScreenConfig.Presence != PresenceStatus.NONE)
+                transition.NextScreen.Request.ScreenConfig.Presence != HeroesPresenceKey.KeepPreviousPresence)
             {
                 SetPresenceStatusSignal.Dispatch(transition.NextScreen.Request.ScreenConfig.Presence);
             }

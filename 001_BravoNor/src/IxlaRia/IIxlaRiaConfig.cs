@@ -34,6 +34,7 @@ namespace IxlaRia
         string Get(GeneralConfigKey key);
         bool GetBool(GeneralConfigKey key);
         int GetInt(GeneralConfigKey key);
+        int GetInt(string key);
         long GetLong(GeneralConfigKey key);
         float GetFloat(GeneralConfigKey key);
 

@@ -1,0 +1,51 @@
+using System;
+using IxlaRia;
+using strange.extensions.context.impl;
+using UnityEngine;
+using Xunit;
+
+namespace BravoNor.Tests.Social
+{
+    // The social layer as the game starts it: its interface component launches the social
+    // context, whose own bindings log chat messages and report the unread count back out.
+    [Collection("EngineLoop")]
+    public class SocialContextTests : IDisposable
+    {
+        public SocialContextTests()
+        {
+            EngineLoop.Reset();
+            Context.firstContext = null;
+        }
+
+        public void Dispose()
+        {
+            EngineLoop.Reset();
+            Context.firstContext = null;
+        }
+
+        [Fact]
+        public void FriendsMessagesCountAsUnreadUntilReadAndOldOnesDoNot()
+        {
+            var social = new GameObject("social").AddComponent<IxlaRiaInterface>();
+            var context = (IxlaRiaInterfaceContext)Context.firstContext;
+            ChatLog reported = null;
+            social.ChatUnreadMessageCountChangedAction += log => reported = log;
+            var received = context.GetInstance<OnChatMessageReceivedSignal>();
+
+            received.Dispatch(ChatEventRecord.CreateDirectMsg("friend-1", "hi", 100, false), false);
+            received.Dispatch(ChatEventRecord.CreateDirectMsg("friend-2", "yo", 101, false), false);
+            // A message old enough to count as read adds to the log but not to the unread count.
+            received.Dispatch(ChatEventRecord.CreateDirectMsg("friend-1", "earlier", 50, false), true);
+
+            Assert.Equal(2, social.ChatGetUnreadMessageCount());
+            Assert.Equal("friend-2", reported.PersonaId);
+            ChatLogDatabase chats = context.GetInstance<ChatLogDatabase>();
+            Assert.Equal(new[] { "hi", "earlier" }, chats.GetChatLogForPersonaId("friend-1").Log.ConvertAll(e => e.Message));
+
+            chats.MarkAllMessagesAsRead("friend-1");
+            Assert.Equal(1, social.ChatGetUnreadMessageCount());
+            Assert.Equal("friend-1", reported.PersonaId);
+            Assert.Equal(0, reported.CountUnread);
+        }
+    }
+}

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using JetBrains.Annotations;
 using UnityEngine;
 using System.Text;
 using System.Collections.Generic;
@@ -15,7 +16,7 @@ using BravoNor.Core.Data;
 using BravoNor.Core.Utilities;
 using BravoNor.Core.Services;
 using BravoNor.Core.DeckEditor;
-using BravoNor.Core.Annotations;
+using JetBrains.Annotations;
 
 namespace BravoNor.Game
 {

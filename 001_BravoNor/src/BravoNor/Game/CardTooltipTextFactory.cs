@@ -1,8 +1,7 @@
 using System;
-using Multiplayer;
+using BravoNor.Core;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;
-using BravoNor.Scripts.Utilities;
 using BravoNor.Utilities;
 
 namespace BravoNor.Game

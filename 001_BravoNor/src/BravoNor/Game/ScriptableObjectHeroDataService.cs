@@ -1,5 +1,4 @@
-using BravoNor.Application.AppContext;
-using BravoNor.Common.EventAuditLogging;
+using static BravoNor.Application.AppContext;
 using BravoNor.Core.Data;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
@@ -72,12 +71,4 @@ namespace BravoNor.Game
             return AllHeroIds;
 		}
 	}
-
-    public class MissingHeroDataException : Exception
-    {
-        public MissingHeroDataException(string heroId)
-            : base("No hero asset by id: " + heroId)
-        {
-        }
-    }
 }

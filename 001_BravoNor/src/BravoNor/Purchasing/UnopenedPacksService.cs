@@ -101,7 +101,7 @@ namespace BravoNor.Purchasing
 			{
 				foreach (var content in pack.Contents)
 				{
-					if (content.Type != InventoryType.Card)
+					if (content.Type != InventoryType.CARD)
 						continue;
 					
 					var cardId = int.Parse(content.Id);
@@ -150,7 +150,7 @@ namespace BravoNor.Purchasing
 			}
 
 			PlayerInventoryHolder.GetLocalPlayerInventory ().UnopenedBoosterPacks.Clear();
-			PlayerInventoryHolder.MarkDirty (dispatchChangedSignal: true);
+			PlayerInventoryHolder.MarkDirty (true);
 			PlayerInventoryModifiedSignal.Dispatch ();
 			ClearAllUnopenedPacksOnServerSignal.Dispatch ();
             UnopenedPackCountChangedSignal.Dispatch();

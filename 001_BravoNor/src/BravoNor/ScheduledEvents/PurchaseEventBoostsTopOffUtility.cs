@@ -8,6 +8,7 @@ using ValidationAndParsing;
 
 namespace BravoNor.ScheduledEvents
 {
+    using Catalog = ValidationAndParsing.Catalog;
     public class EventTopOffPurchaseInfo
     {
         public int QuantityNeeded;

@@ -7,6 +7,7 @@ using ValidationAndParsing;
 
 namespace BravoNor.ScheduledEvents
 {
+    using Catalog = ValidationAndParsing.Catalog;
     /// <summary>
     /// Both fields stay at their defaults when no next threshold or sku applies.
     /// </summary>

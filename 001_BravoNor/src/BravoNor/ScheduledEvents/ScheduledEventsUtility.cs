@@ -163,7 +163,7 @@ namespace BravoNor.ScheduledEvents
             // overlap, and the result is then split into single colours.
             var combinedColorValue = heroColors & bonusColors;
             var combinedColorComponent = (CardColor)combinedColorValue;
-            var individualColors = combinedColorComponent.GetColors();
+            var individualColors = CardColorUtils.GetColors(combinedColorComponent);
             return individualColors;
         }
 

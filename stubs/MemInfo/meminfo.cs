@@ -1,21 +1,17 @@
 // Stands in for the Android memory-info plugin (global meminfo): getMemInfo reads the system's
-// memory figures, in kilobytes, into minf. Here they come from /proc/meminfo where the machine has it.
+// free memory, in kilobytes, into minf. Here it comes from /proc/meminfo where the machine has it.
 using System.IO;
 
 public static class meminfo
 {
 	public struct meminf
 	{
-		public long memtotal;
 		public long memfree;
-		public long memavailable;
-		public long buffers;
-		public long cached;
 	}
 
 	public static meminf minf;
 
-	// False when the figures cannot be read.
+	// False when the figure cannot be read.
 	public static bool getMemInfo()
 	{
 		const string path = "/proc/meminfo";
@@ -34,11 +30,7 @@ public static class meminfo
 			}
 			switch (parts[0])
 			{
-				case "MemTotal": read.memtotal = value; break;
 				case "MemFree": read.memfree = value; break;
-				case "MemAvailable": read.memavailable = value; break;
-				case "Buffers": read.buffers = value; break;
-				case "Cached": read.cached = value; break;
 			}
 		}
 		minf = read;

@@ -1,19 +1,15 @@
 // Stands in for the Windows touch keyboard helper (VirtualKeyboardWindows.VirtualKeyboard): this
-// machine has no touch keyboard, so showing and hiding only record whether it was asked to show.
+// machine has no touch keyboard, so showing and hiding it do nothing.
 namespace VirtualKeyboardWindows
 {
 	public class VirtualKeyboard
 	{
-		public bool Shown { get; private set; }
-
 		public void ShowTouchKeyboard()
 		{
-			Shown = true;
 		}
 
 		public void HideTouchKeyboard()
 		{
-			Shown = false;
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal int nameHash;
-        internal int tagHash;
+        internal int tagValue;
         internal float time;
         internal float duration;
 
@@ -24,10 +24,11 @@ namespace UnityEngine
         public int shortNameHash { get { return nameHash; } }
         public float normalizedTime { get { return duration > 0f ? time / duration : 1f; } }
         public float length { get { return duration; } }
+        public int tagHash { get { return tagValue; } }
         public float speed { get { return 1f; } }
         public bool loop { get { return false; } }
         public bool IsName(string name) { return Animator.StringToHash(name) == nameHash; }
-        public bool IsTag(string tag) { return Animator.StringToHash(tag) == tagHash; }
+        public bool IsTag(string tag) { return Animator.StringToHash(tag) == tagValue; }
     }
 
     public class AnimatorControllerParameter

@@ -1,4 +1,5 @@
-// Stands in for BestHTTP's HTTPRequest: one HTTP request sent for real through System.Net.Http.
+// Stands in for BestHTTP's HTTPRequest: one HTTP request sent for real through System.Net.Http
+// (a file:// address is read from the disk).
 // Send() runs it on a worker thread; the callback is run by HTTPManager.OnUpdate, which is posted to
 // the synchronization context of the thread that called Send (the engine's frame loop), or called
 // by the host where there is none.
@@ -159,6 +160,11 @@ namespace BestHTTP
 
 		private async Task Exchange(CancellationToken cancel)
 		{
+			if (Uri.IsFile)
+			{
+				ReadFile();
+				return;
+			}
 			HttpClient client = HTTPManager.ClientFor(CustomCertificateVerifyer, ConnectTimeout);
 			using (var message = new HttpRequestMessage(MethodType == HTTPMethods.Post ? HttpMethod.Post : HttpMethod.Get, Uri))
 			{
@@ -204,6 +210,33 @@ namespace BestHTTP
 						}
 					}
 				}
+			}
+		}
+
+		// A file:// address is read from the disk, as the library's file connection does: 200 with
+		// the file's bytes, or 404 when there is no such file.
+		private void ReadFile()
+		{
+			var responseHeaders = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
+			string path = Uri.LocalPath;
+			if (!File.Exists(path))
+			{
+				Response = new HTTPResponse(404, "Not Found", responseHeaders);
+				return;
+			}
+			byte[] data = File.ReadAllBytes(path);
+			var response = new HTTPResponse(200, "OK", responseHeaders);
+			Response = response;
+			if (UseStreaming)
+			{
+				if (response.AddStreamedFragment(data))
+				{
+					HTTPManager.Progressed(this);
+				}
+			}
+			else
+			{
+				response.Data = data;
 			}
 		}
 

@@ -85,7 +85,9 @@ namespace UnityEngine
         internal static void Write(LogType type, string message, string stackTrace)
         {
             string prefix = type == LogType.Log ? "" : type == LogType.Warning ? "Warning: " : type == LogType.Exception ? "Exception: " : type == LogType.Assert ? "Assert: " : "Error: ";
-            lock (defaultLogger) Console.Out.WriteLine(prefix + message);
+            // As the engine's log file does, an exception is followed by its stack trace.
+            string text = type == LogType.Exception && stackTrace.Length > 0 ? prefix + message + Environment.NewLine + stackTrace : prefix + message;
+            lock (defaultLogger) Console.Out.WriteLine(text);
             Application.RaiseLog(message, stackTrace, type);
         }
 

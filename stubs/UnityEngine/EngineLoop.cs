@@ -34,9 +34,12 @@ namespace UnityEngine
 
         private static bool shutDown;
 
-        /// <summary>The host sets the folders Application reports.</summary>
+        /// <summary>The host sets the folders Application reports. The thread that does so is the
+        /// engine's main thread: as in the engine, what the scripts post to it from other threads
+        /// runs there in the next frame, also when posted before the first frame.</summary>
         public static void SetFolders(string dataPath, string persistentDataPath, string temporaryCachePath)
         {
+            if (SynchronizationContext.Current == null) SynchronizationContext.SetSynchronizationContext(syncContext);
             Application.dataPathValue = dataPath;
             Application.persistentDataPathValue = persistentDataPath;
             Application.temporaryCachePathValue = temporaryCachePath;

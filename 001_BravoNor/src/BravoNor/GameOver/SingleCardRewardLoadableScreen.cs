@@ -10,5 +10,14 @@ namespace BravoNor.GameOver
 	{
 		public int CardId { get; set; }
 		public SingleCardRewardScreenType ScreenType { get; set; }
+
+		protected override void PrefabInstantiated(string prefabPath, UnityEngine.GameObject instantiatedObject)
+		{
+			var view = instantiatedObject.GetComponent<SingleRewardGameOverView>();
+			if (view != null)
+			{
+				view.SetReward(CardId, ScreenType);
+			}
+		}
 	}
 }

@@ -2,6 +2,7 @@ using IxlaRia;
 using BravoNor.Common;
 using BravoNor.Game;
 using strange.extensions.command.impl;
+using ScreenLoader = BravoNor.Common.ScreenLoader;
 
 namespace BravoNor.PVP
 {

@@ -49,7 +49,7 @@ namespace BravoNor.Common
 
         public static string GetLocString(BravoNor.Engine.Components.CardColor color)
         {
-            // The key is built from the enum name, for example "Color_Red", so renaming a member
+            // The key is built from the enum name, for example "Color_Kabloom", so renaming a member
             // changes its key.
             return "Color_" + color;
         }
@@ -62,20 +62,20 @@ namespace BravoNor.Common
         {
             switch (color)
             {
-                case BravoNor.Engine.Components.CardColor.Silver:
-                case BravoNor.Engine.Components.CardColor.Mint:
+                case BravoNor.Engine.Components.CardColor.Guardian:
+                case BravoNor.Engine.Components.CardColor.Hungry:
                     return 0;
-                case BravoNor.Engine.Components.CardColor.Red:
-                case BravoNor.Engine.Components.CardColor.Navy:
+                case BravoNor.Engine.Components.CardColor.Kabloom:
+                case BravoNor.Engine.Components.CardColor.Brainy:
                     return 1;
-                case BravoNor.Engine.Components.CardColor.Green:
-                case BravoNor.Engine.Components.CardColor.Plum:
+                case BravoNor.Engine.Components.CardColor.MegaGro:
+                case BravoNor.Engine.Components.CardColor.Madcap:
                     return 2;
-                case BravoNor.Engine.Components.CardColor.Gold:
-                case BravoNor.Engine.Components.CardColor.Coffee:
+                case BravoNor.Engine.Components.CardColor.Smarty:
+                case BravoNor.Engine.Components.CardColor.Hearty:
                     return 3;
-                case BravoNor.Engine.Components.CardColor.Yellow:
-                case BravoNor.Engine.Components.CardColor.Crimson:
+                case BravoNor.Engine.Components.CardColor.Solar:
+                case BravoNor.Engine.Components.CardColor.Sneaky:
                     return 4;
                 default:
                     throw new ArgumentOutOfRangeException("color", color, null);
@@ -89,18 +89,18 @@ namespace BravoNor.Common
         {
             switch (color)
             {
-                case BravoNor.Engine.Components.CardColor.Red:
-                case BravoNor.Engine.Components.CardColor.Green:
-                case BravoNor.Engine.Components.CardColor.Silver:
-                case BravoNor.Engine.Components.CardColor.Gold:
-                case BravoNor.Engine.Components.CardColor.Yellow:
-                    return FactionType.Performance;
-                case BravoNor.Engine.Components.CardColor.Navy:
-                case BravoNor.Engine.Components.CardColor.Coffee:
-                case BravoNor.Engine.Components.CardColor.Crimson:
-                case BravoNor.Engine.Components.CardColor.Mint:
-                case BravoNor.Engine.Components.CardColor.Plum:
-                    return FactionType.Diversion;
+                case BravoNor.Engine.Components.CardColor.Kabloom:
+                case BravoNor.Engine.Components.CardColor.MegaGro:
+                case BravoNor.Engine.Components.CardColor.Guardian:
+                case BravoNor.Engine.Components.CardColor.Smarty:
+                case BravoNor.Engine.Components.CardColor.Solar:
+                    return FactionType.Plants;
+                case BravoNor.Engine.Components.CardColor.Brainy:
+                case BravoNor.Engine.Components.CardColor.Hearty:
+                case BravoNor.Engine.Components.CardColor.Sneaky:
+                case BravoNor.Engine.Components.CardColor.Hungry:
+                case BravoNor.Engine.Components.CardColor.Madcap:
+                    return FactionType.Zombies;
                 default:
                     throw new ArgumentOutOfRangeException("color", color, null);
             }
@@ -113,25 +113,25 @@ namespace BravoNor.Common
         {
             switch (color)
             {
-                case BravoNor.Engine.Components.CardColor.Red:
+                case BravoNor.Engine.Components.CardColor.Kabloom:
                     return new Color(201f / 255f, 50f / 255f, 50f / 255f);
-                case BravoNor.Engine.Components.CardColor.Green:
+                case BravoNor.Engine.Components.CardColor.MegaGro:
                     return new Color(53f / 255f, 174f / 255f, 69f / 255f);
-                case BravoNor.Engine.Components.CardColor.Silver:
+                case BravoNor.Engine.Components.CardColor.Guardian:
                     return new Color(111f / 255f, 65f / 255f, 36f / 255f);
-                case BravoNor.Engine.Components.CardColor.Gold:
+                case BravoNor.Engine.Components.CardColor.Smarty:
                     return new Color(188f / 255f, 187f / 255f, 189f / 255f);
-                case BravoNor.Engine.Components.CardColor.Yellow:
+                case BravoNor.Engine.Components.CardColor.Solar:
                     return new Color(246f / 255f, 249f / 255f, 17f / 255f);
-                case BravoNor.Engine.Components.CardColor.Navy:
+                case BravoNor.Engine.Components.CardColor.Brainy:
                     return new Color(182f / 255f, 58f / 255f, 168f / 255f);
-                case BravoNor.Engine.Components.CardColor.Coffee:
+                case BravoNor.Engine.Components.CardColor.Hearty:
                     return new Color(223f / 255f, 162f / 255f, 30f / 255f);
-                case BravoNor.Engine.Components.CardColor.Crimson:
+                case BravoNor.Engine.Components.CardColor.Sneaky:
                     return new Color(68f / 255f, 67f / 255f, 67f / 255f);
-                case BravoNor.Engine.Components.CardColor.Mint:
+                case BravoNor.Engine.Components.CardColor.Hungry:
                     return new Color(67f / 255f, 132f / 255f, 197f / 255f);
-                case BravoNor.Engine.Components.CardColor.Plum:
+                case BravoNor.Engine.Components.CardColor.Madcap:
                     return new Color(127f / 255f, 55f / 255f, 233f / 255f);
                 default:
                     throw new ArgumentOutOfRangeException("color", color, null);

@@ -29,25 +29,25 @@ namespace BravoNor.Common
         {
             switch (color)
             {
-                case BravoNor.Engine.Components.CardColor.Red:
+                case BravoNor.Engine.Components.CardColor.Kabloom:
                     return Kabloom;
-                case BravoNor.Engine.Components.CardColor.Green:
+                case BravoNor.Engine.Components.CardColor.MegaGro:
                     return MegaGro;
-                case BravoNor.Engine.Components.CardColor.Silver:
+                case BravoNor.Engine.Components.CardColor.Guardian:
                     return Guardian;
-                case BravoNor.Engine.Components.CardColor.Gold:
+                case BravoNor.Engine.Components.CardColor.Smarty:
                     return Smarty;
-                case BravoNor.Engine.Components.CardColor.Yellow:
+                case BravoNor.Engine.Components.CardColor.Solar:
                     return Solar;
-                case BravoNor.Engine.Components.CardColor.Navy:
+                case BravoNor.Engine.Components.CardColor.Brainy:
                     return Brainy;
-                case BravoNor.Engine.Components.CardColor.Coffee:
+                case BravoNor.Engine.Components.CardColor.Hearty:
                     return Hearty;
-                case BravoNor.Engine.Components.CardColor.Crimson:
+                case BravoNor.Engine.Components.CardColor.Sneaky:
                     return Sneaky;
-                case BravoNor.Engine.Components.CardColor.Mint:
+                case BravoNor.Engine.Components.CardColor.Hungry:
                     return Hungry;
-                case BravoNor.Engine.Components.CardColor.Plum:
+                case BravoNor.Engine.Components.CardColor.Madcap:
                     return Madcap;
                 default:
                     throw new ArgumentOutOfRangeException("color", color, null);

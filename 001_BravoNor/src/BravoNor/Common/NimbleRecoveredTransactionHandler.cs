@@ -144,7 +144,7 @@ namespace BravoNor.Common
                     PlatformSku = transaction.GetItemSku(),
                     TransactionId = transaction.GetTransactionId(),
                     DeviceId = this.NimbleSynergyEnvironment.GetEaDeviceId(),
-                    Platform = this.TrackingConstants.GetPlatformString().Equals("iOS") ? PurchasePlatform.AppStore : PurchasePlatform.GooglePlay,
+                    Platform = this.TrackingConstants.GetPlatformString().Equals("iOS") ? PurchasePlatform.iOS : PurchasePlatform.Android,
                     Receipt = transaction.GetReceipt(),
                     SynergyId = this.NimbleSynergyEnvironment.GetSynergyId(),
                     AdditionalInfo = transaction.GetAdditionalInfo()

@@ -20,7 +20,7 @@ namespace BravoNor.Common
 		public override void Execute()
 		{
 			System.DateTime now = DateTimeFactory.UtcNow();
-			UserService.SetDate(NamedDates.LastSessionStart, now);
+			UserService.SetDate(NamedDates.LastSessionStarted, now);
 		}
 	}
 }

@@ -41,7 +41,7 @@ namespace BravoNor.Constants
                 case CardColor.Hungry: return HungryColor;
                 case CardColor.Madcap: return MadcapColor;
 
-                case CardColor.None:
+                case 0:
                 default:
                     throw new ArgumentOutOfRangeException("color", color, null);
             }

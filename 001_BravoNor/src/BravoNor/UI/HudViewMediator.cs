@@ -193,7 +193,7 @@ namespace BravoNor.UI
         private bool IsStoreTutorialCompleted()
         {
             // user might enter store first time through these paths
-            return UserService.GetTagValue(UserTag.StoreTutorialCompleted) > 0 || IsTutorialPackPurchased();
+            return UserService.GetTagValue(UserTag.StoreTutorialShown) > 0 || IsTutorialPackPurchased();
         }
 
         private bool IsTutorialPackPurchased()

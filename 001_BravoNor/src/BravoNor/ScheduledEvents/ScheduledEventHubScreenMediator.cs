@@ -21,6 +21,7 @@ using UnityEngine;
 
 namespace BravoNor.ScheduledEvents
 {
+    using Sku = ValidationAndParsing.Sku;
     /// <summary>
     /// Mediator for the event hub screen: fills the view from the event's configuration, plays the
     /// point-gain and reward-collect animation when inventory changes, and pops the screen after

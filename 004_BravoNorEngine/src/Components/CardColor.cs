@@ -3,12 +3,12 @@ using System;
 namespace BravoNor.Engine.Components
 {
     /// <summary>
-    /// Each colour is its own bit, so colours can be combined; there is no zero value, so an empty
-    /// set has no name.
+    /// Each colour is its own bit, so colours can be combined; None is the empty set.
     /// </summary>
     [Flags]
     public enum CardColor
     {
+        None = 0,
         Kabloom = 1 << 0,
         MegaGro = 1 << 1,
         Guardian = 1 << 2,

@@ -52,7 +52,7 @@ namespace BravoNor.CopernicusEvents
         {
             var currencyEvent = new CopernicusGameCurrencyEvent
             {
-                Source = CopernicusGameCurrencySource.Elrirel,
+                Source = CopernicusGameCurrencySource.Ea2,
                 Type = CopernicusGameCurrencyType.Gem,
                 Amount = reward.Gems,
                 SubType = SupersonicClient.GetLastRewardedPlacementName(),

@@ -42,7 +42,7 @@ namespace BravoNor.CopernicusEvents
         {
             var uiBehaviorEvent = new CopernicusUIBehaviorEvent
             {
-                Type = UIBehaviorType.Elrirel,
+                Type = UIBehaviorType.Ea2,
                 EntrySource = UIBehaviorEntrySourceDecider.GetEntrySource(),
                 Subtype = actionString,
                 Subtype2 = SupersonicClient.GetLastRequestedPlacementName(),

@@ -59,7 +59,7 @@ namespace BravoNor.CopernicusEvents
             // state is never reported.
             CopernicusGameplayEventDataHolder.PvpGameplayEventData.PvpMatchId = MatchType.IsPvp() ? PvpModel.MatchmakingTicket : null;
             // QuickMatch is only a filler for PvE, since PvpGameMode is not nullable here.
-            CopernicusGameplayEventDataHolder.PvpGameplayEventData.PvpGameMode = MatchType.IsPvp() ? PvpModel.Mode : PvpMode.QuickMatch;
+            CopernicusGameplayEventDataHolder.PvpGameplayEventData.PvpGameMode = MatchType.IsPvp() ? PvpModel.Mode : PvpMode.None;
             CopernicusGameplayEventDataHolder.PvpGameplayEventData.TimeToMatch = MatchType.IsPvp() ? CopernicusGameplayMatchmakingTracker.TimeToMatch : (float?) null;
             CopernicusGameplayEventDataHolder.PvpGameplayEventData.NumDuplicatePlays = 0;
         }

@@ -23,7 +23,7 @@ namespace BravoNor.CopernicusEvents
         {
             // Holds whatever the tag has at execution time, so running after the count is bumped
             // shifts it by one.
-            CopernicusGameplayEventDataHolder.PvpGameplayEventData.LifetimePvpGames = UserService.GetTagValue(UserTag.TotalGamesPlayedPvP);
+            CopernicusGameplayEventDataHolder.PvpGameplayEventData.LifetimePvpGames = UserService.GetTagValue(UserTag.LifetimePvpGames);
         }
     }
 }

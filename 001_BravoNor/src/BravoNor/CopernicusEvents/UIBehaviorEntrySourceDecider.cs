@@ -28,25 +28,25 @@ namespace BravoNor.CopernicusEvents
 
                 switch (screen.Name)
                 {
-                    case ScreenNames.LandingScreen:
+                    case ScreenName.LANDING_SCREEN:
                     {
                         entrySource = UIBehaviorEntrySource.LandingScreen;
                         break;
                     }
                     
-                    case ScreenNames.PlantProgression:
+                    case ScreenName.PLANT_PROGRESSION:
                     {
                         entrySource = UIBehaviorEntrySource.PlantHq;
                         break;
                     }
                     
-                    case ScreenNames.ZombieProgression:
+                    case ScreenName.ZOMBIE_PROGRESSION:
                     {
                         entrySource = UIBehaviorEntrySource.ZombieHq;
                         break;
                     }
                     
-                    case ScreenNames.PvpModeSelect:
+                    case ScreenName.PVP_MODE_SELECT:
                     {
                         entrySource = UIBehaviorEntrySource.PvP;
                         break;
@@ -66,25 +66,25 @@ namespace BravoNor.CopernicusEvents
                         break;
                     }
 
-                    case ScreenNames.PostGameNextGameScreen:
+                    case ScreenName.POST_GAME_SCREEN:
                     {
                         entrySource = UIBehaviorEntrySource.PostGameNextGameScreen;
                         break;
                     }
 
-                    case ScreenNames.PersistentStore:
+                    case ScreenName.PERSISTENT_STORE:
                     {
                         entrySource = UIBehaviorEntrySource.Store;
                         break;
                     }
 
-                    case ScreenNames.PackOpeningScreen:
+                    case ScreenName.PACK_OPENING_SCREEN:
                     {
                         entrySource = UIBehaviorEntrySource.PackOpening;
                         break;
                     }
 
-                    case ScreenNames.DailyBattle:
+                    case ScreenName.DAILY_BATTLE:
                     {
                         entrySource = UIBehaviorEntrySource.BotD;
                         break;

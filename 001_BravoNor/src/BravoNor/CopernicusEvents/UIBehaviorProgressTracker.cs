@@ -32,7 +32,7 @@ namespace BravoNor.CopernicusEvents
 
             // IsTracking is never true before StartTracking, so on a fresh start this check is
             // false and saved progress is discarded by the reset below.
-            if (HasPendingDataToReport() && UIBehaviorPersistence.UIBehaviorType != (int)UIBehaviorType.Nothing)
+            if (HasPendingDataToReport() && UIBehaviorPersistence.UIBehaviorType != (int)UIBehaviorType.InvalidType)
             {
                 SendCopernicusEvent(
                     (UIBehaviorEntrySource)UIBehaviorPersistence.UIBehaviorEntrySource,

@@ -1,3 +1,4 @@
+using LoggingChannels = BravoNor.Engine.LogChannels;
 namespace BravoNor.Draper {
     using BravoNor.Application;
     using BravoNor.Common;

@@ -1,3 +1,4 @@
+using LoggingChannels = BravoNor.Engine.LogChannels;
 using LanroNix.DraperClient;
 using BravoNor.Core.Utilities;
 using System.Collections.Generic;

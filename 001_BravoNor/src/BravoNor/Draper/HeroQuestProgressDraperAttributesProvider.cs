@@ -1,3 +1,4 @@
+using LoggingChannels = BravoNor.Engine.LogChannels;
 using BravoNor.Engine;
 using BravoNor.Quests;
 using System.Collections.Generic;

@@ -27,18 +27,18 @@ namespace BravoNor.Draper
         private bool GetHasUserPlayedPvpBefore()
         {
             // True once at least one casual game is counted; a count of 0 gives False.
-            return UserService.GetTagValue(UserTag.PVP_GAMES_PLAYED_CASUAL) > 0;
+            return UserService.GetTagValue(UserTag.LifetimePvpGames) > 0;
         }
 
         private int GetTotalPvpGamesPlayed()
         {
             // Reads the same casual tag as TotPvPCasual, so the two attributes always match.
-            return UserService.GetTagValue(UserTag.PVP_GAMES_PLAYED_CASUAL);
+            return UserService.GetTagValue(UserTag.LifetimePvpGames);
         }
 
         private int GetTotalCasualPvpGamesPlayed()
         {
-            return UserService.GetTagValue(UserTag.PVP_GAMES_PLAYED_CASUAL);
+            return UserService.GetTagValue(UserTag.LifetimePvpGames);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace BravoNor.Draper
             {
                 var utcNow = DateTimeFactory.UtcNow();
 
-                UserService.SetDate(NamedDates.LAST_MULTIPLAYER_GAME_DATE, utcNow);
+                UserService.SetDate(NamedDates.LastPvpGamePlayed, utcNow);
                 UserService.Save();
             }
         }

@@ -17,7 +17,7 @@ namespace BravoNor.Draper
             // Unlike the other commands here, this does not call UserService.Save after tagging.
             string heroId = GameConfig.PlayerSelectionData.HeroId;
 
-            UserService.Tag(DynamicTagType.HeroUsage, heroId);
+            UserService.Tag(DynamicTagType.TotalHeroUsages, heroId);
         }
     }
 }

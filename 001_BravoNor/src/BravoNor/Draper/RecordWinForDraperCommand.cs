@@ -35,7 +35,7 @@ namespace BravoNor.Draper
         private void RecordTotalPvEWinsForFaction()
         {
             // Plays as zombies whenever the local player is not plants.
-            UserTag tagType = DidPlayAsPlants ? UserTag.TotalPlantsPvEWinsForDraper : UserTag.TotalZombiesPvEWinsForDraper;
+            UserTag tagType = DidPlayAsPlants ? UserTag.TotalPlantPvEWins : UserTag.TotalZombiePvEWins;
 
             UserService.Tag(tagType);
             UserService.Save();

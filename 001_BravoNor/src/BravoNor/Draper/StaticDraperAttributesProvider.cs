@@ -125,8 +125,8 @@ namespace BravoNor.Draper
 
     string GetPrimarySide()
     {
-      int numGamesPlanted = UserService.GetTagValue(UserTag.GamesWonPlants);
-      int numGamesZombies = UserService.GetTagValue(UserTag.GamesWonZombies);
+      int numGamesPlanted = UserService.GetTagValue(UserTag.TotalPlantPvEWins);
+      int numGamesZombies = UserService.GetTagValue(UserTag.TotalZombiePvEWins);
       // A tie, including zero wins on both sides, reports "zombies".
       return numGamesPlanted > numGamesZombies ? "plants" : "zombies";
     }
@@ -140,7 +140,7 @@ namespace BravoNor.Draper
 
     string GetTotalPlantPvEWinsString()
     {
-      return GetTagValue(UserTag.GamesWonPlantsPVE);
+      return GetTagValue(UserTag.TotalPlantPvEWins);
     }
 
     string GetTagValue(UserTag tag)
@@ -150,7 +150,7 @@ namespace BravoNor.Draper
 
     string GetTotalZombiesPvEWinsString()
     {
-      return GetTagValue(UserTag.GamesWonZombiesPVE);
+      return GetTagValue(UserTag.TotalZombiePvEWins);
     }
 
     /// <summary>
@@ -207,25 +207,25 @@ namespace BravoNor.Draper
     /// </summary>
     string GetTotalGamesPlayed()
     {
-      var totalGamesWon = UserService.GetTagValue(UserTag.GamesWonPlants) + UserService.GetTagValue(UserTag.GamesWonZombies);
+      var totalGamesWon = UserService.GetTagValue(UserTag.TotalPlantPvEWins) + UserService.GetTagValue(UserTag.TotalZombiePvEWins);
       return totalGamesWon.ToString(INTEGER_FORMAT);
     }
 
     string GetTotalQuestCompletionsString()
     {
-        return GetTagValue(UserTag.QuestsCompleted);
+        return GetTagValue(UserTag.TotalQuestCompletions);
     }
 
     string GetDaysSinceLastQuestCompleted()
     {
-      var dateCompleted = UserService.GetDate(NamedDates.DateQuestCompleted);
+      var dateCompleted = UserService.GetDate(NamedDates.LastQuestCompleted);
       var daysSinceQuestCompleted = WholeDaysSincePlus1(dateCompleted);
       return daysSinceQuestCompleted.ToString(INTEGER_FORMAT);
     }
 
     string GetDaysSinceLastPvpString()
     {
-      var dateCompleted = UserService.GetDate(NamedDates.DateGameWonPVP);
+      var dateCompleted = UserService.GetDate(NamedDates.LastPvpGamePlayed);
       var daysSincePvP = WholeDaysSincePlus1(dateCompleted);
       return daysSincePvP.ToString(INTEGER_FORMAT);
     }
@@ -302,7 +302,7 @@ namespace BravoNor.Draper
     /// </summary>
     string GetDaysSinceLastSessionString()
     {
-        var lastSessionTime = UserService.GetDate(NamedDates.SessionStart);
+        var lastSessionTime = UserService.GetDate(NamedDates.LastSessionStarted);
         if (lastSessionTime.HasValue == false)
         {
             return "0";

@@ -26,7 +26,7 @@ namespace BravoNor.Draper
         var ownedHeroes = GetOwnedHeroes();
         foreach (var heroId in ownedHeroes)
         {
-            var totalTimesHeroEquipped = UserService.GetTagValue(DynamicTagType.HeroLoadouts, heroId);
+            var totalTimesHeroEquipped = UserService.GetTagValue(DynamicTagType.TotalHeroUsages, heroId);
             // A zero count adds no key, so a missing key means the hero was never used.
             if (totalTimesHeroEquipped > 0)
             {

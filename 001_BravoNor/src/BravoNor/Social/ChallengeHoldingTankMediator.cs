@@ -78,7 +78,7 @@ namespace BravoNor.Social
             // matchmaking from this state.
             MatchType.SetToPvpMatch();
             
-            PvpModel.Mode = PvpMode.PlayerVersusPlayer;
+            PvpModel.Mode = PvpMode.Challenge;
             PvpModel.OpponentPlayerId = opponentId;
             ChannelLogger.LogDebug("PVP", $"Gonna challenge {opponentId} as {GameConfig.PlayerSelectionData.Faction} with deck {PreGamePlayerSelectionModel.DeckId} for hero {PreGamePlayerSelectionModel.HeroId}");
             PvPMatchProgressTracker.Send(PvPMatchProgressMetricsEvent.CreateChallengeStart);

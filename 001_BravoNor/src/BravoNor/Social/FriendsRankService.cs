@@ -130,15 +130,15 @@ namespace BravoNor.Social
                 return;
             }
 
-            var url = MultiplayerConfig.GetUrl(MpCompleteUrl.GetRankingsOfPlayerFriends);
+            var url = MultiplayerConfig.GetUrl(MpCompleteUrl.Ranks);
             // The request list is captured so the response can be checked against it for missing
             // friends.
             var webRequest = WebRequestFactory.CreateStringPostRequest(
                 url,
                 serverRequestDto,
-                compress: true,
-                successCallback: response => HandleSuccess(response, personaIds),
-                failureCallback: HandleFailure
+                isJsonData: true,
+                onSuccess: response => HandleSuccess(response, personaIds),
+                onFailure: HandleFailure
             );
 
             WebRequestFactory.AddAuthTokenHeaders(webRequest);

@@ -90,7 +90,7 @@ namespace BravoNor.Social
 
 		void InitializeFactionSelectView()
 		{
-			View.FactionSelectView.SetMode(PvpMode.Normal);
+			View.FactionSelectView.SetMode(PvpMode.Challenge);
 			View.FactionSelectView.DeckSelectionPanel.OnDeckWidgetTapped.AddListener(HandleDeckWidgetTapped);
 		}
 

@@ -341,9 +341,9 @@ namespace BravoNor.Social
 				return;
 			}
 
-			// Init only plays the load sound and returns. The view-specific handlers below never
-			// receive an Init action.
-			if(data.Action == SocialViewAction.Init)
+			// Loaded only plays the load sound and returns. The view-specific handlers below never
+			// receive a Loaded action.
+			if(data.Action == SocialViewAction.Loaded)
 			{
 				PlayScreenViewLoadedSound(data.ViewObject);
 				return;
@@ -675,7 +675,7 @@ namespace BravoNor.Social
 
         void OnFetchDataForIdentityReconciliationCompleted(IdentityDataSet set)
         {
-            IdentityData[] identityDataList = new IdentityData[set.DataSet.Count];
+            IxlaRia.IdentityData[] identityDataList = new IxlaRia.IdentityData[set.DataSet.Count];
             for (int index = 0; index < set.DataSet.Count; ++index)
             {
                 identityDataList[index] = new GameIdentityData(set.DataSet[index].Index, set.DataSet[index].PersonaID, set.DataSet[index].LastPlayed, set.DataSet[index].CardsCollected);
@@ -800,7 +800,7 @@ namespace BravoNor.Social
 		public void InitiateSocialComponents()
 		{
 			// When kill-switched, the service still starts, but with no social views.
-			var startConfig = IsKillSwitched() ? SocialStartConfig.NoSocialViews : SocialStartConfig.DefaultViews;
+			var startConfig = IsKillSwitched() ? SocialStartConfig.Disabled : SocialStartConfig.Enabled;
 			IxlaRiaInterface.SocialStartService(startConfig);
 		}
 

@@ -63,10 +63,10 @@ namespace BravoNor.Social
      
             // Only Plant and Zombie are shown; any Other faction in the config becomes Zombie.
             var factionTypeOnPlayerConfig = Config.PlayerSelectionData.Faction;
-            if (factionTypeOnPlayerConfig == FactionType.Other)
+            if (factionTypeOnPlayerConfig == FactionType.All)
             {
                 //If Other, flip to Zombie, shrug.
-                SetFactionType(FactionType.Zombie);
+                SetFactionType(FactionType.Zombies);
             }
             else
             {
@@ -117,7 +117,7 @@ namespace BravoNor.Social
             // Picks the default deck for the faction, which is expected to fill the deck and hero
             // ids checked below.
             DeckPersister.SelectDefaultDeck(SelectedFaction);
-            PvpModel.Mode = PvpMode.Test;
+            PvpModel.Mode = PvpMode.Challenge;
             PvpModel.OpponentPlayerId = opponentId;
             Debug.Log("Gonna challenge " + opponentId + " as " + SelectedFaction + " with deck " + PreGamePlayerSelectionModel.DeckId + " for hero " + PreGamePlayerSelectionModel.HeroId);
 
@@ -139,9 +139,9 @@ namespace BravoNor.Social
         private void HandleFactionToggled()
         {
             // Anything other than Plant flips to Plant, so Zombie and Other both become Plant.
-            var flippedFaction = SelectedFaction == FactionType.Plant
-                ? FactionType.Zombie
-                : FactionType.Plant;
+            var flippedFaction = SelectedFaction == FactionType.Plants
+                ? FactionType.Zombies
+                : FactionType.Plants;
 
             SetFactionType(flippedFaction);
         }

@@ -141,10 +141,10 @@ namespace BravoNor.Supersonic
 
             // Asks for a full foreground sync after closing so balances granted by the ad reach
             // the client.
-            ServerSyncCoordinator.RequestSyncLevel(
-                SyncDataType.All,
-                SyncLevelRequired.Foreground,
-                null);
+            foreach (var dataType in ServerSyncCoordinator.AllSyncDataTypes)
+            {
+                ServerSyncCoordinator.RequestSyncLevel(dataType, SyncLevelRequired.AlwaysTry, null);
+            }
 
             ServerSyncCoordinator.SyncData();
 

@@ -1,3 +1,4 @@
+using ChannelNames = BravoNor.Engine.LogChannels;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using ChannelNames = BravoNor.Engine.LogChannels;
 using System.Collections.Generic;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;

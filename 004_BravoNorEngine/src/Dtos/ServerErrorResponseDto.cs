@@ -10,14 +10,15 @@ namespace BravoNor.Engine.Dtos
 		public enum ErrorCodes
 		{
 			Unknown,
-			PurchasingRvsFail,
-			PurchasingInsufficientFunds,
-			PurchasingAlreadyGranted,
+			ErrorVerifyingPurchase,
+			ErrorInsufficientFunds,
+			ErrorFullEntitlementsExist,
 			CompletelyBogusForTestingPurposesOnlyServerMightNotEverSendThis,
-			InvalidParameter,
+			INVALID_PARAMETER,
 			InitGameFailed,
 			ForcedFailure,
 			InvalidPlay,
+			CouldNotConnectToServer,
 		}
 
 		public ErrorCodes ErrorCode { get; set; }

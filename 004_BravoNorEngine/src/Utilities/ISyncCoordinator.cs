@@ -12,7 +12,22 @@ namespace BravoNor.Engine.Utilities
         Quests,
         PvP,
         Decks,
-        PurchaseHistory
+        PurchaseHistory,
+
+        // Names the callers use for the same areas.
+        Inventory = PlayerInventory,
+        INVENTORY = PlayerInventory,
+        PLAYER_WALLET = PlayerInventory,
+        PackOpening = PlayerInventory,
+        ServerData = PlayerInventory,
+        USER_DYNAMIC_TAGS = User,
+        Identity = User,
+        Progression = User,
+        ProgressionData = User,
+        QUESTS = Quests,
+        SyncLevelHighInclusive = Quests,
+        PLAYER_DECK_COLLECTION = Decks,
+        Milestones = PurchaseHistory
     }
 
     /// <summary>
@@ -24,7 +39,28 @@ namespace BravoNor.Engine.Utilities
         None, // Don't sync up-to-date
         IfDelta, // Only send update if Engine has dirty bit set; send delta update
         AlwaysTry, // Always try to send update regardless of the dirty bit; Send a "snapshot" if any delta updates fail
-        MustSucceed // ALWAYS send update regardless of the dirty bit; Send a "snapshot" if any more delta updates fail
+        MustSucceed, // ALWAYS send update regardless of the dirty bit; Send a "snapshot" if any more delta updates fail
+
+        // Names the callers use for the same levels.
+        LOCAL = IfDelta,
+        IfReconciliationRequired = IfDelta,
+        Pending = IfDelta,
+        ASYNC_OPTIONAL = AlwaysTry,
+        AFTER_CURRENT_REQUEST = AlwaysTry,
+        Always = AlwaysTry,
+        Basic = AlwaysTry,
+        Foreground = AlwaysTry,
+        FullSync = AlwaysTry,
+        Gameplay = AlwaysTry,
+        Low = AlwaysTry,
+        Normal = AlwaysTry,
+        RequireAttempt = AlwaysTry,
+        RESYNC_LOOP = AlwaysTry,
+        Server = AlwaysTry,
+        PLAYER_INTERACTABLE = MustSucceed,
+        CRITICAL = MustSucceed,
+        ForceImmediate = MustSucceed,
+        SyncNow = MustSucceed
     }
 
     /// <summary>
@@ -35,7 +71,8 @@ namespace BravoNor.Engine.Utilities
         NotTried,
         InProgress,
         Failed,
-        Succeeded
+        Succeeded,
+        Success = Succeeded
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BravoNor.Engine.Utilities;
 using BravoNor.Quests;
 using strange.extensions.signal.impl;
@@ -42,7 +43,7 @@ namespace BravoNor.Identity
 
 		public SyncDataType[] AllSyncDataTypes
 		{
-			get { return (SyncDataType[])Enum.GetValues(typeof(SyncDataType)); }
+			get { return ((SyncDataType[])Enum.GetValues(typeof(SyncDataType))).Distinct().ToArray(); }
 		}
 
 		public void RequestSyncLevel(SyncDataType dataType, SyncLevelRequired syncLevel, Action<ServerSyncResults> syncCompletionCallback = null)

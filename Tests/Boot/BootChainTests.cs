@@ -25,6 +25,7 @@ namespace BravoNor.Tests.Boot
 
         public void Dispose()
         {
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             Context.firstContext = null;
@@ -41,6 +42,9 @@ namespace BravoNor.Tests.Boot
                 rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
             rootObject.SetActive(true);
 
+            // The platform's sign-in stand-in signs nobody in of its own accord: the test signs a
+            // persona in, as a player would have.
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = "Tester" }, "token-1001");
             bool initScreenHidden = false;
             Context.firstContext = null;
             var context = new AppContext(view, true);

@@ -1,6 +1,7 @@
 // Stands in for the platform SDK's (Nimble) identity and social services: Nexus sign-in, Facebook and
 // Google connectors, friends and inbox notification services, the inbox, and the messaging data types.
-// A plain stand-in: it signs nobody in of its own accord, has no friends, messages or inbox content,
+// A plain stand-in: it signs nobody in of its own accord (only a test may sign a persona in, with
+// NexusService.SignIn), has no friends, messages or inbox content,
 // and answers requests that need an account with a "not available" error.
 using System;
 using System.Collections.Generic;
@@ -74,9 +75,25 @@ public class NimbleBridge_NexusService
 		listeners.Remove(listener);
 	}
 
+	private NimbleBridge_NexusPersona persona;
+	private string accessToken;
+
+	// Only a test's own call signs a persona in (an empty persona signs it out again); the stand-in
+	// never does so of its own accord.
+	public void SignIn(NimbleBridge_NexusPersona signedIn, string token)
+	{
+		persona = signedIn;
+		accessToken = token;
+		statusInfo.status = string.IsNullOrEmpty(signedIn.personaId) ? StatusInfo.Status.OFFLINE : StatusInfo.Status.READY;
+		foreach (StatusUpdateListener listener in listeners.ToArray())
+		{
+			listener.Callback(statusInfo);
+		}
+	}
+
 	public NimbleBridge_NexusPersona GetPersona()
 	{
-		return new NimbleBridge_NexusPersona();
+		return persona;
 	}
 
 	public string GetDisplayName()
@@ -86,7 +103,7 @@ public class NimbleBridge_NexusService
 
 	public string GetAccessToken()
 	{
-		return null;
+		return accessToken;
 	}
 
 	public HashSet<string> GetLoggedInAuthenticators()
@@ -96,7 +113,12 @@ public class NimbleBridge_NexusService
 
 	public void RequestPersona(PersonaCallback callback)
 	{
-		callback(new NimbleBridge_NexusPersona(), NimbleBridge_Error.NotAvailable("sign-in"));
+		if (string.IsNullOrEmpty(persona.personaId))
+		{
+			callback(new NimbleBridge_NexusPersona(), NimbleBridge_Error.NotAvailable("sign-in"));
+			return;
+		}
+		callback(persona, NimbleBridge_Error.None);
 	}
 
 	public void RequestPersonaForPersonaIds(HashSet<string> personaIds, PersonasCallback callback)

@@ -1,12 +1,13 @@
 namespace BravoNor.Engine
 {
     /// <summary>
-    /// All stands for both factions together.
+    /// All stands for both factions together; None is a faction not chosen yet.
     /// </summary>
     public enum FactionType
     {
         Plants,
         Zombies,
-        All
+        All,
+        None
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal int nameHash;
-        internal int tagHash;
+        public int tagHash;
         internal float time;
         internal float duration;
 

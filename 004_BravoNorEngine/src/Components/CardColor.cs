@@ -9,6 +9,7 @@ namespace BravoNor.Engine.Components
     [Flags]
     public enum CardColor
     {
+        None = 0,
         Kabloom = 1 << 0,
         MegaGro = 1 << 1,
         Guardian = 1 << 2,

@@ -162,7 +162,7 @@ namespace BravoNor.GameOver {
         /// the debug force flag is set.
         /// </summary>
         private bool ShouldShowRankedPvpRewards() {
-            return DebugConfig.ForceRankedPvpRewardsMoments || (!CurrentFlowRequest.WasPveGame && CurrentFlowRequest.PvpMode == PvpMode.Pvp);
+            return DebugConfig.ForceRankedPvpRewardsMoments || (!CurrentFlowRequest.WasPveGame && CurrentFlowRequest.PvpMode == PvpMode.Ranked);
         }
 
         /// <summary>
@@ -368,8 +368,8 @@ namespace BravoNor.GameOver {
             }
 
             switch (CurrentFlowRequest.PvpMode) {
-            case PvpMode.Pvp:
-            case PvpMode.PvpFriendlyChallenge:
+            case PvpMode.Ranked:
+            case PvpMode.Challenge:
                 return GameOverFlowFinalAction.StartNewPvpGame;
             default:
                 return GameOverFlowFinalAction.ReturnToHq;

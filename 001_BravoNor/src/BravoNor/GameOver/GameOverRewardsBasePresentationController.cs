@@ -72,8 +72,8 @@ namespace BravoNor.GameOver
         protected void StartRewardTween()
         {
             FlyingUiObjectController flyingController = FlyingUiObjectController.Create(
-                gameObject: View.gameObject,
-                flyingObjectOverlayCanvas: View.OverlayCanvas);
+                parent: View.gameObject,
+                overlayCanvas: View.OverlayCanvas);
 
             // If no object with this automation id is found, the reward flies to its own position
             // and so shows no travel.

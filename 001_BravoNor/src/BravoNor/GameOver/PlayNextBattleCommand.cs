@@ -29,7 +29,7 @@ namespace BravoNor.GameOver
             {
                 // Outside the FTUE, the next battle is the current node for the faction the player
                 // chose, plant or zombie.
-                ProgressionNode nextBattle = GameConfig.PlayerSelectionData.Faction == Engine.FactionType.PlantFaction ?
+                ProgressionNode nextBattle = GameConfig.PlayerSelectionData.Faction == Engine.FactionType.Plants ?
                     ProgressionUtility.GetCurrentPlantProgressionNode() : ProgressionUtility.GetCurrentZombieProgressionNode();
                 GameConfig.ProgressionNode = nextBattle;
             }

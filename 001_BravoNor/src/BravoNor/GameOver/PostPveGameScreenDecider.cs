@@ -38,7 +38,7 @@ namespace BravoNor.GameOver
         private string GetScreenForProgression()
         {
             // Progression games return to the map for the faction that was played.
-            return GameConfig.PlayerSelectionData.Faction == FactionType.PlantFaction ?
+            return GameConfig.PlayerSelectionData.Faction == FactionType.Plants ?
                 "PlantProgression" : "ZombieProgression";
         }
     }

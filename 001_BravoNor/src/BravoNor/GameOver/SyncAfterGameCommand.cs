@@ -55,14 +55,14 @@ namespace BravoNor.GameOver
             QuestRedemptionCompletedSignal.RemoveListener(HandleRedemptionCompleted);
             // Every request shares HandleComplete; the spinner hide, OnComplete and Release there
             // rely on it being called just once per sync.
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.User, SyncLevelRequired.Pending, HandleComplete);
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Progression, SyncLevelRequired.Pending, HandleComplete);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.User, SyncLevelRequired.IfDelta, HandleComplete);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.PlayerInventory, SyncLevelRequired.IfDelta, HandleComplete);
 
             // Quest data is requested only when nothing was turned in; otherwise the redemption
             // already covered quests.
             if (!QuestsWereTurnedIn)
             {
-                ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Quests, SyncLevelRequired.Pending, HandleComplete);
+                ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Quests, SyncLevelRequired.IfDelta, HandleComplete);
             }
 
             ServerSyncCoordinator.SyncData();

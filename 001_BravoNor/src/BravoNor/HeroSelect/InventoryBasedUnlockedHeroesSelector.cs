@@ -41,7 +41,7 @@ namespace BravoNor.HeroSelect
 			{
 				try
 				{
-					if (HeroDataService.GetHero(item.Key).Faction == forFaction || forFaction == FactionType.Neutral)
+					if (HeroDataService.GetHero(item.Key).Faction == forFaction || forFaction == FactionType.All)
 					{
 						list.Add(item.Key);
 					}

@@ -188,7 +188,7 @@ namespace BravoNor.PVP
             Mangler.SetThreshold("PVP", level, true);
             Mangler.SetThreshold("RECS", level, true);
             // NET is held at Info whatever level the other channels get.
-            Mangler.SetThreshold("NET", ChannelLoggerLevel.Info, true);
+            Mangler.SetThreshold("NET", ChannelLoggerLevel.Information, true);
             Mangler.SetThreshold("NIM_EVT", level, true);
             Mangler.SetThreshold("GAME", level, true);
             Mangler.SetThreshold("TURN_TIMERS", level, true);

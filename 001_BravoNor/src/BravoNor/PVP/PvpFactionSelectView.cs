@@ -47,14 +47,14 @@ namespace BravoNor.PVP
         {
             ToggleFaction(true);
 
-            FactionChosenSignal.Dispatch(FactionType.PLANTS);
+            FactionChosenSignal.Dispatch(FactionType.Plants);
         }
 
         public void SelectZombies()
         {
             ToggleFaction(false);
 
-            FactionChosenSignal.Dispatch(FactionType.ZOMBIES);
+            FactionChosenSignal.Dispatch(FactionType.Zombies);
         }
 
         public void SetNewDeckSelectionPanelVisibility(bool newVisible)

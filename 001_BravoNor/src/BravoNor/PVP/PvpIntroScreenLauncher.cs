@@ -26,11 +26,11 @@ namespace BravoNor.PVP
         /// </summary>
         public void ShowFirstTimePvpTutorial()
         {
-            int hasSeenVal = UserService.GetTagValue(UserTag.PVP_INTRO_SEEN);
+            int hasSeenVal = UserService.GetTagValue(UserTag.HasSeenPvpIntro);
             bool hasSeenPvpIntro = hasSeenVal > 0;
             if (!hasSeenPvpIntro)
             {
-                UserService.Tag(UserTag.PVP_INTRO_SEEN, 1);
+                UserService.Tag(UserTag.HasSeenPvpIntro, 1);
                 UserService.Save();
                 ShowPvpIntroScreen(true);
             }

@@ -19,7 +19,7 @@ namespace BravoNor.PVP
         {
             FactionType faction = SelectionPersister.GetFaction();
             // No faction chosen yet means no deck to check.
-            if (faction == FactionType.NONE)
+            if (faction == FactionType.None)
             {
                 return false;
             }

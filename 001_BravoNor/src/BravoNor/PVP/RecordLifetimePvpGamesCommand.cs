@@ -20,7 +20,7 @@ namespace BravoNor.PVP
             if (MatchType.IsPvp())
             {
                 // Each call tags the value 1.
-                UserService.Tag(UserTag.LifetimePvpGamesPlayed, 1);
+                UserService.Tag(UserTag.LifetimePvpGames, 1);
             }
         }
     }

@@ -30,7 +30,7 @@ namespace BravoNor.Tutorial
 
         public virtual bool ShouldTriggerQuestTutorial2()
         {
-            return UserService.GetTagValue(UserTag.QUEST_TURRET_UNLOCKED) == 0;
+            return UserService.GetTagValue(UserTag.HasSeenQuestsTutorial2) == 0;
         }
 
         /// <summary>

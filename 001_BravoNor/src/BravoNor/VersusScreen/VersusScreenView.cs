@@ -27,13 +27,13 @@ namespace BravoNor.VersusScreen
         /// </summary>
         public void SetAttachedHeroPrefab (FactionType forFaction, GameObject attachment)
         {
-            GameObject attachPoint = forFaction == FactionType.PLANT ? PlantHeroAttachPoint : ZombieHeroAttachPoint;
+            GameObject attachPoint = forFaction == FactionType.Plants ? PlantHeroAttachPoint : ZombieHeroAttachPoint;
             ReAttach (attachPoint, attachment);
         }
 
         public void SetAttachedProfileIcon (FactionType forFaction, GameObject attachment)
         {
-            GameObject attachPoint = forFaction == FactionType.PLANT ? PlantProfileAttachPoint : ZombieProfileAttachPoint;
+            GameObject attachPoint = forFaction == FactionType.Plants ? PlantProfileAttachPoint : ZombieProfileAttachPoint;
             ReAttach (attachPoint, attachment);
         }
 
@@ -43,8 +43,8 @@ namespace BravoNor.VersusScreen
             // attach point, rather than keeping its world placement.
             attachment.transform.SetParent (attachPoint.transform, false);
             // Matching the view's layer makes the same camera render the attachment.
-            attachment.SetLayerRecursively (gameObject.layer);
-            attachment.SetSpriteSortingLayerRecursively (HeroSortingLayer);
+            UIUtilities.SetLayerRecursively (attachment, gameObject.layer);
+            UIUtilities.SetSpriteSortingLayerRecursively (attachment, HeroSortingLayer);
         }
 
         public void SetHeroName (FactionType forFaction, string heroName)
@@ -53,7 +53,7 @@ namespace BravoNor.VersusScreen
             // throws here.
             heroName = heroName.Replace ("\n", " ");
 
-            if (forFaction == FactionType.PLANT) {
+            if (forFaction == FactionType.Plants) {
                 PlantHeroName.text = heroName;
             } else {
                 ZombieHeroName.text = heroName;
@@ -62,7 +62,7 @@ namespace BravoNor.VersusScreen
 
         public void SetPlayerName (FactionType forFaction, string playerName)
         {
-            if (forFaction == FactionType.PLANT) {
+            if (forFaction == FactionType.Plants) {
                 PlantPlayerName.text = playerName;
             } else {
                 ZombiePlayerName.text = playerName;

@@ -77,7 +77,7 @@ namespace BravoNor.VersusScreen
             FactionType opponentFaction = GetOpposingFaction (playerSelectionFaction);
             SetHeroPreview (opponentFaction, opponentHeroId);
             NodeConfig nodeConfig = CurrentNodeConfigGrabber.GrabCurrentConfig ();
-            string battleSceneName = playerSelectionFaction == FactionType.PLANT ? nodeConfig.BoardConfig.PlantsBoardName : nodeConfig.BoardConfig.ZombiesBoardName;
+            string battleSceneName = playerSelectionFaction == FactionType.Plants ? nodeConfig.BoardConfig.PlantsBoardName : nodeConfig.BoardConfig.ZombiesBoardName;
             PlayerSelectionSoundSender.SendPlayerSelectionSoundEvents (playerHeroId,
                                                                        opponentHeroId,
                                                                        playerCharacterPrefabName,
@@ -107,7 +107,7 @@ namespace BravoNor.VersusScreen
         {
             // Rank is only shown for the two ranked PvP modes. Other PvP matches still get
             // avatars.
-            return MatchType.IsPvp () && (PvpModel.Mode == PvpMode.PvpDuelRanked1v1 || PvpModel.Mode == PvpMode.PvpMatchmakingRanked);
+            return MatchType.IsPvp () && (PvpModel.Mode == PvpMode.Ranked);
         }
 
         private void SetupPlayerNames ()
@@ -131,7 +131,7 @@ namespace BravoNor.VersusScreen
         private FactionType GetOpposingFaction (FactionType faction)
         {
             // Any value other than PLANT maps to PLANT.
-            return faction == FactionType.PLANT ? FactionType.ZOMBIE : FactionType.PLANT;
+            return faction == FactionType.Plants ? FactionType.Zombies : FactionType.Plants;
         }
 
         private void SetHeroPreview (FactionType forFaction, string heroId)

@@ -16,18 +16,19 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal int nameHash;
-        internal int tagHash;
+        internal int tagHashValue;
         internal float time;
         internal float duration;
 
         public int fullPathHash { get { return nameHash; } }
         public int shortNameHash { get { return nameHash; } }
         public float normalizedTime { get { return duration > 0f ? time / duration : 1f; } }
+        public int tagHash { get { return tagHashValue; } }
         public float length { get { return duration; } }
         public float speed { get { return 1f; } }
         public bool loop { get { return false; } }
         public bool IsName(string name) { return Animator.StringToHash(name) == nameHash; }
-        public bool IsTag(string tag) { return Animator.StringToHash(tag) == tagHash; }
+        public bool IsTag(string tag) { return Animator.StringToHash(tag) == tagHashValue; }
     }
 
     public class AnimatorControllerParameter

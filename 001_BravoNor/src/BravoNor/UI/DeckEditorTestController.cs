@@ -108,7 +108,7 @@ public class DeckEditorTestController : MonoBehaviour
 	{
 		// Plants and zombies, and fighters and non-fighters, are each picked with equal odds.
 		var isFighter = Rando.NextDouble() < 0.5;
-		var faction = Rando.NextDouble() < 0.5 ? FactionType.PLANT : FactionType.ZOMBIE;
+		var faction = Rando.NextDouble() < 0.5 ? FactionType.Plants : FactionType.Zombies;
 		var colorValues = Enum.GetValues(typeof(CardColor));
 		return new CollectionCardFrameViewConfiguration
 		{

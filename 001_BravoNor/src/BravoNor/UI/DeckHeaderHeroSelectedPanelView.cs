@@ -124,7 +124,7 @@ public class DeckHeaderHeroSelectedPanelView : MonoBehaviour
 		config = new CollectionCardFrameViewConfiguration
 		{
 			Faction = faction,
-			Rarity = RarityValue.LEGENDARY,
+			Rarity = RarityValue.R0,
 			IsFighter = false,
 			IsPower = true,
 			CardFace = cardImage

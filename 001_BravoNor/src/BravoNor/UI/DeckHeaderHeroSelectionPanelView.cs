@@ -76,7 +76,7 @@ public class DeckHeaderHeroSelectionPanelView : MonoBehaviour
 
 	public void ConfigureViewForFaction(FactionType faction)
 	{
-		var plantsVisible = faction == FactionType.PLANT;
+		var plantsVisible = faction == FactionType.Plants;
 		PlantBackground.SetActive(plantsVisible);
 		ZombieBackground.SetActive(!plantsVisible);
 

@@ -39,7 +39,7 @@ namespace BravoNor.UI
 		public void Awake()
 		{
 			// A value of -1 asks Unity for the platform's default frame rate.
-			Application.targetFrameRate = TestFrameRate;
+			UnityEngine.Application.targetFrameRate = TestFrameRate;
 
 			// Both poolers share the same callbacks, so header and group objects are set up,
 			// parked and revived the same way.

@@ -18,23 +18,23 @@ namespace BravoNor.UI
 
         /// <summary>
         /// Any rarity not listed throws, so a new RarityValue needs a case here before it reaches a
-        /// rarity-specific badge. Legendary maps to SilverSprite, not to an R sprite.
+        /// rarity-specific badge. R0 maps to SilverSprite, not to an R sprite.
         /// </summary>
         public Sprite GetSpriteForRarity(RarityValue rarity)
         {
             switch (rarity)
             {
-                case RarityValue.Legendary:
+                case RarityValue.R0:
                     return SilverSprite;
                 case RarityValue.Event:
                     return EventSprite;
-                case RarityValue.Basic:
+                case RarityValue.R1:
                     return R1Sprite;
-                case RarityValue.Common:
+                case RarityValue.R2:
                     return R2Sprite;
-                case RarityValue.Rare:
+                case RarityValue.R3:
                     return R3Sprite;
-                case RarityValue.Epic:
+                case RarityValue.R4:
                     return R4Sprite;
                 default:
                     throw new ArgumentOutOfRangeException("rarity", rarity, null);

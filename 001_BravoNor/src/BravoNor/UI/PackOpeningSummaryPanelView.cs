@@ -278,7 +278,7 @@ namespace BravoNor.UI
         {
             // Scrolls only when the item is not already within a 0 to 150 margin. This avoids a
             // needless jump when the item is already visible.
-            if (CollectionPanel.NeedsToScrollToFocusOnChildElement(itemHandle, 0f, 150f) != ScrollRequirement.NoNeed)
+            if (CollectionPanel.NeedsToScrollToFocusOnChildElement(itemHandle, 0f, 150f) != ScrollRectUtils.ScrollDir.None)
             {
                 CollectionPanel.FocusOnChildElement(itemHandle, 0f, 150f);
             }

@@ -65,7 +65,7 @@ namespace BravoNor.UI
 		{
 			// Frame rate is capped here, not in Awake, so each run of the animation can be tried
 			// at the inspector's MaxFrameRate.
-			Application.targetFrameRate = MaxFrameRate;
+			UnityEngine.Application.targetFrameRate = MaxFrameRate;
 
 			this.PackOpeningScreenConfig = GeneratePresentationFromFakePacks();
 

@@ -98,7 +98,7 @@ namespace BravoNor.UI
                 // state.
                 if (heroConfig.Faction == faction)
                 {
-                    var iconState = heroIdsAvailable.Contains(heroId) ? DeckHeaderHeroSelectionPanelView.HeroIconState.Available : DeckHeaderHeroSelectionPanelView.HeroIconState.Unowned;
+                    var iconState = heroIdsAvailable.Contains(heroId) ? DeckHeaderHeroSelectionPanelView.HeroIconState.Enabled : DeckHeaderHeroSelectionPanelView.HeroIconState.Locked;
                     View.DeckHeaderHeroSelectionPanelView.SetIconState(heroId, iconState, true);
                 }
             }

@@ -30,22 +30,22 @@ namespace BravoNor.UI
 		public void Start()
 		{
 			// Hero names are blanked so that only the player names are laid out.
-			VersusScreenView.SetHeroName( FactionType.PLANT, string.Empty );
-			VersusScreenView.SetHeroName( FactionType.ZOMBIE, string.Empty );
+			VersusScreenView.SetHeroName( FactionType.Plants, string.Empty );
+			VersusScreenView.SetHeroName( FactionType.Zombies, string.Empty );
 
-			VersusScreenView.SetPlayerName(FactionType.PLANT, PlantName );
-			VersusScreenView.SetPlayerName( FactionType.ZOMBIE, ZombieName );
+			VersusScreenView.SetPlayerName(FactionType.Plants, PlantName );
+			VersusScreenView.SetPlayerName( FactionType.Zombies, ZombieName );
 
-			VersusScreenView.SetAttachedHeroPrefab( FactionType.PLANT, Instantiate<GameObject>( PlantHero ) );
-			VersusScreenView.SetAttachedHeroPrefab( FactionType.ZOMBIE, Instantiate<GameObject>(ZombieHero));
+			VersusScreenView.SetAttachedHeroPrefab( FactionType.Plants, Instantiate<GameObject>( PlantHero ) );
+			VersusScreenView.SetAttachedHeroPrefab( FactionType.Zombies, Instantiate<GameObject>(ZombieHero));
 
 			GameObject plantProfile = Instantiate<GameObject>(ProfileView);
 			plantProfile.GetComponent<PvpProfileView>().SetData(PlantProfileData);
-			VersusScreenView.SetAttachedProfileIcon( FactionType.PLANT, plantProfile );
+			VersusScreenView.SetAttachedProfileIcon( FactionType.Plants, plantProfile );
 
 			GameObject zombieProfile = Instantiate<GameObject>(ProfileView);
 			zombieProfile.GetComponent<PvpProfileView>().SetData(ZombieProfileData);
-			VersusScreenView.SetAttachedProfileIcon( FactionType.ZOMBIE, zombieProfile );
+			VersusScreenView.SetAttachedProfileIcon( FactionType.Zombies, zombieProfile );
 
 			// Intro and outro are started in the same frame, so whatever
 			// AnimatedScreenTransitionView does with overlapping calls decides what appears.

@@ -9,7 +9,7 @@ namespace BravoNor.Utilities
 		/// Converts ticks to seconds. For example, at a frequency of 10,000,000 each tick is 1e-7
 		/// s.
 		/// </summary>
-		public static double SecondsPerTick = 1.0 / Convert.ToDouble(Stopwatch.Frequency);
+		public static double SecondsPerTick = 1.0 / Convert.ToDouble(System.Diagnostics.Stopwatch.Frequency);
 		private readonly System.Diagnostics.Stopwatch Stopwatch = new System.Diagnostics.Stopwatch();
 		
 		public void Start()

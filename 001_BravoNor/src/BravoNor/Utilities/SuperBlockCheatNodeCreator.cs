@@ -93,6 +93,19 @@ namespace BravoNor.Utilities
             opponent.GetComponent<SuperBlocker>().SuperBlockTable = nodeConfig.OpponentConfig.Parameters.SuperBlockTable;
         }
 
+        /// <summary>
+        /// Logs both players' current tables, one under the other.
+        /// </summary>
+        private void OutputSuperBlockRates()
+        {
+            var stringBuilder = new StringBuilder();
+            stringBuilder.AppendLine("Player");
+            WriteSuperBlockTable(EntityModel.GetEntityById((int) GameModel.LocalPlayerId).GetComponent<SuperBlocker>().SuperBlockTable, stringBuilder);
+            stringBuilder.AppendLine("Opponent");
+            WriteSuperBlockTable(EntityModel.GetEntityById((int) GameModel.OpponentPlayerId).GetComponent<SuperBlocker>().SuperBlockTable, stringBuilder);
+            ChannelLogger.LogDebug("GAME", stringBuilder.ToString());
+        }
+
         private void WriteSuperBlockTable(SuperBlockTable superBlockTable, StringBuilder stringBuilder)
         {
             // Writes one tab-separated row per table entry under a header line.

@@ -17,7 +17,7 @@ namespace BravoNor.Utilities{
 
 		public string ConvertCard(Entity entity)
 		{
-			int assetGuid = this.GuidFinder.GetAssetId(entity);
+			int assetGuid = this.GuidFinder.GetAssetId(entity.Id);
 			string displayName = TextGen.GetName (assetGuid);
 			return string.Format (CARD_FORMAT, entity.Id, displayName, assetGuid);
 		}

@@ -85,7 +85,7 @@ namespace BravoNor.CopernicusEvents
         private string GetUIBehaviorSubType()
         {
             // Any faction other than Plant is reported as Zombie.
-            return ScreenData.Faction == FactionType.Plant ? PLANT_FACTION_SUBTYPE : ZOMBIE_FACTION_SUBTYPE;
+            return ScreenData.Faction == FactionType.Plants ? PLANT_FACTION_SUBTYPE : ZOMBIE_FACTION_SUBTYPE;
         }
 
         private HashSet<string> GetVisibleScreenNames()

@@ -99,7 +99,7 @@ namespace BravoNor.Game
 
 		private bool ShouldAddGravestone()
 		{
-			return CardData.Faction == Engine.FactionType.Zombie;
+			return CardData.Faction == Engine.FactionType.Zombies;
 		}
 
 		private CardShellAssetTask AddNewCardShellAssetTask()

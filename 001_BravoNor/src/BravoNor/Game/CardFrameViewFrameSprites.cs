@@ -40,7 +40,7 @@ namespace BravoNor.Game
 		/// </summary>
 		public Sprite GetFrameFrontSprite(CardFrameSpriteData data)
 		{
-			if (data.Faction == FactionType.Plant)
+			if (data.Faction == FactionType.Plants)
 			{
 				return GetFrameForPlant(data.Rarity, data.IsFighter, data.IsPower);
 			}

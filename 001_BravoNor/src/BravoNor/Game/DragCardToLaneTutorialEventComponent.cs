@@ -32,7 +32,7 @@ namespace BravoNor.Game
 
             // Plants wait for ChoosingPlantsCompleted. Every other faction value waits for
             // ChoosingZombiesCompleted.
-            if(Faction == FactionType.Plant)
+            if(Faction == FactionType.Plants)
             {
                 config.TriggerConfig.RecordType = RecordType.ChoosingPlantsCompleted;
             }

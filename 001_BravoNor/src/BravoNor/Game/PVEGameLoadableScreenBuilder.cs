@@ -21,11 +21,11 @@ namespace BravoNor.Game
 
         protected override HeroesPresenceKey GetPresenceKey()
         {
-            if (GameConfig.PlayerSelectionData.Faction == FactionType.Plant)
+            if (GameConfig.PlayerSelectionData.Faction == FactionType.Plants)
             {
                 return HeroesPresenceKey.GamePvePlant;
             }
-            else if (GameConfig.PlayerSelectionData.Faction == FactionType.Zombie)
+            else if (GameConfig.PlayerSelectionData.Faction == FactionType.Zombies)
             {
                 return HeroesPresenceKey.GamePveZombie;
             }

@@ -78,7 +78,7 @@ namespace BravoNor.Game
             }
 
             // Dispatched as the record is processed, before the queued animations have played.
-            if (playedCardFactionType == FactionType.Zombie)
+            if (playedCardFactionType == FactionType.Zombies)
             {
                 ZombieEnteredYardSignal.Dispatch();
             }

@@ -51,9 +51,9 @@ namespace BravoNor.Game
         /// <summary>
         /// Each faction starts from the same defaults, set in CreatePlayerConfig.
         /// </summary>
-        public PlayerParameters PlantParameters = CreatePlayerConfig(Engine.FactionType.Plant);
+        public PlayerParameters PlantParameters = CreatePlayerConfig(Engine.FactionType.Plants);
 
-        public PlayerParameters ZombieParameters = CreatePlayerConfig(Engine.FactionType.Zombie);
+        public PlayerParameters ZombieParameters = CreatePlayerConfig(Engine.FactionType.Zombies);
 
         public virtual List<Int32> GetPlantCardIds()
         {

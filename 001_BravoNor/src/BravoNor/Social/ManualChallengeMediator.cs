@@ -66,7 +66,7 @@ namespace BravoNor.Social
             if (factionTypeOnPlayerConfig == FactionType.Other)
             {
                 //If Other, flip to Zombie, shrug.
-                SetFactionType(FactionType.Zombie);
+                SetFactionType(FactionType.Zombies);
             }
             else
             {
@@ -139,9 +139,9 @@ namespace BravoNor.Social
         private void HandleFactionToggled()
         {
             // Anything other than Plant flips to Plant, so Zombie and Other both become Plant.
-            var flippedFaction = SelectedFaction == FactionType.Plant
-                ? FactionType.Zombie
-                : FactionType.Plant;
+            var flippedFaction = SelectedFaction == FactionType.Plants
+                ? FactionType.Zombies
+                : FactionType.Plants;
 
             SetFactionType(flippedFaction);
         }

@@ -280,10 +280,10 @@ namespace BravoNor.UI
 
             switch(factionType)
             {
-                case FactionType.Plant:
+                case FactionType.Plants:
                     SunCostImage.sprite = PlantCostSprite;
                     break;
-                case FactionType.Zombie:
+                case FactionType.Zombies:
                     SunCostImage.sprite = ZombieCostSprite;
                     break;
                 case FactionType.Neutral:

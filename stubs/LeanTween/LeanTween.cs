@@ -33,7 +33,7 @@ public class LTDescr
 {
     internal enum Kind { Value, Move, MoveLocal, Path, PathLocal, Scale, Rotate, RotateLocal, RotateAround, RotateAroundLocal, Alpha, Color, Delay, RectMove, RectScale, RectRotate, RectAlpha, RectMargin, Destroy }
 
-    private static uint nextUniqueId;
+    private static int nextUniqueId;
 
     internal Kind kind;
     internal GameObject target;
@@ -80,9 +80,9 @@ public class LTDescr
         uniqueId = ++nextUniqueId;
     }
 
-    public uint uniqueId { get; private set; }
+    public int uniqueId { get; private set; }
 
-    public int id { get { return (int)uniqueId; } }
+    public int id { get { return uniqueId; } }
 
     public GameObject gameObject { get { return target; } }
 

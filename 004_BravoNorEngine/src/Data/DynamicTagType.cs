@@ -13,6 +13,11 @@ namespace BravoNor.Engine.Data
         PveProgressLosses = 4,
         LinearQuestCompletions = 5,
         TotalHeroUsages = 6,
-        FeatureToggleFlag = 7
+        FeatureToggleFlag = 7,
+        Quest = 8,
+        QuestProgress = 9,
+        QuestRedeemed = 10,
+        IncompleteQuest = 11,
+        ZombieHqTransitionSeconds = 12
     }
 }

@@ -13,5 +13,7 @@ namespace BravoNor.Multiplayer.Config
 		CreateChallenge,
 		Ranks,
 		CancelMatchMaking,
+		// The win report goes to the game-complete endpoint.
+		WinMatch = GameComplete,
 	}
 }

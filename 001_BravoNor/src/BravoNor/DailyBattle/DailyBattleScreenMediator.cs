@@ -100,8 +100,8 @@ namespace BravoNor.DailyBattle
             // Packs count as needing a sync only when the result has a PackOpening entry with
             // status Success; a missing entry or any other status leaves the refresh button
             // visible so the player can try again.
-            bool didNeedToSyncPacks = results.SyncResults.ContainsKey(SyncDataType.PackOpening) 
-                && results.SyncResults[SyncDataType.PackOpening] == SyncStatus.Success;
+            bool didNeedToSyncPacks = results.SyncResults.ContainsKey(SyncDataType.PlayerInventory) 
+                && results.SyncResults[SyncDataType.PlayerInventory] == SyncStatus.Succeeded;
 
             DailyBattleScreenViewData.RefreshRewardsVisible = !didNeedToSyncPacks;
             // The button goes back to interactive whatever the outcome, undoing the disable set
@@ -282,7 +282,7 @@ namespace BravoNor.DailyBattle
             View.SetRefreshRewardsInteractive(false);
             // The sync level has to be requested before SyncData is called, so the pack opening
             // data is part of this sync and the callback runs when it completes.
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.PackOpening, SyncLevelRequired.FullSync, HandleServerSyncCompleted);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.PlayerInventory, SyncLevelRequired.MustSucceed, HandleServerSyncCompleted);
             ServerSyncCoordinator.SyncData();
         }
 

@@ -197,7 +197,7 @@ namespace BravoNor.LandingScreen
         private void OnQuestTutorialDismissed()
         {
             // Force a server sync of the identity data.
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Identity, SyncLevelRequired.Basic, null);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.User, SyncLevelRequired.IfDelta, null);
             // The level is requested first so that SyncData covers identity data.
             ServerSyncCoordinator.SyncData();
 

@@ -86,8 +86,8 @@ namespace BravoNor.Progression
 			    "[MigratePveProgressToUserTagsCommand Execute] Local file deleted, requesting sync to save progression data to the server...");
 		    // A sync is requested that always pushes the migrated progression to the server.
 		    ServerSyncCoordinator.RequestSyncLevel(
-			    SyncDataType.ProgressionData,
-			    SyncLevelRequired.Always,
+			    SyncDataType.User,
+			    SyncLevelRequired.AlwaysTry,
 			    null);
 
 		    ChannelLogger.LogDebug("PERSISTENCE",

@@ -177,8 +177,8 @@ namespace BravoNor.ProgressionScreen
             InactiveZombieBase.gameObject.SetActive(false);
 
             GameObject baseToEnable;
-            // Any faction other than PLANTS uses the zombie art.
-            if (forFaction == FactionType.PLANTS)
+            // Any faction other than Plants uses the zombie art.
+            if (forFaction == FactionType.Plants)
             {
                 if (baseState == NodeState.Completed || baseState == NodeState.Locked)
                 {
@@ -205,7 +205,7 @@ namespace BravoNor.ProgressionScreen
 
         private void SetIconState(bool lockVisible, bool checkVisible, FactionType faction)
         {
-            if (faction == FactionType.PLANTS)
+            if (faction == FactionType.Plants)
             {
                 LockIconPlants.SetActive(lockVisible);
                 LockIconZombies.SetActive(false);
@@ -242,12 +242,12 @@ namespace BravoNor.ProgressionScreen
 
         private string GetNormalTreasureChestPath(FactionType faction)
         {
-            return faction == FactionType.PLANTS ? TreasureChestPrefabPathPlants : TreasureChestPrefabPathZombies;
+            return faction == FactionType.Plants ? TreasureChestPrefabPathPlants : TreasureChestPrefabPathZombies;
         }
         
         private string GetSpecialTreasureChestPath(FactionType faction)
         {
-            return faction == FactionType.PLANTS ? SpecialTresureChestPrefabPathPlants : SpecialTresureChestPrefabPathZombies;
+            return faction == FactionType.Plants ? SpecialTresureChestPrefabPathPlants : SpecialTresureChestPrefabPathZombies;
         }
     }
 }

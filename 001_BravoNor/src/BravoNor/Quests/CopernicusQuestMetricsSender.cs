@@ -155,7 +155,7 @@ namespace BravoNor.Quests
 		public virtual void SendGameCurrencyMetrics([NotNull] ClientQuestData questData)
 		{
             var rewards = QuestRewardUtils.PullQuestRewardFromClientQuestData(questData);
-            var rewardTypes = QuestRewardUtils.GetRewardTypes(rewards, numRewardTypes: 5);
+            var rewardTypes = QuestRewardUtils.GetRewardTypes(rewards, expectedRewardTypes: 5);
 			var localPlayerInventory = PlayerInventoryHolder.GetLocalPlayerInventory();
 			
 			if (rewardTypes.Contains(QuestRewardType.Gems))

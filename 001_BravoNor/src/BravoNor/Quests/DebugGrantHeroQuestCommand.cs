@@ -30,7 +30,7 @@ namespace BravoNor.Quests
             GrantHeroChain(HeroQuestInfo.HeroId, HeroQuestInfo.QuestId);
             QuestProvider.LoadAvailableQuestsAndSync(new QuestProviderImpl.IsolatedSyncRequest
             {
-                LevelRequired = Engine.Utilities.SyncLevelRequired.Gameplay
+                LevelRequired = Engine.Utilities.SyncLevelRequired.AlwaysTry
             });
         }
 

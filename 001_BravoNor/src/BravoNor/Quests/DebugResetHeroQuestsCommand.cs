@@ -27,7 +27,7 @@ namespace BravoNor.Quests
             ResetAllHeroChains();
             QuestProvider.LoadAvailableQuestsAndSync(new QuestProviderImpl.IsolatedSyncRequest
             {
-                LevelRequired = Engine.Utilities.SyncLevelRequired.Gameplay
+                LevelRequired = Engine.Utilities.SyncLevelRequired.AlwaysTry
             });
         }
 

@@ -18,7 +18,7 @@ namespace BravoNor.Quests
             QuestProgressProvider.UnsafeClearAllProgress();
             QuestProvider.LoadAvailableQuestsAndSync(new QuestProviderImpl.IsolatedSyncRequest
             {
-                LevelRequired = SyncLevelRequired.Gameplay
+                LevelRequired = SyncLevelRequired.AlwaysTry
             });
         }
     }

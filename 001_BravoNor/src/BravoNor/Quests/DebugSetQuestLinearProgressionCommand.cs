@@ -25,7 +25,7 @@ namespace BravoNor.Quests
 
             QuestProvider.LoadAvailableQuestsAndSync(new QuestProviderImpl.IsolatedSyncRequest
             {
-                LevelRequired = SyncLevelRequired.Gameplay
+                LevelRequired = SyncLevelRequired.AlwaysTry
             });
         }
     }

@@ -8,13 +8,13 @@ namespace BravoNor.Quests
 	public class FactionQueryCreator
 	{
 		/// <summary>
-		/// Any becomes a query for Plants or Zombies, and every other faction becomes a single
+		/// All becomes a query for Plants or Zombies, and every other faction becomes a single
 		/// component query.
 		/// </summary>
 		public static EntityQuery CreatEntityQuery(FactionType faction)
 		{
 			EntityQuery result;
-			if (faction == FactionType.Any)
+			if (faction == FactionType.All)
 			{
 				EntityQuery entityQuery = FactionQueryCreator.CreateAnyFactionQuery();
 				result = entityQuery;

@@ -23,7 +23,7 @@ namespace BravoNor.Quests
 			QuestBasedStoreOfferCacheInvalidator.StartListeningForQuestChanges();
 			// The sync level is requested before SyncData, so the sync that follows includes this
 			// level.
-			ServerSyncCoordinator.RequestSyncLevel(SyncDataType.SyncLevelHighInclusive, SyncLevelRequired.RequireAttempt, null);
+			ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Quests, SyncLevelRequired.AlwaysTry, null);
 			ServerSyncCoordinator.SyncData();
 		}
 	}

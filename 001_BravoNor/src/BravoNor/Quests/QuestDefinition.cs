@@ -162,7 +162,7 @@ namespace BravoNor.Quests
 
 		public static string GetQuestFolderPath()
 		{
-			return $"{Application.dataPath}/Ship/{QuestDefinitionDataService.RELATIVE_PATH}";
+			return $"{UnityEngine.Application.dataPath}/Ship/{QuestDefinitionDataService.RELATIVE_PATH}";
 		}
 
 		public string GetOutputFilePath()

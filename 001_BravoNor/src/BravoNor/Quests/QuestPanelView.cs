@@ -229,7 +229,7 @@ namespace BravoNor.Quests
                 case FactionType.Zombies:
                     BackgroundImage.sprite = Config.ZombieBackground;
                     break;
-                case FactionType.Coop:
+                case FactionType.All:
                     BackgroundImage.sprite = Config.CoopBackground;
                     break;
             }

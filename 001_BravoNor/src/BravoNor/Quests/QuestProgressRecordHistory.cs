@@ -116,6 +116,24 @@ namespace BravoNor.Quests
         { private get; set; }
 
         /// <summary>
+        /// One record per quest, in the order each quest first appears, running from its first
+        /// record's initial values to its last record's final ones.
+        /// </summary>
+        public List<QuestProgressRecord> GenerateCondensedRecordList(List<QuestProgressRecord> fullRecordList)
+        {
+            List<QuestProgressRecord> condensedList = new List<QuestProgressRecord>();
+            HashSet<int> consumedRecordIndices = new HashSet<int>();
+            for (int i = 0; i < fullRecordList.Count; i++)
+            {
+                if (!consumedRecordIndices.Contains(i))
+                {
+                    CondenseMatchingRecords(fullRecordList, i, condensedList, consumedRecordIndices);
+                }
+            }
+            return condensedList;
+        }
+
+        /// <summary>
         /// Merges every later record with the same quest id into a copy of the first, walking
         /// forward in list order, and marks merged indices so later passes skip them. The records
         /// in the list are not changed.

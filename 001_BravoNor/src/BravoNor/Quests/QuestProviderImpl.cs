@@ -278,9 +278,9 @@ namespace BravoNor.Quests
 
         private void OnRefreshQuestError(ServerErrorResponseDto errorResponse, string questId)
         {
-            // Only INVALID_PARAMETER clears the quest's stored progress. Any other error leaves it
+            // Only InvalidParameter clears the quest's stored progress. Any other error leaves it
             // as it is, and in every case IsRefreshing is already false.
-            if(errorResponse.ErrorCode == ServerErrorResponseDto.ErrorCodes.INVALID_PARAMETER)
+            if(errorResponse.ErrorCode == ServerErrorResponseDto.ErrorCodes.InvalidParameter)
             {
                 ChannelLogger.LogWarning("QUESTS", "Invalid parameter. Clearing progress for quest " + questId + ".");
                 QuestProgressProvider.ClearProgress(questId);
@@ -766,7 +766,7 @@ namespace BravoNor.Quests
             // IsolatedSyncRequest ignores OnCompletion, so a resync started here has no caller
             // waiting on it. The GetActiveQuests call itself then schedules the next resync, on
             // success or on error.
-            GetActiveQuestsFromServer(new IsolatedSyncRequest { LevelRequired = SyncLevelRequired.RESYNC_LOOP });
+            GetActiveQuestsFromServer(new IsolatedSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry });
         }
 
 

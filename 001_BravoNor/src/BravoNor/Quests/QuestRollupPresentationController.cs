@@ -9,7 +9,7 @@ using UnityEngine;
 namespace BravoNor.Quests
 {
     /// <summary>
-    /// Shows existing quests in view slots, drives progress and reward collection, then swaps Final
+    /// Shows existing quests in view slots, drives progress and reward collection, then swaps NewQuest
     /// quests into freed or empty slots.
     /// </summary>
     public class QuestRollupPresentationController
@@ -79,9 +79,9 @@ namespace BravoNor.Quests
             };
             
 
-            // Final presentations are new quests held back for the roll-in after collection; all
+            // NewQuest presentations are held back for the roll-in after collection; all
             // others are shown first.
-            if (presentation.Type == QuestRollupQuestPresentationType.Final)
+            if (presentation.Type == QuestRollupQuestPresentationType.NewQuest)
             {
                 NewQuestPresentations.Add(_presentationState);
             }

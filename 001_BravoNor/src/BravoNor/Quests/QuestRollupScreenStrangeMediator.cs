@@ -4,6 +4,7 @@ using BravoNor.Common;
 using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.Game;
 using BravoNor.GameOver;
+using BravoNor.Quests.HeroQuest;
 
 namespace BravoNor.Quests
 {

@@ -11,6 +11,7 @@ namespace BravoNor.Quests
     public class NewQuestAvailableSignal : Signal<string>{}
     public class TurnInPendingQuestsSignal : Signal{}
     public class SyncQuestProgressSignal : Signal<SyncRequest>{}
+    public class SyncQuestsSignal : Signal<SyncRequest>{}
     public class DebugResetQuestsSignal : Signal{}
     public class DebugResetHeroQuestsSignal : Signal{}
     /// <summary>

@@ -168,8 +168,8 @@ namespace BravoNor.Quests
                 TriggerCompletionActionsWhenDoneProcessing = false;
                 // The wallet sync is optional and asynchronous, while the dynamic tags must be
                 // synced before the player can interact.
-                ServerSyncCoordinator.RequestSyncLevel(SyncDataType.PLAYER_WALLET, SyncLevelRequired.ASYNC_OPTIONAL, null);
-                ServerSyncCoordinator.RequestSyncLevel(SyncDataType.USER_DYNAMIC_TAGS, SyncLevelRequired.PLAYER_INTERACTABLE, null);
+                ServerSyncCoordinator.RequestSyncLevel(SyncDataType.PlayerInventory, SyncLevelRequired.IfDelta, null);
+                ServerSyncCoordinator.RequestSyncLevel(SyncDataType.User, SyncLevelRequired.MustSucceed, null);
                 ServerSyncCoordinator.SyncData();
                 QuestRedemptionCompletedSignal.Dispatch();
             }

@@ -63,7 +63,7 @@ namespace BravoNor.Quests
         }
         
         /// <summary>
-        /// Maps Invalidated to Replaced, NotStarted or InProgress to NewlyAssigned, and UnTurnedIn
+        /// Maps Invalidated (the quest that replaces it), NotStarted or InProgress to New, and UnTurnedIn
         /// or Redeemed to Completed, using the hero variant for hero quests. Any other state gives
         /// Invalid.
         /// </summary>
@@ -72,13 +72,13 @@ namespace BravoNor.Quests
             switch (finalState)
             {
                 case ProgressionState.Invalidated:
-                    return isHeroQuest ? QuestPopupTypeViewArg.QuestPopupType.HeroQuestReplaced : QuestPopupTypeViewArg.QuestPopupType.Replaced;
+                    return isHeroQuest ? QuestPopupTypeViewArg.QuestPopupType.HeroNew : QuestPopupTypeViewArg.QuestPopupType.New;
                 case ProgressionState.NotStarted:
                 case ProgressionState.InProgress:
-                    return isHeroQuest ? QuestPopupTypeViewArg.QuestPopupType.HeroQuestNewlyAssigned : QuestPopupTypeViewArg.QuestPopupType.NewlyAssigned;
+                    return isHeroQuest ? QuestPopupTypeViewArg.QuestPopupType.HeroNew : QuestPopupTypeViewArg.QuestPopupType.New;
                 case ProgressionState.UnTurnedIn:
                 case ProgressionState.Redeemed:
-                    return isHeroQuest ? QuestPopupTypeViewArg.QuestPopupType.HeroQuestCompleted : QuestPopupTypeViewArg.QuestPopupType.Completed;
+                    return isHeroQuest ? QuestPopupTypeViewArg.QuestPopupType.HeroCompleted : QuestPopupTypeViewArg.QuestPopupType.Completed;
                 default:
                     return QuestPopupTypeViewArg.QuestPopupType.Invalid;
             }

@@ -321,8 +321,8 @@ namespace BravoNor.ScheduledEvents
 
         private void ConfigureBoostMultiplierLabels()
         {
-			float singleWeaknessMultiplier = ScheduledEventsUtility.GetEventPointMultiplier(WeaknessType.SingleType);
-            float twoWeaknessMultipler = ScheduledEventsUtility.GetEventPointMultiplier(WeaknessType.TwoType);
+			float singleWeaknessMultiplier = ScheduledEventsUtility.GetEventPointMultiplier(1);
+            float twoWeaknessMultipler = ScheduledEventsUtility.GetEventPointMultiplier(2);
 
             // The multiplier labels are optional in the layout, so each one is null-checked.
             if (View.SingleClassBonusMultiplierLabel != null)

@@ -52,8 +52,8 @@ namespace BravoNor.ScheduledEvents
                 // single-type multiplier, two-type multiplier.
                 var basePveChestPoints = ScheduledEventsUtility.GetBaseEventPointsForPveGame(false);
                 var basePvpChestPoints = ScheduledEventsUtility.GetBaseEventPointsForPvpGame(PvpMode.Ranked);
-                var baseWeaknessPoints = ScheduledEventsUtility.GetEventPointMultiplier(WeaknessType.SingleType);
-                var baseTwoTypeWeaknessPoints = ScheduledEventsUtility.GetEventPointMultiplier(WeaknessType.TwoType);
+                var baseWeaknessPoints = ScheduledEventsUtility.GetEventPointMultiplier(1);
+                var baseTwoTypeWeaknessPoints = ScheduledEventsUtility.GetEventPointMultiplier(2);
                 string text = string.Format(textFmt, basePveChestPoints, basePvpChestPoints, baseWeaknessPoints, baseTwoTypeWeaknessPoints);
                 View.TicketPayoutText.SetText(text);
             }

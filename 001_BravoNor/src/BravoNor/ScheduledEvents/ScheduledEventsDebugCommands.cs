@@ -361,7 +361,7 @@ namespace BravoNor.ScheduledEvents
 
             foreach (CardColor currColor in colors)
             {
-                if ( currColor.GetFactionForColor() == FactionType.Plant)
+                if ( currColor.GetFactionForColor() == FactionType.Plants)
                 {
                     plantColors.Add(currColor);
                 }

@@ -20,6 +20,9 @@ namespace BravoNor.Quests.HeroQuest
         [Inject] public IRewardCardViewFactory RewardCardViewFactory { private get; set; }
         [Inject] public LocalizationMapper LocalizationMapper { private get; set; }
         [Inject] public ShowRewardCardViewSignal ShowRewardCardViewSignal { private get; set; }
+        [Inject] public QuestProgressUtils QuestProgressUtils { private get; set; }
+        [Inject] public QuestDefinitionUtils QuestDefinitionUtils { private get; set; }
+        [Inject] public QuestProvider QuestProvider { private get; set; }
 
         private QuestPanelConfig QuestPanelConfig;
         private HeroQuestInProgressConfig ProgressConfig;
@@ -39,6 +42,36 @@ namespace BravoNor.Quests.HeroQuest
         {
             return Configurator = Configurator ?? new HeroQuestPanelConfigurator(LockedItemSignal, HeroDataService, Loader,
                 QuestPanelViewArgFactory, RewardCardViewFactory, LocalizationMapper, ShowRewardCardViewSignal);
+        }
+
+        /// <summary>
+        /// A panel for the chain's status: locked, completed, or in progress at the current
+        /// quest's progress. Returns null when the prefab cannot be loaded.
+        /// </summary>
+        public HeroQuestPanelView CreatePanel(HeroQuestChainProgress data, Transform parent)
+        {
+            HeroQuestInProgressConfig config = GetOrLoadProgressConfig();
+            switch (data.ChainProgressStatus)
+            {
+                case QuestChainStatus.Locked:
+                    var lockedView = Instantiate<HeroQuestPanelLockedView>(config.LockedPanelPrefabPath, parent);
+                    if (lockedView != null)
+                    {
+                        GetConfigurator().ConfigureLockedPanel(lockedView, data);
+                    }
+                    return lockedView;
+                case QuestChainStatus.Complete:
+                    var completedView = Instantiate<HeroQuestPanelCompletedView>(config.CompletedPanelPrefabPath, parent);
+                    if (completedView != null)
+                    {
+                        GetConfigurator().ConfigureCompletedPanel(completedView, data);
+                    }
+                    return completedView;
+                default:
+                    string questId = data.CurrentQuestId;
+                    return CreatePanelWithSpecificProgress(data, false, QuestProgressUtils.GetTotalQuestProgress(questId),
+                        QuestDefinitionUtils.GetTotalQuestGoal(questId), QuestProvider.GetQuestReward(questId), parent);
+            }
         }
 
         /// <summary>

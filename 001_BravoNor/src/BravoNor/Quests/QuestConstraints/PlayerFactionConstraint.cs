@@ -53,7 +53,7 @@ namespace BravoNor.Quests.QuestConstraints
         }
 
         /// <summary>
-        /// The hero is looked up on every call, even when Faction is Neutral and the result is
+        /// The hero is looked up on every call, even when Faction is All and the result is
         /// always true.
         /// </summary>
         public bool Matches( Effect effect )
@@ -61,7 +61,7 @@ namespace BravoNor.Quests.QuestConstraints
             HeroConfig hero = HeroDataService.GetHero( PlayerSelectionData.HeroId );
 
             // If the expected value is neutral, ignore the check and simply return true
-            return Faction == FactionType.Neutral || hero.Faction == Faction;
+            return Faction == FactionType.All || hero.Faction == Faction;
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BravoNor.Engine;
+using BravoNor.Core.Data;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;

@@ -7,7 +7,7 @@ using BravoNor.Inventory;
 namespace BravoNor.HeroSelect
 {
 	/// <summary>
-	/// Lists heroes owned in the local inventory whose faction matches. Passing Neutral returns
+	/// Lists heroes owned in the local inventory whose faction matches. Passing All returns
 	/// every owned hero.
 	/// </summary>
 	public class InventoryBasedUnlockedHeroesSelector : UnlockedHeroesSelector
@@ -41,7 +41,7 @@ namespace BravoNor.HeroSelect
 			{
 				try
 				{
-					if (HeroDataService.GetHero(item.Key).Faction == forFaction || forFaction == FactionType.Neutral)
+					if (HeroDataService.GetHero(item.Key).Faction == forFaction || forFaction == FactionType.All)
 					{
 						list.Add(item.Key);
 					}

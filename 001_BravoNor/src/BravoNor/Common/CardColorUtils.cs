@@ -6,17 +6,13 @@ using Color = UnityEngine.Color;
 
 namespace BravoNor.Common
 {
-    public abstract class CardColorUtils
+    public static class CardColorUtils
     {
-        protected CardColorUtils()
-        {
-        }
-
         /// <summary>
         /// Returns every enum value whose bits are all set in the input. A zero-valued member, if
         /// there is one, always matches, because x &amp; 0 == 0.
         /// </summary>
-        public static List<BravoNor.Engine.Components.CardColor> GetColors(BravoNor.Engine.Components.CardColor input)
+        public static List<BravoNor.Engine.Components.CardColor> GetColors(this BravoNor.Engine.Components.CardColor input)
         {
             List<BravoNor.Engine.Components.CardColor> retVal = new List<BravoNor.Engine.Components.CardColor>();
             foreach (BravoNor.Engine.Components.CardColor x in Enum.GetValues(input.GetType()))
@@ -40,7 +36,7 @@ namespace BravoNor.Common
             return (flags & flag) == flag;
         }
 
-        public static bool IsMulticolor(BravoNor.Engine.Components.CardColor color)
+        public static bool IsMulticolor(this BravoNor.Engine.Components.CardColor color)
         {
             // Clearing the lowest set bit leaves something only when more than one bit is set. For
             // example, 0b0110 & 0b0101 = 0b0100 is multicolor, while 0b0100 & 0b0011 = 0 is not.
@@ -85,7 +81,7 @@ namespace BravoNor.Common
         /// <summary>
         /// Only single colours are mapped, and a multicolor value throws.
         /// </summary>
-        public static FactionType GetFactionForColor(Engine.Components.CardColor color)
+        public static FactionType GetFactionForColor(this Engine.Components.CardColor color)
         {
             switch (color)
             {
@@ -109,7 +105,7 @@ namespace BravoNor.Common
         /// <summary>
         /// The components are given in 0-255 and scaled to Unity's 0-1 range. Combined flags throw.
         /// </summary>
-        public static Color GetUnityColorForCardColor(BravoNor.Engine.Components.CardColor color)
+        public static Color GetUnityColorForCardColor(this BravoNor.Engine.Components.CardColor color)
         {
             switch (color)
             {

@@ -16,7 +16,7 @@ namespace BravoNor.CardInspection
 
         private bool HasColor(CardColor combinedColor, CardColor testColor)
         {
-            return (combinedColor & testColor) != CardColor.None;
+            return (combinedColor & testColor) != 0;
         }
 
         public override void SetCardColor(CardColor cardColor)
@@ -52,7 +52,7 @@ namespace BravoNor.CardInspection
 
         private bool HasColor(CardColor combinedColor, CardColor testColor)
         {
-            return (combinedColor & testColor) != CardColor.None;
+            return (combinedColor & testColor) != 0;
         }
 
         /// <summary>

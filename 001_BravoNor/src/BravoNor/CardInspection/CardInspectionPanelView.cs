@@ -320,7 +320,7 @@ namespace BravoNor.CardInspection
 		{
 			List<Engine.Components.CardColor> individualColors = GetIndividualColorsFromCombined(cardColor);
 			// With no matching flag, for example Invalid or 0, both sides become Invalid.
-			Engine.Components.CardColor firstCardColor = individualColors.Count > 0 ? individualColors[0] : Engine.Components.CardColor.Invalid;
+			Engine.Components.CardColor firstCardColor = individualColors.Count > 0 ? individualColors[0] : 0;
 			bool hasSecondColor = individualColors.Count > 1;
 			// A single colour is used for both sides, so the second-colour views repeat the first.
 			Engine.Components.CardColor secondCardColor = hasSecondColor ? individualColors[1] : firstCardColor;

@@ -55,19 +55,19 @@ namespace BravoNor.CardInspection
             // Rarities without a case leave every holder hidden.
             switch (rarity)
             {
-                case RarityValue.Common:
+                case RarityValue.R1:
                     UncommonRarityHolder.SetActive(true);
                     break;
-                case RarityValue.Uncommon:
+                case RarityValue.R2:
                     RareRarityHolder.SetActive(true);
                     break;
-                case RarityValue.Rare:
+                case RarityValue.R3:
                     SuperRareRarityHolder.SetActive(true);
                     break;
-                case RarityValue.SuperRare:
+                case RarityValue.R4:
                     LegendaryRarityHolder.SetActive(true);
                     break;
-                case RarityValue.Silver:
+                case RarityValue.R0:
                     CommonRarityHolder.SetActive(true);
                     break;
                 case RarityValue.Event:

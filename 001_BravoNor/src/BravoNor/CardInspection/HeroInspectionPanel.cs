@@ -1,3 +1,4 @@
+using BravoNor.Core.Data;
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -475,7 +476,7 @@ namespace BravoNor.CardInspection
         {
             if (heroGo != null)
             {
-                SoundManager.SetAudioAux(heroGo, (audible ? SoundType.Audible : SoundType.Inaudible), View.AudioAuxType);
+                SoundManager.SetAudioAux(heroGo, (audible ? 1 : 0), View.AudioAuxType);
             }
         }
 
@@ -719,7 +720,7 @@ namespace BravoNor.CardInspection
           {
             // Each single enum value present in the combined flags is added, in enum order; None
             // matches nothing.
-            if(((combinedColor & (CardColor)enumVal) != CardColor.None))
+            if(((combinedColor & (CardColor)enumVal) != 0))
             {
               outputList.Add((CardColor)enumVal);
             }

@@ -1,3 +1,4 @@
+using BravoNor.Common;
 using System.Globalization;
 using BravoNor.Core.Utilities;
 using BravoNor.Game;

@@ -372,7 +372,7 @@ namespace BravoNor.DeckEditor
         {
             CardScreenView.DeckEditorGroupConfig groupConfig = CardScreenView.GetGroupConfig(cardLocation);
             CardLocation target = groupConfig.CanMoveCardsTo;
-            if (target == CardLocation.None)
+            if (target == CardLocation.Invalid)
             {
                 return MoveCardFailureReason.CardsInSourceCantBeMovedAtAll;
             }
@@ -436,7 +436,7 @@ namespace BravoNor.DeckEditor
             CardScreenView.DeckEditorGroupConfig groupConfig = CardScreenView.GetGroupConfig(cardLocation);
             CardLocation target = groupConfig.CanMoveCardsTo;
             CollectionCardButtonUnderlayView.ButtonStyleType moveButton = CollectionCardButtonUnderlayView.ButtonStyleType.Invalid;
-            if (target != CardLocation.None)
+            if (target != CardLocation.Invalid)
             {
                 moveButton = CanMoveCard(cardId, cardLocation) == MoveCardFailureReason.Success
                     ? groupConfig.CanMoveButtonStyle

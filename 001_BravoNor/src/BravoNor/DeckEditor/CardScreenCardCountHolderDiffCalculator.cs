@@ -7,7 +7,7 @@ namespace BravoNor.DeckEditor
     {
         /// <summary>
         /// Result per card is second minus first, for example 2 then 5 gives +3. Ids missing on one
-        /// side count as 0, and zero changes are left out. Every location except None must exist in
+        /// side count as 0, and zero changes are left out. Every location except Invalid must exist in
         /// both holders.
         /// </summary>
         public static CardScreenCardCountHolder CalculateDiff(CardScreenCardCountHolder firstHolder, CardScreenCardCountHolder secondHolder)
@@ -15,7 +15,7 @@ namespace BravoNor.DeckEditor
             CardScreenCardCountHolder diff = new CardScreenCardCountHolder();
             foreach (CardLocation location in Enum.GetValues(typeof(CardLocation)))
             {
-                if (location == CardLocation.None)
+                if (location == CardLocation.Invalid)
                 {
                     continue;
                 }

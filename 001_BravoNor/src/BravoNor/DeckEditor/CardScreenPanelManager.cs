@@ -315,7 +315,7 @@ namespace BravoNor.DeckEditor
 			bool doScroll = OnFocusOnCard(cardHandle, assumeExpanded);
 			if (doScroll ||
 				panel.NeedsToScrollToFocusOnChildElement(cardHandle, collapsedTopBuffer, totalExpandedBuffer) !=
-				ScrollDirection.None)
+				ScrollRectUtils.ScrollDir.None)
 			{
 				panel.FocusOnChildElement(cardHandle, collapsedTopBuffer, assumeExpanded ? totalExpandedBuffer : collapsedTopBuffer);
 			}

@@ -152,7 +152,7 @@ namespace BravoNor.DeckEditor
             var colorSortOrder = CardColorUtils.GetSortingOrder(cardColor);
             // Zombie cards get 100 added, so every zombie card sorts after every other card of any
             // color, provided color orders stay below 100, e.g. order 3 becomes 103.
-            var factionRulesSortOrder = faction == FactionType.ZOMBIES ? 100 : 0;
+            var factionRulesSortOrder = faction == FactionType.Zombies ? 100 : 0;
             
             return colorSortOrder + factionRulesSortOrder;
         }

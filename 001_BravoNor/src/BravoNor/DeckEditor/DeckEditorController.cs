@@ -221,13 +221,13 @@ namespace BravoNor.DeckEditor
                                                                                                 40,
                                                                                                 PlayerInventoryHolder.GetLocalPlayerInventory());
 
-            if (deckValidity == DeckEditorDeckValidator.DeckValidity.VALID) {
+            if (deckValidity == DeckEditorDeckValidator.DeckValidity.Valid) {
                 SaveOverExistingDeck(deckData.MainDeckCardIds);
                 DeckSelectedSignal.Dispatch(DeckEditorConfig.DeckId);
                 DeckMetricsTracker.TrackDeckEditStatus(DeckEditUsageStatus.Finished);
                 LeaveDeckEditor();
             }
-            else if (deckValidity == DeckEditorDeckValidator.DeckValidity.EMPTY && DeckStartedEmpty) {
+            else if (deckValidity == DeckEditorDeckValidator.DeckValidity.DeckIsEmpty && DeckStartedEmpty) {
                 GetDeckEditorDeckSaver().DeleteDeck();
                 DeckMetricsTracker.TrackDeckEditStatus(DeckEditUsageStatus.EmptyDeck);
                 LeaveDeckEditor();
@@ -460,7 +460,7 @@ namespace BravoNor.DeckEditor
                     // so the card flies toward a point 200 units above the bottom of the canvas.
                     // Here the fade-out uses CardFlyingTime instead of CardFlyingFadeOutTime.
                     Canvas canvas = DeckEditorView.GetComponentInParent<Canvas>();
-                    Vector2 size = canvas.gameObject.transform.AsRectTransform().sizeDelta;
+                    Vector2 size = ((RectTransform)canvas.gameObject.transform).sizeDelta;
                     Vector2 targetLocationAtBottomOfScreen = new Vector2(size.x / 2.0f, -(size.y - 200.0f));
                     flyingCardStarter.CaptureArbitraryLocation(targetLocationAtBottomOfScreen);
                     flyingCardStarter.StartFlight(DeckEditorView.CardFlyingTime, DeckEditorView.CardFlyingTime, DeckEditorView.CardFlyingTweenType);

@@ -33,7 +33,7 @@ namespace BravoNor.DeckEditor
 
 		public UserTag GetTutorialTag()
 		{
-			return UserTag.Tutorials_DeckbuilderFtue;
+			return UserTag.HasCompletedDeckbuilderFtue1;
 		}
 		
 		public TutorialSeenLimit GetSeenLimit()

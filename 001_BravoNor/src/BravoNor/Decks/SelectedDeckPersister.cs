@@ -60,8 +60,8 @@ namespace BravoNor.Decks
 
         public virtual void SelectDefaultDeck(FactionType faction)
         {
-            // UNSET has no decks to choose from, so the selection is cleared.
-            if (faction == FactionType.UNSET)
+            // All has no decks to choose from, so the selection is cleared.
+            if (faction == FactionType.All)
             {
                 ClearSelections();
             }

@@ -102,8 +102,8 @@ namespace BravoNor.Decks
                 string heroId = recipe.Hero.name;
                 FactionType recipeHeroFaction = HeroDataService.GetHero(heroId).Faction;
 
-                // With UNSET, any faction's recipe qualifies.
-                if (faction != FactionType.UNSET && recipeHeroFaction != faction)
+                // With All, any faction's recipe qualifies.
+                if (faction != FactionType.All && recipeHeroFaction != faction)
                     continue;
 
                 if (DeckRecipeOwnershipCalculator.IsRecipeUnlocked(inventory.Cards, inventory.Heroes, recipe))
@@ -190,7 +190,7 @@ namespace BravoNor.Decks
             var faction = HeroDataService.GetHero(deck.HeroId).Faction;
             // Decks are checked against a fixed size of 40 cards and the local inventory.
             var hasError = DeckValidator.GetValidityOfDeck(faction, deck.HeroId, deckData, 40, inventory);
-            return hasError == DeckEditorDeckValidator.DeckValidity.NONE;
+            return hasError == DeckEditorDeckValidator.DeckValidity.Valid;
         }
     }
 }

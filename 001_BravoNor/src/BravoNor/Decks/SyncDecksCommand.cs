@@ -104,7 +104,7 @@ namespace BravoNor.Decks
 
         private bool NeedToSync()
         {
-            return SyncRequest.LevelRequired != SyncLevelRequired.LOCAL || SyncPersister.FileExists() || DeltaHolder.NeedsSync();
+            return SyncRequest.LevelRequired != SyncLevelRequired.IfDelta || SyncPersister.FileExists() || DeltaHolder.NeedsSync();
         }
 
         private void HandleFailure(ServerErrorResponseDto serverErrorResponseDto)

@@ -21,7 +21,7 @@ namespace BravoNor.Decks
 
         public override void Execute()
         {
-            SyncCoordinator.RequestSyncLevel(SyncDataType.PLAYER_DECK_COLLECTION, SyncLevelRequired.LOCAL);
+            SyncCoordinator.RequestSyncLevel(SyncDataType.Decks, SyncLevelRequired.IfDelta);
             SyncCoordinator.SyncData();
         }
     }

@@ -1,3 +1,4 @@
+using LoggingChannels = BravoNor.Engine.LogChannels;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using BravoNor.Core.Data;

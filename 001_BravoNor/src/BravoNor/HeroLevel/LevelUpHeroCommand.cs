@@ -1,3 +1,4 @@
+using LoggingChannels = BravoNor.Engine.LogChannels;
 using System.Collections.Generic;
 using BravoNor.Application;
 using BravoNor.Engine;
@@ -79,7 +80,7 @@ namespace BravoNor.HeroLevel
         {
             CommandLogger.LogDebug(LoggingChannels.PERSISTENCE, "Level up succeeded; attempting inventory sync");
             // Success is reported only after the sync, so callers see the refreshed inventory.
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Inventory, SyncLevelRequired.Low, HandleServerSyncResults);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.PlayerInventory, SyncLevelRequired.AlwaysTry, HandleServerSyncResults);
             ServerSyncCoordinator.SyncData();
         }
 
@@ -89,7 +90,7 @@ namespace BravoNor.HeroLevel
             Release();
             // The sync result decides success; the indexer throws if the inventory result is
             // missing.
-            LevelUpHeroRequest.OnCompletionTrueMeansSucceeded?.Invoke(syncResults.SyncResults[SyncDataType.Inventory] == SyncStatus.Success);
+            LevelUpHeroRequest.OnCompletionTrueMeansSucceeded?.Invoke(syncResults.SyncResults[SyncDataType.PlayerInventory] == SyncStatus.Succeeded);
         }
 
         public class LevelUpHeroRequestDto

@@ -31,28 +31,28 @@ namespace BravoNor.HeroReward
                 var plantChoiceConfig = Build(HeroRewardChoice.PlantHero2);
                 // Only the first plant choice is flagged as FTUE.
                 plantChoiceConfig.IsFTUE = true;
-                plantChoiceConfig.CompletionTag = UserTag.FirstPlantUnlockHeroRewardChoiceCompleted;
+                plantChoiceConfig.CompletionTag = UserTag.HasChosenSecondPlantHero;
                 return plantChoiceConfig;
             }
 
             if (FeatureUnlockUtils.ShouldShowFirstZombieUnlockChoice())
             {
                 var zombieChoiceConfig = Build(HeroRewardChoice.ZombieHero2);
-                zombieChoiceConfig.CompletionTag = UserTag.FirstZombieUnlockHeroRewardChoiceCompleted;
+                zombieChoiceConfig.CompletionTag = UserTag.HasChosenFirstZombieHero;
                 return zombieChoiceConfig;
             }
 
             if (FeatureUnlockUtils.ShouldShowSecondPlantUnlockChoice())
             {
                 var zombieChoiceConfig = Build(HeroRewardChoice.PlantHero3);
-                zombieChoiceConfig.CompletionTag = UserTag.SecondPlantUnlockHeroRewardChoiceCompleted;
+                zombieChoiceConfig.CompletionTag = UserTag.HasChosenThirdPlantHero;
                 return zombieChoiceConfig;
             }
 
             if (FeatureUnlockUtils.ShouldShowSecondZombieUnlockChoice())
             {
                 var zombieChoiceConfig = Build(HeroRewardChoice.ZombieHero3);
-                zombieChoiceConfig.CompletionTag = UserTag.SecondZombieUnlockHeroRewardChoiceCompleted;
+                zombieChoiceConfig.CompletionTag = UserTag.HasChosenSecondZombieHero;
                 return zombieChoiceConfig;
             }
 
@@ -134,10 +134,10 @@ namespace BravoNor.HeroReward
             bool shouldSave = false;
             // The bitwise or keeps every call running, so each tag is repaired even after an
             // earlier one returned true.
-            shouldSave |= FixUserTagsBasedOnInventory(HeroRewardChoice.PlantHero2, UserTag.FirstPlantUnlockHeroRewardChoiceCompleted);
-            shouldSave |= FixUserTagsBasedOnInventory(HeroRewardChoice.ZombieHero2, UserTag.FirstZombieUnlockHeroRewardChoiceCompleted);
-            shouldSave |= FixUserTagsBasedOnInventory(HeroRewardChoice.PlantHero3, UserTag.SecondPlantUnlockHeroRewardChoiceCompleted);
-            shouldSave |= FixUserTagsBasedOnInventory(HeroRewardChoice.ZombieHero3, UserTag.SecondZombieUnlockHeroRewardChoiceCompleted);
+            shouldSave |= FixUserTagsBasedOnInventory(HeroRewardChoice.PlantHero2, UserTag.HasChosenSecondPlantHero);
+            shouldSave |= FixUserTagsBasedOnInventory(HeroRewardChoice.ZombieHero2, UserTag.HasChosenFirstZombieHero);
+            shouldSave |= FixUserTagsBasedOnInventory(HeroRewardChoice.PlantHero3, UserTag.HasChosenThirdPlantHero);
+            shouldSave |= FixUserTagsBasedOnInventory(HeroRewardChoice.ZombieHero3, UserTag.HasChosenSecondZombieHero);
 
             if (shouldSave)
             {

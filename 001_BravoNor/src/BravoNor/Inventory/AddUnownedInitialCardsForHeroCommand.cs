@@ -202,26 +202,26 @@ namespace BravoNor.Inventory
         {
             switch (color)
             {
-                case CardColor.Silver:
-                    return UserTag.FirstSetCompleteTag;
-                case CardColor.Pink:
-                    return UserTag.Earned_PinkDeck_Energy_Tag;
-                case CardColor.Orange:
-                    return UserTag.Earned_OrangeDeck_Energy_Tag;
-                case CardColor.Red:
-                    return UserTag.Earned_RedDeck_Energy_Tag;
-                case CardColor.Yellow:
-                    return UserTag.Earned_YellowDeck_Energy_Tag;
-                case CardColor.Green:
-                    return UserTag.Earned_GreenDeck_Energy_Tag;
-                case CardColor.Lime:
-                    return UserTag.Earned_LimeDeck_Energy_Tag;
-                case CardColor.Teal:
-                    return UserTag.Earned_TealDeck_Energy_Tag;
-                case CardColor.Blue:
-                    return UserTag.Earned_BlueDeck_Energy_Tag;
-                case CardColor.Purple:
-                    return UserTag.Earned_PurpleDeck_Energy_Tag;
+                case CardColor.Kabloom:
+                    return UserTag.ReceivedCardPackKabloom;
+                case CardColor.MegaGro:
+                    return UserTag.ReceivedCardPackMegaGro;
+                case CardColor.Guardian:
+                    return UserTag.ReceivedCardPackGuardian;
+                case CardColor.Smarty:
+                    return UserTag.ReceivedCardPackSmarty;
+                case CardColor.Solar:
+                    return UserTag.ReceivedCardPackSolar;
+                case CardColor.Brainy:
+                    return UserTag.ReceivedCardPackBrainy;
+                case CardColor.Hearty:
+                    return UserTag.ReceivedCardPackHearty;
+                case CardColor.Sneaky:
+                    return UserTag.ReceivedCardPackSneaky;
+                case CardColor.Hungry:
+                    return UserTag.ReceivedCardPackHungry;
+                case CardColor.Madcap:
+                    return UserTag.ReceivedCardPackMadCap;
             }
             // Any colour without a completion tag, including a combined flag value, stops the
             // whole grant.

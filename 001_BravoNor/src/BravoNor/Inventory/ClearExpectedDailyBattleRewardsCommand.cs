@@ -27,9 +27,9 @@ namespace BravoNor.Inventory
 
         public override void Execute()
         {
-            // Any status other than Complete leaves the flag set, so the reward is still expected
+            // Any status other than Succeeded leaves the flag set, so the reward is still expected
             // after a failed or partial sync.
-            if (this.SyncStatus != SyncStatus.Complete)
+            if (this.SyncStatus != SyncStatus.Succeeded)
             {
                 // Only clear daily PvP rewards on successful server sync
                 return;

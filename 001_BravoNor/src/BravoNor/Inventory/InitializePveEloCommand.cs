@@ -22,7 +22,7 @@ namespace BravoNor.Inventory
         {
             // If the remote property is not set, 1600 is used.
             int pveEloStartValue = GatsClient.GetIntegerProperty(INITIAL_PVE_ELO, 1600);
-            UserService.Tag(UserTag.PveElo, pveEloStartValue);
+            UserService.Tag(UserTag.PvEPlayerElo, pveEloStartValue);
             UserService.Save();
         }
     }

@@ -56,7 +56,7 @@ namespace BravoNor.Inventory
 				FeatureUnlockQuestEventConfig featureUnlockQuestEventConfig = questEvent as FeatureUnlockQuestEventConfig;
 				if (featureUnlockQuestEventConfig != null)
 				{
-					UserService.Tag(DynamicTagType.FeatureUnlockQuestCompleted, questEvent.QuestId, 1);
+					UserService.Tag(DynamicTagType.FeatureUnlockCompletion, questEvent.QuestId, 1);
 					recordedProgress = true;
 					RecordQuestProgressSignal.Dispatch(questEvent, 1);
 				}

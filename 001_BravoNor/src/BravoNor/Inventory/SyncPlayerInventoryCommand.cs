@@ -84,12 +84,12 @@ namespace BravoNor.Inventory
         }
 
         /// <summary>
-        /// Skips work only for IfReconciliationRequired requests with no unfinished batch and no
+        /// Skips work only for IfDelta requests with no unfinished batch and no
         /// pending delta; other levels always sync.
         /// </summary>
         private bool LevelIsIfDeltaAndNothingToSync()
         {
-            return SyncRequest.LevelRequired == SyncLevelRequired.IfReconciliationRequired &&
+            return SyncRequest.LevelRequired == SyncLevelRequired.IfDelta &&
                    !SyncPersister.FileExists() &&
                    !DeltaHolder.NeedsSync();
         }

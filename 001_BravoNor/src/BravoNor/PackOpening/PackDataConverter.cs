@@ -85,7 +85,7 @@ namespace BravoNor.PackOpening
 				AssetId = contents.Id,
 				Type = InventoryType.HERO,
 				Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None,
-				Rarity = Engine.Components.RarityValue.Legendary
+				Rarity = Engine.Components.RarityValue.R4
 			};
 		}
 
@@ -97,7 +97,7 @@ namespace BravoNor.PackOpening
 				AssetId = contents.Id,
 				Type = InventoryType.CURRENCY,
 				Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None,
-				Rarity = Engine.Components.RarityValue.Legendary,
+				Rarity = Engine.Components.RarityValue.R4,
 				Quantity = contents.Quantity
 			};
 		}

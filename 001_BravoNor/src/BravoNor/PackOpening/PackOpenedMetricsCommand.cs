@@ -64,7 +64,7 @@ namespace BravoNor.PackOpening
 					type = CopernicusGameCurrencyType.Currency;
 					break;
 				default:
-					CommandLogger.LogWarning(BravoNor.Engine.LoggingChannels.METRICS, string.Format("Unhandled booster pack content type: {0}", item.Type));
+					CommandLogger.LogWarning(BravoNor.Engine.LogChannels.METRICS, string.Format("Unhandled booster pack content type: {0}", item.Type));
 					return;
 			}
 

@@ -213,7 +213,7 @@ namespace BravoNor.PackOpening
 			dimmer.SetTarget(.1f);
 			PackRewardView rewardView = View.GetRewardView(location);
 			// The avatar is moved onto the reward view's layer so both are drawn together.
-			attachedObj.SetLayerRecursively(rewardView.gameObject.layer);
+			UIUtilities.SetLayerRecursively(attachedObj, rewardView.gameObject.layer);
 			rewardView.SetControlledDimmer(dimmer);
 
 			// A reward counts as loaded only once its avatar object is attached, not when the

@@ -310,17 +310,17 @@ namespace BravoNor.PackOpening
         {
             switch ((RarityValue)cardData.Rarity)
             {
-                case RarityValue.Common:
+                case RarityValue.R1:
                     return 1;
-                case RarityValue.Rare:
+                case RarityValue.R2:
                     return 2;
-                case RarityValue.Super:
+                case RarityValue.R3:
                     return 3;
-                case RarityValue.Epic:
+                case RarityValue.R4:
                     return 4;
-                case RarityValue.Hero:
+                case RarityValue.Event:
                     return 5;
-                case RarityValue.Gold:
+                case RarityValue.R0:
                     return 0;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -485,7 +485,7 @@ namespace BravoNor.PackOpening
 
         private FancyDeckWidgetData CreateDeckWidgetDataForRecipe(DeckRecipeDefinition recipeData, PackOpeningScreenConfig.RecipeProgression recipeProgression)
         {
-            List<DeckWidgetVisualAsset> deckWidgetAssets = this.PackOpeningSummaryPanelView.GetDeckRecipeGroupView().DeckWidgetAssets;
+            FancyDeckWidgetAssets deckWidgetAssets = this.PackOpeningSummaryPanelView.GetDeckRecipeGroupView().DeckWidgetAssets;
             FancyDeckWidgetData fancyDeckWidgetData = this.FancyDeckWidgetDataFactory.CreateDataForRecipeDeck(recipeData, deckWidgetAssets);
             fancyDeckWidgetData.IsLocked = recipeProgression.OriginalLockedState;
             fancyDeckWidgetData.RecipeProgress = recipeProgression.OriginalProgressionAmount;
@@ -1043,7 +1043,7 @@ namespace BravoNor.PackOpening
             {
                 DeckRecipeId = recipeId,
                 ClearNewMarkersOnExit = false,
-                ShownFrom = (this.PackOpeningScreenConfig.InFtueMode ? DeckRecipeInfoScreenShownFrom.HowToPlay : DeckRecipeInfoScreenShownFrom.Summary),
+                ShownFrom = (this.PackOpeningScreenConfig.InFtueMode ? DeckRecipeInfoScreenShownFrom.Ftue : DeckRecipeInfoScreenShownFrom.PackOpening),
                 FakePlayerInventoryForFtue = this.DeckRecipeIdToProgression[recipeId].FakePlayerInventory
             });
         }

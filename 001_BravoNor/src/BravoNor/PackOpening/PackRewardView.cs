@@ -119,13 +119,13 @@ namespace BravoNor.PackOpening
 		{
 			switch(rarity)
 			{
-			case RarityValue.Common:
+			case RarityValue.R0:
 				return "RevealCommonTrigger";
-			case RarityValue.Rare:
+			case RarityValue.R2:
 				return "RevealRareTrigger";
-			case RarityValue.SuperRare:
+			case RarityValue.R3:
 				return "RevealSuperRareTrigger";
-			case RarityValue.Legendary:
+			case RarityValue.R4:
 				return "RevealLegendaryTrigger";
 			// Rarities without their own trigger fall back to the common reveal.
 			default:

@@ -58,19 +58,19 @@ namespace BravoNor.Purchasing {
         private void StartSyncRequest() {
             ChannelLogger.LogDebug("PERSISTENCE", "Background Inventory Sync - StartSyncRequest()");
             // Asks for a normal-level inventory sync, then starts the sync run.
-            SyncCoordinator.RequestSyncLevel(SyncDataType.Inventory, SyncLevelRequired.Normal, null);
+            SyncCoordinator.RequestSyncLevel(SyncDataType.PlayerInventory, SyncLevelRequired.AlwaysTry, null);
             SyncCoordinator.SyncData();
         }
 
         private void HandleSyncComplete(ServerSyncResults results) {
             // A result without an inventory entry is ignored. The listener stays registered and
             // the request stays in flight.
-            if (!results.SyncResults.ContainsKey(SyncDataType.Inventory)) {
+            if (!results.SyncResults.ContainsKey(SyncDataType.PlayerInventory)) {
                 return; // Our sync failed so don't even bother checking
             }
 
-            var inventorySyncResult = results.SyncResults[SyncDataType.Inventory];
-            if (inventorySyncResult != SyncStatus.Success) {
+            var inventorySyncResult = results.SyncResults[SyncDataType.PlayerInventory];
+            if (inventorySyncResult != SyncStatus.Succeeded) {
                 HandleSyncFailure();
                 return;
             }

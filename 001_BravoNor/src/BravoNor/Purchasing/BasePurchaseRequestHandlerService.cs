@@ -477,8 +477,8 @@ namespace BravoNor.Purchasing
 
         private int GetTotalGamesPlayed()
         {
-            var guestGamesPlayed = UserService.GetTagValue(UserTag.PvT_GuestGamesPlayed);
-            var pveGamesPlayed = UserService.GetTagValue(UserTag.PvE_GamesPlayed);
+            var guestGamesPlayed = UserService.GetTagValue(UserTag.LifetimePvpGames);
+            var pveGamesPlayed = UserService.GetTagValue(UserTag.PvEGamesCompletedAsPlants) + UserService.GetTagValue(UserTag.PvEGamesCompletedAsZombies);
             var totalGamesPlayed = guestGamesPlayed + pveGamesPlayed;
 
             return totalGamesPlayed;
@@ -486,7 +486,7 @@ namespace BravoNor.Purchasing
 
         private int GetPvEElo()
         {
-            return UserService.GetTagValue(UserTag.PvE_EloRating);
+            return UserService.GetTagValue(UserTag.PvEPlayerElo);
         }
 
         private void HandleServiceRequestFailed(PurchaseRequestResult purchaseRequestResult)

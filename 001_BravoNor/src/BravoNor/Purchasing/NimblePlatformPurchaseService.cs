@@ -67,7 +67,7 @@ namespace BravoNor.Purchasing
         private void MainThreadHandleNimblePurchase(HeroesNimbleMtxTransaction transaction)
         {
             Logger.LogDebug(CLogChannels.MTX, "[NimblePlatformPurchaseService] HandleNimblePurchase!");
-            DebugPrintNimbleTransaction(Logger, ChannelLoggerLevel.DEBUG, transaction);
+            DebugPrintNimbleTransaction(Logger, ChannelLoggerLevel.Debug, transaction);
 
             if (!transaction.GetError().IsNull())
             {
@@ -77,7 +77,7 @@ namespace BravoNor.Purchasing
             else
             {
                 // A missing error is taken as success. The platform is set from the tracking
-                // platform string: iOS maps to ITunes, anything else to Amazon.
+                // platform string: iOS maps to iOS, anything else to Android.
                 Logger.LogDebug(CLogChannels.MTX, "[NimblePlatformPurchaseService] Successful, probably!");
 
                 OnCompletion(PlatformPurchaseServiceResults.Success, new PurchaseReceipt
@@ -85,7 +85,7 @@ namespace BravoNor.Purchasing
                     DeviceId = NimbleSynergyEnvironment.GetEaDeviceId(),
                     PlatformSku = transaction.GetItemSku(),
                     TransactionId = transaction.GetTransactionId(),
-                    Platform = TrackingConstants.GetPlatformString().Equals("iOS") ? PurchasePlatform.ITunes : PurchasePlatform.Amazon,
+                    Platform = TrackingConstants.GetPlatformString().Equals("iOS") ? PurchasePlatform.iOS : PurchasePlatform.Android,
                     Receipt = transaction.GetReceipt(),
                     SynergyId = NimbleSynergyEnvironment.GetSynergyId(),
                     AdditionalInfo = transaction.GetAdditionalInfo(),
@@ -216,7 +216,7 @@ namespace BravoNor.Purchasing
         private void MainThreadHandleNimbleReceipt(HeroesNimbleMtxTransaction transaction)
         {
             Logger.LogError(CLogChannels.MTX, "[NimblePlatformPurchaseService] HandleNimbleReceipt shouldn't be called!");
-            DebugPrintNimbleTransaction(Logger, ChannelLoggerLevel.ERROR, transaction);
+            DebugPrintNimbleTransaction(Logger, ChannelLoggerLevel.Error, transaction);
         }
     }
 }

@@ -92,13 +92,13 @@ namespace BravoNor.Purchasing
 			{
 			// The server already holds the full entitlement, so this is reported as already
 			// granted rather than as a failure.
-			case ServerErrorResponseDto.ErrorCodes.ErrorFullEntitlementsExist:
+			case ServerErrorResponseDto.ErrorCodes.PurchasingAlreadyGranted:
 				onCompletion(PurchaseFulfillmentServiceResults.PurchasingAlreadyGranted);
 				break;
-			case ServerErrorResponseDto.ErrorCodes.ErrorVerifyingPurchase:
+			case ServerErrorResponseDto.ErrorCodes.PurchasingRvsFail:
 				onCompletion(PurchaseFulfillmentServiceResults.RvsFail);
 				break;
-			case ServerErrorResponseDto.ErrorCodes.ErrorInsufficientFunds:
+			case ServerErrorResponseDto.ErrorCodes.PurchasingInsufficientFunds:
 				onCompletion(PurchaseFulfillmentServiceResults.InsufficientFunds);
 				break;
 			default:

@@ -41,8 +41,8 @@ namespace BravoNor.Purchasing
 			// stays up until that path or the error dialog ends.
 			Retain();
 			ShowNetworkRequestSpinnerSignal.Dispatch();
-			ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Milestones, SyncLevelRequired.ForceImmediate, HandleComplete);
-			ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Inventory, SyncLevelRequired.ForceImmediate, HandleComplete);
+			ServerSyncCoordinator.RequestSyncLevel(SyncDataType.PurchaseHistory, SyncLevelRequired.MustSucceed, HandleComplete);
+			ServerSyncCoordinator.RequestSyncLevel(SyncDataType.PlayerInventory, SyncLevelRequired.MustSucceed, HandleComplete);
 			ServerSyncCoordinator.SyncData();
 		}
 
@@ -50,8 +50,8 @@ namespace BravoNor.Purchasing
 		{
 			// Only the milestone result decides success; a missing entry leaves the default value,
 			// which counts as a failure.
-			results.SyncResults.TryGetValue(SyncDataType.Milestones, out var value);
-			if (value != SyncStatus.SuccessOverwriteTimestamp)
+			results.SyncResults.TryGetValue(SyncDataType.PurchaseHistory, out var value);
+			if (value != SyncStatus.Succeeded)
 			{
 				HandleFailed();
 				return;

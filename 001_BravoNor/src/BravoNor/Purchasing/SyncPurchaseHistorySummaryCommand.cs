@@ -44,7 +44,7 @@ namespace BravoNor.Purchasing
 			if (!NimbleNetworkWrapper.IsNetworkStatusOk())
 			{
 				ChannelLogger.LogDebug("PERSISTENCE", "[SyncPurchaseHistorySummaryCommand] Offline");
-				SyncRequest.OnCompletion(successful: false);
+				SyncRequest.OnCompletion(success: false);
 				return;
 			}
 			// Retained until one of the web request callbacks runs; both callbacks report to
@@ -71,7 +71,7 @@ namespace BravoNor.Purchasing
 		private void HandleFailure(ServerErrorResponseDto serverErrorResponseDto)
 		{
 			ChannelLogger.LogDebug("PERSISTENCE", "[SyncPurchaseHistorySummaryCommand] HandleFailure: " + serverErrorResponseDto);
-			SyncRequest.OnCompletion(successful: false);
+			SyncRequest.OnCompletion(success: false);
 			Release();
 		}
 
@@ -81,7 +81,7 @@ namespace BravoNor.Purchasing
 			// Local history is updated before completion is reported, so waiters read the new
 			// history.
 			PurchaseHistoryProvider.UpdateLocalHistory(fromServer.PurchaseHistorySummary);
-			SyncRequest.OnCompletion(successful: true);
+			SyncRequest.OnCompletion(success: true);
 			ChannelLogger.LogDebug("PERSISTENCE", "[SyncPurchaseHistorySummaryCommand] HandleSuccess done");
 			Release();
 		}

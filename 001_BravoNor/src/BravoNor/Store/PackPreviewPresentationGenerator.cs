@@ -1,3 +1,4 @@
+using CardData = BravoNor.Core.Utilities.CardData;
 using System;
 using System.Collections.Generic;
 using BravoNor.Application;
@@ -116,11 +117,11 @@ namespace BravoNor.Store
                 // Rarities with no cards add no group.
                 var rarityToCardIdSets = GenerateRarityToCardIdSets(chanced.CardIds);
                 CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.Event, packPreviewPresentation);
-                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.Legendary, packPreviewPresentation);
-                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.SuperRare, packPreviewPresentation);
-                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.Rare, packPreviewPresentation);
-                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.Uncommon, packPreviewPresentation);
-                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.Common, packPreviewPresentation);
+                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.R4, packPreviewPresentation);
+                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.R3, packPreviewPresentation);
+                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.R2, packPreviewPresentation);
+                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.R1, packPreviewPresentation);
+                CreatePresentationGroupForRarity(rarityToCardIdSets, RarityValue.R0, packPreviewPresentation);
             }
 
             return packPreviewPresentation;
@@ -154,15 +155,15 @@ namespace BravoNor.Store
         {
             switch (rarityValue)
             {
-                case RarityValue.Uncommon:
+                case RarityValue.R1:
                     return R1_LOCKEY;
-                case RarityValue.Rare:
+                case RarityValue.R2:
                     return R2_LOCKEY;
-                case RarityValue.SuperRare:
+                case RarityValue.R3:
                     return R3_LOCKEY;
-                case RarityValue.Legendary:
+                case RarityValue.R4:
                     return R4_LOCKEY;
-                case RarityValue.Common:
+                case RarityValue.R0:
                     return SILVER_LOCKEY;
                 case RarityValue.Event:
                     return EVENT_LOCKEY;

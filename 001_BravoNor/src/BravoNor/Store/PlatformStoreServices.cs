@@ -8,6 +8,8 @@ using ValidationAndParsing;
 
 namespace BravoNor.Store
 {
+    using Catalog = ValidationAndParsing.Catalog;
+
     /// <summary>
     /// Holds one price string for display; shape varies by platform, e.g. "$4.99" from the cheat
     /// service.

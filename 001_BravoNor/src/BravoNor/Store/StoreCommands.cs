@@ -11,7 +11,7 @@ namespace BravoNor.Store
 
         public override void Execute()
         {
-            UserService.Tag(UserTag.LandingScreenStoreTutorialCompleted);
+            UserService.Tag(UserTag.StoreLandingScreenTutorialShown);
             UserService.Save();
         }
     }
@@ -26,8 +26,8 @@ namespace BravoNor.Store
         /// </summary>
         public override void Execute()
         {
-            UserService.Tag(UserTag.LandingScreenStoreTutorialCompleted);
-            UserService.Tag(UserTag.StoreFTUECompleted);
+            UserService.Tag(UserTag.StoreLandingScreenTutorialShown);
+            UserService.Tag(UserTag.StoreTutorialShown);
             UserService.Save();
         }
     }

@@ -36,7 +36,7 @@ namespace BravoNor.Store {
 
         private void StartTrackingUIBehavior () {
             // The Gems tab is tracked as a separate behavior type.
-            UIBehaviorType type = (DefaultStoreTab == StoreTab.Gems) ? UIBehaviorType.GemStore : UIBehaviorType.Store;
+            UIBehaviorType type = (DefaultStoreTab == StoreTab.Gems) ? UIBehaviorType.GemStore : UIBehaviorType.CardStore;
             UIBehaviorProgressTracker.StartTracking (ScreenEntrySource, type);
         }
     }

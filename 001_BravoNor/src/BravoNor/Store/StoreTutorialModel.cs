@@ -52,16 +52,16 @@ namespace BravoNor.Store
 
         public virtual bool ShouldShowLandingScreenStoreTutorial()
         {
-            return ShouldShowTutorial(UserTag.StoreLandingTutorial);
+            return ShouldShowTutorial(UserTag.StoreLandingScreenTutorialShown);
         }
         public virtual bool ShouldShowStoreTutorial()
         {
-            return ShouldShowTutorial(UserTag.StoreTutorial);
+            return ShouldShowTutorial(UserTag.StoreTutorialShown);
         }
 
         public virtual bool NeedsToSeeStoreTutorial()
         {
-            return NeedsToSeeTutorial(UserTag.StoreTutorial);
+            return NeedsToSeeTutorial(UserTag.StoreTutorialShown);
         }
 
         /// <summary>

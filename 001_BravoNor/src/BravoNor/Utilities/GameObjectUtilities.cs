@@ -8,7 +8,7 @@ namespace BravoNor.Utilities
         /// Returns false and does nothing for null or destroyed objects, using Unity's null
         /// comparison.
         /// </summary>
-        public static bool SafeSetEnabled(MonoBehaviour monoBehaviour, bool isActive)
+        public static bool SafeSetEnabled(this MonoBehaviour monoBehaviour, bool isActive)
         {
             if (monoBehaviour == null)
             {
@@ -19,7 +19,7 @@ namespace BravoNor.Utilities
             return SafeSetEnabled(monoBehaviour.gameObject, isActive);
         }
 
-        public static bool SafeSetEnabled(GameObject gameObject, bool isActive)
+        public static bool SafeSetEnabled(this GameObject gameObject, bool isActive)
         {
             if (gameObject == null)
             {

@@ -1,0 +1,27 @@
+// Stands in for the platform SDK's (Nimble) list of purchase transaction error codes, as the
+// purchase service reads them from a transaction's error. The stand-in's errors carry
+// NimbleBridge_Error.Code values, so an unknown error (an unpaid purchase) reads as UNKNOWN_ERROR;
+// the other codes are never raised here.
+public enum PVZNILError
+{
+	UNKNOWN_ERROR = (int)NimbleBridge_Error.Code.UNKNOWN,
+	SYNERGY_INVALID_STATUS = 40000,
+	SYNERGY_REQUEST_FAILED,
+	NIMBLE_USER_CANCEL,
+	NIMBLE_REQUEST_FAILED,
+	NIMBLE_ITEM_ALREADY_OWNED,
+	NIMBLE_SERVICE_DISCONNECTED,
+	NIMBLE_SERVICE_CRASHED,
+	NIMBLE_TIMEOUT,
+	ITUNES_PREGRANT_FAILED,
+	ITUNES_PURCHASE_SKU_INVALID,
+	ITUNES_NO_RECEIPT,
+	ITUNES_FINISH_RECEIPT_FAILED,
+	ITUNES_USER_NOT_AUTHORIZED,
+	ITUNES_REQUEST_SKU_DATA_FAILED,
+	ITUNES_REQUEST_EMPTY_SKU_DATA,
+	ITUNES_ITEM_NOT_PURCHASEABLE,
+	ITUNES_CONTENT_MISMATCH,
+	ITUNES_SKUS_NOT_AVAILABLE,
+	AMAZON_FINISH_RECEIPT_FAILED
+}

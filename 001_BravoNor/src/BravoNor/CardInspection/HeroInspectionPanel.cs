@@ -720,7 +720,7 @@ namespace BravoNor.CardInspection
           {
             // Each single enum value present in the combined flags is added, in enum order; None
             // matches nothing.
-            if(((combinedColor & (CardColor)enumVal) != 0))
+            if(((combinedColor & (CardColor)enumVal) != CardColor.None))
             {
               outputList.Add((CardColor)enumVal);
             }

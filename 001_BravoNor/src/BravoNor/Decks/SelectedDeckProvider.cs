@@ -102,8 +102,8 @@ namespace BravoNor.Decks
                 string heroId = recipe.Hero.name;
                 FactionType recipeHeroFaction = HeroDataService.GetHero(heroId).Faction;
 
-                // With All, any faction's recipe qualifies.
-                if (faction != FactionType.All && recipeHeroFaction != faction)
+                // With None, any faction's recipe qualifies.
+                if (faction != FactionType.None && recipeHeroFaction != faction)
                     continue;
 
                 if (DeckRecipeOwnershipCalculator.IsRecipeUnlocked(inventory.Cards, inventory.Heroes, recipe))

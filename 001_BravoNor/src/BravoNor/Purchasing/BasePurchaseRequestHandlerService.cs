@@ -477,8 +477,8 @@ namespace BravoNor.Purchasing
 
         private int GetTotalGamesPlayed()
         {
-            var guestGamesPlayed = UserService.GetTagValue(UserTag.LifetimePvpGames);
-            var pveGamesPlayed = UserService.GetTagValue(UserTag.PvEGamesCompletedAsPlants) + UserService.GetTagValue(UserTag.PvEGamesCompletedAsZombies);
+            var guestGamesPlayed = UserService.GetTagValue(UserTag.PvPGamesPlayed);
+            var pveGamesPlayed = UserService.GetTagValue(UserTag.PvEGamesPlayed);
             var totalGamesPlayed = guestGamesPlayed + pveGamesPlayed;
 
             return totalGamesPlayed;

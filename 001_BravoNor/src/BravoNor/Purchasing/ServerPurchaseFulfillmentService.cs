@@ -92,13 +92,13 @@ namespace BravoNor.Purchasing
 			{
 			// The server already holds the full entitlement, so this is reported as already
 			// granted rather than as a failure.
-			case ServerErrorResponseDto.ErrorCodes.PurchasingAlreadyGranted:
+			case ServerErrorResponseDto.ErrorCodes.ErrorFullEntitlementsExist:
 				onCompletion(PurchaseFulfillmentServiceResults.PurchasingAlreadyGranted);
 				break;
-			case ServerErrorResponseDto.ErrorCodes.PurchasingRvsFail:
+			case ServerErrorResponseDto.ErrorCodes.ErrorVerifyingPurchase:
 				onCompletion(PurchaseFulfillmentServiceResults.RvsFail);
 				break;
-			case ServerErrorResponseDto.ErrorCodes.PurchasingInsufficientFunds:
+			case ServerErrorResponseDto.ErrorCodes.ErrorInsufficientFunds:
 				onCompletion(PurchaseFulfillmentServiceResults.InsufficientFunds);
 				break;
 			default:

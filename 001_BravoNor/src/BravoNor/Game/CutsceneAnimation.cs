@@ -120,7 +120,7 @@ namespace BravoNor.Game
             var startEvent = View.StartFunnelEvent;
             // The start event is skipped when it is None, while the end event in
             // HandleViewComplete is sent whenever it has a value.
-            if (startEvent.HasValue && startEvent.Value != CopernicusFunnelEventsVersionThree.None)
+            if (startEvent.HasValue && startEvent.Value != CopernicusFunnelEventsVersionThree.NoEventsCompleted)
             {
                 FunnelProgressTracker.CompleteEvent(View.StartFunnelEvent.Value);
             }

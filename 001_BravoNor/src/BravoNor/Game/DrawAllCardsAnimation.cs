@@ -19,7 +19,7 @@ namespace BravoNor.Game
 
         private bool HasStartedAnimations;
         
-        private DrawAnimationType DrawAnimationType = DrawAnimationType.Regular;
+        private DrawAnimationType DrawAnimationType = DrawAnimationType.DirectlyToHand;
 
         public readonly Signal IdleSignal = new Signal();
 
@@ -157,7 +157,7 @@ namespace BravoNor.Game
                     DrawCardsForHandAnimation animation = hand.CreateDrawCardAnimation(cards, AnimationFactory);
                     animation.PauseOnIdle();
                     return animation;
-                case DrawAnimationType.Regular:
+                case DrawAnimationType.DirectlyToHand:
                     return hand.CreateDrawCardAnimation(cards, AnimationFactory);                
                 default:
                     return hand.CreateDrawCardForMulliganAnimation(cards, AnimationFactory);

@@ -16,7 +16,7 @@ namespace BravoNor.Game
         public int NumCardsInAnimation;
         public Vector3 Destination;
 
-        public DrawAnimationType AnimationType = DrawAnimationType.Regular;
+        public DrawAnimationType AnimationType = DrawAnimationType.DirectlyToHand;
         public bool PauseAfterIdle;
 
         protected DrawCardAnimation()

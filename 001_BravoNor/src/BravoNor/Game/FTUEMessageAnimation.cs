@@ -47,7 +47,7 @@ namespace BravoNor.Game
         private void StartAnimation()
         {
             // The funnel event is recorded when the message starts, not when it is dismissed.
-            if (View.TelemetryEvent != CopernicusFunnelEventsVersionThree.None)
+            if (View.TelemetryEvent != CopernicusFunnelEventsVersionThree.NoEventsCompleted)
             {
                 FunnelProgressTracker.CompleteEvent(View.TelemetryEvent);
             }

@@ -13,6 +13,7 @@ using BravoNor.Core.Application;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Draper;
+using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
 using BravoNor.HeroLevels;
 using BravoNor.Progression;

@@ -13,8 +13,8 @@ namespace BravoNor.Game
 		public IInjectionBinder Binder { private get; set; }
 
 		/// <summary>
-		/// Unlisted types, including any new enum value, fall to a CardPlayedTrigger that uses
-		/// config.CardId.
+		/// CardPlayed and unlisted types, including any new enum value, fall to a CardPlayedTrigger
+		/// that uses config.CardId.
 		/// </summary>
 		public virtual GameEventTrigger CreateTrigger(GameEventTriggerConfig config)
 		{
@@ -24,9 +24,7 @@ namespace BravoNor.Game
 					return Binder.GetInstance<FirstBlockTrigger> ();
 				case GameEventTriggerType.BeforeCombatWithBlock:
 					return Binder.GetInstance <BeforeCombatWithBlockTrigger> ();
-				// CardPlayed builds a turn trigger, not CardPlayedTrigger, which the default case
-				// builds.
-				case GameEventTriggerType.CardPlayed:
+				case GameEventTriggerType.Turn:
 					return CreateGameEventForTurnTrigger (config);
 				case GameEventTriggerType.PlayedAllCards:
 					return Binder.GetInstance<PlayedAllCardsTrigger> ();

@@ -24,6 +24,7 @@ namespace BravoNor.Game
         [Inject] public ICommandBinder CommandBinder { private get; set; }
         [Inject] public GameFacadeDecider FacadeDecider { private get; set; }
         [Inject] public GamePredictionHistoryModel PredictionModel { private get; set; }
+        [Inject] public GameStateUtils GameStateUtils { private get; set; }
 
 
         /// <summary>
@@ -94,7 +95,7 @@ namespace BravoNor.Game
 
             var currentTurnPhase = VisualTurnPhaseModel.GetCurrentTurnPhase();
 
-            if (currentTurnPhase == Turn.SetupPhase) return GameInputState.Default;
+            if (currentTurnPhase == Turn.StartingPhase) return GameInputState.Default;
 
             if (currentTurnPhase == Turn.MulliganPhase) return GameInputState.Default;
 

@@ -82,19 +82,19 @@ namespace BravoNor.Game
         {
             if (IsLocalPlayerConceded)
             {
-                PlayerConcededSignal.Dispatch(MatchResult.Lost);
+                PlayerConcededSignal.Dispatch(MatchResult.Loss);
             }
             else if (IsOpponentConceded)
             {
-                OpponentConcededSignal.Dispatch(MatchResult.Won);
+                OpponentConcededSignal.Dispatch(MatchResult.Win);
             }
             else if (LosingPlayerId == GameModel.LocalPlayerId)
             {
-                GameLostSignal.Dispatch(MatchResult.Lost);
+                GameLostSignal.Dispatch(MatchResult.Loss);
             }
             else
             {
-                GameWonSignal.Dispatch(MatchResult.Won);
+                GameWonSignal.Dispatch(MatchResult.Win);
             }
         }
     }

@@ -1,3 +1,4 @@
+using BravoNor.Core.Utilities;
 using BravoNor.Application;
 using BravoNor.Network;
 using BravoNor.Utilities;
@@ -139,8 +140,8 @@ namespace BravoNor.Game
 			DragModel.InHand = View.ShouldDragCardFromHand(DragModel.CardEntityId, DragModel.DragPosition);
 			
 			StateMachine.Event(DragModel.InHand
-				? CardInHandStateMachine.DragEvent.DraggedInHand
-				: CardInHandStateMachine.DragEvent.DraggedElsewhere);
+				? CardInHandStateMachine.DragEvent.OnDragOverHand
+				: CardInHandStateMachine.DragEvent.OnDragOverPlayfield);
 		}
 
 		protected virtual void TapGestureOnTapped(object sender, EventArgs args)
@@ -150,7 +151,7 @@ namespace BravoNor.Game
 				var worldTapPosition = VectorUtils.ScreenToWorldPoint(View.TapGesture.ScreenPosition);
 				var cardView = View.GetCardTappedAt(worldTapPosition);
 				if (cardView != null &&
-					cardView.GetCardEntityId() != NullEntityData.UNINITIALIZED_ENTITY_ID)
+					cardView.GetCardEntityId() != EntityUtils.UNINITIALIZED_ENTITY_ID)
 				{
 					EntityTappedSignal.Dispatch(new EntityGestureData
 					{

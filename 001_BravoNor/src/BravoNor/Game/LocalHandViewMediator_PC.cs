@@ -1,3 +1,4 @@
+using BravoNor.Core.Utilities;
 using BravoNor.Network;
 using BravoNor.PC;
 using BravoNor.Utilities;
@@ -74,7 +75,7 @@ namespace BravoNor.Game
         private void DropCard()
         {
             if (CardStickied &&
-                StickedCardId != NullEntityData.UNINITIALIZED_ENTITY_ID)
+                StickedCardId != EntityUtils.UNINITIALIZED_ENTITY_ID)
             {
                 HandleReturnCardToHand(StickedCardId);
             }
@@ -89,7 +90,7 @@ namespace BravoNor.Game
                 CardInteractionActive)
             {
                 CardStickied = false;
-                StickedCardId = NullEntityData.UNINITIALIZED_ENTITY_ID;
+                StickedCardId = EntityUtils.UNINITIALIZED_ENTITY_ID;
                 ReleaseGestureOnReleased(null, null);
             }
         }
@@ -145,7 +146,7 @@ namespace BravoNor.Game
 				PressedCardViewHandler.HandleHandViewPressed(worldPressPosition, View.CardsInHand);
                 // A long press starts a normal held drag, so any sticky state is cleared.
                 CardStickied = false;
-                StickedCardId = NullEntityData.UNINITIALIZED_ENTITY_ID;
+                StickedCardId = EntityUtils.UNINITIALIZED_ENTITY_ID;
 			}
         }
 
@@ -171,8 +172,8 @@ namespace BravoNor.Game
                 DragModel.InHand = View.ShouldDragCardFromHand(DragModel.CardEntityId, DragModel.DragPosition);
                 
                 StateMachine.Event(DragModel.InHand
-                    ? CardInHandStateMachine.DragEvent.DraggedInHand
-                    : CardInHandStateMachine.DragEvent.DraggedElsewhere);
+                    ? CardInHandStateMachine.DragEvent.OnDragOverHand
+                    : CardInHandStateMachine.DragEvent.OnDragOverPlayfield);
             }
 		}
 
@@ -184,7 +185,7 @@ namespace BravoNor.Game
             // When the hand is not interactable, a tap only reports the tapped card.
             if (!Interactable &&
                 cardView != null &&
-                cardView.GetCardEntityId() != NullEntityData.UNINITIALIZED_ENTITY_ID)
+                cardView.GetCardEntityId() != EntityUtils.UNINITIALIZED_ENTITY_ID)
             {
                 EntityTappedSignal.Dispatch(new EntityGestureData
                 {
@@ -214,7 +215,7 @@ namespace BravoNor.Game
                 else
                 {
                     CardStickied = false;
-                    StickedCardId = NullEntityData.UNINITIALIZED_ENTITY_ID;
+                    StickedCardId = EntityUtils.UNINITIALIZED_ENTITY_ID;
                     ReleaseGestureOnReleased(sender, args);
                 }
             }
@@ -226,7 +227,7 @@ namespace BravoNor.Game
             var worldTapPosition = VectorUtils.ScreenToWorldPoint(mousePosition);
             var cardView = View.GetCardTappedAt(worldTapPosition);
             if (cardView != null &&
-                cardView.GetCardEntityId() != NullEntityData.UNINITIALIZED_ENTITY_ID)
+                cardView.GetCardEntityId() != EntityUtils.UNINITIALIZED_ENTITY_ID)
             {
                 EntityTappedSignal.Dispatch(new EntityGestureData
                 {
@@ -242,7 +243,7 @@ namespace BravoNor.Game
         {
             EntityTappedSignal.RemoveListener(OnEntitityTapped);
             CardStickied = false;
-            StickedCardId = NullEntityData.UNINITIALIZED_ENTITY_ID;
+            StickedCardId = EntityUtils.UNINITIALIZED_ENTITY_ID;
             ReleaseGestureOnReleased(null, null);
         }
 

@@ -77,7 +77,7 @@ namespace BravoNor.Game
         {
             Force.RemoveListener(ForceHide);
             Notifier.RemoveInputStartHandler(InputRecieved);
-            if(View.FunnelEvent != CopernicusFunnelEventsVersionThree.None)
+            if(View.FunnelEvent != CopernicusFunnelEventsVersionThree.NoEventsCompleted)
             {
                 FunnelProgressTracker.CompleteEvent(View.FunnelEvent);
             }

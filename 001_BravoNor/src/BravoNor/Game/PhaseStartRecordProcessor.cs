@@ -131,7 +131,7 @@ namespace BravoNor.Game
         {
             bool isForLocalPlayer = IsRecordForLocalPlayer(record);
             // The sub-turn tells whether the local player or the opponent is choosing a target.
-            SubTurn subTurn = isForLocalPlayer ? SubTurn.ChooseLocalTarget : SubTurn.ChooseOpponentTarget;
+            SubTurn subTurn = isForLocalPlayer ? SubTurn.LocalTargetPhase : SubTurn.OpponentTargetPhase;
             AddStartSubTurnStateAnimation(subTurn);
 
             ChooseTargetPhaseStartSignal.Dispatch();

@@ -1,3 +1,4 @@
+using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;
 using BravoNor.Utilities;
 using UnityEngine;

@@ -49,7 +49,7 @@ namespace BravoNor.Game
         {
             var isLocal = IsRecordForLocalPlayer(record);
 
-            SubTurn playPhaseSubTurn = (isLocal) ? SubTurn.LocalSuperblockPlay : SubTurn.OpponentSuperblockPlay;
+            SubTurn playPhaseSubTurn = (isLocal) ? SubTurn.LocalSuperblockPhase : SubTurn.OpponentSuperblockPhase;
             
             AddStartSubTurnStateAnimation(playPhaseSubTurn);
             StartOrSkipSuperBlockPhase(isLocal);

@@ -63,7 +63,7 @@ namespace BravoNor.Social
      
             // Only Plant and Zombie are shown; any Other faction in the config becomes Zombie.
             var factionTypeOnPlayerConfig = Config.PlayerSelectionData.Faction;
-            if (factionTypeOnPlayerConfig == FactionType.Other)
+            if (factionTypeOnPlayerConfig == FactionType.All)
             {
                 //If Other, flip to Zombie, shrug.
                 SetFactionType(FactionType.Zombies);
@@ -117,7 +117,7 @@ namespace BravoNor.Social
             // Picks the default deck for the faction, which is expected to fill the deck and hero
             // ids checked below.
             DeckPersister.SelectDefaultDeck(SelectedFaction);
-            PvpModel.Mode = PvpMode.Test;
+            PvpModel.Mode = PvpMode.Challenge;
             PvpModel.OpponentPlayerId = opponentId;
             Debug.Log("Gonna challenge " + opponentId + " as " + SelectedFaction + " with deck " + PreGamePlayerSelectionModel.DeckId + " for hero " + PreGamePlayerSelectionModel.HeroId);
 

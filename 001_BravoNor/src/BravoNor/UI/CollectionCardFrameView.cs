@@ -286,7 +286,7 @@ namespace BravoNor.UI
                 case FactionType.Zombies:
                     SunCostImage.sprite = ZombieCostSprite;
                     break;
-                case FactionType.Neutral:
+                case FactionType.All:
                     SunCostImage.gameObject.SetActive(false);
                     break;
                 default:

@@ -24,6 +24,7 @@ namespace BravoNor.Game
 		DrawCard,
 		Bounce,
 		None,
-		ResetCard
+		ResetCard,
+		TargetReaction
 	}
 }

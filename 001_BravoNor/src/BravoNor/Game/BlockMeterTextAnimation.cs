@@ -37,7 +37,7 @@ namespace BravoNor.Game
 
 		private void ShowText()
 		{
-			string prefab = AnimProperties.GetPrefabFromChargeAmount(AmountCharged);
+			string prefab = AnimProperties.GetPrefabFromChargeAmount((int)AmountCharged);
 			// A blank prefab name means no text for this amount; the animation completes at once
 			// so the queue is not blocked.
 			if (string.IsNullOrEmpty(prefab.Trim()))

@@ -63,11 +63,11 @@ namespace BravoNor.Game
         {
             // No color and multicolor map to fixed tags. Any other single color uses its enum
             // name, so holder assets must be named to match those names.
-            if (CardColor.NoColor == color)
+            if (CardColor.None == color)
             {
                 return CARD_FACE_HOLDER_COLORLESS_TAG;
             }
-            else if (color.IsMulticolor())
+            else if (CardColorUtils.IsMulticolor(color))
             {
                 return CARD_FACE_HOLDER_MULTICOLOR_TAG;
             }

@@ -57,7 +57,7 @@ namespace BravoNor.Game
         /// </summary>
         public CardColor GetCombinedColor()
         {
-            CardColor color = CardColor.Unspecified;
+            CardColor color = CardColor.None;
             foreach (CardColor colorEntry in Colors)
             {
                 color = color + (int)colorEntry;

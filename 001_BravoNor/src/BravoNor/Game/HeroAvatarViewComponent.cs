@@ -77,7 +77,7 @@ namespace BravoNor.Game
         {
             // Random idles are rolled only while in the normal idle, and the timer is paused
             // otherwise.
-            if(Animator.GetInteger(AnimatorParameters.IdleType.Id) == (int)IdleType.IdleNormal)
+            if(Animator.GetInteger(AnimatorParameters.IdleType.Id) == (int)IdleType.IdleRegular)
             {
                 TimeSinceIdleAnimationChange += Time.deltaTime;
 

@@ -83,7 +83,7 @@ namespace BravoNor.Game
                 AnimationFactory.CreateEffectAnimation<OpponentMulliganCardAnimation>();
             mulliganCardAnimation.SetCardSwap(typedData.DrawnCardId, typedData.ReturnedCardId);
 
-            EffectAnimation animation = mulliganCardAnimation;
+            EffectAnimation animation = (EffectAnimation)mulliganCardAnimation;
             // Resumes history only when this animation signals complete, balancing the Pause
             // above.
             animation.CompleteSignal.AddListener(ResumeProcessorModel);

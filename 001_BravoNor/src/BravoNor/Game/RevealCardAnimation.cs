@@ -45,7 +45,7 @@ namespace BravoNor.Game
             // Only the opponent's revealed cards get the reveal tooltip.
             if (!GameModel.IsLocalPlayersCard(CardId))
             {
-                TooltipManager.ShowOnRevealTooltip(Card);
+                TooltipManager.ShowOnRevealTooltip(Card, null);
             }
         }
 

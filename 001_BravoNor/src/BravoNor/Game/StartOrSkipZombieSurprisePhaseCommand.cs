@@ -25,10 +25,10 @@ namespace BravoNor.Game
 		{
 			if (this.ShouldSkip())
 			{
-                // Instead of waiting for input, the skip path queues an end-turn animation of type
-                // HideCardsPostplay, so the phase closes through the animation queue.
+                // Instead of waiting for input, the skip path queues an end-turn animation that
+                // ends the surprise phase, so the phase closes through the animation queue.
                 EndTurnEffectAnimation animation = this.EffectAnimationFactory.CreateEffectAnimation<EndTurnEffectAnimation>();
-                animation.Type = PlayType.HideCardsPostplay;
+                animation.Type = PlayType.EndSurprisePhase;
                 this.EffectAnimationQueue.AddAnimation(animation);
 			}
 			else
@@ -47,7 +47,7 @@ namespace BravoNor.Game
             var shouldAutoEndTurn = this.GameConfig.GamePaceConfig.ShouldAutoSkipSurprisePhase;
             if (shouldAutoEndTurn
                 && !this.GameModel.IsLocalPlayerPlants()
-                && this.GameConfig.LocalPlayerAIStrategy == AIStrategy.DoesNotRun)
+                && this.GameConfig.LocalPlayerAIStrategy == PvpAIStrategy.Disabled)
             {
                 return !this.GameStateUtils.HasPlayableCards(this.GameModel.LocalPlayerId);
             }

@@ -11,19 +11,19 @@ namespace BravoNor.Game
 		{
 			// Checks run in this order, so the first matching type wins. The enum value then
 			// decides tap priority.
-			if (entity.IsType<Player>())
+			if (EntityUtils.IsType<Player>(entity))
 			{
 				return TargetSorOrder.Hero;
 			}
-			else if (entity.IsType<Lane>())
+			else if (EntityUtils.IsType<Lane>(entity))
 			{
 				return TargetSorOrder.Lane;
 			}
-			else if (entity.IsType<Engine.Components.Environment>())
+			else if (EntityUtils.IsType<Engine.Components.Environment>(entity))
 			{
 				return TargetSorOrder.Environment;
 			}
-			else if (entity.IsType<Card>())
+			else if (EntityUtils.IsType<Card>(entity))
 			{
 				return TargetSorOrder.Card;
 			}

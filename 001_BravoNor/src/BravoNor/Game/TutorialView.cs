@@ -8,7 +8,7 @@ namespace BravoNor.Game
     /// the next one; a step marked as a sequence end asks for the next combat animation; past the
     /// last step the view is complete.
     /// </summary>
-    public class TutorialView : MonoBehaviour
+    public class TutorialView : strange.extensions.mediation.impl.View
     {
         public GameObject[] Steps = new GameObject[0];
         public bool[] StepWaitsForInput = new bool[0];

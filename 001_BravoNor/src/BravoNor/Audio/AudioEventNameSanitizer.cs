@@ -3,8 +3,8 @@ using System.Text;
 namespace BravoNor.Audio
 {
     /// <summary>
-    /// Turns a name built from screen, object or prefab names into a sound event name: letters,
-    /// digits and underscores are kept, and every other character becomes an underscore.
+    /// Makes a name built from screen, object or prefab names usable as a sound event name: every
+    /// character other than a letter, a digit or '_' becomes '_'.
     /// </summary>
     public static class AudioEventNameSanitizer
     {
@@ -12,13 +12,13 @@ namespace BravoNor.Audio
         {
             if (string.IsNullOrEmpty(eventName))
             {
-                return string.Empty;
+                return eventName;
             }
 
             var sanitized = new StringBuilder(eventName.Length);
-            foreach (char c in eventName.Trim())
+            foreach (var c in eventName)
             {
-                sanitized.Append(char.IsLetterOrDigit(c) || c == '_' ? c : '_');
+                sanitized.Append((c < 128 && char.IsLetterOrDigit(c)) || c == '_' ? c : '_');
             }
             return sanitized.ToString();
         }

@@ -51,7 +51,7 @@ namespace BravoNor.Purchasing
 			// Only the milestone result decides success; a missing entry leaves the default value,
 			// which counts as a failure.
 			results.SyncResults.TryGetValue(SyncDataType.Milestones, out var value);
-			if (value != SyncStatus.SuccessOverwriteTimestamp)
+			if (value != SyncStatus.Succeeded)
 			{
 				HandleFailed();
 				return;

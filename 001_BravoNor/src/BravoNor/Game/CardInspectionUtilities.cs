@@ -156,6 +156,20 @@ namespace BravoNor.Game
 		}
 
 		/// <summary>
+		/// Lanes are taken in combat order, each giving its cards and then its environment.
+		/// </summary>
+		private List<Entity> FindCardEntitiesInLanes()
+		{
+			var lanes = PlayableLocationEntityFinder.FindLaneEntitiesInCombatOrder();
+			var cardEntities = new List<Entity>();
+			foreach (var lane in lanes)
+			{
+				AddEntitiesInLane(lane, cardEntities);
+			}
+			return cardEntities;
+		}
+
+		/// <summary>
 		/// Adds a lane's inspectable cards first, then its active environment, so the environment
 		/// comes after that lane's cards.
 		/// </summary>

@@ -23,7 +23,7 @@ namespace BravoNor.Game
 
 		public bool IsInterestedInThis (RecordType recordType)
 		{
-			return recordType == RecordType.LaneCombat;
+			return recordType == RecordType.LaneCombatStart;
 		}
 
 		public bool ShouldTrigger (Record record)

@@ -29,12 +29,12 @@ namespace BravoNor.Game
 
 			switch (laneType)
 			{
-				case LaneType.HighGround:
+				case LaneType.Highground:
 					BaseBackSpriteRenderer.sprite = OnBoardSprites.HighgroundBaseBackSprite;
 					BaseFrontSpriteRenderer.sprite = OnBoardSprites.HighgroundBaseFrontSprite;
 					break;
 
-				case LaneType.Pool:
+				case LaneType.Water:
 					BaseBackSpriteRenderer.sprite = OnBoardSprites.WaterBaseBackSprite;
 					BaseFrontSpriteRenderer.sprite = OnBoardSprites.WaterBaseFrontSprite;
 					break;

@@ -26,10 +26,10 @@ namespace BravoNor.Game
 
         public void ProcessRecord(Record record)
         {
-            int laneId = record.GetEntityId(RecordKey.MirroredLaneId);
+            int laneId = record.GetEntityId(RecordKey.LaneId);
             // A missing prefab path becomes an empty string, which the animation then fails to
             // load and logs.
-            string assetId = record.GetValue(RecordKey.EventPrefabPath, string.Empty);
+            string assetId = record.GetValue(RecordKey.AssetId, string.Empty);
             // The view mapping comes before the animation so later records can find the lane's
             // controller.
             AssignLaneViewData(laneId);

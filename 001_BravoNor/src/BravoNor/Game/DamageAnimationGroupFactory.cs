@@ -23,7 +23,7 @@ namespace BravoNor.Game
 
             foreach (var record in records)
             {
-    			int laneId = record.GetEntityId(RecordKey.TargetLaneId);
+    			int laneId = record.GetEntityId(RecordKey.LaneId);
     			var group = GetAnimationGroup(animationMap, laneId);
     			AnimationEventAction animation = ActionFactory.CreateCommand(record, dataProvider);
     			group.AddAnimation(animation);

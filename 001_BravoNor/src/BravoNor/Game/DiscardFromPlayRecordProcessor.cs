@@ -64,8 +64,8 @@ namespace BravoNor.Game
                 return false;
             }
 
-            int sourceId = abilityStart.GetInt(RecordKey.Index__Source);
-            int abilityGroupId = abilityStart.GetInt(RecordKey.Integer__Group_Id);
+            int sourceId = abilityStart.GetInt(RecordKey.SourceId);
+            int abilityGroupId = abilityStart.GetInt(RecordKey.AbilityGroupId);
 
             if(destroyedCardId != sourceId)
             {

@@ -50,11 +50,11 @@ namespace BravoNor.Game
 
         private void LoadCard(Record record)
         {
-            CardIdData cardData = record.GetValue<CardIdData>(RecordKey.Entity__Card_Info);
+            CardIdData cardData = record.GetValue<CardIdData>(RecordKey.CardIdData);
             var drawCardData = new DrawCardData()
             {
                 CardId = cardData.EntityId,
-                HandId = record.GetEntityId(RecordKey.Index__Target_Player)
+                HandId = record.GetEntityId(RecordKey.HandId)
             };
             LoadCardsTask task = LoadCardsTaskFactory.CreateLoadCardTask(cardData, HandleCardLoaded, drawCardData);
             // History stays paused until the card view is loaded. HandleCardLoaded resumes it.

@@ -17,7 +17,7 @@ namespace BravoNor.Game
         public void ProcessRecord(FrenzyAttackRecord record)
         {
             var animation = AnimationFactory.CreateEffectAnimation<EffectTagAnimation>();
-            animation.Data.TagType = EffectTagType.Frenzy;
+            animation.Data.TagType = EffectTagType.FrenzyAttack;
             animation.Data.EntityId = record.TargetId;
             // Animations are queued rather than played, so they run in the order the records are
             // processed.

@@ -109,7 +109,7 @@ namespace BravoNor.Game
                     continue;
                 }
 
-                var recordSourceCardId = record.GetEntityId(RecordKey.SourceCardId);
+                var recordSourceCardId = record.GetEntityId(RecordKey.SourceId);
                 if (sourceCardId != recordSourceCardId)
                 {
                     break;

@@ -22,7 +22,7 @@ namespace BravoNor.Game
 		public bool IsInterestedInThis (RecordType recordType)
 		{
 			bool isInPlayerTurn = GameState.IsPlayerTurn (GameModel.LocalPlayerId);
-			bool isPlayCardRecord = recordType == RecordType.PlayCard;
+			bool isPlayCardRecord = recordType == RecordType.PlayCardToLanes;
 
 			return isInPlayerTurn && isPlayCardRecord;
 		}

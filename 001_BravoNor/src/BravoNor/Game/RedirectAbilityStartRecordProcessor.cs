@@ -25,8 +25,8 @@ namespace BravoNor.Game
         public void ProcessRecord(RedirectAbilityStartRecord record)
         {
             var redirectEntity = record.GetEntityId(RecordKey.TargetId);
-            var abilityGroupId = record.GetEntityId(RecordKey.Data);
-            var groupId = record.GetEntityId(RecordKey.Group);
+            var abilityGroupId = record.GetEntityId(RecordKey.AbilityGroupId);
+            var groupId = record.GetEntityId(RecordKey.EffectGroupId);
 
             var currentPositionInHistory = HistoryProcessorModel.CurrentPositionInHistory;
 

@@ -15,7 +15,7 @@ namespace BravoNor.Game
     {
         public int TurnNumber;
 
-        public RecordType TriggerRecord = RecordType.Unknown;
+        public RecordType TriggerRecord = RecordType.Default;
         public GameEventTriggerType TriggerType;
 
         public List<string> ScrimAssets;

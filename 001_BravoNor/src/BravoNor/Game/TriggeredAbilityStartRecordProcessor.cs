@@ -45,8 +45,8 @@ namespace BravoNor.Game
 
 		public void ProcessRecord(TriggeredAbilityStartRecord record)
 		{
-			int cardEntityId = record.GetInt(RecordKey.ExecutingCardEntityId);
-			int abilityGroupId = record.GetInt(RecordKey.CardAbilityGroupId);
+			int cardEntityId = record.GetInt(RecordKey.SourceId);
+			int abilityGroupId = record.GetInt(RecordKey.AbilityGroupId);
 			bool isFighter = CardTypeUtils.IsFighterCard(cardEntityId);
 			int historyIndex = HistoryProcessorModel.CurrentPositionInHistory;
 			// Filtering starts one past the current history position, so only records after this

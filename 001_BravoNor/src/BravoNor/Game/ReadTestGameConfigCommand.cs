@@ -58,7 +58,7 @@ namespace BravoNor.Game
             // Test matches always run with this fixed player id and a non-progression node
             // pointing at TEST_NODE_ID.
             GameConfig.PlayerSelectionData.PlayerId = "10";
-            GameConfig.ProgressionNode = new ProgressionNode("NonProgressionProgression", -2, TEST_NODE_ID);
+            GameConfig.ProgressionNode = new ProgressionNode("NonProgressionProgression", -2, TEST_NODE_ID, 0);
 
             // Test decks are registered first, so a node that falls back to TEST_PLANTS_DECK_ID or
             // TEST_ZOMBIES_DECK_ID finds them.

@@ -182,9 +182,9 @@ namespace BravoNor.UI
 
             WebRequest webRequest = WebRequestFactory.CreateSerializedJsonPostRequest<SellAllExtraCardsDto, CraftCardResponseDto>(
                 url: GenerateSellUrl(),
-                outgoingDto: sellAllExtraCardsDto,
-                responseSuccessCallback: OnRecycleExtraCardsSuccess,
-                responseErrorCallback: OnRecycleExtraCardsFailure
+                requestData: sellAllExtraCardsDto,
+                onSuccess: OnRecycleExtraCardsSuccess,
+                onFailure: OnRecycleExtraCardsFailure
             );
 
             // Auth and version headers must be added before Process sends the request.

@@ -41,6 +41,10 @@ namespace BravoNor.Launcher
             string work = Path.Combine(Path.GetTempPath(), "BravoNor");
             EngineLoop.SetFolders(Path.Combine(root, "001_BravoNor"), Path.Combine(work, "persistent"), Path.Combine(work, "cache"));
             EngineLoop.Paced = true;
+            // The game's servers: the stand-in on loopback; the client's server setting points at it.
+            var server = GameServer.GameServer.Start(Path.Combine(root, "001_BravoNor", "Resources", "DataAssets", "Quests", "QuestDefinitions"));
+            PlayerPrefs.SetString("pvpUrlKey", server.BaseUrl);
+            PlayerPrefs.Save();
 
             Assembly game = Assembly.Load("BravoNor");
             Type rootView = game.GetType(rootViewName) ?? game.GetTypes().FirstOrDefault(t => t.Name == rootViewName);
@@ -66,6 +70,7 @@ namespace BravoNor.Launcher
             int run = EngineLoop.RunFrames(frames);
             bool quit = EngineLoop.QuitRequested;
             EngineLoop.Shutdown();
+            server.Dispose();
             Console.WriteLine(run + " frames run" + (quit ? ", the application quit" : ""));
             return 0;
         }

@@ -1,46 +1,25 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
-using BravoNor.Common;
 using BravoNor.Core.Serialization;
+using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
-using BravoNor.Application;
-using BravoNor.Common.AssetBundles;
-using BravoNor.Engine.Data;
-using IxlaRia;
 using BravoNor.Matchmaking;
-using BravoNor.Multiplayer.Config;
-using BravoNor.Multiplayer.Identity;
 using BravoNor.Multiplayer.Networking;
-using BravoNor.NetworkRequest;
-using BravoNor.Utilities;
-using strange.extensions.context.api;
 using strange.extensions.injector.api;
-using strange.extensions.injector.impl;
-using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.GameServer
 {
     // Two players ask the game's server (the stand-in on loopback) for a match through the
     // client's own matchmaking and network classes, bound as the client's network binder binds
-    // them; they are matched with each other, learn who
-    // they face, and are taken into the same match.
+    // them; they are matched with each other, learn who they face, and are taken into the same
+    // match, where a play one of them makes reaches the other.
     [Collection("EngineLoop")]
     public class MatchmakingTests : IDisposable
     {
-        private class Persona : AuthedIdentityProvider, AuthTokenProvider
-        {
-            private readonly string Id;
-            public Persona(string id) { Id = id; }
-            public string GetIdentity() { return Id; }
-            public bool HasIdentity() { return true; }
-            public string GetCurrentAuthToken() { return "token-" + Id; }
-        }
-
         // Player data sync is not part of matchmaking; nothing here asks for it.
         private class NoSync : ISyncCoordinator
         {
@@ -65,64 +44,60 @@ namespace BravoNor.Tests.GameServer
             public void HandleMakeMatchError() { Calls.Add("Error"); }
         }
 
-        private readonly global::GameServer.GameServer Server = global::GameServer.GameServer.Start();
-        private readonly IActionRouter Router;
-        private readonly RoutineRunner Runner;
-
-        public MatchmakingTests()
+        // The match's local services, standing for the game's rules: they take each play handed
+        // to them.
+        private class Taken : BaseService, StartGameService, PlayCardService, EndTurnService, SelectTargetService,
+            EndSuperblockService, PlaySuperblockCardService, MulliganService, EndMulliganService, ConcedeService,
+            ForceEndTurnService, HorribleFailureService
         {
-            // The client runs inside the engine's frame loop, whose context delivers the answers.
-            SynchronizationContext.SetSynchronizationContext(null);
-            EngineLoop.Reset();
-            EngineLoop.Step();
-            Runner = new RoutineRunner { ContextView = new GameObject("context") };
-            Runner.PostConstruct();
-            var router = new MainThreadActionRouter { RoutineRunner = Runner };
-            router.Initialize();
-            Router = router;
+            public readonly List<Play> Plays = new List<Play>();
+            public override void Process(Play play) { Plays.Add(play); DispatchSuccessDelegate(); }
         }
+
+        private static Taken TakePlays(IInjectionBinder binder)
+        {
+            var taken = new Taken();
+            foreach (Type service in new[] { typeof(StartGameService), typeof(PlayCardService), typeof(EndTurnService),
+                typeof(SelectTargetService), typeof(EndSuperblockService), typeof(PlaySuperblockCardService),
+                typeof(MulliganService), typeof(EndMulliganService), typeof(ConcedeService),
+                typeof(ForceEndTurnService), typeof(HorribleFailureService) })
+            {
+                binder.Unbind(service, PvpContextKey.LocalService);
+                binder.Bind(service).ToValue(taken).ToName(PvpContextKey.LocalService);
+            }
+            // No play here picks a random target.
+            binder.Unbind(typeof(SelectRandomTargetService), PvpContextKey.LocalService);
+            binder.Bind<SelectRandomTargetService>().ToValue(null).ToName(PvpContextKey.LocalService);
+            return taken;
+        }
+
+        private class GameUpdates : GameStateUpdateHandler
+        {
+            public readonly List<string> Calls = new List<string>();
+            public void HandleGameInitialized() { Calls.Add("Initialized"); }
+            public void HandleGameStateUpdated() { Calls.Add("Updated"); }
+            public void HandleGameInitializationError(GameError error, ServerErrorResponseDto serverErrorDto) { Calls.Add("Error"); }
+            public void HandleSendPlayError(GameError error, ServerErrorResponseDto serverErrorDto) { Calls.Add("Error"); }
+            public void HandleMessagePollError(GameError error, ServerErrorResponseDto serverErrorDto) { Calls.Add("Error"); }
+            public void HandleFailure(ServiceFailure reason) { Calls.Add("Error"); }
+            public void HandleDuplicatePlayReceived() { Calls.Add("Error"); }
+            public void HandleOpponentGameStateInvalid() { Calls.Add("Error"); }
+            public void HandlePredictionSuccess(Play play) { }
+            public void HandlePredictedPlayComplete(Play play) { }
+        }
+
+        private readonly StandIn StandIn = new StandIn();
 
         public void Dispose()
         {
-            Server.Dispose();
-            EngineLoop.Reset();
+            StandIn.Dispose();
         }
 
         private IInjectionBinder CreateClient(string playerId, Recorder recorder)
         {
-            var binder = new InjectionBinder();
-            binder.Bind<IInjectionBinder>().ToValue(binder);
-            binder.Bind<IInjector>().ToValue(binder.injector);
-            binder.Bind<IActionRouter>().ToValue(Router);
-            binder.Bind<IRoutineRunner>().ToValue(Runner);
-            binder.Bind<GameObject>().ToValue(Runner.ContextView).ToName(ContextKeys.CONTEXT_VIEW);
-            binder.Bind<ChannelLogger>().ToValue(new NullLogger());
-            binder.Bind<WebRequestFactory>().ToSingleton();
-            binder.Bind<DateTimeFactory>().To<SystemDateTimeFactory>().ToSingleton();
-            binder.Bind<WebRequestProcessor>().To<JsonWebRequestProcessor>().ToSingleton();
-            binder.Bind<WebRequestProcessor>().To<AuthCheckedWebRequestProcessor>().ToName(WebRequestProcessorNamedType.AuthChecked).ToSingleton();
-            binder.Bind<HttpResponseSender>().To<ImmediateHttpResponseSender>().ToSingleton();
-            binder.Bind<HttpFactory>().To<UnityHttpFactory>().ToSingleton();
-            binder.Bind<PinnedSpkiVerifier>().ToSingleton();
-            binder.Bind<SpkiHashCacheHolder>().ToSingleton();
-            binder.Bind<HttpResponseDelegateFactory>().ToSingleton();
-            binder.Bind<CancelableDelayHandler>().To<UnityCancelableDelayHandler>().ToSingleton();
-            binder.Bind<JsonClassDeserializationWrapper>().ToSingleton();
-            var persona = new Persona(playerId);
-            binder.Bind<AuthedIdentityProvider>().ToValue(persona);
-            binder.Bind<AuthTokenProvider>().ToValue(persona);
-            binder.Bind<ValidAuthTokenChecker>().To<AlwaysReadyChecker>();
-            binder.Bind<PlatformProvider>().To<UnityRuntimePlatformProvider>();
-            binder.Bind<BuildInfoProvider>().To<UnityBuildInfoProvider>();
-            binder.Bind<AssetBundleInfoProvider>().To<UnityAssetBundleInfoProvider>();
-            binder.Bind<ISerializationPlatform>().ToValue(new ModelSerializationPlatform(new global::BitSmasher()));
-            binder.Bind<MultiplayerUrlFactory>().ToSingleton();
-            binder.Bind<PvpModel>().ToSingleton();
-            binder.Bind<JsonWrapper>().ToSingleton();
+            IInjectionBinder binder = StandIn.CreateClient(playerId, new NoSync());
             binder.Bind<MatchmakingStateUpdateHandler>().ToValue(recorder);
-            binder.Bind<ISyncCoordinator>().ToValue(new NoSync());
-            PvpClientBinder.BindDependencies(binder.injector);
-            binder.GetInstance<MultiplayerUrlFactory>().SetUrl(Server.BaseUrl);
+            binder.Bind<GameStateUpdateHandler>().ToValue(new GameUpdates());
             binder.GetInstance<PvpModel>().PlayerSelectionData = new PlayerSelectionData
             {
                 PlayerId = playerId, DeckId = "deck-" + playerId, HeroId = "hero-" + playerId
@@ -130,14 +105,12 @@ namespace BravoNor.Tests.GameServer
             return binder;
         }
 
-        private void RunFramesUntil(Func<bool> done)
+        private void Match(IInjectionBinder a, Recorder first, IInjectionBinder b, Recorder second)
         {
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (!done() && clock.Elapsed < TimeSpan.FromSeconds(15))
-            {
-                EngineLoop.Step();
-                Thread.Sleep(5);
-            }
+            a.GetInstance<IMatchmakingClient>().FindMatchAsync();
+            StandIn.RunFramesUntil(() => first.Calls.Contains("Waiting"));
+            b.GetInstance<IMatchmakingClient>().FindMatchAsync();
+            StandIn.RunFramesUntil(() => first.Calls.Contains("Started") && second.Calls.Contains("Started"));
         }
 
         [Fact]
@@ -148,10 +121,8 @@ namespace BravoNor.Tests.GameServer
             IInjectionBinder a = CreateClient("alice", first);
             IInjectionBinder b = CreateClient("bob", second);
 
-            a.GetInstance<IMatchmakingClient>().FindMatchAsync();
-            RunFramesUntil(() => first.Calls.Contains("Waiting"));
-            b.GetInstance<IMatchmakingClient>().FindMatchAsync();
-            RunFramesUntil(() => first.Calls.Contains("Started") && second.Calls.Contains("Started"));
+            Match(a, first, b, second);
+            StandIn.Finish();
 
             Assert.DoesNotContain("Error", first.Calls);
             Assert.DoesNotContain("Error", second.Calls);

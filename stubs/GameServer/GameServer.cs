@@ -1,7 +1,8 @@
 // Stands in for the game's servers, which are not part of this project: a plain HTTP server on
-// 127.0.0.1 at a free port that answers the client's matchmaking calls in the shape the client
-// reads them (a JSON object whose "ty" names the reply). Players are told apart by the persona
-// header the client sends with each call.
+// 127.0.0.1 at a free port that answers the client's calls in the shape the client reads them:
+// matchmaking and the match's messages (a JSON object whose "ty" names the reply), the player's
+// inventory and decks (kept in memory as the client posts them), purchases, quests and PvP data.
+// Players are told apart by the persona header the client sends with each call.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,11 +10,12 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Threading;
 
 namespace GameServer
 {
-    public class GameServer : IDisposable
+    public partial class GameServer : IDisposable
     {
         public const string PERSONA_HEADER = "PELBERIX-PERSONA-ID";
         private const int POLL_WAIT_MILLISECONDS = 2000;
@@ -36,8 +38,9 @@ namespace GameServer
             public bool Joined;
         }
 
-        private GameServer()
+        private GameServer(string questDefinitionsFolder)
         {
+            QuestDefinitionsFolder = questDefinitionsFolder;
             int port = FindFreePort();
             BaseUrl = "http://127.0.0.1:" + port;
             Listener.Prefixes.Add(BaseUrl + "/");
@@ -46,9 +49,13 @@ namespace GameServer
             ListenThread.Start();
         }
 
-        public static GameServer Start()
+        /// <summary>
+        /// questDefinitionsFolder holds the quest definition files (one JSON object with a
+        /// "QuestId" each) the server hands out as quests; with none, no quest is handed out.
+        /// </summary>
+        public static GameServer Start(string questDefinitionsFolder = null)
         {
-            return new GameServer();
+            return new GameServer(questDefinitionsFolder);
         }
 
         private static int FindFreePort()
@@ -77,6 +84,29 @@ namespace GameServer
             }
         }
 
+        private class Reply
+        {
+            public int Status = 200;
+            public object Body;
+        }
+
+        private static Reply Ok(object body)
+        {
+            return new Reply { Body = body };
+        }
+
+        /// <summary>
+        /// The client reads an error's code by the enum's position (ServerErrorResponseDto.ErrorCodes).
+        /// </summary>
+        private static Reply Error(int errorCode, string detail)
+        {
+            return new Reply
+            {
+                Status = 400,
+                Body = new Dictionary<string, object> { { "ErrorCode", errorCode }, { "ErrorDetail", detail } }
+            };
+        }
+
         private void Serve(HttpListenerContext context)
         {
             string body;
@@ -85,14 +115,37 @@ namespace GameServer
                 body = reader.ReadToEnd();
             }
             string player = context.Request.Headers[PERSONA_HEADER];
-            object reply = string.IsNullOrEmpty(player)
+            Reply reply = string.IsNullOrEmpty(player)
                 ? null
-                : Answer(context.Request.Url.AbsolutePath, player, ReadObject(body));
-            byte[] bytes = Encoding.UTF8.GetBytes(reply == null ? "{}" : JsonSerializer.Serialize(reply));
-            context.Response.StatusCode = reply == null ? 400 : 200;
-            context.Response.ContentType = "application/json";
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+                : Answer(context.Request.Url.AbsolutePath, player, body);
+            if (reply == null)
+            {
+                reply = new Reply { Status = 404, Body = new Dictionary<string, object>() };
+            }
+            byte[] bytes = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(reply.Body));
+            try
+            {
+                context.Response.StatusCode = reply.Status;
+                context.Response.ContentType = "application/json";
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }
+            catch (Exception exception) when (exception is ObjectDisposedException || exception is HttpListenerException)
+            {
+                // The server was stopped, or the client went away, while the answer was held.
+            }
+        }
+
+        private static JsonObject ReadNode(string body)
+        {
+            try
+            {
+                return JsonNode.Parse(string.IsNullOrEmpty(body) ? "{}" : body) as JsonObject ?? new JsonObject();
+            }
+            catch (JsonException)
+            {
+                return new JsonObject();
+            }
         }
 
         private static Dictionary<string, string> ReadObject(string body)
@@ -115,16 +168,30 @@ namespace GameServer
             }
         }
 
-        private object Answer(string path, string player, Dictionary<string, string> request)
+        private Reply Answer(string path, string player, string body)
         {
             switch (path)
             {
-                case "/matchmaking/v1/makeMatch": return MakeMatch(player, request);
-                case "/matchmaking/v1/matchPoll": return PollMatch(player);
-                case "/matchmaking/v1/joinMatch": return JoinMatch(player, request);
-                case "/matchmaking/v1/cancelMatch": return CancelMatch(player);
-                default: return null;
+                case "/matchmaking/v1/makeMatch": return Ok(MakeMatch(player, ReadObject(body)));
+                case "/matchmaking/v1/matchPoll": return Ok(PollMatch(player));
+                case "/matchmaking/v1/joinMatch": return Ok(JoinMatch(player, ReadObject(body)));
+                case "/matchmaking/v1/cancelMatch": return Ok(CancelMatch(player));
+                case "/pvp/v1/pvpSendUpdate": return Ok(SendUpdate(player, ReadObject(body)));
+                case "/pvp/v1/pvpPoll": return Ok(PollMessages(player));
+                case "/pvp/v1/playerPvpData": return Ok(PvpData(player));
+                case "/persistence/v1/inventory/sync": return Ok(SyncInventory(player, ReadNode(body)));
+                case "/persistence/v1/inventory/clearUnviewedPacks": return Ok(ClearUnviewedPacks(player));
+                case "/persistence/v1/decks/sync": return Ok(SyncDecks(player, ReadNode(body)));
+                case "/persistence/v2/inventory/commitSoftPurchase": return CommitGemsPurchase(player, ReadNode(body));
+                case "/persistence/v2/inventory/commitCashPurchase": return Error(ERROR_VERIFYING_PURCHASE, "no store receipt can be verified");
+                case "/quests/v1/getActiveQuests": return Ok(GetActiveQuests(player, ReadNode(body)));
             }
+            if (path.StartsWith("/quests/v1/quest/") && path.EndsWith("/complete"))
+            {
+                string questId = path.Substring("/quests/v1/quest/".Length, path.Length - "/quests/v1/quest/".Length - "/complete".Length);
+                return CompleteQuest(player, Uri.UnescapeDataString(questId));
+            }
+            return null;
         }
 
         /// <summary>

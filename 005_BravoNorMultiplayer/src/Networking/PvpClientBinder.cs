@@ -1,3 +1,5 @@
+using BravoNor.Core.Services;
+using BravoNor.Core.Utilities;
 using strange.extensions.injector.api;
 
 namespace BravoNor.Multiplayer.Networking
@@ -20,6 +22,7 @@ namespace BravoNor.Multiplayer.Networking
             binder.Bind<PlayerSelectionDataSerializer>().ToSingleton();
             binder.Bind<PvpDataPoster>().ToSingleton();
             binder.Bind<PvpMessagePoller>().ToSingleton();
+            binder.Bind<PvPGameConnector>().To<HttpPvPGameConnector>().ToSingleton();
 
             binder.Bind<WaitingForMatchResponseExecutable>().To<WaitingForMatchResponseExecutable>();
             binder.Bind<MatchReadyResponseExecutable>().To<MatchReadyResponseExecutable>();
@@ -32,6 +35,28 @@ namespace BravoNor.Multiplayer.Networking
             binder.Bind<PvpPlayExecutable>().To<PvpPlayExecutable>();
             binder.Bind<PossibleCheaterExecutable>().To<PossibleCheaterExecutable>();
             binder.Bind<OpponentInvalidGamestateExecutable>().To<OpponentInvalidGamestateExecutable>();
+        }
+
+        /// <summary>
+        /// The match's services: each of the player's own plays goes through its remote service,
+        /// which plays it with the local service of its type (bound under the local name, as the
+        /// opponent's plays are) and sends it to the opponent.
+        /// </summary>
+        public static void BindServices(IInjector injector)
+        {
+            IInjectionBinder binder = injector.binder;
+            LocalServiceBinder.AddBindings(injector);
+            binder.Bind<StartGameService>().To<RemoteStartGameService>().ToSingleton();
+            binder.Bind<PlayCardService>().To<RemotePlayCardService>().ToSingleton();
+            binder.Bind<EndTurnService>().To<RemoteEndTurnService>().ToSingleton();
+            binder.Bind<SelectTargetService>().To<RemoteSelectTargetService>().ToSingleton();
+            binder.Bind<EndSuperblockService>().To<RemoteEndSuperblockService>().ToSingleton();
+            binder.Bind<PlaySuperblockCardService>().To<RemotePlaySuperblockCardService>().ToSingleton();
+            binder.Bind<MulliganService>().To<RemoteMulliganService>().ToSingleton();
+            binder.Bind<EndMulliganService>().To<RemoteEndMulliganService>().ToSingleton();
+            binder.Bind<ConcedeService>().To<RemoteConcedeService>().ToSingleton();
+            binder.Bind<ForceEndTurnService>().To<RemoteForceEndTurnService>().ToSingleton();
+            binder.Bind<HorribleFailureService>().To<RemoteHorribleFailureService>().ToSingleton();
         }
     }
 }

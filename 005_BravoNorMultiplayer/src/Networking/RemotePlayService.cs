@@ -1,12 +1,14 @@
+using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 
 namespace BravoNor.Multiplayer.Networking
 {
     /// <summary>
-    /// Carries out a play in an online match by sending it to the game's server as a play
-    /// message; the play succeeds once the message is sent and fails with a socket error when it
-    /// cannot be.
+    /// Carries out the player's own play in an online match: the local service for its type plays
+    /// it, and it is then sent to the game's server as a play message for the opponent, whose poll
+    /// carries it out the same way. The play succeeds once the message is sent; it fails as the
+    /// local service failed, or with a socket error when it cannot be sent.
     /// </summary>
     public class RemotePlayService : BaseService
     {
@@ -14,11 +16,27 @@ namespace BravoNor.Multiplayer.Networking
         public PvPGameConnector Connector { private get; set; }
         [Inject]
         public ISerializationPlatform SerializationPlatform { private get; set; }
+        [Inject]
+        public ServiceFactory ServiceFactory { private get; set; }
 
         public override void Process(Play play)
         {
-            Connector.Send(PvpResponseType.PLAY, SerializationPlatform.Serialize(play),
-                DispatchSuccessDelegate, delegate { DispatchFailureDelegate(ServiceFailure.SocketError); });
+            // Serialized before the local service runs, which may hand the play back to its pool.
+            byte[] bytes = SerializationPlatform.Serialize(play);
+            Service local = ServiceFactory.GetService(play.Type);
+            if (local == null)
+            {
+                DispatchFailureDelegate(ServiceFailure.InvalidPlayType);
+                return;
+            }
+            new ServiceSubscription().Subscribe(local,
+                delegate
+                {
+                    Connector.Send(PvpResponseType.PLAY, bytes, DispatchSuccessDelegate,
+                        delegate { DispatchFailureDelegate(ServiceFailure.SocketError); });
+                },
+                DispatchFailureDelegate);
+            local.Process(play);
         }
     }
 }

@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Threading;
+using BravoNor.Application;
+using BravoNor.Common;
+using BravoNor.Common.AssetBundles;
+using BravoNor.Core.Serialization;
+using BravoNor.Core.Utilities;
+using BravoNor.Engine;
+using BravoNor.Engine.Data;
+using BravoNor.Engine.Dtos;
+using BravoNor.Engine.Utilities;
+using BravoNor.Matchmaking;
+using BravoNor.Multiplayer.Config;
+using BravoNor.Multiplayer.Identity;
+using BravoNor.Multiplayer.Networking;
+using BravoNor.NetworkRequest;
+using BravoNor.Utilities;
+using IxlaRia;
+using strange.extensions.context.api;
+using strange.extensions.injector.api;
+using strange.extensions.injector.impl;
+using UnityEngine;
+
+namespace BravoNor.Tests.GameServer
+{
+    // The game's server stand-in started on loopback, the engine's frame loop that delivers its
+    // answers, and clients bound as the client's network binder binds them.
+    internal class StandIn : IDisposable
+    {
+        private class Persona : AuthedIdentityProvider, AuthTokenProvider
+        {
+            private readonly string Id;
+            public Persona(string id) { Id = id; }
+            public string GetIdentity() { return Id; }
+            public bool HasIdentity() { return true; }
+            public string GetCurrentAuthToken() { return "token-" + Id; }
+        }
+
+        public readonly global::GameServer.GameServer Server;
+        private readonly IActionRouter Router;
+        private readonly RoutineRunner Runner;
+        private readonly SynchronizationContext TestContext = SynchronizationContext.Current;
+        private readonly string Folder = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
+
+        public StandIn()
+        {
+            Server = global::GameServer.GameServer.Start(Path.Combine(DataPath(), "Resources", "DataAssets", "Quests", "QuestDefinitions"));
+            // The client runs inside the engine's frame loop, whose context delivers the answers
+            // (the first frame installs it on this thread); Finish gives the thread back to the tests.
+            SynchronizationContext.SetSynchronizationContext(null);
+            EngineLoop.Reset();
+            Directory.CreateDirectory(Folder);
+            EngineLoop.SetFolders(DataPath(), Folder, Folder);
+            EngineLoop.Step();
+            Runner = new RoutineRunner { ContextView = new GameObject("context") };
+            Runner.PostConstruct();
+            var router = new MainThreadActionRouter { RoutineRunner = Runner };
+            router.Initialize();
+            Router = router;
+        }
+
+        /// <summary>
+        /// After the test's last call to the client: the test runner's own context is put back.
+        /// </summary>
+        public void Finish()
+        {
+            SynchronizationContext.SetSynchronizationContext(TestContext);
+        }
+
+        public void Dispose()
+        {
+            System.IO.File.AppendAllText("/tmp/srvdbg.txt", "d1\n");
+            Server.Dispose();
+            System.IO.File.AppendAllText("/tmp/srvdbg.txt", "d2\n");
+            EngineLoop.Reset();
+            System.IO.File.AppendAllText("/tmp/srvdbg.txt", "d3\n");
+            Directory.Delete(Folder, true);
+            System.IO.File.AppendAllText("/tmp/srvdbg.txt", "d4\n");
+        }
+
+        public IInjectionBinder CreateClient(string playerId, ISyncCoordinator sync)
+        {
+            var binder = new InjectionBinder();
+            binder.Bind<IInjectionBinder>().ToValue(binder);
+            binder.Bind<IInjector>().ToValue(binder.injector);
+            binder.Bind<IActionRouter>().ToValue(Router);
+            binder.Bind<IRoutineRunner>().ToValue(Runner);
+            binder.Bind<GameObject>().ToValue(Runner.ContextView).ToName(ContextKeys.CONTEXT_VIEW);
+            binder.Bind<ChannelLogger>().ToValue(new NullLogger());
+            binder.Bind<WebRequestFactory>().ToSingleton();
+            binder.Bind<DateTimeFactory>().To<SystemDateTimeFactory>().ToSingleton();
+            binder.Bind<WebRequestProcessor>().To<JsonWebRequestProcessor>().ToSingleton();
+            binder.Bind<WebRequestProcessor>().To<AuthCheckedWebRequestProcessor>().ToName(WebRequestProcessorNamedType.AuthChecked).ToSingleton();
+            binder.Bind<HttpResponseSender>().To<ImmediateHttpResponseSender>().ToSingleton();
+            binder.Bind<HttpFactory>().To<UnityHttpFactory>().ToSingleton();
+            binder.Bind<PinnedSpkiVerifier>().ToSingleton();
+            binder.Bind<SpkiHashCacheHolder>().ToSingleton();
+            binder.Bind<HttpResponseDelegateFactory>().ToSingleton();
+            binder.Bind<CancelableDelayHandler>().To<UnityCancelableDelayHandler>().ToSingleton();
+            binder.Bind<JsonClassDeserializationWrapper>().ToSingleton();
+            var persona = new Persona(playerId);
+            binder.Bind<AuthedIdentityProvider>().ToValue(persona);
+            binder.Bind<AuthTokenProvider>().ToValue(persona);
+            binder.Bind<ValidAuthTokenChecker>().To<AlwaysReadyChecker>();
+            binder.Bind<PlatformProvider>().To<UnityRuntimePlatformProvider>();
+            binder.Bind<BuildInfoProvider>().To<UnityBuildInfoProvider>();
+            binder.Bind<AssetBundleInfoProvider>().To<UnityAssetBundleInfoProvider>();
+            binder.Bind<ISerializationPlatform>().ToValue(new ModelSerializationPlatform(new global::BitSmasher()));
+            binder.Bind<MultiplayerUrlFactory>().ToSingleton();
+            binder.Bind<PvpModel>().ToSingleton();
+            binder.Bind<JsonWrapper>().ToSingleton();
+            binder.Bind<ISyncCoordinator>().ToValue(sync);
+            PvpClientBinder.BindDependencies(binder.injector);
+            binder.GetInstance<MultiplayerUrlFactory>().SetUrl(Server.BaseUrl);
+            return binder;
+        }
+
+        public static void RunFramesUntil(Func<bool> done)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!done() && clock.Elapsed < TimeSpan.FromSeconds(15))
+            {
+                EngineLoop.Step();
+                Thread.Sleep(5);
+            }
+        }
+
+        private static string DataPath()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "001_BravoNor", "Resources")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return Path.Combine(dir, "001_BravoNor");
+        }
+    }
+}

@@ -1,0 +1,133 @@
+// The game's quest and PvP servers, stood in for: quests handed out from the quest definitions
+// the server is given and turned in by id; a match's plays passed from one matched player to the
+// other; each player's PvP standing.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Threading;
+
+namespace GameServer
+{
+    public partial class GameServer
+    {
+        private const int HOURS_TO_NEXT_QUEST = 3;
+
+        private readonly string QuestDefinitionsFolder;
+
+        private IEnumerable<string> QuestIds()
+        {
+            if (string.IsNullOrEmpty(QuestDefinitionsFolder) || !Directory.Exists(QuestDefinitionsFolder))
+            {
+                return new string[0];
+            }
+            return Directory.GetFiles(QuestDefinitionsFolder, "*.json")
+                .OrderBy(file => file, StringComparer.Ordinal)
+                .Select(file => Text(ReadNode(File.ReadAllText(file)), "QuestId"))
+                .Where(id => !string.IsNullOrEmpty(id));
+        }
+
+        /// <summary>
+        /// Tops the player's active quests up to the number asked for ("maxQuests") from the quests
+        /// not yet handed to them, and answers with all that are active.
+        /// </summary>
+        private object GetActiveQuests(string player, JsonObject request)
+        {
+            lock (Lock)
+            {
+                PlayerRecord record = Record(player);
+                int wanted = Number(request, "maxQuests");
+                foreach (string questId in QuestIds())
+                {
+                    if (record.ActiveQuests.Count >= wanted)
+                    {
+                        break;
+                    }
+                    if (record.CompletedQuests.Contains(questId) || record.ActiveQuests.Any(quest => Text(quest, "Id") == questId))
+                    {
+                        continue;
+                    }
+                    record.ActiveQuests.Add(new JsonObject
+                    {
+                        ["Id"] = questId,
+                        ["ClaimToken"] = Guid.NewGuid().ToString("N"),
+                        ["Rewards"] = new JsonObject(),
+                        ["Progress"] = new JsonArray(0)
+                    });
+                }
+                return new JsonObject
+                {
+                    ["Quests"] = new JsonArray(record.ActiveQuests.Select(quest => quest.DeepClone()).ToArray()),
+                    ["NextAvailable"] = DateTimeOffset.UtcNow.AddHours(HOURS_TO_NEXT_QUEST).ToUnixTimeMilliseconds(),
+                    ["Chains"] = new JsonObject()
+                };
+            }
+        }
+
+        /// <summary>
+        /// Only a quest the player holds can be turned in, and only once.
+        /// </summary>
+        private Reply CompleteQuest(string player, string questId)
+        {
+            lock (Lock)
+            {
+                PlayerRecord record = Record(player);
+                JsonObject quest = record.ActiveQuests.FirstOrDefault(active => Text(active, "Id") == questId);
+                if (quest == null)
+                {
+                    return Error(INVALID_PARAMETER, "the player holds no quest " + questId);
+                }
+                record.ActiveQuests.Remove(quest);
+                record.CompletedQuests.Add(questId);
+                return Ok(new Dictionary<string, object>());
+            }
+        }
+
+        /// <summary>
+        /// A play ("p") sent in a match is kept for the opponent's next poll.
+        /// </summary>
+        private object SendUpdate(string player, Dictionary<string, string> request)
+        {
+            lock (Lock)
+            {
+                Seeker seeker;
+                string play;
+                if (!Seekers.TryGetValue(player, out seeker) || seeker.Opponent == null || !request.TryGetValue("p", out play))
+                {
+                    return new Dictionary<string, object> { { "ty", "MatchFailed" } };
+                }
+                Record(seeker.Opponent.PlayerId).Messages.Add(play);
+                Monitor.PulseAll(Lock);
+                return new Dictionary<string, object>();
+            }
+        }
+
+        /// <summary>
+        /// Holds the poll a while for the opponent's plays, then answers with those sent since the
+        /// last poll (none if none came).
+        /// </summary>
+        private object PollMessages(string player)
+        {
+            lock (Lock)
+            {
+                PlayerRecord record = Record(player);
+                if (record.Messages.Count == 0)
+                {
+                    Monitor.Wait(Lock, POLL_WAIT_MILLISECONDS);
+                }
+                var messages = new List<string>(record.Messages);
+                record.Messages.Clear();
+                return new Dictionary<string, object> { { "ty", "PvpMessages" }, { "m", messages } };
+            }
+        }
+
+        /// <summary>
+        /// No match's result reaches this server, so every player stands at the first rank.
+        /// </summary>
+        private static object PvpData(string player)
+        {
+            return new Dictionary<string, object> { { "stars", 0 }, { "streakBonus", 0 }, { "rank", 1 } };
+        }
+    }
+}

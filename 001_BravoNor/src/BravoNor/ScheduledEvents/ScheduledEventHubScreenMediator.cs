@@ -21,6 +21,7 @@ using UnityEngine;
 
 namespace BravoNor.ScheduledEvents
 {
+    using Sku = ValidationAndParsing.Sku;
     /// <summary>
     /// Mediator for the event hub screen: fills the view from the event's configuration, plays the
     /// point-gain and reward-collect animation when inventory changes, and pops the screen after
@@ -320,8 +321,8 @@ namespace BravoNor.ScheduledEvents
 
         private void ConfigureBoostMultiplierLabels()
         {
-			float singleWeaknessMultiplier = ScheduledEventsUtility.GetEventPointMultiplier(WeaknessType.SingleType);
-            float twoWeaknessMultipler = ScheduledEventsUtility.GetEventPointMultiplier(WeaknessType.TwoType);
+			float singleWeaknessMultiplier = ScheduledEventsUtility.GetEventPointMultiplier(1);
+            float twoWeaknessMultipler = ScheduledEventsUtility.GetEventPointMultiplier(2);
 
             // The multiplier labels are optional in the layout, so each one is null-checked.
             if (View.SingleClassBonusMultiplierLabel != null)

@@ -52,12 +52,12 @@ namespace BravoNor.Game
         }
 
         /// <summary>
-        /// Sums the listed colours onto Unspecified, so colour values are expected to combine by
+        /// Sums the listed colours onto None, so colour values are expected to combine by
         /// addition; listing the same colour twice adds it twice rather than merging it.
         /// </summary>
         public CardColor GetCombinedColor()
         {
-            CardColor color = CardColor.Unspecified;
+            CardColor color = CardColor.None;
             foreach (CardColor colorEntry in Colors)
             {
                 color = color + (int)colorEntry;

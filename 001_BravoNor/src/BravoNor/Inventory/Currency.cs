@@ -30,6 +30,10 @@ namespace BravoNor.Inventory
         CyborgShard,
         SunflowerShard,
         Spark,
-        Gem
+        Gem,
+        /// <summary>
+        /// No currency; cost entries under it are skipped.
+        /// </summary>
+        INVALID
     }
 }

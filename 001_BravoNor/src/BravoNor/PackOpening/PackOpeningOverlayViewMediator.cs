@@ -27,7 +27,7 @@ namespace BravoNor.PackOpening
             View.PacksToOpenChangedSignal.AddListener(HandlePacksToOpenChanged);
             View.OpenAllButtonTappedSignal.AddListener(HandleOpenAllButtonTapped);
             View.BackButtonTappedSignal.AddListener(Finish);
-            if (View.Config != null)
+            if (View.Config.Packs != null)
             {
                 HandlePacksToOpenChanged();
             }

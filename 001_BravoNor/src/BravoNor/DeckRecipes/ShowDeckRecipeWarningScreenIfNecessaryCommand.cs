@@ -43,12 +43,12 @@ namespace BravoNor.DeckRecipes
             }
 
 			// Increment the value
-			UserService.Tag(UserTag.RecipeWarningScreen, 1);
+			UserService.Tag(UserTag.DeckRecipeWarningSeenCount, 1);
 			// Counted and saved before the screen opens, so closing the game mid-screen still uses
 			// up one showing.
 			UserService.Save();
 
-			int currentValue = UserService.GetTagValue(UserTag.RecipeWarningScreen);
+			int currentValue = UserService.GetTagValue(UserTag.DeckRecipeWarningSeenCount);
 			// Read after the increment, so the first showing passes 2, the second 1 and the last
 			// 0.
 			int numTimesLeftToShow = NUM_TIMES_TO_SHOW - currentValue;
@@ -82,7 +82,7 @@ namespace BravoNor.DeckRecipes
             }
 
 			// Should not show if already shown 3 times
-			int showValue = UserService.GetTagValue(UserTag.RecipeWarningScreen);
+			int showValue = UserService.GetTagValue(UserTag.DeckRecipeWarningSeenCount);
 			// Uses >= so a stored count above the limit also stops the screen.
 			if ( showValue >= NUM_TIMES_TO_SHOW )
 			{

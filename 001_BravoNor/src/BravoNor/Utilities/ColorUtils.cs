@@ -3,9 +3,9 @@ using System;
 
 namespace BravoNor.Utilities
 {
-	public class ColorUtils
+	public static class ColorUtils
 	{
-		public static string ColorToHex(Color c)
+		public static string ColorToHex(this Color c)
 		{
 			// Each channel is truncated, not rounded. For example, r = 0.5 gives 127, which is
 			// written as 7F. Alpha is ignored.

@@ -122,7 +122,6 @@ namespace BravoNor.Tests.GameServer
             IInjectionBinder b = CreateClient("bob", second);
 
             Match(a, first, b, second);
-            StandIn.Finish();
 
             Assert.DoesNotContain("Error", first.Calls);
             Assert.DoesNotContain("Error", second.Calls);
@@ -137,6 +136,38 @@ namespace BravoNor.Tests.GameServer
             Assert.Equal("deck-bob", alice.OpponentSelectionData.DeckId);
             Assert.Equal("hero-alice", bob.OpponentSelectionData.HeroId);
             Assert.False(alice.IsCurrentlyMatchmaking);
+        }
+
+        [Fact]
+        public void APlayMadeInTheMatchIsCarriedOutOnTheOpponentsSide()
+        {
+            var first = new Recorder();
+            var second = new Recorder();
+            IInjectionBinder a = CreateClient("alice", first);
+            IInjectionBinder b = CreateClient("bob", second);
+            Match(a, first, b, second);
+            b.GetInstance<PvpMessagePoller>().PollForMessages();
+
+            // The match's services as the PvP game context binds them.
+            PvpClientBinder.BindServices(a.injector);
+            Taken aliceRules = TakePlays(a);
+            b.Bind<ServiceFactory>().ToSingleton();
+            Taken bobRules = TakePlays(b);
+            var sent = new List<bool>();
+            var play = a.GetInstance<PlaySuperblockCardService>();
+            play.OnSuccess = () => sent.Add(true);
+            play.OnFailure = reason => sent.Add(false);
+            play.Process(new Play(42, 1, new[] { 7 }) { Type = PlayType.PlaySuperBlock });
+            StandIn.RunFramesUntil(() => bobRules.Plays.Count == 1 && sent.Count == 1);
+
+            Assert.Equal(new[] { true }, sent);
+            Assert.Single(aliceRules.Plays);
+            Play taken = bobRules.Plays[0];
+            Assert.Equal(PlayType.PlaySuperBlock, taken.Type);
+            Assert.Equal(42, taken.CardId);
+            Assert.Equal(new[] { 7 }, taken.Targets);
+            Assert.Equal(new[] { "Updated" }, ((GameUpdates)b.GetInstance<GameStateUpdateHandler>()).Calls);
+            Assert.False(b.GetInstance<PvpMessagePoller>().IsFailing());
         }
     }
 }

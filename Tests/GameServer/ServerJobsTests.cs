@@ -132,7 +132,6 @@ namespace BravoNor.Tests.GameServer
             IInjectionBinder bob = Player("bob");
             Assert.True(Sync(bob, 5, new Dictionary<int, int>()));
             Assert.Equal(5, bob.GetInstance<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
-            StandIn.Finish();
         }
 
         [Fact]
@@ -160,7 +159,6 @@ namespace BravoNor.Tests.GameServer
             PlayerInventory held = alice.GetInstance<PlayerInventoryHolder>().GetLocalPlayerInventory();
             Assert.Equal(20, held.GetTotalGems());
             Assert.Equal(1, held.Cards[303]);
-            StandIn.Finish();
         }
 
         [Fact]
@@ -189,7 +187,6 @@ namespace BravoNor.Tests.GameServer
                 quests => awarded = quests, error => { });
             StandIn.RunFramesUntil(() => awarded != null);
             Assert.DoesNotContain(awarded.Quests, quest => quest.Id == "Quest_WinTwoGames");
-            StandIn.Finish();
         }
 
         private class QuestsAt : GatsClientInterface

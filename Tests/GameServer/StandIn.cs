@@ -40,14 +40,12 @@ namespace BravoNor.Tests.GameServer
         public readonly global::GameServer.GameServer Server;
         private readonly IActionRouter Router;
         private readonly RoutineRunner Runner;
-        private readonly SynchronizationContext TestContext = SynchronizationContext.Current;
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
 
         public StandIn()
         {
             Server = global::GameServer.GameServer.Start(Path.Combine(DataPath(), "Resources", "DataAssets", "Quests", "QuestDefinitions"));
-            // The client runs inside the engine's frame loop, whose context delivers the answers
-            // (the first frame installs it on this thread); Finish gives the thread back to the tests.
+            // The client runs inside the engine's frame loop, whose context delivers the answers.
             SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.Reset();
             Directory.CreateDirectory(Folder);
@@ -60,23 +58,11 @@ namespace BravoNor.Tests.GameServer
             Router = router;
         }
 
-        /// <summary>
-        /// After the test's last call to the client: the test runner's own context is put back.
-        /// </summary>
-        public void Finish()
-        {
-            SynchronizationContext.SetSynchronizationContext(TestContext);
-        }
-
         public void Dispose()
         {
-            System.IO.File.AppendAllText("/tmp/srvdbg.txt", "d1\n");
             Server.Dispose();
-            System.IO.File.AppendAllText("/tmp/srvdbg.txt", "d2\n");
             EngineLoop.Reset();
-            System.IO.File.AppendAllText("/tmp/srvdbg.txt", "d3\n");
             Directory.Delete(Folder, true);
-            System.IO.File.AppendAllText("/tmp/srvdbg.txt", "d4\n");
         }
 
         public IInjectionBinder CreateClient(string playerId, ISyncCoordinator sync)

@@ -146,13 +146,15 @@ namespace BravoNor.Tests.GameServer
             IInjectionBinder a = CreateClient("alice", first);
             IInjectionBinder b = CreateClient("bob", second);
             Match(a, first, b, second);
-            b.GetInstance<PvpMessagePoller>().PollForMessages();
 
-            // The match's services as the PvP game context binds them.
+            // The match's client and services as the PvP game context binds them.
+            PvpClientBinder.BindDependencies(a.injector);
+            PvpClientBinder.BindDependencies(b.injector);
             PvpClientBinder.BindServices(a.injector);
             Taken aliceRules = TakePlays(a);
             b.Bind<ServiceFactory>().ToSingleton();
             Taken bobRules = TakePlays(b);
+            b.GetInstance<PvpMessagePoller>().PollForMessages();
             var sent = new List<bool>();
             var play = a.GetInstance<PlaySuperblockCardService>();
             play.OnSuccess = () => sent.Add(true);

@@ -25,7 +25,7 @@ using UnityEngine;
 namespace BravoNor.Tests.GameServer
 {
     // The game's server stand-in started on loopback, the engine's frame loop that delivers its
-    // answers, and clients bound as the client's network binder binds them.
+    // answers, and clients bound as the client's network and PvP binders bind them.
     internal class StandIn : IDisposable
     {
         private class Persona : AuthedIdentityProvider, AuthTokenProvider
@@ -97,7 +97,9 @@ namespace BravoNor.Tests.GameServer
             binder.Bind<PvpModel>().ToSingleton();
             binder.Bind<JsonWrapper>().ToSingleton();
             binder.Bind<ISyncCoordinator>().ToValue(sync);
-            PvpClientBinder.BindDependencies(binder.injector);
+            // As PvpBinder binds the matchmaking client in the app's context.
+            MatchmakingClientBinder.BindDependencies(binder.injector);
+            PvpServerCommunicationBinder.BindDependencies(binder.injector);
             binder.GetInstance<MultiplayerUrlFactory>().SetUrl(Server.BaseUrl);
             return binder;
         }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
@@ -36,6 +38,9 @@ namespace BravoNor.Social
 
         [Inject]
         public FileSystem FileSystem { private get; set; }
+
+        [Inject]
+        public FilePaths FilePaths { private get; set; }
 
         [Inject]
         public ChannelLogger Logger { private get; set; }
@@ -82,7 +87,8 @@ namespace BravoNor.Social
 
         private FriendRankDataMap GetDataFromCache()
         {
-            if (!FileSystem.FileExists(CACHE_DATA_FILE_NAME))
+            // The data service keeps the cache file under the persistent data path.
+            if (!FileSystem.FileExists(Path.Combine(FilePaths.PersistentDataPath, CACHE_DATA_FILE_NAME)))
             {
                 Logger.LogWarning("SOCIAL", "Friends rank info cache not yet created.");
                 return new FriendRankDataMap();

@@ -9,15 +9,15 @@ namespace BravoNor.Common
     public static class CardColorUtils
     {
         /// <summary>
-        /// Returns every enum value whose bits are all set in the input. A zero-valued member, if
-        /// there is one, always matches, because x &amp; 0 == 0.
+        /// Returns every enum value whose bits are all set in the input, but not None (x &amp; 0 == 0
+        /// would match it for every input), which the callers would take for one more colour.
         /// </summary>
         public static List<BravoNor.Engine.Components.CardColor> GetColors(this BravoNor.Engine.Components.CardColor input)
         {
             List<BravoNor.Engine.Components.CardColor> retVal = new List<BravoNor.Engine.Components.CardColor>();
             foreach (BravoNor.Engine.Components.CardColor x in Enum.GetValues(input.GetType()))
             {
-                if (HasFlag(input, x))
+                if (x != 0 && HasFlag(input, x))
                 {
                     retVal.Add(x);
                 }

@@ -15,6 +15,8 @@ namespace BravoNor.Engine
         Unhurtable,
         ExtraAttackCancelled,
         Mustached,
-        AttackOverride
+        AttackOverride,
+        Buffed,
+        Weakened
     }
 }

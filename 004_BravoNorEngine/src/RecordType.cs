@@ -84,5 +84,6 @@ namespace BravoNor.Engine
       , DiscardFromDeck
       , DiscardSuperpowerCard
       , SetStat
+      , ShowChoice
     }
 }

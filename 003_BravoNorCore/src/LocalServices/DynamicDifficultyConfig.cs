@@ -12,5 +12,7 @@ namespace BravoNor.Core.Services
 		public int MinEloRange;
 		public int MaxEloRange;
 		public int AiEloBonus;
+		public int PlantReplacementGuid;
+		public int ZombieReplacementGuid;
 	}
 }

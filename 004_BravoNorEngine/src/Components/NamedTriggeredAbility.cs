@@ -6,6 +6,7 @@ namespace BravoNor.Engine.Components
     public enum NamedTriggeredAbility
     {
         Unnamed,
-        Ambush
+        Ambush,
+        SetAttackToOwnHealth
     }
 }

@@ -15,6 +15,7 @@ namespace BravoNor.Engine.Components
         MinHealth,
         Armor,
         Ambush,
-        AttackOverride
+        AttackOverride,
+        SetAttackToOwnHealth
     }
 }

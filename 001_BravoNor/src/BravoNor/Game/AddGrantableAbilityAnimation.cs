@@ -62,10 +62,10 @@ namespace BravoNor.Game
 			GameObject gameObject = card.GetGameObject();
 
 			GrantableAbilityType type = AbilityType;
-			// Only Burst has an effect; any other ability type adds nothing visual.
+			// Only Mustache has an effect; any other ability type adds nothing visual.
 			switch(type)
 			{
-				case GrantableAbilityType.Burst:
+				case GrantableAbilityType.Mustache:
 					PlaySimpleFx(MUSTACHE_FX_PATH, gameObject);
 					break;
 			}

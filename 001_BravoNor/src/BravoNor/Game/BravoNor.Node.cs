@@ -69,16 +69,16 @@ namespace BravoNor.Game
         public bool CancelEnvironmentsOnPlay = false;
 
         /// <summary>
-        /// Default layout of five lanes from a nonexistent lane through three normal ones to a
-        /// graveyard; the entries are added by reference, not copied.
+        /// Default layout of five lanes from a highground lane through three grass ones to a
+        /// water lane; the entries are added by reference, not copied.
         /// </summary>
         public List<LaneEntry> Lanes = new List<LaneEntry>
         {
-            new LaneEntry { LaneType = LaneType.Nonexistent },
-            new LaneEntry { LaneType = LaneType.Normal },
-            new LaneEntry { LaneType = LaneType.Normal },
-            new LaneEntry { LaneType = LaneType.Normal },
-            new LaneEntry { LaneType = LaneType.Graveyard }
+            new LaneEntry { LaneType = LaneType.Highground },
+            new LaneEntry { LaneType = LaneType.Grass },
+            new LaneEntry { LaneType = LaneType.Grass },
+            new LaneEntry { LaneType = LaneType.Grass },
+            new LaneEntry { LaneType = LaneType.Water }
         };
 
         public List<int> BoardAbilities = new List<int>();

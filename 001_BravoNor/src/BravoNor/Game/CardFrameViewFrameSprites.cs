@@ -63,7 +63,7 @@ namespace BravoNor.Game
 			{
 				switch (rarity)
 				{
-					case RarityValue.SIGNATURE:
+					case RarityValue.R4:
 						return PlantSignaturePowerFrameSprite;
 
 					default:
@@ -82,7 +82,7 @@ namespace BravoNor.Game
 			{
 				switch (rarity)
 				{
-					case RarityValue.SIGNATURE:
+					case RarityValue.R4:
 						return ZombieSignaturePowerFrameSprite;
 
 					default:
@@ -106,22 +106,22 @@ namespace BravoNor.Game
 		{
 			switch (rarity)
 			{
-				case RarityValue.COMMON:
+				case RarityValue.R1:
 					return TrickFrameSpriteR1;
 
-				case RarityValue.RARE:
+				case RarityValue.R2:
 					return TrickFrameSpriteR2;
 
-				case RarityValue.EPIC:
+				case RarityValue.R3:
 					return TrickFrameSpriteR3;
 
-				case RarityValue.SIGNATURE:
+				case RarityValue.R4:
 					return TrickFrameSpriteR4;
 
-				case RarityValue.NONE:
+				case RarityValue.R0:
 					return TrickFrameSpriteR0;
 
-				case RarityValue.SPECIAL:
+				case RarityValue.Event:
 					return TrickFrameSpriteREvent;
 
 				default:
@@ -137,22 +137,22 @@ namespace BravoNor.Game
 		{
 			switch (rarity)
 			{
-				case RarityValue.COMMON:
+				case RarityValue.R1:
 					return FighterFrameSpriteR1;
 
-				case RarityValue.RARE:
+				case RarityValue.R2:
 					return FighterFrameSpriteR2;
 
-				case RarityValue.EPIC:
+				case RarityValue.R3:
 					return FighterFrameSpriteR3;
 
-				case RarityValue.SIGNATURE:
+				case RarityValue.R4:
 					return FighterFrameSpriteR4;
 
-				case RarityValue.NONE:
+				case RarityValue.R0:
 					return FighterFrameSpriteR0;
 
-				case RarityValue.SPECIAL:
+				case RarityValue.Event:
 					return FighterFrameSpriteREvent;
 
 				default:

@@ -9,16 +9,16 @@ namespace BravoNor.Game
 		}
 
 		/// <summary>
-		/// A Discover counts as playing a card as well as EntityPlayed.
+		/// A one-time effect counts as playing a card as well as a play to lanes.
 		/// </summary>
 		public static bool IsCardPlayRelated(RecordType recordType)
 		{
-			return recordType == RecordType.EntityPlayed || recordType == RecordType.Discover;
+			return recordType == RecordType.PlayCardToLanes || recordType == RecordType.PlayOneTimeEffect;
 		}
 	}
 
 	/// <summary>
-	/// Fires once, on the first play or discover whose entity asset id equals CardId.
+	/// Fires once, on the first play whose entity asset id equals CardId.
 	/// </summary>
 	public class CardPlayedTrigger : GameEventTrigger
 	{
@@ -45,7 +45,7 @@ namespace BravoNor.Game
 				return false;
 			}
 			// The entity id is turned into an asset id so that any copy of the card matches.
-			int entityId = record.GetInt (RecordKey.Entity);
+			int entityId = record.GetInt (RecordKey.CardId);
 			int guid = CardGuidFinder.GetAssetId (entityId);
 
 			return guid == CardId;

@@ -27,13 +27,13 @@ namespace BravoNor.Game
         public static bool IsHealthTypeSprite(SpecialAbilityType spriteType)
         {
             return spriteType == SpecialAbilityType.Armor ||
-                   spriteType == SpecialAbilityType.DamageImmunity ||
-                   spriteType == SpecialAbilityType.OverrideAttackToZero;
+                   spriteType == SpecialAbilityType.Unhurtable ||
+                   spriteType == SpecialAbilityType.AttackOverride;
 
         }
 
         /// <summary>
-        /// Any grantable ability not listed maps to Null, which neither the attack nor the health
+        /// Any grantable ability not listed maps to None, which neither the attack nor the health
         /// check accepts, so no icon changes.
         /// </summary>
         public static SpecialAbilityType GetSpriteTypeFromGrantableAbilityType(GrantableAbilityType abilityType)
@@ -48,22 +48,22 @@ namespace BravoNor.Game
                     return SpecialAbilityType.Strikethrough;
                 case GrantableAbilityType.Truestrike:
                     return SpecialAbilityType.Truestrike;
-                case GrantableAbilityType.Invincibility:
-                    return SpecialAbilityType.DamageImmunity;
-                case GrantableAbilityType.OverrideAttack:
-                    return SpecialAbilityType.OverrideAttackToZero;
+                case GrantableAbilityType.Unhurtable:
+                    return SpecialAbilityType.Unhurtable;
+                case GrantableAbilityType.AttackOverride:
+                    return SpecialAbilityType.AttackOverride;
             }
 
-            return SpecialAbilityType.Null;
+            return SpecialAbilityType.None;
         }
 
         /// <summary>
-        /// Asks for the Null ability, which is true only when the card's ShowTriggeredIcon lists no
+        /// Asks for the Unnamed ability, which is true only when the card's ShowTriggeredIcon lists no
         /// named abilities.
         /// </summary>
         public bool GetEnableTriggeredIcon(Entity card)
         {
-            return card != null && HasNamedTriggeredAbility(card, NamedTriggeredAbility.Null);
+            return card != null && HasNamedTriggeredAbility(card, NamedTriggeredAbility.Unnamed);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace BravoNor.Game
             {
                 if (EntityUtils.HasGrantableAbility<DamageImmunity>(card))
                 {
-                    healthIconPresenceList.Add(SpecialAbilityType.DamageImmunity);
+                    healthIconPresenceList.Add(SpecialAbilityType.Unhurtable);
                 }
                 if (card.HasComponent<Armor>())
                 {
@@ -85,7 +85,7 @@ namespace BravoNor.Game
                 }
                 if (EntityUtils.HasGrantableAbility<AttackOverride>(card))
                 {
-                    healthIconPresenceList.Add(SpecialAbilityType.OverrideAttackToZero);
+                    healthIconPresenceList.Add(SpecialAbilityType.AttackOverride);
                 }
             }
 
@@ -118,7 +118,7 @@ namespace BravoNor.Game
                 {
                     attackIconPresenceList.Add(SpecialAbilityType.Strikethrough);
                 }
-                if (HasNamedTriggeredAbility(card, NamedTriggeredAbility.SetAttackToHeath))
+                if (HasNamedTriggeredAbility(card, NamedTriggeredAbility.SetAttackToOwnHealth))
                 {
                     attackIconPresenceList.Add(SpecialAbilityType.SetAttackToOwnHealth);
                 }
@@ -135,7 +135,7 @@ namespace BravoNor.Game
         {
             switch (spriteType)
             {
-                case SpecialAbilityType.DamageImmunity:
+                case SpecialAbilityType.Unhurtable:
                     return "Prefabs/FX/Defense_InvincibleCard";
 
                 case SpecialAbilityType.Armor:
@@ -153,7 +153,7 @@ namespace BravoNor.Game
                 case SpecialAbilityType.Truestrike:
                     return "Prefabs/FX/Attack_TrueStrikeCard";
 
-                case SpecialAbilityType.OverrideAttackToZero:
+                case SpecialAbilityType.AttackOverride:
                     return "Prefabs/FX/Defense_AttackMatchesHealth";
 
                 default:
@@ -162,7 +162,7 @@ namespace BravoNor.Game
         }
 
         /// <summary>
-        /// With an empty NamedAbilities list, only the Null query returns true; any specific
+        /// With an empty NamedAbilities list, only the Unnamed query returns true; any specific
         /// ability needs to be listed explicitly.
         /// </summary>
         private bool HasNamedTriggeredAbility(Entity card, NamedTriggeredAbility namedAbility)
@@ -173,7 +173,7 @@ namespace BravoNor.Game
                 return false;
             }
             bool showAllIcons = showIconComponent.NamedAbilities.Count == 0;
-            if (showAllIcons && namedAbility == NamedTriggeredAbility.Null)
+            if (showAllIcons && namedAbility == NamedTriggeredAbility.Unnamed)
             {
                 return true;
             }

@@ -89,7 +89,7 @@ namespace BravoNor.Game
 
         public bool ProcessesType(RecordType type)
         {
-            return type == RecordType.CombatTutorialStart;
+            return type == RecordType.LaneCombatStart;
         }
     }
 }

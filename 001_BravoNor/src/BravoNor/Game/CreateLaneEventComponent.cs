@@ -19,7 +19,7 @@ namespace BravoNor.Game
         /// </summary>
         [Range(0, 4)]
         public int LaneIndex;
-        public LaneType Type = LaneType.Wild;
+        public LaneType Type = LaneType.Grass;
         public string PrefabPath = "Prefabs/Boards/Lawn/LaneRollout3";
 
         /// <summary>

@@ -30,15 +30,15 @@ namespace BravoNor.Game
             config.TriggerConfig.TurnNumber = TurnNumber;
             config.TriggerConfig.Type = GameEventTriggerType.Record;
 
-            // Plants wait for ChoosingPlantsCompleted. Every other faction value waits for
-            // ChoosingZombiesCompleted.
+            // Plants wait for the end of their choosing (the zombie surprise phase starts). Every other
+            // faction value waits for the end of the zombies' choosing (the plant main phase starts).
             if(Faction == FactionType.Plants)
             {
-                config.TriggerConfig.RecordType = RecordType.ChoosingPlantsCompleted;
+                config.TriggerConfig.RecordType = RecordType.ZombieSurprisePhaseStart;
             }
             else
             {
-                config.TriggerConfig.RecordType = RecordType.ChoosingZombiesCompleted;
+                config.TriggerConfig.RecordType = RecordType.PlantMainPhaseStart;
             }
 
             // With a wait of zero, any screen input dismisses the arrow at once.

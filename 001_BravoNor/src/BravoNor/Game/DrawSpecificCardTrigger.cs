@@ -37,7 +37,7 @@ namespace BravoNor.Game
 			// Draws on other turns never match, even of the right card.
 			if (Model.CurrentTurnInHistory == TurnNumber)
 			{
-                int entityId = record.GetEntityId (RecordKey.Entity);
+                int entityId = record.GetValue<BravoNor.Engine.Records.CardIdData> (RecordKey.CardIdData).EntityId;
 				int gui = CardGuidFinder.GetAssetId (entityId);
 
 				return gui == CardGuid;

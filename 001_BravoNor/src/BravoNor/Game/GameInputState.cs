@@ -11,6 +11,7 @@ namespace BravoNor.Game
 		SelectTriggeredEffectPrimaryTarget,
 		SelectTriggeredEffectSecondaryTarget,
 		SelectPlaySuperblock,
-		SelectPlaySuperblockTarget
+		SelectPlaySuperblockTarget,
+		WaitingForTurolTurnToEnd
 	}
 }

@@ -27,7 +27,7 @@ namespace BravoNor.Game
 		    if (shouldUpdateCounter)
 		    {
 		        // Tags the user with 1 for each qualifying game.
-		        UserService.Tag(UserTag.GamesWithoutEloMultiplier, 1);
+		        UserService.Tag(UserTag.TotalPveGamesWithoutElo, 1);
 		    }
 						 
 		}

@@ -56,8 +56,8 @@ namespace BravoNor.Game
         public void ShowOnRevealTooltip(CardView card, Action onCompleteCallback)
         {
             ToolTipPositionType positionType = IsLocalCard(card)
-                ? ToolTipPositionType.Down
-                : ToolTipPositionType.Up;
+                ? ToolTipPositionType.Card
+                : ToolTipPositionType.OpponentGravestone;
             
             ShowTooltip(card, positionType, GameConfig.GamePaceConfig.RevealTooltipTime, onCompleteCallback);
         }
@@ -74,8 +74,8 @@ namespace BravoNor.Game
             }
 
             ToolTipPositionType positionType = IsLocalCard(card)
-                ? ToolTipPositionType.Down
-                : ToolTipPositionType.UpHigh;
+                ? ToolTipPositionType.Card
+                : ToolTipPositionType.OpponentFighter;
 
             ShowTooltip(card, positionType, GameConfig.GamePaceConfig.PlayFighterTooltipTime, onCompleteCallback);
         }
@@ -83,8 +83,8 @@ namespace BravoNor.Game
         public CardToolTipViewComponent ShowHoverToolTip(CardView card)
         {
             ToolTipPositionType positionType = IsLocalCard(card)
-                ? ToolTipPositionType.Down
-                : ToolTipPositionType.Up;
+                ? ToolTipPositionType.Card
+                : ToolTipPositionType.OpponentGravestone;
 
             // A time of -1 schedules no timer, so the caller must hide the tooltip itself.
             return ShowTooltip(card, positionType, -1f, null);

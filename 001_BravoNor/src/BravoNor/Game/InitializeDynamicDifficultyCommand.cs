@@ -41,7 +41,7 @@ namespace BravoNor.Game
             // With no loaded user there is no level to read, so no config is set.
             if (UserService.IsUserLoaded())
             {
-                var level = UserService.GetTagValue(UserTag.DeckLevel);
+                var level = UserService.GetTagValue(UserTag.PveElo);
                 var difficultyConfig = DynamicDifficultyDataService.GetDifficultyConfig(level);
                 DynamicDifficultyConfigMap.SetConfigForPlayer(opponentData.PlayerId, difficultyConfig);
             }

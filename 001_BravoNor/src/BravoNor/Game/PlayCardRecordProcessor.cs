@@ -67,7 +67,7 @@ namespace BravoNor.Game
             List<Entity> opposingHeroes = PlayerEntityFinder.FindPlayerEntitiesOfFaction(opposingFaction);
             // Rare cards make their own side celebrate and the other side react; other cards only
             // make their own side nod.
-            if (CardTypeUtils.IsRarity(record.CardId, RarityValue.Rare))
+            if (CardTypeUtils.IsRarity(record.CardId, RarityValue.R2))
             {
                 AddCelebrateAnimations(factionHeroes);
                 AddWhoaAnimations(opposingHeroes);

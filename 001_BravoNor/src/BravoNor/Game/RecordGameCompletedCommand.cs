@@ -28,7 +28,7 @@ namespace BravoNor.Game
 		private void RecordGameCompleted()
 		{
 			// Any faction other than PLANT is counted as a summoned game.
-			UserTag tag = GameConfig.PlayerSelectionData.Faction == FactionType.Plants ? UserTag.UserPvpPlantedGames : UserTag.UserPvpSummonedGames;
+			UserTag tag = GameConfig.PlayerSelectionData.Faction == FactionType.Plants ? UserTag.PvEGamesCompletedAsPlants : UserTag.PvEGamesCompletedAsZombies;
 			UserService.Tag(tag,1);
 			// Save after tagging so the increment by one is persisted.
 			UserService.Save();

@@ -59,7 +59,7 @@ namespace BravoNor.Game
 			// The lane holds no environment until this one settles or is cancelled out.
 			Lane.ActiveEnvironment = null;
 
-			Card.HandlePlayedToBoard(new CardViewState(LaneType.Any, false, false));
+			Card.HandlePlayedToBoard(new CardViewState(LaneType.None, false, false));
 		}
 
 		private void DestroyOverwrittenEnvironment()

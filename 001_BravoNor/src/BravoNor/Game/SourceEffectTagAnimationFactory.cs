@@ -14,8 +14,8 @@ namespace BravoNor.Game
             EffectTagAnimation animation = null;
             switch (tag.Type)
             {
-                case EffectTagType.EFFECT_TAG_TYPE_DOUBLE_STRIKE:
-                case EffectTagType.EFFECT_TAG_TYPE_ATTACK_ADJUSTER:
+                case EffectTagType.ExtraAttack:
+                case EffectTagType.AttackOverride:
                     animation = CreateAnimation(sourceId, tag);
                     break;
             }

@@ -21,6 +21,9 @@ namespace BravoNor.Game
 		[Inject]
 		public GameStateUpdatedSignal GameStateUpdatedSignal { private get; set; }
 
+		[Inject]
+		public GameStateDataFactory GameStateDataFactory { private get; set; }
+
 		public override void Execute()
 		{
 			Retain();
@@ -35,6 +38,8 @@ namespace BravoNor.Game
 
 		private void HandleServiceSuccess()
 		{
+			// The model takes the state the rules report for the started game (playing).
+			GameModel.GameState = GameStateDataFactory.CreateGameStateData().CurrentState;
 			GameStateUpdatedSignal.Dispatch();
 			Release();
 		}

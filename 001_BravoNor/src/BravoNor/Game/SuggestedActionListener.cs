@@ -88,10 +88,10 @@ namespace BravoNor.Game
         {
             var cardAssetId = CardGuidFinder.GetAssetId(gestureData.SourceEntity);
             // The card must match; the lane type and lane order are checked only when they are not
-            // Any.
+            // None (lane type) or Any (order).
             var actionTaken = cardAssetId == Config.CardGuid;
 
-            if (Config.LaneType != Engine.Components.LaneType.Any)
+            if (Config.LaneType != Engine.Components.LaneType.None)
             {
                 var lane = EntityUtils.GetLaneType(gestureData.TargetEntity);
                 actionTaken = actionTaken && lane == Config.LaneType;

@@ -13,13 +13,13 @@ namespace BravoNor.Game
         [Space(10)]
         public int TurnNumber;
         public GameEventTriggerType TriggerType;
-        public RecordType TriggerRecord = RecordType.TurnEnd;
+        public RecordType TriggerRecord = RecordType.PlayerPhaseEnd;
         [Space(10)]
         public CopernicusFunnelEventsVersionThree TelemetryEventId;
         [Space(10)]
         public CardEntry CardToPlay;
         public LaneOrder OrderInLane = LaneOrder.Any;
-        public LaneType SuggestedLaneType = LaneType.Any;
+        public LaneType SuggestedLaneType = LaneType.None;
 
         /// <summary>
         /// nodeId is unused. The enum telemetry id is stored as an int, and the trigger, card and

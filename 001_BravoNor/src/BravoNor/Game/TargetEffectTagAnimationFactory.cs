@@ -2,12 +2,12 @@ using BravoNor.Engine;
 
 namespace BravoNor.Game {
     /// <summary>
-    /// Builds labels for the card that was hit; a shielded target gets no label for any tag.
+    /// Builds labels for the card that was hit; an unhurtable target gets no label for any tag.
     /// </summary>
     public class TargetEffectTagAnimationFactory : EffectTagAnimationFactory
     {
         protected override EffectTagAnimation CreateAnimationForTag(int targetId, int sourceId, EffectTag tag, EffectTagCollection tags) {
-            bool isShielded = tags.ContainsTag(EffectTagType.EFFECT_TAG_TYPE_SHIELDED);
+            bool isShielded = tags.ContainsTag(EffectTagType.Unhurtable);
             if (!isShielded)
             {
                 return CreateTargetAnimation(targetId, tag, tags);
@@ -19,11 +19,11 @@ namespace BravoNor.Game {
         {
             EffectTagAnimation animation = null;
             switch (tag.Type) {
-                case EffectTagType.EFFECT_TAG_TYPE_ARMORED:
+                case EffectTagType.Armored:
                     animation = CreateArmoredAnimation(targetId, tag, tags);
                     break;
-                case EffectTagType.EFFECT_TAG_TYPE_BUFFED:
-                case EffectTagType.EFFECT_TAG_TYPE_WEAKENED:
+                case EffectTagType.Buffed:
+                case EffectTagType.Weakened:
                     animation = CreateAnimation(targetId, tag);
                     break;
             }
@@ -36,7 +36,7 @@ namespace BravoNor.Game {
         /// </summary>
         private EffectTagAnimation CreateArmoredAnimation(int targetId, EffectTag tag, EffectTagCollection tags)
         {
-            bool isBuffed = tags.ContainsTag(EffectTagType.EFFECT_TAG_TYPE_BUFFED);
+            bool isBuffed = tags.ContainsTag(EffectTagType.Buffed);
             if (!isBuffed)
             {
                 return CreateAnimation(targetId, tag);

@@ -36,11 +36,11 @@ namespace BravoNor.Game
 		/// </summary>
 		public List<LaneType> Lanes = new List<Engine.Components.LaneType>()
 		{
-			Engine.Components.LaneType.Front,
-			Engine.Components.LaneType.Mid,
-			Engine.Components.LaneType.Mid,
-			Engine.Components.LaneType.Mid,
-			Engine.Components.LaneType.Back
+			Engine.Components.LaneType.Highground,
+			Engine.Components.LaneType.Grass,
+			Engine.Components.LaneType.Grass,
+			Engine.Components.LaneType.Grass,
+			Engine.Components.LaneType.Water
 		};
 
 		/// <summary>

@@ -41,7 +41,7 @@ namespace BravoNor.Game
 		protected override void OnStarted()
 		{
 			// A face-down hand-style view state is used for the flip.
-			CardViewState viewState = ViewStateFactory.Create(true, LaneType.Hand);
+			CardViewState viewState = ViewStateFactory.Create(true, LaneType.None);
 			CardView = EntityViewMapper.GetViewObject<CardView>(CardId);
 			// Visual effects are cleared before the frame is reset to the given CardState.
 			CardView.GetVisualEffectManager().DestroyAll();

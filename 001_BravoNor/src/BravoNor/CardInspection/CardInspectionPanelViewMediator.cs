@@ -209,15 +209,15 @@ namespace BravoNor.CardInspection
         {
             switch (rarity)
             {
-                case Engine.Components.RarityValue.Common:
+                case Engine.Components.RarityValue.R1:
                     return "RARITY_R1";
-                case Engine.Components.RarityValue.Uncommon:
+                case Engine.Components.RarityValue.R2:
                     return "RARITY_R2";
-                case Engine.Components.RarityValue.Rare:
+                case Engine.Components.RarityValue.R3:
                     return "RARITY_R3";
-                case Engine.Components.RarityValue.SuperRare:
+                case Engine.Components.RarityValue.R4:
                     return "RARITY_R4";
-                case Engine.Components.RarityValue.Silver:
+                case Engine.Components.RarityValue.R0:
                     return "RARITY_SILVER";
                 case Engine.Components.RarityValue.Event:
                     return "RARITY_EVENT";

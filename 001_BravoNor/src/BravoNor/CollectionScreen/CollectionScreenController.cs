@@ -256,7 +256,7 @@ namespace BravoNor.CollectionScreen
 		private void ShowNewMarkerForFactionButton(FactionType faction, bool shouldShow)
 		{
 			int totalCardsOfFaction = 0;
-			RarityValue highestRarity = RarityValue.Common;
+			RarityValue highestRarity = RarityValue.R0;
 			bool shouldShowMarker = false;
 			if(shouldShow)
 			{

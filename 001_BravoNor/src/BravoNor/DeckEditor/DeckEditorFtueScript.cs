@@ -267,13 +267,13 @@ namespace BravoNor.DeckEditor
             switch (controller.ProgressionUtility.GetPlantFtueProgress())
             {
                 case Progression.PlantFtueProgress.InDeckbuilderTutorial1:
-                    controller.UserService.Tag(Engine.Data.UserTag.PLANTS_DECK_BUILDER_TUTORIAL_1_COMPLETED, 1);
+                    controller.UserService.Tag(Engine.Data.UserTag.HasCompletedDeckbuilderFtue1, 1);
                     break;
                 case Progression.PlantFtueProgress.InDeckbuilderTutorial2:
-                    controller.UserService.Tag(Engine.Data.UserTag.PLANTS_DECK_BUILDER_TUTORIAL_2_COMPLETED, 1);
+                    controller.UserService.Tag(Engine.Data.UserTag.HasCompletedDeckbuilderFtue2, 1);
                     break;
                 case Progression.PlantFtueProgress.InDeckbuilderTutorial3:
-                    controller.UserService.Tag(Engine.Data.UserTag.PLANTS_DECK_BUILDER_TUTORIAL_3_COMPLETED, 1);
+                    controller.UserService.Tag(Engine.Data.UserTag.HasCompletedDeckbuilderFtue3, 1);
                     break;
             }
 

@@ -20,6 +20,7 @@ using BravoNor.Store;
 using BravoNor.Utilities;
 using ValidationAndParsing;
 using Object = UnityEngine.Object;
+using CardData = BravoNor.Core.Utilities.CardData;
 
 namespace BravoNor.DeckRecipes
 {

@@ -33,8 +33,8 @@ namespace BravoNor.DeckSelector
 			foreach ( string heroId in heroIds)
 			{
 				HeroConfig heroData = HeroDataService.GetHero(heroId);
-				// FactionType.Dark lets every hero through, whatever its own faction.
-				bool correctFaction = forFaction == FactionType.Dark || heroData.Faction == forFaction;
+				// FactionType.All lets every hero through, whatever its own faction.
+				bool correctFaction = forFaction == FactionType.All || heroData.Faction == forFaction;
 				if (!correctFaction)
 				{
 					continue; // Skip over the it

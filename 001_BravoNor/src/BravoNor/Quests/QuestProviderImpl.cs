@@ -278,9 +278,9 @@ namespace BravoNor.Quests
 
         private void OnRefreshQuestError(ServerErrorResponseDto errorResponse, string questId)
         {
-            // Only InvalidParameter clears the quest's stored progress. Any other error leaves it
+            // Only INVALID_PARAMETER clears the quest's stored progress. Any other error leaves it
             // as it is, and in every case IsRefreshing is already false.
-            if(errorResponse.ErrorCode == ServerErrorResponseDto.ErrorCodes.InvalidParameter)
+            if(errorResponse.ErrorCode == ServerErrorResponseDto.ErrorCodes.INVALID_PARAMETER)
             {
                 ChannelLogger.LogWarning("QUESTS", "Invalid parameter. Clearing progress for quest " + questId + ".");
                 QuestProgressProvider.ClearProgress(questId);

@@ -177,16 +177,16 @@ namespace BravoNor.Utilities
             // Kept so the asynchronous load handlers can add entries to the same set.
             TargetSet = entrySet;
 
-            entrySet.AddIntDataEntry( "Quests/Plant Games", UserService.GetTagValue( UserTag.SP_GAMES_PLAYED ),
+            entrySet.AddIntDataEntry( "Quests/Plant Games", UserService.GetTagValue( UserTag.PvEGamesCompletedAsPlants ),
                 updatedValue =>
                 {
-                    UnsafeSetTagValue( UserTag.SP_GAMES_PLAYED, updatedValue );
+                    UnsafeSetTagValue( UserTag.PvEGamesCompletedAsPlants, updatedValue );
                 } );
 
-            entrySet.AddIntDataEntry( "Quests/Zombie Games", UserService.GetTagValue( UserTag.SP_GAMES_AS_ZOMBIES_PLAYED ),
+            entrySet.AddIntDataEntry( "Quests/Zombie Games", UserService.GetTagValue( UserTag.PvEGamesCompletedAsZombies ),
                 updatedValue =>
                 {
-                    UnsafeSetTagValue( UserTag.SP_GAMES_AS_ZOMBIES_PLAYED, updatedValue );
+                    UnsafeSetTagValue( UserTag.PvEGamesCompletedAsZombies, updatedValue );
                 } );
 
             entrySet.AddActionEntry("Quests/Show Popup Queue",() =>

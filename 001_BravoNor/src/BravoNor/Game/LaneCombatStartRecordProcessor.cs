@@ -20,7 +20,8 @@ namespace BravoNor.Game
 		public virtual void ProcessRecord(LaneCombatStartRecord record)
 		{
 			int laneId = record.LaneId;
-			var animation = EffectAnimationFactory.CreateEffectAnimation<ExecuteActionEffectAnimation>();
+			var animation = EffectAnimationFactory.CreateEffectAnimation<LaneCombatStartEffectAnimation>();
+			animation.LaneId = laneId;
 			animation.Action = () => LaneCombatStartSignal.Dispatch(laneId);
 			EffectAnimationQueue.AddAnimation(animation);
 		}

@@ -116,7 +116,7 @@ namespace BravoNor.Tests.GameServer
 
         private static string DataPath()
         {
-            string dir = AppContext.BaseDirectory;
+            string dir = System.AppContext.BaseDirectory;
             while (!Directory.Exists(Path.Combine(dir, "001_BravoNor", "Resources")))
             {
                 dir = Path.GetDirectoryName(dir);

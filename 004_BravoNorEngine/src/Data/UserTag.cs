@@ -4,7 +4,7 @@ namespace BravoNor.Engine.Data
 {
     /// <summary>
     /// Tag numbers are persisted, so numbers are never reused; LinearQuest1 to LinearQuest23 run 7
-    /// to 29 and LinearQuestMax is 30. A new tag takes the next free number, which is 83. A tag
+    /// to 29 and LinearQuestMax is 30. A new tag takes the next free number, which is 86. A tag
     /// that is no longer used keeps its number, as DefunctProgressiveRegistrationRecorded (70) does
     /// beside ProgressiveRegistrationRecorded (75).
     /// </summary>
@@ -104,6 +104,9 @@ namespace BravoNor.Engine.Data
         HasSeenDailyBattleTutorial = 80,
         LastCompletedPlantModeIndex = 81,
         LastCompletedProgressionModeIndex = 82,
+        QUEST_MOMENT = 83,
+        FIRST_TIME_AT_LANDING_SCREEN = 84,
+        COMING_FROM_QUEST_MOMENT = 85,
         // Names the quest, progression, splash and notification files read for the tags above,
         // and the tags they read that had no number yet.
         ViewedPrologueNarrativeSequence = PrologueNarrativeShown,

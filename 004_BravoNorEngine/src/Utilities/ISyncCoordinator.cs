@@ -19,6 +19,7 @@ namespace BravoNor.Engine.Utilities
         INVENTORY = PlayerInventory,
         PLAYER_WALLET = PlayerInventory,
         PackOpening = PlayerInventory,
+        AllPlayerData = PlayerInventory,
         ServerData = PlayerInventory,
         USER_DYNAMIC_TAGS = User,
         Identity = User,

@@ -203,6 +203,14 @@ namespace BravoNor.Utilities
         }
 
         /// <summary>
+        /// An integer entry that starts at the provider's current value.
+        /// </summary>
+        public IntDataDebugEntryNode AddValueEntry(string path, ValueProvider valueProvider, Action<int> setValue)
+        {
+            return AddIntDataEntry(path, valueProvider(), setValue);
+        }
+
+        /// <summary>
         /// "Cards/Give/Sun" gives "Sun"; a path without slashes is returned whole, and a trailing
         /// slash gives an empty label.
         /// </summary>

@@ -32,6 +32,14 @@ namespace BravoNor.Launcher
             "BravoNor.Utilities.DebugCanvasRoot",
         };
 
+        // The first scene's camera, tagged as the main one, which the game's camera code sizes and moves.
+        public static GameObject MakeMainCamera()
+        {
+            var camera = new GameObject("Main Camera", typeof(Camera), Assembly.Load("BravoNor").GetType("BravoNor.Game.CameraResizer", true));
+            camera.tag = "MainCamera";
+            return camera;
+        }
+
         public static int Main(string[] args)
         {
             string rootViewName = args.Length > 0 ? args[0] : DefaultRootView;
@@ -56,6 +64,7 @@ namespace BravoNor.Launcher
 
             Console.WriteLine("Starting " + rootView.FullName + " for " + frames + " frames");
             // As when a scene loads: every component is on the object before any of them wakes.
+            MakeMainCamera();
             var rootObject = new GameObject(rootView.Name);
             rootObject.SetActive(false);
             rootObject.AddComponent(rootView);

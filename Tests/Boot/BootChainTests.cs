@@ -35,6 +35,7 @@ namespace BravoNor.Tests.Boot
         [Fact]
         public void BootChainRunsToHideInitScreenWithTheCardsLoaded()
         {
+            BravoNor.Launcher.Program.MakeMainCamera();
             var rootObject = new GameObject("AppRoot");
             rootObject.SetActive(false);
             var view = rootObject.AddComponent<ContextView>();

@@ -95,6 +95,7 @@ namespace UnityEngine
             if (type == typeof(Material)) return new Material((Shader)null);
             if (type == typeof(AudioClip)) return new AudioClip();
             if (type == typeof(Font)) return new Font();
+            if (type == typeof(GameObject)) return EngineLoop.Asset(new GameObject());
             if (type.IsDefined(typeof(BlankPlaceholderAttribute), false) && typeof(ScriptableObject).IsAssignableFrom(type)) return ScriptableObject.CreateInstance(type);
             return null;
         }

@@ -117,6 +117,9 @@ namespace UnityEngine
 
         internal static void RegisterGameObject(GameObject go) { gameObjects.Add(go); }
 
+        // A loaded asset (a prefab) is not in the scene: only its instances are.
+        internal static GameObject Asset(GameObject go) { gameObjects.Remove(go); return go; }
+
         internal static void RegisterComponent(Component c)
         {
             var mb = c as MonoBehaviour;

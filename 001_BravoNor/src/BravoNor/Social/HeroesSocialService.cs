@@ -754,7 +754,9 @@ namespace BravoNor.Social
 
 			if (IxlaRiaInterfaceObject != null)
 			{
-				IxlaRiaInterface = IxlaRiaInterfaceObject.GetComponent<HeroesIxlaRiaInterface>();
+				// The interface prefab carries the game's interface component; where the prefab's
+				// art is not shipped, the component is added to its blank copy.
+				IxlaRiaInterface = IxlaRiaInterfaceObject.GetComponent<HeroesIxlaRiaInterface>() ?? IxlaRiaInterfaceObject.AddComponent<HeroesIxlaRiaInterface>();
 			}
 		}
 

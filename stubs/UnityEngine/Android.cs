@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Android bridge (AndroidJavaObject, AndroidJavaClass). There is no Java
-// VM here: the few Java members below are answered from the host (java.util.Locale); every other
-// field or call gives the type's default value (null for an object).
+// VM here: the few Java members below are answered from the host (java.util.Locale, the player's
+// activity and the device's Android id); every other field or call gives the type's default value
+// (null for an object).
 using System;
 using System.Globalization;
 
@@ -22,11 +23,11 @@ namespace UnityEngine
 
         public void CallStatic(string methodName, params object[] args) { Answer(className, methodName, true); }
 
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(Answer(className, methodName, true)); }
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(Answer(className, methodName, true, args)); }
 
         public FieldType Get<FieldType>(string fieldName) { return default(FieldType); }
 
-        public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+        public FieldType GetStatic<FieldType>(string fieldName) { return Convert<FieldType>(Answer(className, fieldName, true)); }
 
         public void Set<FieldType>(string fieldName, FieldType val) { }
 
@@ -38,8 +39,12 @@ namespace UnityEngine
 
         private static T Convert<T>(object value) { return value is T ? (T)value : default(T); }
 
-        private static object Answer(string type, string member, bool isStatic)
+        private static object Answer(string type, string member, bool isStatic, object[] args = null)
         {
+            if (type == "com.unity3d.player.UnityPlayer" && isStatic && member == "currentActivity") return new AndroidJavaObject("android.app.Activity", false);
+            if (type == "android.app.Activity" && member == "getContentResolver") return new AndroidJavaObject("android.content.ContentResolver", false);
+            // Settings.Secure.getString(resolver, "android_id"): the host's device id.
+            if (type == "android.provider.Settings$Secure" && isStatic && member == "getString" && args != null && args.Length == 2 && (args[1] as string) == "android_id") return SystemInfo.deviceUniqueIdentifier;
             if (type == "java.util.Locale")
             {
                 if (isStatic && member == "getDefault") return new AndroidJavaObject("java.util.Locale", false);

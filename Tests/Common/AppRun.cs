@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using strange.extensions.context.impl;
+using UnityEngine;
+using AppContext = BravoNor.Application.AppContext;
+
+namespace BravoNor.Tests.Common
+{
+    // AppContext made and started on the root object as AppRoot does, with the components the
+    // first scene holds there (as Tests/Boot/BootChainTests.cs starts it), run a few frames.
+    internal sealed class AppRun : IDisposable
+    {
+        public readonly AppContext Context;
+        public readonly GameObject Root;
+        private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorCommon" + Guid.NewGuid().ToString("N"));
+
+        public AppRun()
+        {
+            EngineLoop.Reset();
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "BravoNor.csproj"))) dir = Path.GetDirectoryName(dir);
+            EngineLoop.SetFolders(Path.Combine(dir, "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            Root = new GameObject("AppRoot");
+            Root.SetActive(false);
+            var view = Root.AddComponent<ContextView>();
+            foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)
+                Root.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
+            Root.SetActive(true);
+            strange.extensions.context.impl.Context.firstContext = null;
+            Context = new AppContext(view, true);
+            view.context = Context;
+            Context.Start();
+            Frames(5);
+        }
+
+        public T Get<T>()
+        {
+            return Context.injectionBinder.GetInstance<T>();
+        }
+
+        public void Frames(int count)
+        {
+            for (int i = 0; i < count; i++) EngineLoop.Step();
+        }
+
+        // The player's identity, as the boot chain's identity step sets it once a persona is signed in.
+        public void SignedIn()
+        {
+            Get<BravoNor.Identity.IdentityProvider>().SetIdentity("1001", "token-1001");
+        }
+
+        public void Dispose()
+        {
+            EngineLoop.Shutdown();
+            EngineLoop.Reset();
+            strange.extensions.context.impl.Context.firstContext = null;
+            if (Directory.Exists(Work)) Directory.Delete(Work, true);
+        }
+    }
+}

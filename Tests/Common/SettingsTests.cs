@@ -12,16 +12,32 @@ namespace BravoNor.Tests.Common
     public class SettingsTests
     {
         [Fact]
-        public void ASettingsPageSignalOverlaysThePageNamedByItsPrefab()
+        public void TheSettingsMenuOpensOnceOverTheLandingScreenAndItsPagesOpenOverIt()
         {
             using (var app = new AppRun())
             {
+                var loader = app.Get<ScreenLoader>();
+                var landing = app.Get<PrefabListLoadableScreen>();
+                landing.Name = "LandingScreen";
+                loader.OverlayScreenAsync(landing);
+                // The settings button as the top HUD holds it.
+                var button = new GameObject("SettingsButton");
+                button.transform.SetParent(app.Root.transform);
+                button.AddComponent<Image>();
+                button.AddComponent<ShowSettingsButtonView>().PrefabLocation = "Prefabs/UI/SettingsScreen";
+                app.Frames(1);
+
+                app.Get<ShowSettingsMenuSignal>().Dispatch();
+                app.Get<ShowSettingsMenuSignal>().Dispatch();
+                Assert.Equal("SettingsScreen", loader.GetTopScreen().Name);
+                Assert.Equal(2, loader.GetScreenGrid().GetNumberOfActiveLayers());
+                Assert.True(app.Get<SettingsScreenModel>().ShowIdentitySettingsButton);
+
                 app.Get<ShowScreenSignal>().Dispatch("Prefabs/UI/Settings/HelpScreen");
                 app.Frames(3);
-
-                ScreenRequest top = app.Get<ScreenLoader>().GetTopScreen();
-                Assert.Equal("HelpScreen", top.Name);
-                Assert.True(top.Request.ScreenConfig.UseFade);
+                Assert.Equal("HelpScreen", loader.GetTopScreen().Name);
+                Assert.True(loader.GetTopScreen().Request.ScreenConfig.UseFade);
+                Assert.Equal(3, loader.GetScreenGrid().GetNumberOfActiveLayers());
             }
         }
 

@@ -26,5 +26,24 @@ namespace BravoNor.Tests.Common
                 Assert.Equal(layers + 1, loader.GetScreenGrid().GetNumberOfActiveLayers());
             }
         }
+
+        [Fact]
+        public void HidingTheErrorBoxPopsItBeforeItsDismissCallbackRuns()
+        {
+            using (var app = new AppRun())
+            {
+                var loader = app.Get<ScreenLoader>();
+                string topWhenDismissed = "not dismissed";
+                var parameters = new GenericErrorMessageBoxParameters();
+                parameters.OnDialogDismissed = () => topWhenDismissed = loader.GetTopScreen()?.Name;
+                app.Get<ShowGenericMessageBoxSignal>().Dispatch(new GenericMessageBoxParameters());
+                app.Get<ShowGenericErrorMessageBoxSignal>().Dispatch(parameters);
+                Assert.Equal("GenericErrorMsgBox", loader.GetTopScreen().Name);
+
+                app.Get<HideGenericErrorMessageSignal>().Dispatch(parameters);
+
+                Assert.Equal("GenericMessageBox", topWhenDismissed);
+            }
+        }
     }
 }

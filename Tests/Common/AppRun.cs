@@ -49,6 +49,15 @@ namespace BravoNor.Tests.Common
             Get<BravoNor.Identity.IdentityProvider>().SetIdentity("1001", "token-1001");
         }
 
+        // What the boot chain's identity, player data and telemetry steps leave for the screens
+        // shown after it: the player's identity, the player's record loaded, telemetry started.
+        public void Booted()
+        {
+            SignedIn();
+            Get<BravoNor.Identity.UserService>().LoadUser();
+            Get<BravoNor.CopernicusEvents.InitializeCopernicusSignal>().Dispatch();
+        }
+
         public void Dispose()
         {
             EngineLoop.Shutdown();

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Android bridge (AndroidJavaObject, AndroidJavaClass). There is no Java
-// VM here: the few Java members below are answered from the host (java.util.Locale); every other
-// field or call gives the type's default value (null for an object).
+// VM here: the few Java members below are answered from the host (java.util.Locale; the current
+// activity's content resolver and the device's android_id, which is the engine stand-in's device
+// identifier); every other field or call gives the type's default value (null for an object).
 using System;
 using System.Globalization;
 
@@ -22,11 +23,20 @@ namespace UnityEngine
 
         public void CallStatic(string methodName, params object[] args) { Answer(className, methodName, true); }
 
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(Answer(className, methodName, true)); }
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+        {
+            if (className == "android.provider.Settings$Secure" && methodName == "getString" && args.Length == 2 && args[0] is AndroidJavaObject && (string)args[1] == "android_id")
+                return Convert<ReturnType>(SystemInfo.deviceUniqueIdentifier);
+            return Convert<ReturnType>(Answer(className, methodName, true));
+        }
 
         public FieldType Get<FieldType>(string fieldName) { return default(FieldType); }
 
-        public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+        public FieldType GetStatic<FieldType>(string fieldName)
+        {
+            if (className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity") return Convert<FieldType>(new AndroidJavaObject("android.app.Activity", false));
+            return default(FieldType);
+        }
 
         public void Set<FieldType>(string fieldName, FieldType val) { }
 
@@ -40,6 +50,7 @@ namespace UnityEngine
 
         private static object Answer(string type, string member, bool isStatic)
         {
+            if (type == "android.app.Activity" && member == "getContentResolver") return new AndroidJavaObject("android.content.ContentResolver", false);
             if (type == "java.util.Locale")
             {
                 if (isStatic && member == "getDefault") return new AndroidJavaObject("java.util.Locale", false);

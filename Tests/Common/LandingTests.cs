@@ -6,22 +6,24 @@ using Xunit;
 
 namespace BravoNor.Tests.Common
 {
-    // Job 8, the landing screen, in the client's own context: its signal clears the screen stack
-    // and shows the landing screen alone (up to where its prefab's view is asked for), and the
-    // first landing is recorded as the funnel's step.
+    // Job 8, the landing screen, in the client's own context: the signal the program sends after
+    // the splash screen runs the landing chain; for a player whose content is downloaded it clears
+    // the screen stack and shows the landing screen alone (up to where its prefab's view is asked
+    // for), and the first landing is recorded as the funnel's step.
     [Collection("EngineLoop")]
     public class LandingTests
     {
         [Fact]
-        public void TheLandingSignalShowsTheLandingScreenAloneAndRecordsItsFunnelStep()
+        public void TheSignalAfterTheSplashShowsTheLandingScreenAloneAndRecordsItsFunnelStep()
         {
             using (var app = new AppRun())
             {
                 app.Booted();
+                app.Get<BravoNor.Utilities.PlayerPrefsProvider>().SetBool("PassedDownloadAllBundlesMark", true);
                 var loader = app.Get<ScreenLoader>();
                 app.Get<ShowGenericMessageBoxSignal>().Dispatch(new GenericMessageBoxParameters());
 
-                app.Get<ShowLandingScreenSignal>().Dispatch();
+                app.Get<LoadAssetsAndShowLandingScreenSignal>().Dispatch();
                 app.Frames(3);
 
                 Assert.Equal("LandingScreen", loader.GetTopScreen().Name);

@@ -1,0 +1,141 @@
+using System;
+using System.IO;
+using System.Threading;
+using BravoNor.Application;
+using BravoNor.Game;
+using BravoNor.Identity;
+using strange.extensions.context.impl;
+using strange.extensions.signal.impl;
+using UnityEngine;
+using AppContext = BravoNor.Application.AppContext;
+
+namespace BravoNor.Tests.Decks
+{
+    // The program's context, made and started on the root object as AppRoot does (the root view,
+    // the first scene's components), with a persona signed in and the game's server stand-in on
+    // loopback that the client's server setting points at.
+    internal sealed class AppClient : IDisposable
+    {
+        public readonly AppContext Context;
+        public readonly global::GameServer.GameServer Server;
+        private readonly string Work;
+
+        private AppClient(string work, global::GameServer.GameServer server)
+        {
+            Work = work;
+            Server = server;
+            SynchronizationContext.SetSynchronizationContext(null);
+            EngineLoop.Reset();
+            strange.extensions.context.impl.Context.firstContext = null;
+            EngineLoop.SetFolders(Path.Combine(Root(), "001_BravoNor"), Path.Combine(work, "persistent"), Path.Combine(work, "cache"));
+            PlayerPrefs.SetString("pvpUrlKey", server.BaseUrl);
+            PlayerPrefs.Save();
+            var rootObject = new GameObject("AppRoot");
+            rootObject.SetActive(false);
+            var view = rootObject.AddComponent<ContextView>();
+            foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)
+                rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
+            rootObject.SetActive(true);
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = "Tester" }, "token-1001");
+            bool ready = false;
+            Context = new AppContext(view, true);
+            Context.OnMapBindings = c =>
+            {
+                BindDataSteps(c, () => ready = true);
+                PointRemoteConfigAt(c, server.BaseUrl);
+            };
+            view.context = Context;
+            Context.Start();
+            RunFrames(300);
+            Get<IdentitySignal>().Dispatch();
+            // A player the server knows already: the boot syncs what changed rather than all.
+            Get<BravoNor.LocalDataStore.LocalDataProvider>().GetLocalData().PlayerDataLevel = BravoNor.Engine.Data.PlayerDataLevel.PlayerCreated;
+            Context.injectionBinder.GetInstance<DataStepsSignal>().Dispatch();
+            RunUntil(() => ready);
+            if (!ready) throw new TimeoutException("the boot's data steps did not finish");
+        }
+
+        // The device's remote config file, as the boot copies it from the shipped default, with the
+        // game's servers on this machine at the stand-in's port.
+        private static void PointRemoteConfigAt(AppContext context, string baseUrl)
+        {
+            string path = context.injectionBinder.GetInstance<BravoNor.Common.GatsClientInterface>().GetLocalFilePath();
+            string shipped = File.ReadAllText(Path.Combine(Root(), "001_BravoNor", "Resources", "defaultAndroidGatsConfig.json"));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, shipped.Replace("http://127.0.0.1:18080", baseUrl));
+        }
+
+        private class IdentitySignal : Signal
+        {
+        }
+
+        private class DataStepsSignal : Signal
+        {
+        }
+
+        // The boot chain's steps that the player's data rests on, in its order: the identity found, the quest progress kept on the device,
+        // the server's pinned hashes, the player's inventory and decks, then the shipped pack and
+        // card data.
+        private static void BindDataSteps(AppContext context, Action done)
+        {
+            context.injectionBinder.Bind<IdentitySignal>().ToSingleton();
+            context.commandBinder.Bind<IdentitySignal>().To<UpdateIdentityCommand>();
+            context.injectionBinder.Bind<DataStepsSignal>().ToSingleton();
+            context.commandBinder.Bind<DataStepsSignal>().InSequence()
+                .To<BravoNor.Quests.LoadLocalQuestProgressCommand>()
+                .To<BravoNor.NetworkRequest.UpdateSpkiHashCacheCommand>()
+                .To<InitializePlayerDataCommand>()
+                .To<LoadPackDataCommand>()
+                .To<LoadPackArtMapCommand>()
+                .To<LoadAllCardDataCommand>()
+                .To<BravoNor.Inventory.InitializeNewPlayerInventoryCommand>()
+                .To<BravoNor.Decks.ConvertCustomDeckListsToPlayerDecksCommand>()
+                .OnCompletion(new strange.extensions.command.api.ExecuteActionCommandBindingCompletionHandler(done));
+        }
+
+        public static global::GameServer.GameServer StartServer()
+        {
+            return global::GameServer.GameServer.Start(Path.Combine(Root(), "001_BravoNor", "Resources", "DataAssets", "Quests", "QuestDefinitions"));
+        }
+
+        public static AppClient Start(string work, global::GameServer.GameServer server)
+        {
+            return new AppClient(work, server);
+        }
+
+        public T Get<T>()
+        {
+            return Context.injectionBinder.GetInstance<T>();
+        }
+
+        public void RunFrames(int frames)
+        {
+            for (int i = 0; i < frames; i++) EngineLoop.Step();
+        }
+
+        public void RunUntil(Func<bool> done)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!done() && clock.Elapsed < TimeSpan.FromSeconds(15))
+            {
+                EngineLoop.Step();
+                Thread.Sleep(2);
+            }
+        }
+
+        public void Dispose()
+        {
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
+            EngineLoop.Shutdown();
+            EngineLoop.Reset();
+            strange.extensions.context.impl.Context.firstContext = null;
+        }
+
+        public static string Root()
+        {
+            for (var dir = new DirectoryInfo(System.AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+                if (File.Exists(Path.Combine(dir.FullName, "BravoNor.csproj"))) return dir.FullName;
+            throw new DirectoryNotFoundException("BravoNor.csproj");
+        }
+    }
+}

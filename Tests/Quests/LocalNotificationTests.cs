@@ -1,48 +1,56 @@
 using System;
 using System.Collections.Generic;
-using BravoNor.Core.Utilities;
 using BravoNor.LocalNotifications;
 using BravoNor.Quests;
-using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.Quests
 {
-    // The quest note is built from the shipped config (DataAssets/LocalNotes: quest notes fire an
-    // hour after their base time) for the time the server gave for the next quest.
+    // When the app goes to the background the notification component rebuilds the schedule: the
+    // quest note is built from the shipped config (DataAssets/LocalNotes: quest notes fire an hour
+    // after their base time) for the time the server gave for the next quest, kept out of the
+    // night hours, and scheduled through the schedule signal's command that many seconds from now.
     [Collection("EngineLoop")]
     public class LocalNotificationTests : IDisposable
     {
-        private readonly QuestsAreaContext Context = QuestsAreaContext.Start(c =>
-        {
-            // As LocalNotificationsBinder and QuestsBinder bind them.
-            c.injectionBinder.Bind<JsonLocalNotificationsConfigDataService>().ToSingleton().CrossContext();
-            c.injectionBinder.Bind<QuestNotificationsBuilder>().ToSingleton().CrossContext();
-            c.injectionBinder.Bind<LocalNoteSquelcher>().ToSingleton().CrossContext();
-            c.injectionBinder.Bind<QuestRefreshTimeKeeper>().ToSingleton().CrossContext();
-            c.injectionBinder.Bind<MtRandom>().ToSingleton().CrossContext();
-        });
+        private readonly App App = new App();
 
         public void Dispose()
         {
-            EngineLoop.Reset();
+            App.Dispose();
         }
 
         [Fact]
-        public void QuestNoteFiresAnHourAfterTheNextQuestArrives()
+        public void QuestNoteIsScheduledAnHourAfterTheNextQuestArrivesOutsideTheNight()
         {
-            DateTime now = DateTime.UtcNow;
-            Context.Clock.Now = now;
-            DateTime nextQuest = now.AddHours(5);
-            Context.Get<QuestRefreshTimeKeeper>().SetRefreshTime((long)(nextQuest - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds);
+            App.Clock.Now = DateTime.UtcNow;
+            var scheduled = new List<(int Seconds, LocalNotificationManager.NotificationCategory Category)>();
+            App.Get<ScheduleLocalNotificationSignal>().AddListener((seconds, text, category) => scheduled.Add((seconds, category)));
+            // The boot's badge clearing is the component's first use; the engine tells it of each pause.
+            var notes = App.Get<HeroesLocalNotificationComponent>();
 
-            List<LocalNoteDetails> notes = Context.Get<QuestNotificationsBuilder>().GetAllPendingNotifications();
+            // The next quest tomorrow at 11:00 local time: the note fires at noon.
+            NextQuestAt(DateTime.Today.AddDays(1).AddHours(11));
+            notes.OnApplicationPause(true);
+            AssertQuestNoteAt(scheduled, DateTime.Today.AddDays(1).AddHours(12));
 
-            LocalNoteDetails note = Assert.Single(notes);
-            Assert.Equal(LocalNotificationManager.NotificationCategory.QuestAvailable, note.Category);
-            Assert.Equal("LOCAL_NOTE_QUEST_AVAILABLE", note.LocKey);
-            DateTime expected = nextQuest.ToLocalTime().AddHours(1);
-            Assert.InRange(note.TimeToFire, expected.AddSeconds(-2), expected.AddSeconds(2));
+            // At 01:00 the note would fire at 02:00, in the night: it is moved to 09:00.
+            scheduled.Clear();
+            NextQuestAt(DateTime.Today.AddDays(2).AddHours(1));
+            notes.OnApplicationPause(true);
+            AssertQuestNoteAt(scheduled, DateTime.Today.AddDays(2).AddHours(9));
+        }
+
+        private void NextQuestAt(DateTime local)
+        {
+            App.Get<QuestRefreshTimeKeeper>().SetRefreshTime(new DateTimeOffset(local).ToUnixTimeMilliseconds());
+        }
+
+        private static void AssertQuestNoteAt(List<(int Seconds, LocalNotificationManager.NotificationCategory Category)> scheduled, DateTime local)
+        {
+            var note = Assert.Single(scheduled, s => s.Category == LocalNotificationManager.NotificationCategory.QuestAvailable);
+            int expected = (int)(local - DateTime.Now).TotalSeconds;
+            Assert.InRange(note.Seconds, expected - 5, expected);
         }
     }
 }

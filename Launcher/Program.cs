@@ -41,8 +41,9 @@ namespace BravoNor.Launcher
             string work = Path.Combine(Path.GetTempPath(), "BravoNor");
             EngineLoop.SetFolders(Path.Combine(root, "001_BravoNor"), Path.Combine(work, "persistent"), Path.Combine(work, "cache"));
             EngineLoop.Paced = true;
-            // The game's servers: the stand-in on loopback; the client's server setting points at it.
-            var server = GameServer.GameServer.Start(Path.Combine(root, "001_BravoNor", "Resources", "DataAssets", "Quests", "QuestDefinitions"));
+            // The game's servers: the stand-in on loopback, at the port the shipped remote settings
+            // name (a free one if that is taken); the client's server setting points at it.
+            var server = GameServer.GameServer.Start(Path.Combine(root, "001_BravoNor", "Resources", "DataAssets", "Quests", "QuestDefinitions"), SettingsPort(root));
             PlayerPrefs.SetString("pvpUrlKey", server.BaseUrl);
             PlayerPrefs.Save();
 
@@ -73,6 +74,14 @@ namespace BravoNor.Launcher
             server.Dispose();
             Console.WriteLine(run + " frames run" + (quit ? ", the application quit" : ""));
             return 0;
+        }
+
+        // The port of the servers' address in the shipped remote settings.
+        private static int SettingsPort(string root)
+        {
+            string settings = File.ReadAllText(Path.Combine(root, "001_BravoNor", "Resources", "defaultAndroidGatsConfig.json"));
+            var address = System.Text.RegularExpressions.Regex.Match(settings, "\"MultiplayerBaseUrlLive\"\\s*:\\s*\"([^\"]+)\"");
+            return address.Success ? new Uri(address.Groups[1].Value).Port : 0;
         }
 
         // The folder holding BravoNor.csproj, found upwards from the program or the current folder.

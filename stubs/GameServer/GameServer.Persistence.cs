@@ -194,5 +194,47 @@ namespace GameServer
                 });
             }
         }
+        /// <summary>
+        /// A hero raised from the level the player holds it at ("currentLevel") to "newLevel"; the
+        /// cost the client expects ("expectedCost", by currency name) is taken from the player's
+        /// currencies. A level the player does not hold, or too little of a currency, changes nothing.
+        /// </summary>
+        private Reply PurchaseHeroLevel(string player, JsonObject request)
+        {
+            lock (Lock)
+            {
+                PlayerRecord record = Record(player);
+                string hero = Text(request, "hero");
+                var heroes = record.Inventory["Heroes"] as JsonObject;
+                if (heroes == null)
+                {
+                    heroes = new JsonObject();
+                    record.Inventory["Heroes"] = heroes;
+                }
+                if (string.IsNullOrEmpty(hero) || Number(heroes, hero) != Number(request, "currentLevel") || Number(request, "newLevel") <= Number(request, "currentLevel"))
+                {
+                    return Error(INVALID_PARAMETER, "the player does not hold " + hero + " at level " + Number(request, "currentLevel"));
+                }
+                var costs = request["expectedCost"] as JsonObject ?? new JsonObject();
+                var currencies = record.Inventory["Currencies"] as JsonObject;
+                if (currencies == null)
+                {
+                    currencies = new JsonObject();
+                    }
+                foreach (KeyValuePair<string, JsonNode> cost in costs)
+                {
+                    if (Number(currencies, cost.Key) < Number(costs, cost.Key))
+                    {
+                        return Error(ERROR_INSUFFICIENT_FUNDS, "the player holds " + Number(currencies, cost.Key) + " " + cost.Key);
+                    }
+                }
+                foreach (KeyValuePair<string, JsonNode> cost in costs)
+                {
+                    currencies[cost.Key] = Number(currencies, cost.Key) - Number(costs, cost.Key);
+                }
+                heroes[hero] = Number(request, "newLevel");
+                return Ok(new Dictionary<string, object>());
+            }
+        }
     }
 }

@@ -129,5 +129,18 @@ namespace GameServer
         {
             return new Dictionary<string, object> { { "stars", 0 }, { "streakBonus", 0 }, { "rank", 1 } };
         }
+
+        /// <summary>
+        /// The rank of each persona asked for ("PersonaIds"): the first rank, as for every player.
+        /// </summary>
+        private static object FriendsPvpData(JsonObject request)
+        {
+            var ranks = new List<Dictionary<string, object>>();
+            foreach (JsonNode personaId in request["PersonaIds"] as JsonArray ?? new JsonArray())
+            {
+                ranks.Add(new Dictionary<string, object> { { "Rank", 1 }, { "PersonaId", personaId == null ? null : personaId.ToString() } });
+            }
+            return ranks;
+        }
     }
 }

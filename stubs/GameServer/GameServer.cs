@@ -38,10 +38,9 @@ namespace GameServer
             public bool Joined;
         }
 
-        private GameServer(string questDefinitionsFolder)
+        private GameServer(string questDefinitionsFolder, int port)
         {
             QuestDefinitionsFolder = questDefinitionsFolder;
-            int port = FindFreePort();
             BaseUrl = "http://127.0.0.1:" + port;
             Listener.Prefixes.Add(BaseUrl + "/");
             Listener.Start();
@@ -51,11 +50,27 @@ namespace GameServer
 
         /// <summary>
         /// questDefinitionsFolder holds the quest definition files (one JSON object with a
-        /// "QuestId" each) the server hands out as quests; with none, no quest is handed out.
+        /// "QuestId" each) the server hands out as quests; with none, no quest is handed out. It
+        /// listens on the port asked for when that port is free, else on any free port.
         /// </summary>
-        public static GameServer Start(string questDefinitionsFolder = null)
+        public static GameServer Start(string questDefinitionsFolder = null, int port = 0)
         {
-            return new GameServer(questDefinitionsFolder);
+            return new GameServer(questDefinitionsFolder, port > 0 && IsFree(port) ? port : FindFreePort());
+        }
+
+        private static bool IsFree(int port)
+        {
+            try
+            {
+                var probe = new TcpListener(IPAddress.Loopback, port);
+                probe.Start();
+                probe.Stop();
+                return true;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
         }
 
         private static int FindFreePort()
@@ -179,9 +194,12 @@ namespace GameServer
                 case "/pvp/v1/pvpSendUpdate": return Ok(SendUpdate(player, ReadObject(body)));
                 case "/pvp/v1/pvpPoll": return Ok(PollMessages(player));
                 case "/pvp/v1/playerPvpData": return Ok(PvpData(player));
+                case "/pvp/v1/friendPvpData": return Ok(FriendsPvpData(ReadNode(body)));
                 case "/persistence/v1/inventory/sync": return Ok(SyncInventory(player, ReadNode(body)));
                 case "/persistence/v1/inventory/clearUnviewedPacks": return Ok(ClearUnviewedPacks(player));
                 case "/persistence/v1/decks/sync": return Ok(SyncDecks(player, ReadNode(body)));
+                case "/persistence/v1/inventory/purchaseHeroLevel": return PurchaseHeroLevel(player, ReadNode(body));
+                case "/reward/v1/checkForRewards": return Ok(new Dictionary<string, object> { { "rewards", new object[0] } });
                 case "/persistence/v2/inventory/commitSoftPurchase": return CommitGemsPurchase(player, ReadNode(body));
                 case "/persistence/v2/inventory/commitCashPurchase": return Error(ERROR_VERIFYING_PURCHASE, "no store receipt can be verified");
                 case "/quests/v1/getActiveQuests": return Ok(GetActiveQuests(player, ReadNode(body)));

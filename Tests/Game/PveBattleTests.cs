@@ -1,159 +1,109 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
-using BravoNor.Cheats;
+using BravoNor.Application;
 using BravoNor.Common;
-using BravoNor.Core;
-using BravoNor.Core.Application;
-using BravoNor.Core.Data;
-using BravoNor.Core.Serialization;
-using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
-using BravoNor.Engine.Data;
-using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Effects;
 using BravoNor.Game;
+using BravoNor.Identity;
+using BravoNor.Progression;
 using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
 using UnityEngine;
 using Xunit;
+using AppContext = BravoNor.Application.AppContext;
 
 namespace BravoNor.Tests.Game
 {
-    // A PvE battle of the shipped automated node: both heroes are played by the computer, each
-    // taking its turns through the local services and the rules engine, until a hero dies.
+    // A PvE battle of the shipped automated node through the program's own contexts: the app
+    // context made as the first scene makes it, the game context that GameRoot starts when the
+    // game prefab is put in the scene, both heroes played by the computer through the rules.
+    [Collection("EngineLoop")]
     public class PveBattleTests : IDisposable
     {
-        private const string NodeId = "AutoPlay_Node_Plants";
-
-        private readonly string TempFolder = Path.Combine(Path.GetTempPath(), "pve-battle-" + Guid.NewGuid());
+        private readonly string Work = Path.Combine(Path.GetTempPath(), "pve-battle-" + Guid.NewGuid().ToString("N"));
 
         public PveBattleTests()
         {
-            Directory.CreateDirectory(TempFolder);
             EngineLoop.Reset();
-            EngineLoop.SetFolders(FindDataFolder(), TempFolder, TempFolder);
+            Context.firstContext = null;
+            EngineLoop.SetFolders(Path.Combine(FindRepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
         }
 
         public void Dispose()
         {
+            EngineLoop.Shutdown();
             EngineLoop.Reset();
-            Directory.Delete(TempFolder, true);
-        }
-
-        private static string FindDataFolder()
-        {
-            var folder = new DirectoryInfo(System.AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(folder.FullName, "001_BravoNor", "Resources")))
-            {
-                folder = folder.Parent;
-            }
-            return Path.Combine(folder.FullName, "001_BravoNor");
-        }
-
-        // Binds the battle as the PvE game context does: the card data the app loads, the rules
-        // engine, the local services, the computer player's runner, and the commands that answer
-        // a new game state with the behaviour of the player the game waits on.
-        private class BattleContext : BaseContext
-        {
-            public BattleContext(MonoBehaviour view) : base(view, true)
-            {
-            }
-
-            protected override Signal GetStartSignal()
-            {
-                return injectionBinder.GetInstance<GameContextStartedSignal>();
-            }
-
-            protected override void mapBindings()
-            {
-                injectionBinder.Bind<BravoNor.Application.ContextAddedSignal>().ToSingleton();
-                injectionBinder.Bind<BravoNor.Application.ContextRemovedSignal>().ToSingleton();
-                injectionBinder.Bind<GameContextStartedSignal>().ToSingleton();
-                injectionBinder.Bind<ChannelLogger>().To<ChannelLoggerServer>().ToSingleton();
-                injectionBinder.Bind<AsyncScheduler>().ToValue(new GameObject("Scheduler").AddComponent<AsyncSchedulerComponent>());
-                injectionBinder.Bind<DebugConfig>().To<NoCheatsConfig>().ToSingleton();
-                injectionBinder.Bind<ResourceLoader>().To<UnityResourceLoader>().ToSingleton();
-                injectionBinder.Bind<StringLoader>().To<ResourceStringLoader>().ToSingleton();
-                injectionBinder.Bind<JsonClassDeserializationWrapper>().ToSingleton();
-                injectionBinder.Bind<NodeDataService>().To<JsonNodeDataService>().ToSingleton();
-                injectionBinder.Bind<DeckDataService>().To<JsonDeckDataService>().ToSingleton();
-                injectionBinder.Bind<HeroDataService>().To<JsonHeroDataService>().ToSingleton();
-                injectionBinder.Bind<JsonHeroConfigDataService>().ToSingleton();
-                injectionBinder.Bind<JsonHeroListDataService>().ToSingleton();
-
-                var cards = new CardDataMapper();
-                var database = CardDatabase.GetInstance();
-                new CardDataLoaderAndMapper(new JsonWrapper(), cards, database)
-                    .LoadAndMapAllCards(injectionBinder.GetInstance<StringLoader>().Load("DataAssets/Cards/cards"));
-
-                GameBinder.AddConfiguredBindings(injectionBinder.injector,
-                    new ExternalBindings { CardDataProvider = cards, CardDatabase = database },
-                    new SystemBindingConfig { RngSeed = 7 });
-                PvEGameServiceBinder.AddBindings(injectionBinder);
-
-                injectionBinder.Bind<GameModel>().ToSingleton();
-                injectionBinder.Bind<GameFacadeDecider>().To<UnityGameFacadeDecider>().ToSingleton();
-                injectionBinder.Bind<MulliganChecker>().ToSingleton();
-                injectionBinder.Bind<PlayerBehaviorRunner>().To<UnityThreadedAiPlayerBehaviorRunner>().ToSingleton();
-                injectionBinder.Bind<AiActionExecutionMethodDecider>().ToSingleton();
-
-                commandBinder.Bind<StartGameSignal>().To<StartGameCommand>();
-                commandBinder.Bind<GameStateUpdatedSignal>().To<SchedulePlayerBehaviorUpdateCommand>();
-                commandBinder.Bind<UpdatePlayerBehaviorSignal>().To<UpdatePlayerBehaviorCommand>();
-            }
+            Context.firstContext = null;
+            if (Directory.Exists(Work)) Directory.Delete(Work, true);
         }
 
         [Fact]
         public void TheComputerPlaysBothHeroesUntilOneHeroDies()
         {
-            var root = new GameObject("PVEGame").AddComponent<ContextView>();
-            var context = new BattleContext(root);
-            root.context = context;
-            context.Start();
-            var binder = context.injectionBinder;
+            var rootObject = new GameObject("AppRoot");
+            rootObject.SetActive(false);
+            var view = rootObject.AddComponent<ContextView>();
+            foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)
+                rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
+            rootObject.SetActive(true);
+            // The app's bindings (as the minimal root makes the context, without the boot chain),
+            // started with the boot's own steps that a game reads: an identity (the minimal root's),
+            // the game's remote settings, the sound manager and the cards.
+            var app = new AppContext(view, false);
+            view.context = app;
+            app.Start();
+            var binder = app.injectionBinder;
+            app.commandBinder.Bind<AppTestStartSignal>().To<SetFakeIdentityCommand>().To<CopyGatsDefaultLocalFileCommand>().To<BravoNor.Common.InitializeGatsCommand>().To<LaunchSoundManagerCommand>().To<LoadAllCardDataCommand>().InSequence();
+            binder.GetInstance<AppTestStartSignal>().Dispatch();
+            // The boot's player-data step first loads the local user (then syncs it with the server).
+            binder.GetInstance<UserService>().LoadUser();
 
-            // As the game's initialization does: the node's decks and heroes, the local player
-            // first, then a computer behaviour bound under each hero's faction.
-            var node = binder.GetInstance<NodeDataService>().GetNode(NodeId);
-            var model = binder.GetInstance<GameModel>();
-            var local = new PlayerSelectionData { PlayerId = "local" };
-            var opponent = new PlayerSelectionData { PlayerId = "opponent" };
-            GameInitializationData game = null;
-            var initializer = binder.GetInstance<GameInitializerService>();
-            initializer.OnSuccess += data => game = data;
-            initializer.InitializeGame(local, opponent, NodeId);
-            Assert.NotNull(game);
-            foreach (var player in game.PlayerIds)
-            {
-                bool isLocal = player.PlayerId == local.PlayerId;
-                var parameters = isLocal ? node.PlayerConfig.Parameters : node.OpponentConfig.Parameters;
-                if (isLocal)
-                {
-                    model.LocalPlayerId = player.EntityId;
-                }
-                else
-                {
-                    model.OpponentPlayerId = player.EntityId;
-                }
-                new PlayerBehaviorBinder(binder).SetPlayerBehavior(parameters.Faction, PvpAIStrategy.Normal, player.EntityId);
-            }
+            // The match as the automated game cheat sets it up.
+            binder.GetInstance<MatchType>().SetToPveMatch(BravoNor.PVE.PveMode.Test);
+            var config = binder.GetInstance<GameConfig>();
+            config.ProgressionNode = new ProgressionNode(GameConfig.AUTOMATED_GAME_PROGRESSION_NAME, 0, GameConfig.AUTOPLAY_PLANT_NODE_ID, 0);
+            config.PlayerSelectionData.PlayerId = GameConfig.FAKE_LOCAL_PLAYER_ACCOUNT_ID;
+            config.CheatPlayAsAI = true;
+            config.LocalPlayerAIStrategy = PvpAIStrategy.Normal;
 
-            binder.GetInstance<StartGameSignal>().Dispatch();
-            var facade = binder.GetInstance<GameFacade>();
-            for (int frame = 0; frame < 100000 && !(facade.GetCurrentBlockingEffect() is LoseEffect); frame++)
-            {
+            // The job's signal: the selections are finalized and the game screen is loaded; its
+            // prefab (not shipped) holds GameRoot, which is put in the scene here.
+            binder.GetInstance<ShowGameSignal>().Dispatch();
+            EngineLoop.Step();
+            var gameRoot = new GameObject("PVEGame").AddComponent<GameRoot>();
+            var game = (GameContext)gameRoot.context;
+            bool ready = false;
+            game.injectionBinder.GetInstance<GameSetupCompleteSignal>().AddListener(() => ready = true);
+            for (int frame = 0; frame < 600 && !ready; frame++)
                 EngineLoop.Step();
-            }
+            Assert.True(ready, "the game's initialization did not complete");
+            // The board's replay of the history builds card views from prefabs, which are not
+            // shipped: a new game state goes on to the players' behaviour without it.
+            game.commandBinder.Unbind<GameStateUpdatedSignal>();
+            game.commandBinder.Bind<GameStateUpdatedSignal>().To<CachePlaysCommand>().To<SchedulePlayerBehaviorUpdateCommand>();
+            gameRoot.SendStartGameSignal();
+
+            var facade = game.injectionBinder.GetInstance<GameFacade>();
+            for (int frame = 0; frame < 100000 && !(facade.GetCurrentBlockingEffect() is LoseEffect); frame++)
+                EngineLoop.Step();
 
             var end = Assert.IsType<LoseEffect>(facade.GetCurrentBlockingEffect());
-            var entities = binder.GetInstance<EntityModel>();
-            int loser = end.PlayerId;
-            int winner = loser == model.LocalPlayerId ? model.OpponentPlayerId : model.LocalPlayerId;
-            Assert.True(entities.GetComponentByEntityId<Health>(loser).CalculateHealth() <= 0);
+            var model = game.injectionBinder.GetInstance<GameModel>();
+            var entities = game.injectionBinder.GetInstance<EntityModel>();
+            int winner = end.PlayerId == model.LocalPlayerId ? model.OpponentPlayerId : model.LocalPlayerId;
+            Assert.Contains(end.PlayerId, new[] { model.LocalPlayerId, model.OpponentPlayerId });
+            Assert.True(entities.GetComponentByEntityId<Health>(end.PlayerId).CalculateHealth() <= 0);
             Assert.True(entities.GetComponentByEntityId<Health>(winner).CalculateHealth() > 0);
-            Assert.Contains(loser, new[] { model.LocalPlayerId, model.OpponentPlayerId });
+        }
+
+        private static string FindRepositoryRoot()
+        {
+            for (var dir = new DirectoryInfo(System.AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+                if (File.Exists(Path.Combine(dir.FullName, "BravoNor.csproj"))) return dir.FullName;
+            throw new DirectoryNotFoundException("BravoNor.csproj");
         }
     }
 }

@@ -15,8 +15,9 @@ namespace BravoNor.Common
 
 		public void SetAssetPathsManifest(AssetPathsManifest manifest)
 		{
-			// The manifest's map is held, not copied, so later changes to it show up here.
-			BundleNamesByAssetPath = manifest.AssetPathsMap;
+			// The manifest's map is held, not copied, so later changes to it show up here; no
+			// manifest leaves the provider not ready.
+			BundleNamesByAssetPath = manifest != null ? manifest.AssetPathsMap : null;
 		}
 
 		public bool Ready

@@ -83,6 +83,7 @@ namespace BravoNor.Game {
          injectionBinder.Bind<TweenFactory>().ToValue(TweenFactory.GetInstance());
          injectionBinder.Bind<DamageVisualUtility>().ToSingleton();
          injectionBinder.Bind<LocalCardChecker>().ToSingleton();
+         injectionBinder.Bind<DeckDataFinder>().ToSingleton();
          injectionBinder.Bind<MulliganChecker>().ToSingleton();
          injectionBinder.Bind<MulliganTracker>().ToSingleton();
          injectionBinder.Bind<MulliganEnder>().ToSingleton();

@@ -27,6 +27,7 @@ namespace BravoNor.Game
             // This local context uses the Pve difficulty service, where the PvP binder maps the
             // same service to a null implementation.
             binder.Bind<DynamicDifficultyService>().To<PveDynamicDifficultyService>().ToSingleton();
+            binder.Bind<DynamicDifficultyConfigMap>().ToSingleton();
             
             // Player data and difficulty data use the same implementations as the PvP binder.
             binder.Bind<PlayerDataService>().To<UnityHardCodedPlayerDataService>().ToSingleton();

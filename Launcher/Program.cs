@@ -54,6 +54,15 @@ namespace BravoNor.Launcher
                 return 1;
             }
 
+            if (rootView == typeof(BravoNor.Cheats.Automation.AutomatedGamePlayerRoot))
+            {
+                Console.WriteLine("Starting " + rootView.FullName + " until a hero loses");
+                int result = AutomatedGame.Run(args.Length > 1 ? frames : AutomatedGame.MaxFrames);
+                EngineLoop.Shutdown();
+                server.Dispose();
+                return result;
+            }
+
             Console.WriteLine("Starting " + rootView.FullName + " for " + frames + " frames");
             // As when a scene loads: every component is on the object before any of them wakes.
             var rootObject = new GameObject(rootView.Name);

@@ -124,6 +124,7 @@ namespace GameServer
 
         private void Serve(HttpListenerContext context)
         {
+            if (ServeContent(context)) return;
             string body;
             using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
             {

@@ -52,10 +52,22 @@ public class NimbleBridge_NexusService
 		return instance;
 	}
 
-	// Starts the service; nobody is signed in by it.
+	// Starts the service; nobody is signed in by it. As the SDK does, it reports its status to the
+	// status listeners afterwards (on the next frame of the main thread), not within this call.
 	public NimbleBridge_Error Initialize(string anonymousSecretKey, PersonaConflictCallback callback)
 	{
+		var mainThread = System.Threading.SynchronizationContext.Current;
+		if (mainThread != null) mainThread.Post(_ => Publish(), null);
+		else Publish();
 		return NimbleBridge_Error.None;
+	}
+
+	private void Publish()
+	{
+		foreach (StatusUpdateListener listener in listeners.ToArray())
+		{
+			listener.Callback(statusInfo);
+		}
 	}
 
 	public StatusInfo GetStatusInfo()
@@ -85,10 +97,7 @@ public class NimbleBridge_NexusService
 		persona = signedIn;
 		accessToken = token;
 		statusInfo.status = string.IsNullOrEmpty(signedIn.personaId) ? StatusInfo.Status.OFFLINE : StatusInfo.Status.READY;
-		foreach (StatusUpdateListener listener in listeners.ToArray())
-		{
-			listener.Callback(statusInfo);
-		}
+		Publish();
 	}
 
 	public NimbleBridge_NexusPersona GetPersona()

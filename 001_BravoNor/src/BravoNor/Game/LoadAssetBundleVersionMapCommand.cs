@@ -99,6 +99,7 @@ namespace BravoNor.Game
             if (success)
             {
                 Release();
+                return;
             }
             Fail();
         }

@@ -27,6 +27,7 @@ namespace BravoNor.Launcher
         // the game's remote settings, the sound manager, the cards and the local user.
         public static AppContext StartApp()
         {
+            Program.MakeMainCamera();
             var rootObject = new GameObject("AppRoot");
             rootObject.SetActive(false);
             var view = rootObject.AddComponent<ContextView>();

@@ -100,9 +100,10 @@ namespace BravoNor
 		[Profiled]
 		public I InstantiatePrefab<I, T>(string prefabPath, GameObject parent = null) where I : class where T : View, I
 		{
-			// Loads synchronously; null is returned when nothing exists at the path.
+			// Loads synchronously; null is returned when nothing exists at the path or, as in the
+			// async load, when the prefab has no T.
 			GameObject gameObject = LoadResource<GameObject>(prefabPath);
-			if (null == gameObject)
+			if (null == gameObject || gameObject.GetComponent<T>() == null)
 			{
 				return null;
 			}

@@ -8,6 +8,7 @@ using BravoNor.Engine.Components;
 using BravoNor.Engine.Effects;
 using BravoNor.Game;
 using BravoNor.Identity;
+using BravoNor.Inventory;
 using BravoNor.Progression;
 using strange.extensions.context.impl;
 using UnityEngine;
@@ -24,7 +25,8 @@ namespace BravoNor.Launcher
 
         // The app's bindings (as the minimal root makes the context, without the boot chain),
         // started with the boot's own steps that a game reads: an identity (the minimal root's),
-        // the game's remote settings, the sound manager, the cards and the local user.
+        // the remote settings, the server address, the sound manager, the cards, the quest
+        // progress and the player's data.
         public static AppContext StartApp()
         {
             Program.MakeMainCamera();
@@ -38,10 +40,14 @@ namespace BravoNor.Launcher
             view.context = app;
             app.Start();
             app.commandBinder.Bind<AppTestStartSignal>().To<SetFakeIdentityCommand>().To<CopyGatsDefaultLocalFileCommand>()
-                .To<InitializeGatsCommand>().To<LaunchSoundManagerCommand>().To<LoadAllCardDataCommand>().InSequence();
+                .To<InitializeGatsCommand>().To<BindMultiplayerConfigUrlsCommand>().To<LaunchSoundManagerCommand>().To<LoadAllCardDataCommand>()
+                .To<BravoNor.Quests.LoadLocalQuestProgressCommand>().InSequence();
             app.injectionBinder.GetInstance<AppTestStartSignal>().Dispatch();
-            // The boot's player-data step first loads the local user (then syncs it with the server).
+            // The boot's player-data step first loads the local user and inventory (then syncs
+            // them with the server).
             app.injectionBinder.GetInstance<UserService>().LoadUser();
+            app.injectionBinder.GetInstance<PlayerInventoryHolder>().SetLocalPlayerInventory(
+                app.injectionBinder.GetInstance<LocalPlayerInventoryPersister>().LoadOrCreate());
             return app;
         }
 
@@ -82,6 +88,25 @@ namespace BravoNor.Launcher
             return facade.GetCurrentBlockingEffect() as LoseEffect;
         }
 
+        // The result as the board's game over animation reports it once a hero lost, which starts
+        // the game over flow; the frames run until the won or lost screen is over the board.
+        public static string ReportResult(MVCSContext game, LoseEffect end, int frames)
+        {
+            if (end.PlayerId == game.injectionBinder.GetInstance<GameModel>().LocalPlayerId)
+                game.injectionBinder.GetInstance<GameLostSignal>().Dispatch(MatchResult.Loss);
+            else
+                game.injectionBinder.GetInstance<GameWonSignal>().Dispatch(MatchResult.Win);
+            var screens = game.injectionBinder.GetInstance<ScreenLoader>();
+            for (int frame = 0; frame < frames && !IsGameOverScreen(screens.GetTopScreen()); frame++)
+                EngineLoop.Step();
+            return screens.GetTopScreen() == null ? null : screens.GetTopScreen().Name;
+        }
+
+        private static bool IsGameOverScreen(ScreenRequest screen)
+        {
+            return screen != null && (screen.Name == ScreenName.PVE_YOU_WON || screen.Name == ScreenName.PVE_YOU_LOST);
+        }
+
         public static int Run(int frames)
         {
             EngineLoop.Paced = false;
@@ -98,6 +123,7 @@ namespace BravoNor.Launcher
             Console.WriteLine(string.Format("The {0} wins with {1} health; the {2} is down to {3}.",
                 Describe(model, winner), entities.GetComponentByEntityId<Health>(winner).CalculateHealth(),
                 Describe(model, end.PlayerId), entities.GetComponentByEntityId<Health>(end.PlayerId).CalculateHealth()));
+            Console.WriteLine("Game over screen: " + ReportResult(game, end, frames));
             return 0;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using BravoNor.Engine;
+using BravoNor.Common;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;
 using BravoNor.Game;
@@ -13,7 +14,8 @@ namespace BravoNor.Tests.Game
 {
     // A PvE battle of the shipped automated node as the launcher's automated game starts it: the
     // app context, ShowGameSignal, the game context that GameRoot starts when the game prefab is
-    // put in the scene, both heroes played by the computer through the rules until one dies.
+    // put in the scene, both heroes played by the computer through the rules until one dies,
+    // then the game over flow.
     [Collection("EngineLoop")]
     public class PveBattleTests : IDisposable
     {
@@ -49,6 +51,9 @@ namespace BravoNor.Tests.Game
             Assert.Contains(end.PlayerId, new[] { model.LocalPlayerId, model.OpponentPlayerId });
             Assert.True(entities.GetComponentByEntityId<Health>(end.PlayerId).CalculateHealth() <= 0);
             Assert.True(entities.GetComponentByEntityId<Health>(winner).CalculateHealth() > 0);
+            // The game over flow puts the screen of the result over the board.
+            string screen = end.PlayerId == model.LocalPlayerId ? ScreenName.PVE_YOU_LOST : ScreenName.PVE_YOU_WON;
+            Assert.Equal(screen, AutomatedGame.ReportResult(game, end, 600));
         }
 
         private static string FindRepositoryRoot()

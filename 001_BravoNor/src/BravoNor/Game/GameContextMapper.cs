@@ -210,6 +210,7 @@ namespace BravoNor.Game {
          // Both executables share the MatchResultExecutable type. The name keys keep them apart,
          // so the key strings must match the names used wherever they are injected.
          injectionBinder.Bind<MatchResultExecutable>().To<UpdatePvEEloExecutable>().ToName("PVE_ELO_KEY");
+         injectionBinder.Bind<EloCalculator>().To<DefaultEloCalculator>().ToSingleton();
          injectionBinder.Bind<MatchResultExecutable>().To<UpdatePvPDataExecutable>().ToName("PVP_ELO_KEY");
          injectionBinder.Bind<PvpResultUpdaterDecider>().ToSingleton();
          injectionBinder.Bind<RankedLossPvpDataUpdater>().ToSingleton();

@@ -70,6 +70,7 @@ namespace BravoNor.GameOver
 			injectionBinder.Bind<ShowPostGameHoldingTankSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<ShowPvpRewardFailureScreenSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<StartNewPvpGameSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<LoadMenuSoundBankSignal>().ToSingleton().CrossContext();
 		}
 
 		public override void BindCommands(ICommandBinder commandBinder)
@@ -95,6 +96,7 @@ namespace BravoNor.GameOver
 			
 			// Runs as a sequence, so the sync must finish before the sequence completes and the
 			// signal's callback can be used.
+			commandBinder.Bind<LoadMenuSoundBankSignal>().To<LoadMenuSoundBankCommand>();
 			commandBinder.Bind<RunPostGameServerInteractionsSignal>().To<SyncAfterGameCommand>().InSequence();
 		}
 

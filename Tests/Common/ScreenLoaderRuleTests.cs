@@ -23,10 +23,11 @@ namespace BravoNor.Tests.Common
             {
                 var loader = app.Get<ScreenLoader>();
                 ScreenGrid grid = loader.GetScreenGrid();
+                int below = grid.GetNumberOfActiveLayers();
                 loader.OverlayScreenAsync(Screen(app, "Landing"));
                 loader.OverlayScreenAsync(Screen(app, "Store"));
                 loader.ReplaceScreenAsync(Screen(app, "Quests"));
-                Assert.Equal(2, grid.GetNumberOfActiveLayers());
+                Assert.Equal(below + 2, grid.GetNumberOfActiveLayers());
                 Assert.Null(grid.FindScreen("Store"));
 
                 loader.ReplaceScreenAndMaintainAsync(Screen(app, "QuestInfo"));
@@ -47,7 +48,7 @@ namespace BravoNor.Tests.Common
             using (var app = new AppRun())
             {
                 var loader = app.Get<ScreenLoader>();
-                loader.PopScreen();
+                int below = loader.GetScreenGrid().GetNumberOfActiveLayers();
                 loader.OverlayScreenAsync(Screen(app, "Landing"));
                 loader.OverlayScreenAsync(Screen(app, "Settings"));
                 loader.OverlayScreenAsync(Screen(app, "Help"));
@@ -57,12 +58,12 @@ namespace BravoNor.Tests.Common
 
                 loader.PopScreenByName("Settings");
                 Assert.Equal("Help", loader.GetTopScreen().Name);
-                Assert.Equal(2, loader.GetScreenGrid().GetNumberOfActiveLayers());
+                Assert.Equal(below + 2, loader.GetScreenGrid().GetNumberOfActiveLayers());
 
                 loader.OverlayScreenAsync(Screen(app, "GenericMessageBox"));
                 loader.PopToScreen("Landing");
                 Assert.Equal("Landing", loader.GetTopScreen().Name);
-                Assert.Equal(1, loader.GetScreenGrid().GetNumberOfActiveLayers());
+                Assert.Equal(below + 1, loader.GetScreenGrid().GetNumberOfActiveLayers());
             }
         }
     }

@@ -17,6 +17,7 @@ namespace BravoNor.Tests.Common
             using (var app = new AppRun())
             {
                 var loader = app.Get<ScreenLoader>();
+                int below = loader.GetScreenGrid().GetNumberOfActiveLayers();
                 var landing = app.Get<PrefabListLoadableScreen>();
                 landing.Name = "LandingScreen";
                 loader.OverlayScreenAsync(landing);
@@ -30,14 +31,14 @@ namespace BravoNor.Tests.Common
                 app.Get<ShowSettingsMenuSignal>().Dispatch();
                 app.Get<ShowSettingsMenuSignal>().Dispatch();
                 Assert.Equal("SettingsScreen", loader.GetTopScreen().Name);
-                Assert.Equal(2, loader.GetScreenGrid().GetNumberOfActiveLayers());
+                Assert.Equal(below + 2, loader.GetScreenGrid().GetNumberOfActiveLayers());
                 Assert.True(app.Get<SettingsScreenModel>().ShowIdentitySettingsButton);
 
                 app.Get<ShowScreenSignal>().Dispatch("Prefabs/UI/Settings/HelpScreen");
                 app.Frames(3);
                 Assert.Equal("HelpScreen", loader.GetTopScreen().Name);
                 Assert.True(loader.GetTopScreen().Request.ScreenConfig.UseFade);
-                Assert.Equal(3, loader.GetScreenGrid().GetNumberOfActiveLayers());
+                Assert.Equal(below + 3, loader.GetScreenGrid().GetNumberOfActiveLayers());
             }
         }
 

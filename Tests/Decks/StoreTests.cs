@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using BravoNor.Common;
+using BravoNor.Engine.Utilities;
+using BravoNor.Identity;
+using BravoNor.Inventory;
+using BravoNor.Purchasing;
+using Xunit;
+
+namespace BravoNor.Tests.Decks
+{
+    // Job 20 (store purchase), through the program's context: TryPurchaseSignal runs the real
+    // purchase flow on the shipped store catalog; a gem purchase is paid on the game's server and the
+    // balance falls, a cash purchase goes to the billing stand-in, which does not take payment.
+    [Collection("EngineLoop")]
+    public class StoreTests : IDisposable
+    {
+        private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
+        private readonly global::GameServer.GameServer Server = AppClient.StartServer();
+
+        public void Dispose()
+        {
+            Server.Dispose();
+            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+        }
+
+        // The store's gem check sets the cost it expects from the catalog's price before the
+        // purchase (its overlay screen is a prefab, not shipped).
+        private static PurchaseRequest Buy(AppClient client, string sku, int? expectedCost)
+        {
+            var request = new PurchaseRequest { PlatformSkuId = sku, ExpectedCost = expectedCost };
+            PurchaseRequest completed = null;
+            Action<PurchaseRequest> listener = done => completed = done;
+            client.Get<PurchaseRequestCompletedSignal>().AddListener(listener);
+            client.Get<TryPurchaseSignal>().Dispatch(request);
+            client.RunUntil(() => completed != null);
+            client.Get<PurchaseRequestCompletedSignal>().RemoveListener(listener);
+            return completed;
+        }
+
+        private static void Sync(AppClient client)
+        {
+            bool? synced = null;
+            client.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(ok => synced = ok) { LevelRequired = SyncLevelRequired.AlwaysTry });
+            client.RunUntil(() => synced.HasValue);
+        }
+
+        [Fact]
+        public void GemsPayForAPackOnTheServerAndCashIsNotTaken()
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 130;
+                Sync(client);
+
+                PurchaseRequest gems = Buy(client, "StarterPack_gems", 100);
+                Sync(client);
+                Assert.Equal(PurchaseRequestResult.Success, gems.Results.PurchaseRequestResult);
+                Assert.Equal(30, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
+
+                PurchaseRequest cash = Buy(client, "Gems_500_cash", null);
+                Sync(client);
+                Assert.Equal(PurchaseRequestResult.PlatformPurchaseErrorNotCharged, cash.Results.PurchaseRequestResult);
+                Assert.Equal(30, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
+            }
+        }
+    }
+}

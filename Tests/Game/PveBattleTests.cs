@@ -1,159 +1,61 @@
 using System;
 using System.IO;
-using BravoNor.Cheats;
-using BravoNor.Common;
-using BravoNor.Core;
-using BravoNor.Core.Application;
-using BravoNor.Core.Data;
-using BravoNor.Core.Serialization;
-using BravoNor.Core.Services;
-using BravoNor.Core.Utilities;
 using BravoNor.Engine;
+using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;
-using BravoNor.Engine.Data;
-using BravoNor.Engine.Dtos;
-using BravoNor.Engine.Effects;
 using BravoNor.Game;
+using BravoNor.Launcher;
 using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
 using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.Game
 {
-    // A PvE battle of the shipped automated node: both heroes are played by the computer, each
-    // taking its turns through the local services and the rules engine, until a hero dies.
+    // A PvE battle of the shipped automated node as the launcher's automated game starts it: the
+    // app context, ShowGameSignal, the game context that GameRoot starts when the game prefab is
+    // put in the scene, both heroes played by the computer through the rules until one dies.
+    [Collection("EngineLoop")]
     public class PveBattleTests : IDisposable
     {
-        private const string NodeId = "AutoPlay_Node_Plants";
-
-        private readonly string TempFolder = Path.Combine(Path.GetTempPath(), "pve-battle-" + Guid.NewGuid());
+        private readonly string Work = Path.Combine(Path.GetTempPath(), "pve-battle-" + Guid.NewGuid().ToString("N"));
 
         public PveBattleTests()
         {
-            Directory.CreateDirectory(TempFolder);
             EngineLoop.Reset();
-            EngineLoop.SetFolders(FindDataFolder(), TempFolder, TempFolder);
+            Context.firstContext = null;
+            EngineLoop.SetFolders(Path.Combine(FindRepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
         }
 
         public void Dispose()
         {
+            EngineLoop.Shutdown();
             EngineLoop.Reset();
-            Directory.Delete(TempFolder, true);
-        }
-
-        private static string FindDataFolder()
-        {
-            var folder = new DirectoryInfo(System.AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(folder.FullName, "001_BravoNor", "Resources")))
-            {
-                folder = folder.Parent;
-            }
-            return Path.Combine(folder.FullName, "001_BravoNor");
-        }
-
-        // Binds the battle as the PvE game context does: the card data the app loads, the rules
-        // engine, the local services, the computer player's runner, and the commands that answer
-        // a new game state with the behaviour of the player the game waits on.
-        private class BattleContext : BaseContext
-        {
-            public BattleContext(MonoBehaviour view) : base(view, true)
-            {
-            }
-
-            protected override Signal GetStartSignal()
-            {
-                return injectionBinder.GetInstance<GameContextStartedSignal>();
-            }
-
-            protected override void mapBindings()
-            {
-                injectionBinder.Bind<BravoNor.Application.ContextAddedSignal>().ToSingleton();
-                injectionBinder.Bind<BravoNor.Application.ContextRemovedSignal>().ToSingleton();
-                injectionBinder.Bind<GameContextStartedSignal>().ToSingleton();
-                injectionBinder.Bind<ChannelLogger>().To<ChannelLoggerServer>().ToSingleton();
-                injectionBinder.Bind<AsyncScheduler>().ToValue(new GameObject("Scheduler").AddComponent<AsyncSchedulerComponent>());
-                injectionBinder.Bind<DebugConfig>().To<NoCheatsConfig>().ToSingleton();
-                injectionBinder.Bind<ResourceLoader>().To<UnityResourceLoader>().ToSingleton();
-                injectionBinder.Bind<StringLoader>().To<ResourceStringLoader>().ToSingleton();
-                injectionBinder.Bind<JsonClassDeserializationWrapper>().ToSingleton();
-                injectionBinder.Bind<NodeDataService>().To<JsonNodeDataService>().ToSingleton();
-                injectionBinder.Bind<DeckDataService>().To<JsonDeckDataService>().ToSingleton();
-                injectionBinder.Bind<HeroDataService>().To<JsonHeroDataService>().ToSingleton();
-                injectionBinder.Bind<JsonHeroConfigDataService>().ToSingleton();
-                injectionBinder.Bind<JsonHeroListDataService>().ToSingleton();
-
-                var cards = new CardDataMapper();
-                var database = CardDatabase.GetInstance();
-                new CardDataLoaderAndMapper(new JsonWrapper(), cards, database)
-                    .LoadAndMapAllCards(injectionBinder.GetInstance<StringLoader>().Load("DataAssets/Cards/cards"));
-
-                GameBinder.AddConfiguredBindings(injectionBinder.injector,
-                    new ExternalBindings { CardDataProvider = cards, CardDatabase = database },
-                    new SystemBindingConfig { RngSeed = 7 });
-                PvEGameServiceBinder.AddBindings(injectionBinder);
-
-                injectionBinder.Bind<GameModel>().ToSingleton();
-                injectionBinder.Bind<GameFacadeDecider>().To<UnityGameFacadeDecider>().ToSingleton();
-                injectionBinder.Bind<MulliganChecker>().ToSingleton();
-                injectionBinder.Bind<PlayerBehaviorRunner>().To<UnityThreadedAiPlayerBehaviorRunner>().ToSingleton();
-                injectionBinder.Bind<AiActionExecutionMethodDecider>().ToSingleton();
-
-                commandBinder.Bind<StartGameSignal>().To<StartGameCommand>();
-                commandBinder.Bind<GameStateUpdatedSignal>().To<SchedulePlayerBehaviorUpdateCommand>();
-                commandBinder.Bind<UpdatePlayerBehaviorSignal>().To<UpdatePlayerBehaviorCommand>();
-            }
+            Context.firstContext = null;
+            if (Directory.Exists(Work)) Directory.Delete(Work, true);
         }
 
         [Fact]
         public void TheComputerPlaysBothHeroesUntilOneHeroDies()
         {
-            var root = new GameObject("PVEGame").AddComponent<ContextView>();
-            var context = new BattleContext(root);
-            root.context = context;
-            context.Start();
-            var binder = context.injectionBinder;
+            var game = AutomatedGame.ShowGame(AutomatedGame.StartApp(), typeof(GameRoot));
+            Assert.IsType<LocalPveGameContext>(game);
 
-            // As the game's initialization does: the node's decks and heroes, the local player
-            // first, then a computer behaviour bound under each hero's faction.
-            var node = binder.GetInstance<NodeDataService>().GetNode(NodeId);
-            var model = binder.GetInstance<GameModel>();
-            var local = new PlayerSelectionData { PlayerId = "local" };
-            var opponent = new PlayerSelectionData { PlayerId = "opponent" };
-            GameInitializationData game = null;
-            var initializer = binder.GetInstance<GameInitializerService>();
-            initializer.OnSuccess += data => game = data;
-            initializer.InitializeGame(local, opponent, NodeId);
-            Assert.NotNull(game);
-            foreach (var player in game.PlayerIds)
-            {
-                bool isLocal = player.PlayerId == local.PlayerId;
-                var parameters = isLocal ? node.PlayerConfig.Parameters : node.OpponentConfig.Parameters;
-                if (isLocal)
-                {
-                    model.LocalPlayerId = player.EntityId;
-                }
-                else
-                {
-                    model.OpponentPlayerId = player.EntityId;
-                }
-                new PlayerBehaviorBinder(binder).SetPlayerBehavior(parameters.Faction, PvpAIStrategy.Normal, player.EntityId);
-            }
+            var end = AutomatedGame.Play(game, AutomatedGame.MaxFrames);
 
-            binder.GetInstance<StartGameSignal>().Dispatch();
-            var facade = binder.GetInstance<GameFacade>();
-            for (int frame = 0; frame < 100000 && !(facade.GetCurrentBlockingEffect() is LoseEffect); frame++)
-            {
-                EngineLoop.Step();
-            }
-
-            var end = Assert.IsType<LoseEffect>(facade.GetCurrentBlockingEffect());
-            var entities = binder.GetInstance<EntityModel>();
-            int loser = end.PlayerId;
-            int winner = loser == model.LocalPlayerId ? model.OpponentPlayerId : model.LocalPlayerId;
-            Assert.True(entities.GetComponentByEntityId<Health>(loser).CalculateHealth() <= 0);
+            Assert.NotNull(end);
+            var model = game.injectionBinder.GetInstance<GameModel>();
+            var entities = game.injectionBinder.GetInstance<EntityModel>();
+            int winner = end.PlayerId == model.LocalPlayerId ? model.OpponentPlayerId : model.LocalPlayerId;
+            Assert.Contains(end.PlayerId, new[] { model.LocalPlayerId, model.OpponentPlayerId });
+            Assert.True(entities.GetComponentByEntityId<Health>(end.PlayerId).CalculateHealth() <= 0);
             Assert.True(entities.GetComponentByEntityId<Health>(winner).CalculateHealth() > 0);
-            Assert.Contains(loser, new[] { model.LocalPlayerId, model.OpponentPlayerId });
+        }
+
+        private static string FindRepositoryRoot()
+        {
+            for (var dir = new DirectoryInfo(System.AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+                if (File.Exists(Path.Combine(dir.FullName, "BravoNor.csproj"))) return dir.FullName;
+            throw new DirectoryNotFoundException("BravoNor.csproj");
         }
     }
 }

@@ -1,9 +1,9 @@
 using System;
 using System.IO;
-using BravoNor.Core.Utilities;
 using BravoNor.Inventory;
 using BravoNor.Multiplayer.Networking;
 using strange.extensions.context.impl;
+using strange.extensions.signal.impl;
 using UnityEngine;
 using AppContext = BravoNor.Application.AppContext;
 
@@ -11,17 +11,25 @@ namespace BravoNor.Tests.Quests
 {
     // The program's own context, made and started on the root object as AppRoot does (the root
     // view, the first scene's components, AppContext, its start signal). The host's clock is the
-    // test's: a clock the test moves.
+    // test's: a clock the test moves. The player is signed in, and the boot's steps that load the
+    // player's local data, the card list, the quest settings and progress and the campaign run.
     internal sealed class App : IDisposable
     {
+        private class LocalBootStepsSignal : Signal
+        {
+        }
+
         public readonly TestClock Clock = new TestClock();
         public readonly AppContext Context;
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorQuests" + Guid.NewGuid().ToString("N"));
 
-        public App(Action<AppContext> onMapBindings = null)
+        public App()
         {
             EngineLoop.Reset();
             EngineLoop.SetFolders(Path.Combine(RepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            // The platform's sign-in signs nobody in of its own accord: the test signs the player
+            // in, as a player would have.
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = "Tester" }, "token-1001");
             var rootObject = new GameObject("AppRoot");
             rootObject.SetActive(false);
             var view = rootObject.AddComponent<ContextView>();
@@ -33,19 +41,23 @@ namespace BravoNor.Tests.Quests
             Context.OnMapBindings = c =>
             {
                 c.injectionBinder.Bind<DateTimeFactory>().ToValue(Clock).CrossContext();
-                if (onMapBindings != null) onMapBindings(c);
+                c.injectionBinder.Bind<LocalBootStepsSignal>().ToSingleton();
+                c.commandBinder.Bind<LocalBootStepsSignal>()
+                    .To<BravoNor.Application.LoadAllCardDataCommand>()
+                    .To<BravoNor.Quests.LoadLocalQuestProgressCommand>()
+                    .To<BravoNor.Utilities.LoadProgressionDataCommand>()
+                    .To<BravoNor.Utilities.LoadQuestSettingsCommand>()
+                    .InSequence();
             };
             view.context = Context;
             Context.Start();
-            // The platform's sign-in signs nobody in of its own accord: the player is signed in
-            // by the test's own call.
+            // The boot's identity step.
             Get<BravoNor.Identity.IdentityProvider>().SetIdentity("1001", "token-1001");
-            // The player's local data and the card list, loaded as the boot's player data and card
-            // steps load them.
+            // The player's user and inventory, loaded as the boot's player data step loads them.
             Get<BravoNor.Identity.UserService>().LoadUser();
             Get<PlayerInventoryHolder>().SetLocalPlayerInventory(Get<LocalPlayerInventoryPersister>().LoadOrCreate());
             Get<PlayerInventoryDeltaHolder>().SetLocalPlayerInventory(Get<LocalPlayerInventoryDeltaPersister>().LoadOrCreate());
-            Get<CardDataLoaderAndMapper>().LoadAndMapAllCards(Get<BravoNor.Game.StringLoader>().Load(BravoNor.Application.LoadAllCardDataCommand.CARD_LIST_PATH));
+            Get<LocalBootStepsSignal>().Dispatch();
             // The first frame: the scene's components start.
             EngineLoop.Step();
         }
@@ -57,6 +69,7 @@ namespace BravoNor.Tests.Quests
 
         public void Dispose()
         {
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;

@@ -11,11 +11,6 @@ namespace BravoNor.Progression
         InDeckbuilderTutorial2,
         InNode3,
         InDeckbuilderTutorial3,
-        Done,
-        // The second and third nodes, before and after the matching tutorial win is tagged.
-        InNode2a,
-        InNode2b,
-        InNode3a,
-        InNode3b
+        Done
     }
 }

@@ -492,7 +492,7 @@ namespace BravoNor.Progression
                 {
                     return PlantFtueProgress.Done;
                 }
-                if (UserService.GetTagValue(UserTag.TutorialCompleteFlagBit3) > 0)
+                if (UserService.GetTagValue(UserTag.HasCompletedDeckbuilderFtue3) > 0)
                 {
                     return PlantFtueProgress.Done;
                 }   
@@ -505,12 +505,12 @@ namespace BravoNor.Progression
             }
             else if (currentNodeIndex == 1)
             {
-                // The 2a/2b and 3a/3b split follows the matching tutorial-win tag bit.
-                return UserService.GetTagValue(UserTag.FirstTutorialWinBit) == 0 ? PlantFtueProgress.InNode2a : PlantFtueProgress.InNode2b;
+                // The node waits until the deck builder tutorial before it is tagged complete.
+                return UserService.GetTagValue(UserTag.HasCompletedDeckbuilderFtue1) == 0 ? PlantFtueProgress.InDeckbuilderTutorial1 : PlantFtueProgress.InNode2;
             }
             else if (currentNodeIndex == 2)
             {
-                return UserService.GetTagValue(UserTag.SecondTutorialWinBit) == 0 ? PlantFtueProgress.InNode3a : PlantFtueProgress.InNode3b;
+                return UserService.GetTagValue(UserTag.HasCompletedDeckbuilderFtue2) == 0 ? PlantFtueProgress.InDeckbuilderTutorial2 : PlantFtueProgress.InNode3;
             }
             
 

@@ -32,6 +32,14 @@ namespace BravoNor.Launcher
             "BravoNor.Utilities.DebugCanvasRoot",
         };
 
+        // The first scene's camera, tagged as the main one, which the game's camera code sizes and moves.
+        public static GameObject MakeMainCamera()
+        {
+            var camera = new GameObject("Main Camera", typeof(Camera), Assembly.Load("BravoNor").GetType("BravoNor.Game.CameraResizer", true));
+            camera.tag = "MainCamera";
+            return camera;
+        }
+
         public static int Main(string[] args)
         {
             string rootViewName = args.Length > 0 ? args[0] : DefaultRootView;
@@ -41,8 +49,9 @@ namespace BravoNor.Launcher
             string work = Path.Combine(Path.GetTempPath(), "BravoNor");
             EngineLoop.SetFolders(Path.Combine(root, "001_BravoNor"), Path.Combine(work, "persistent"), Path.Combine(work, "cache"));
             EngineLoop.Paced = true;
-            // The game's servers: the stand-in on loopback; the client's server setting points at it.
-            var server = GameServer.GameServer.Start(Path.Combine(root, "001_BravoNor", "Resources", "DataAssets", "Quests", "QuestDefinitions"));
+            // The game's servers: the stand-in on loopback, at the port the shipped remote settings
+            // name (a free one if that is taken); the client's server setting points at it.
+            var server = GameServer.GameServer.Start(Path.Combine(root, "001_BravoNor", "Resources", "DataAssets", "Quests", "QuestDefinitions"), SettingsPort(root));
             PlayerPrefs.SetString("pvpUrlKey", server.BaseUrl);
             PlayerPrefs.Save();
 
@@ -54,8 +63,18 @@ namespace BravoNor.Launcher
                 return 1;
             }
 
+            if (rootView == typeof(BravoNor.Cheats.Automation.AutomatedGamePlayerRoot))
+            {
+                Console.WriteLine("Starting " + rootView.FullName + " until a hero loses");
+                int result = AutomatedGame.Run(args.Length > 1 ? frames : AutomatedGame.MaxFrames);
+                EngineLoop.Shutdown();
+                server.Dispose();
+                return result;
+            }
+
             Console.WriteLine("Starting " + rootView.FullName + " for " + frames + " frames");
             // As when a scene loads: every component is on the object before any of them wakes.
+            MakeMainCamera();
             var rootObject = new GameObject(rootView.Name);
             rootObject.SetActive(false);
             rootObject.AddComponent(rootView);
@@ -73,6 +92,14 @@ namespace BravoNor.Launcher
             server.Dispose();
             Console.WriteLine(run + " frames run" + (quit ? ", the application quit" : ""));
             return 0;
+        }
+
+        // The port of the servers' address in the shipped remote settings.
+        private static int SettingsPort(string root)
+        {
+            string settings = File.ReadAllText(Path.Combine(root, "001_BravoNor", "Resources", "defaultAndroidGatsConfig.json"));
+            var address = System.Text.RegularExpressions.Regex.Match(settings, "\"MultiplayerBaseUrlLive\"\\s*:\\s*\"([^\"]+)\"");
+            return address.Success ? new Uri(address.Groups[1].Value).Port : 0;
         }
 
         // The folder holding BravoNor.csproj, found upwards from the program or the current folder.

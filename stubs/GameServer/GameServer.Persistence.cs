@@ -20,6 +20,7 @@ namespace GameServer
         private class PlayerRecord
         {
             public JsonObject Inventory = new JsonObject();
+            public JsonObject User = new JsonObject { ["TagCounters"] = new JsonObject(), ["NamedDates"] = new JsonObject() };
             public JsonArray Decks = new JsonArray();
             public JsonObject PurchaseHistory = new JsonObject
             {
@@ -234,6 +235,43 @@ namespace GameServer
                 }
                 heroes[hero] = Number(request, "newLevel");
                 return Ok(new Dictionary<string, object>());
+            }
+        }
+        /// <summary>
+        /// The user's tag counters in the delta are added to the held ones; its named dates replace
+        /// the held dates of the same names.
+        /// </summary>
+        private object SyncUser(string player, JsonObject delta)
+        {
+            lock (Lock)
+            {
+                PlayerRecord record = Record(player);
+                if (delta["TagCounters"] is JsonObject)
+                {
+                    AddDelta((JsonObject)record.User["TagCounters"], (JsonObject)delta["TagCounters"]);
+                }
+                foreach (KeyValuePair<string, JsonNode> dates in delta["NamedDates"] as JsonObject ?? new JsonObject())
+                {
+                    var held = record.User["NamedDates"][dates.Key] as JsonObject;
+                    if (held == null)
+                    {
+                        held = new JsonObject();
+                        record.User["NamedDates"][dates.Key] = held;
+                    }
+                    foreach (KeyValuePair<string, JsonNode> date in dates.Value as JsonObject ?? new JsonObject())
+                    {
+                        held[date.Key] = date.Value == null ? null : date.Value.DeepClone();
+                    }
+                }
+                return record.User.DeepClone();
+            }
+        }
+
+        private object PlayerInfo(string player)
+        {
+            lock (Lock)
+            {
+                return new JsonObject { ["PurchaseHistorySummary"] = Record(player).PurchaseHistory.DeepClone() };
             }
         }
     }

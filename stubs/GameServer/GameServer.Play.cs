@@ -48,20 +48,74 @@ namespace GameServer
                     {
                         continue;
                     }
-                    record.ActiveQuests.Add(new JsonObject
-                    {
-                        ["Id"] = questId,
-                        ["ClaimToken"] = Guid.NewGuid().ToString("N"),
-                        ["Rewards"] = new JsonObject(),
-                        ["Progress"] = new JsonArray(0)
-                    });
+                    record.ActiveQuests.Add(NewQuest(questId));
                 }
-                return new JsonObject
+                return AwardedQuests(record);
+            }
+        }
+
+        private static JsonObject NewQuest(string questId)
+        {
+            return new JsonObject
+            {
+                ["Id"] = questId,
+                ["ClaimToken"] = Guid.NewGuid().ToString("N"),
+                ["Rewards"] = new JsonObject(),
+                ["Progress"] = new JsonArray(0)
+            };
+        }
+
+        private static JsonObject AwardedQuests(PlayerRecord record)
+        {
+            return new JsonObject
+            {
+                ["Quests"] = new JsonArray(record.ActiveQuests.Select(quest => quest.DeepClone()).ToArray()),
+                ["NextAvailable"] = DateTimeOffset.UtcNow.AddHours(HOURS_TO_NEXT_QUEST).ToUnixTimeMilliseconds(),
+                ["Chains"] = new JsonObject()
+            };
+        }
+
+        /// <summary>
+        /// The progress the client made since its last report ("QuestProgress": a quest id and its
+        /// progress values each) is added, value by value, to the quests the player holds.
+        /// </summary>
+        private object ProgressQuests(string player, JsonObject request)
+        {
+            lock (Lock)
+            {
+                PlayerRecord record = Record(player);
+                foreach (JsonNode made in request["QuestProgress"] as JsonArray ?? new JsonArray())
                 {
-                    ["Quests"] = new JsonArray(record.ActiveQuests.Select(quest => quest.DeepClone()).ToArray()),
-                    ["NextAvailable"] = DateTimeOffset.UtcNow.AddHours(HOURS_TO_NEXT_QUEST).ToUnixTimeMilliseconds(),
-                    ["Chains"] = new JsonObject()
-                };
+                    JsonObject quest = record.ActiveQuests.FirstOrDefault(active => Text(active, "Id") == Text(made, "QuestId"));
+                    var progress = quest == null ? null : quest["Progress"] as JsonArray;
+                    var values = made["Progress"] as JsonArray ?? new JsonArray();
+                    for (int i = 0; progress != null && i < values.Count; i++)
+                    {
+                        long value = ToLong(values[i]) + (i < progress.Count ? ToLong(progress[i]) : 0);
+                        if (i < progress.Count) progress[i] = value;
+                        else progress.Add(value);
+                    }
+                }
+                return AwardedQuests(record);
+            }
+        }
+
+        /// <summary>
+        /// A quest the player holds is given up for the next one not yet handed to them.
+        /// </summary>
+        private Reply RefreshQuest(string player, string questId)
+        {
+            lock (Lock)
+            {
+                PlayerRecord record = Record(player);
+                int held = record.ActiveQuests.FindIndex(active => Text(active, "Id") == questId);
+                string next = QuestIds().FirstOrDefault(id => !record.CompletedQuests.Contains(id) && !record.ActiveQuests.Any(quest => Text(quest, "Id") == id));
+                if (held < 0 || next == null)
+                {
+                    return Error(INVALID_PARAMETER, "no quest " + questId + " to give up, or none to take its place");
+                }
+                record.ActiveQuests[held] = NewQuest(next);
+                return Ok(AwardedQuests(record));
             }
         }
 

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -18,6 +19,8 @@ namespace GameServer
     public partial class GameServer : IDisposable
     {
         public const string PERSONA_HEADER = "PELBERIX-PERSONA-ID";
+        private const string CONTENT_PATH = "/bundles/";
+        private const string CONTENT_MAP = "ClientServerContentAssociations.txt";
         private const int POLL_WAIT_MILLISECONDS = 2000;
 
         private readonly HttpListener Listener = new HttpListener();
@@ -56,6 +59,20 @@ namespace GameServer
         public static GameServer Start(string questDefinitionsFolder = null, int port = 0)
         {
             return new GameServer(questDefinitionsFolder, port > 0 && IsFree(port) ? port : FindFreePort());
+        }
+
+        /// <summary>
+        /// The content server: the map of asset versions to app versions, and each asset version's
+        /// files (asset-bundle groups, all empty of bundles), the same for every platform:
+        /// "{platform}/{asset version}/{file}".
+        /// </summary>
+        private static Reply Content(string file)
+        {
+            string[] parts = file.Split('/');
+            string path = file == CONTENT_MAP ? Path.Combine(AppContext.BaseDirectory, "Content", CONTENT_MAP)
+                : parts.Length == 3 && parts.All(part => part.Length > 0 && part != "..") ? Path.Combine(AppContext.BaseDirectory, "Content", parts[1], parts[2])
+                : null;
+            return path != null && File.Exists(path) ? new Reply { Body = File.ReadAllBytes(path) } : null;
         }
 
         private static bool IsFree(int port)
@@ -130,14 +147,18 @@ namespace GameServer
                 body = reader.ReadToEnd();
             }
             string player = context.Request.Headers[PERSONA_HEADER];
-            Reply reply = string.IsNullOrEmpty(player)
-                ? null
-                : Answer(context.Request.Url.AbsolutePath, player, body);
+            string path = context.Request.Url.AbsolutePath;
+            // The ping, timed by the client to measure the connection, and the content files name
+            // no player.
+            Reply reply = path == "/persistence/v1/ping"
+                ? Ok(new Dictionary<string, object>())
+                : path.StartsWith(CONTENT_PATH) ? Content(path.Substring(CONTENT_PATH.Length))
+                : string.IsNullOrEmpty(player) ? null : Answer(path, player, body);
             if (reply == null)
             {
                 reply = new Reply { Status = 404, Body = new Dictionary<string, object>() };
             }
-            byte[] bytes = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(reply.Body));
+            byte[] bytes = reply.Body as byte[] ?? Encoding.UTF8.GetBytes(JsonSerializer.Serialize(reply.Body));
             try
             {
                 context.Response.StatusCode = reply.Status;
@@ -195,6 +216,8 @@ namespace GameServer
                 case "/pvp/v1/pvpPoll": return Ok(PollMessages(player));
                 case "/pvp/v1/playerPvpData": return Ok(PvpData(player));
                 case "/pvp/v1/friendPvpData": return Ok(FriendsPvpData(ReadNode(body)));
+                case "/persistence/v1/user/sync": return Ok(SyncUser(player, ReadNode(body)));
+                case "/persistence/v2/playerInfo": return Ok(PlayerInfo(player));
                 case "/persistence/v1/inventory/sync": return Ok(SyncInventory(player, ReadNode(body)));
                 case "/persistence/v1/inventory/clearUnviewedPacks": return Ok(ClearUnviewedPacks(player));
                 case "/persistence/v1/decks/sync": return Ok(SyncDecks(player, ReadNode(body)));
@@ -203,6 +226,11 @@ namespace GameServer
                 case "/persistence/v2/inventory/commitSoftPurchase": return CommitGemsPurchase(player, ReadNode(body));
                 case "/persistence/v2/inventory/commitCashPurchase": return Error(ERROR_VERIFYING_PURCHASE, "no store receipt can be verified");
                 case "/quests/v1/getActiveQuests": return Ok(GetActiveQuests(player, ReadNode(body)));
+                case "/quests/v1/progressQuests": return Ok(ProgressQuests(player, ReadNode(body)));
+            }
+            if (path.StartsWith("/quests/v1/quest/") && path.EndsWith("/refresh"))
+            {
+                return RefreshQuest(player, Uri.UnescapeDataString(path.Substring("/quests/v1/quest/".Length, path.Length - "/quests/v1/quest/".Length - "/refresh".Length)));
             }
             if (path.StartsWith("/quests/v1/quest/") && path.EndsWith("/complete"))
             {

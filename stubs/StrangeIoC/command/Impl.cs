@@ -175,8 +175,14 @@ namespace strange.extensions.command.impl
 			Complete();
 		}
 
+		// A command that already finished (released) and then fails no longer holds the sequence:
+		// the commands after it go on.
 		internal void Failed(Command command)
 		{
+			if (command.finished)
+			{
+				return;
+			}
 			command.finished = true;
 			Stopped = true;
 		}

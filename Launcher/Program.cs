@@ -32,6 +32,14 @@ namespace BravoNor.Launcher
             "BravoNor.Utilities.DebugCanvasRoot",
         };
 
+        // The first scene's camera, tagged as the main one, which the game's camera code sizes and moves.
+        public static GameObject MakeMainCamera()
+        {
+            var camera = new GameObject("Main Camera", typeof(Camera), Assembly.Load("BravoNor").GetType("BravoNor.Game.CameraResizer", true));
+            camera.tag = "MainCamera";
+            return camera;
+        }
+
         public static int Main(string[] args)
         {
             string rootViewName = args.Length > 0 ? args[0] : DefaultRootView;
@@ -55,8 +63,18 @@ namespace BravoNor.Launcher
                 return 1;
             }
 
+            if (rootView == typeof(BravoNor.Cheats.Automation.AutomatedGamePlayerRoot))
+            {
+                Console.WriteLine("Starting " + rootView.FullName + " until a hero loses");
+                int result = AutomatedGame.Run(args.Length > 1 ? frames : AutomatedGame.MaxFrames);
+                EngineLoop.Shutdown();
+                server.Dispose();
+                return result;
+            }
+
             Console.WriteLine("Starting " + rootView.FullName + " for " + frames + " frames");
             // As when a scene loads: every component is on the object before any of them wakes.
+            MakeMainCamera();
             var rootObject = new GameObject(rootView.Name);
             rootObject.SetActive(false);
             rootObject.AddComponent(rootView);

@@ -6,7 +6,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -19,8 +18,6 @@ namespace GameServer
     public partial class GameServer : IDisposable
     {
         public const string PERSONA_HEADER = "PELBERIX-PERSONA-ID";
-        private const string CONTENT_PATH = "/bundles/";
-        private const string CONTENT_MAP = "ClientServerContentAssociations.txt";
         private const int POLL_WAIT_MILLISECONDS = 2000;
 
         private readonly HttpListener Listener = new HttpListener();
@@ -59,20 +56,6 @@ namespace GameServer
         public static GameServer Start(string questDefinitionsFolder = null, int port = 0)
         {
             return new GameServer(questDefinitionsFolder, port > 0 && IsFree(port) ? port : FindFreePort());
-        }
-
-        /// <summary>
-        /// The content server: the map of asset versions to app versions, and each asset version's
-        /// files (asset-bundle groups, all empty of bundles), the same for every platform:
-        /// "{platform}/{asset version}/{file}".
-        /// </summary>
-        private static Reply Content(string file)
-        {
-            string[] parts = file.Split('/');
-            string path = file == CONTENT_MAP ? Path.Combine(AppContext.BaseDirectory, "Content", CONTENT_MAP)
-                : parts.Length == 3 && parts.All(part => part.Length > 0 && part != "..") ? Path.Combine(AppContext.BaseDirectory, "Content", parts[1], parts[2])
-                : null;
-            return path != null && File.Exists(path) ? new Reply { Body = File.ReadAllBytes(path) } : null;
         }
 
         private static bool IsFree(int port)
@@ -141,6 +124,7 @@ namespace GameServer
 
         private void Serve(HttpListenerContext context)
         {
+            if (ServeContent(context)) return;
             string body;
             using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
             {
@@ -148,17 +132,15 @@ namespace GameServer
             }
             string player = context.Request.Headers[PERSONA_HEADER];
             string path = context.Request.Url.AbsolutePath;
-            // The ping, timed by the client to measure the connection, and the content files name
-            // no player.
+            // The ping, timed by the client to measure the connection, names no player.
             Reply reply = path == "/persistence/v1/ping"
                 ? Ok(new Dictionary<string, object>())
-                : path.StartsWith(CONTENT_PATH) ? Content(path.Substring(CONTENT_PATH.Length))
                 : string.IsNullOrEmpty(player) ? null : Answer(path, player, body);
             if (reply == null)
             {
                 reply = new Reply { Status = 404, Body = new Dictionary<string, object>() };
             }
-            byte[] bytes = reply.Body as byte[] ?? Encoding.UTF8.GetBytes(JsonSerializer.Serialize(reply.Body));
+            byte[] bytes = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(reply.Body));
             try
             {
                 context.Response.StatusCode = reply.Status;

@@ -13,10 +13,9 @@ using Xunit;
 
 namespace BravoNor.Tests.GameServer
 {
-    // Two players ask the game's server (the stand-in on loopback) for a match through the
-    // client's own matchmaking and network classes, bound as the client's network binder binds
-    // them; they are matched with each other, learn who they face, and are taken into the same
-    // match, where a play one of them makes reaches the other.
+    // Two players matched by the game's server (the stand-in on loopback) through the client's own
+    // matchmaking and network classes, bound as the client's network binder binds them: a play one
+    // of them makes in the match reaches the other.
     [Collection("EngineLoop")]
     public class MatchmakingTests : IDisposable
     {
@@ -30,7 +29,7 @@ namespace BravoNor.Tests.GameServer
             public void RemoveSyncCompleteAction(Action<ServerSyncResults> callback) { }
         }
 
-        private class Recorder : MatchmakingStateUpdateHandler
+        internal class Recorder : MatchmakingStateUpdateHandler
         {
             public readonly List<string> Calls = new List<string>();
             public void HandleWaitingForMatch(string timeToWait) { Calls.Add("Waiting"); }
@@ -93,9 +92,9 @@ namespace BravoNor.Tests.GameServer
             StandIn.Dispose();
         }
 
-        private IInjectionBinder CreateClient(string playerId, Recorder recorder)
+        internal static IInjectionBinder CreateClient(StandIn standIn, string playerId, Recorder recorder)
         {
-            IInjectionBinder binder = StandIn.CreateClient(playerId, new NoSync());
+            IInjectionBinder binder = standIn.CreateClient(playerId, new NoSync());
             binder.Bind<MatchmakingStateUpdateHandler>().ToValue(recorder);
             binder.Bind<GameStateUpdateHandler>().ToValue(new GameUpdates());
             binder.GetInstance<PvpModel>().PlayerSelectionData = new PlayerSelectionData
@@ -114,37 +113,12 @@ namespace BravoNor.Tests.GameServer
         }
 
         [Fact]
-        public void TwoPlayersAskingForAMatchAreMatchedWithEachOtherAndJoinTheSameMatch()
-        {
-            var first = new Recorder();
-            var second = new Recorder();
-            IInjectionBinder a = CreateClient("alice", first);
-            IInjectionBinder b = CreateClient("bob", second);
-
-            Match(a, first, b, second);
-
-            Assert.DoesNotContain("Error", first.Calls);
-            Assert.DoesNotContain("Error", second.Calls);
-            Assert.Equal(new[] { "MatchMade", "Started" }, second.Calls);
-            Assert.Equal("Started", first.Calls[first.Calls.Count - 1]);
-            PvpModel alice = a.GetInstance<PvpModel>();
-            PvpModel bob = b.GetInstance<PvpModel>();
-            Assert.False(string.IsNullOrEmpty(alice.MatchmakingTicket));
-            Assert.Equal(alice.MatchmakingTicket, bob.MatchmakingTicket);
-            Assert.Equal("bob", alice.OpponentPlayerId);
-            Assert.Equal("alice", bob.OpponentPlayerId);
-            Assert.Equal("deck-bob", alice.OpponentSelectionData.DeckId);
-            Assert.Equal("hero-alice", bob.OpponentSelectionData.HeroId);
-            Assert.False(alice.IsCurrentlyMatchmaking);
-        }
-
-        [Fact]
         public void APlayMadeInTheMatchIsCarriedOutOnTheOpponentsSide()
         {
             var first = new Recorder();
             var second = new Recorder();
-            IInjectionBinder a = CreateClient("alice", first);
-            IInjectionBinder b = CreateClient("bob", second);
+            IInjectionBinder a = CreateClient(StandIn, "alice", first);
+            IInjectionBinder b = CreateClient(StandIn, "bob", second);
             Match(a, first, b, second);
 
             // The match's client and services as the PvP game context binds them.

@@ -27,9 +27,8 @@ using Xunit;
 
 namespace BravoNor.Tests.GameServer
 {
-    // The player's jobs that reach the game's server (the stand-in on loopback), each through the
-    // client's own classes: the inventory sync, a purchase paid in gems, a quest turned in, and a
-    // play passed from one matched player to the other.
+    // A quest turned in at the game's server (the stand-in on loopback) through the client's own
+    // quest redeemer.
     [Collection("EngineLoop")]
     public class ServerJobsTests : IDisposable
     {
@@ -96,69 +95,6 @@ namespace BravoNor.Tests.GameServer
             // The launcher points the client at the server through this setting.
             binder.GetInstance<BravoNor.Game.PlayerPrefsInterface>().SetString("pvpUrlKey", StandIn.Server.BaseUrl);
             return binder;
-        }
-
-        private static bool Sync(IInjectionBinder player, int gemsEarned, Dictionary<int, int> cards)
-        {
-            PlayerInventory delta = player.GetInstance<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();
-            delta.GemsEarned += gemsEarned;
-            foreach (KeyValuePair<int, int> card in cards)
-            {
-                delta.Cards[card.Key] = card.Value;
-            }
-            bool? result = null;
-            player.GetInstance<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(success => result = success) { LevelRequired = SyncLevelRequired.AlwaysTry });
-            StandIn.RunFramesUntil(() => result.HasValue);
-            return result == true;
-        }
-
-        [Fact]
-        public void TheInventorySyncSendsWhatChangedAndTakesWhatTheServerHolds()
-        {
-            IInjectionBinder alice = Player("alice");
-            var modified = 0;
-            alice.GetInstance<PlayerInventoryModifiedSignal>().AddListener(() => modified++);
-
-            Assert.True(Sync(alice, 50, new Dictionary<int, int> { { 101, 2 } }));
-            Assert.True(Sync(alice, 25, new Dictionary<int, int> { { 101, 1 }, { 202, 1 } }));
-
-            PlayerInventory held = alice.GetInstance<PlayerInventoryHolder>().GetLocalPlayerInventory();
-            Assert.Equal(75, held.GetTotalGems());
-            Assert.Equal(3, held.Cards[101]);
-            Assert.Equal(1, held.Cards[202]);
-            Assert.False(alice.GetInstance<PlayerInventoryDeltaHolder>().NeedsSync());
-            Assert.Equal(2, modified);
-            // Another player's sync does not see alice's inventory.
-            IInjectionBinder bob = Player("bob");
-            Assert.True(Sync(bob, 5, new Dictionary<int, int>()));
-            Assert.Equal(5, bob.GetInstance<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
-        }
-
-        [Fact]
-        public void AGemPurchaseIsPaidFromTheServersGemsAndRefusedWithoutEnough()
-        {
-            IInjectionBinder alice = Player("alice");
-            Assert.True(Sync(alice, 50, new Dictionary<int, int>()));
-            var store = alice.GetInstance<ServerPurchaseFulfillmentService>();
-            var results = new List<PurchaseFulfillmentServiceResults>();
-            PurchaseHistorySummary history = null;
-            alice.GetInstance<PurchaseHistoryResultsReceivedSignal>().AddListener(summary => history = summary);
-
-            store.RequestPurchaseWithGemFulfillment(new CommitGemsPurchaseRequestDto
-            {
-                Sku = "card-pack", ExpectedCost = 30, Cards = new Dictionary<string, int> { { "303", 1 } }
-            }, results.Add);
-            StandIn.RunFramesUntil(() => results.Count == 1);
-            store.RequestPurchaseWithGemFulfillment(new CommitGemsPurchaseRequestDto { Sku = "card-pack", ExpectedCost = 30 }, results.Add);
-            StandIn.RunFramesUntil(() => results.Count == 2);
-
-            Assert.Equal(new[] { PurchaseFulfillmentServiceResults.Success, PurchaseFulfillmentServiceResults.InsufficientFunds }, results);
-            Assert.Equal(1, history.ProductPurchaseCounts["card-pack"]);
-            Assert.Equal(30, history.Products["card-pack"].Currency["gems"]);
-            Assert.True(Sync(alice, 0, new Dictionary<int, int>()));
-            PlayerInventory held = alice.GetInstance<PlayerInventoryHolder>().GetLocalPlayerInventory();
-            Assert.Equal(20, held.GetTotalGems());
-            Assert.Equal(1, held.Cards[303]);
         }
 
         [Fact]

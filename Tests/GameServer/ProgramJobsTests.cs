@@ -12,13 +12,16 @@ using BravoNor.Common;
 using BravoNor.DeckRecipes;
 using BravoNor.Engine.Dtos;
 using BravoNor.PVP;
+using BravoNor.Quests;
+using BravoNor.Engine;
 using strange.extensions.injector.api;
 using Xunit;
 
 namespace BravoNor.Tests.GameServer
 {
     // The player's jobs that reach the game's server, each dispatched through the launched
-    // program's own context against the server stand-in.
+    // program's own context against the server stand-in: the inventory sync, a store purchase paid
+    // in gems, matchmaking with another client, and a quest turned in.
     [Collection("EngineLoop")]
     public class ProgramJobsTests : IDisposable
     {
@@ -115,6 +118,34 @@ namespace BravoNor.Tests.GameServer
                 Assert.Equal("deck-bob", model.OpponentSelectionData.DeckId);
                 Assert.Equal(bobClient.GetInstance<PvpModel>().MatchmakingTicket, model.MatchmakingTicket);
                 Assert.Equal("hero-alice", bobClient.GetInstance<PvpModel>().OpponentSelectionData.HeroId);
+            }
+        }
+        [Fact]
+        public void AQuestTheServerHandsOutAndThePlayerCompletesIsTurnedInThere()
+        {
+            using (var alice = new Program(StandIn, "alice"))
+            {
+                // A player past the first battles: the plant HQ, and with it quests, unlocked.
+                alice.Get<UserService>().Tag(UserTag.PlantHqUnlocked);
+                bool? synced = null;
+                alice.Get<SyncQuestsSignal>().Dispatch(new SyncRequest(success => synced = success) { LevelRequired = SyncLevelRequired.AlwaysTry });
+                StandIn.RunFramesUntil(() => synced.HasValue);
+                Assert.Contains("Quest_WinTwoGames", alice.Get<QuestProvider>().GetActiveQuests());
+
+                var turnedIn = false;
+                alice.Get<QuestRedemptionCompletedSignal>().AddListener(() => turnedIn = true);
+                QuestEventConfig win = alice.Get<QuestDataService>().GetQuest("Quest_WinTwoGames").QuestEvents[0];
+                alice.Get<RecordQuestProgressSignal>().Dispatch(win, 1);
+                alice.Get<RecordQuestProgressSignal>().Dispatch(win, 1);
+                alice.Get<TurnInPendingQuestsSignal>().Dispatch();
+                StandIn.RunFramesUntil(() => turnedIn);
+
+                Assert.DoesNotContain("Quest_WinTwoGames", alice.Get<QuestProvider>().GetActiveQuests());
+                AwardedQuests held = null;
+                alice.Get<QuestWebRedeemer>().GetActiveQuests(new GetActiveQuestsData { maxQuests = 3, gameState = new Dictionary<string, string>() },
+                    quests => held = quests, error => { });
+                StandIn.RunFramesUntil(() => held != null);
+                Assert.DoesNotContain(held.Quests, quest => quest.Id == "Quest_WinTwoGames");
             }
         }
     }

@@ -107,7 +107,7 @@ public class NimbleBridge_NexusService
 
 	public string GetDisplayName()
 	{
-		return null;
+		return persona.displayName;
 	}
 
 	public string GetAccessToken()
@@ -145,9 +145,16 @@ public class NimbleBridge_NexusService
 		callback(new NimbleBridge_NexusPersona[0], NimbleBridge_Error.NotAvailable("sign-in"));
 	}
 
+	// The signed-in persona keeps the name it is given.
 	public void SetDisplayName(string displayName, DisplayNameCallback callback)
 	{
-		callback(null, NimbleBridge_Error.NotAvailable("sign-in"));
+		if (string.IsNullOrEmpty(persona.personaId))
+		{
+			callback(null, NimbleBridge_Error.NotAvailable("sign-in"));
+			return;
+		}
+		persona.displayName = displayName;
+		callback(displayName, NimbleBridge_Error.None);
 	}
 }
 

@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using AppContext = BravoNor.Application.AppContext;
+using strange.extensions.context.impl;
+using UnityEngine;
+
+namespace BravoNor.Tests.Social
+{
+    // The program's start as Tests/Boot/BootChainTests.cs makes it: AppContext on the root object
+    // with the first scene's components, a persona signed in as a player would have, then frames.
+    internal sealed class AppStart : IDisposable
+    {
+        private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorSocial" + Guid.NewGuid().ToString("N"));
+
+        public readonly AppContext Context;
+
+        public AppStart(string displayName = "Tester")
+        {
+            // The engine loop's own synchronization context runs the web callbacks on its frames.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            EngineLoop.Reset();
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "BravoNor.csproj"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            EngineLoop.SetFolders(Path.Combine(root, "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            var rootObject = new GameObject("AppRoot");
+            rootObject.SetActive(false);
+            var view = rootObject.AddComponent<ContextView>();
+            foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)
+                rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
+            rootObject.SetActive(true);
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = displayName }, "token-1001");
+            strange.extensions.context.impl.Context.firstContext = null;
+            Context = new AppContext(view, true);
+            view.context = Context;
+            Context.Start();
+        }
+
+        public T Get<T>() { return Context.injectionBinder.GetInstance<T>(); }
+
+        // Runs frames until the condition holds (or the frames run out); says whether it held.
+        public bool RunUntil(Func<bool> condition, int frames = 1200)
+        {
+            for (int frame = 0; frame < frames && !condition(); frame++) EngineLoop.Step();
+            return condition();
+        }
+
+        public void Dispose()
+        {
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
+            EngineLoop.Shutdown();
+            EngineLoop.Reset();
+            strange.extensions.context.impl.Context.firstContext = null;
+            if (Directory.Exists(Work)) Directory.Delete(Work, true);
+        }
+    }
+}

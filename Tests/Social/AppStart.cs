@@ -37,10 +37,15 @@ namespace BravoNor.Tests.Social
 
         public T Get<T>() { return Context.injectionBinder.GetInstance<T>(); }
 
-        // Runs frames until the condition holds (or the frames run out); says whether it held.
+        // Runs frames until the condition holds (or the frames run out); says whether it held. The
+        // frames leave the web requests' worker threads a little time, as a device's frames do.
         public bool RunUntil(Func<bool> condition, int frames = 1200)
         {
-            for (int frame = 0; frame < frames && !condition(); frame++) EngineLoop.Step();
+            for (int frame = 0; frame < frames && !condition(); frame++)
+            {
+                EngineLoop.Step();
+                System.Threading.Thread.Sleep(1);
+            }
             return condition();
         }
 

@@ -1,0 +1,37 @@
+using System.Linq;
+using BravoNor.Common;
+using LanroNix.Copernicus;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace BravoNor.Tests.Social
+{
+    [Collection("EngineLoop")]
+    public class TelemetryJobTests
+    {
+        // The start's session row names the signed-in player, the launch, the screen and the
+        // session that the later rows share; the rows not yet sent are saved when the app quits.
+        [Fact]
+        public void TheStartsSessionRowNamesThePlayerScreenAndSessionAndIsSavedAtQuit()
+        {
+            using (var app = new AppStart())
+            {
+                Assert.True(app.RunUntil(() => app.Get<CopernicusClient>().IsInitialized()));
+                app.RunUntil(() => false, 30);
+                var persistor = app.Get<IPersistor>();
+                string session = app.Get<SessionInfoProvider>().GetSessionID();
+
+                EngineLoop.Shutdown();
+
+                var rows = JArray.Parse(persistor.Load(Copernicus.QUEUE_NAME));
+                var start = rows.Single(row => (string)row["Table"] == "SessionStart")["Payload"];
+                Assert.Equal("1001", (string)start["PlayerID"]);
+                Assert.Equal("Standard", (string)start["LaunchType"]);
+                Assert.Equal(Screen.width + "x" + Screen.height, (string)start["Resolution"]);
+                Assert.Equal(session, (string)start["SessionID"]);
+                Assert.All(rows.Where(row => (string)row["Table"] == "Patch"), row => Assert.Equal(session, (string)row["Payload"]["SessionID"]));
+            }
+        }
+    }
+}

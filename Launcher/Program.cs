@@ -30,7 +30,6 @@ namespace BravoNor.Launcher
             "BravoNor.Game.CameraController",
             "BravoNor.Common.HeroesGatsConfig",
             "BravoNor.Utilities.DebugCanvasRoot",
-            "BravoNor.Application.AppEventCatcherView",
         };
 
         // The first scene's camera, tagged as the main one, which the game's camera code sizes and moves.

@@ -14,6 +14,8 @@ namespace BravoNor.Tests.Social
 
         public readonly AppContext Context;
 
+        public readonly GameObject Root;
+
         public AppStart(string displayName = "Tester")
         {
             // The engine loop's own synchronization context runs the web callbacks on its frames.
@@ -22,7 +24,7 @@ namespace BravoNor.Tests.Social
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "BravoNor.csproj"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
             EngineLoop.SetFolders(Path.Combine(root, "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
-            var rootObject = new GameObject("AppRoot");
+            var rootObject = Root = new GameObject("AppRoot");
             rootObject.SetActive(false);
             var view = rootObject.AddComponent<ContextView>();
             foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)

@@ -7,8 +7,8 @@ namespace BravoNor.Tests.Social
     [Collection("EngineLoop")]
     public class LifecycleJobTests
     {
-        // Quitting, as the engine tells the scene's app event catcher: the player's presence goes
-        // offline and the platform SDK is told that the app quit.
+        // Quitting, as the engine tells the app event catcher on the root object: the player's
+        // presence goes offline and the platform SDK is told that the app quit.
         [Fact]
         public void QuittingTakesThePlayerOfflineAndTellsThePlatform()
         {
@@ -16,6 +16,7 @@ namespace BravoNor.Tests.Social
             NimbleBridge_ApplicationLifeCycle.GetComponent().NotifyApplicationLaunch(null);
             using (var app = new AppStart())
             {
+                app.Root.AddComponent<BravoNor.Application.AppEventCatcherView>();
                 Assert.True(app.RunUntil(() => Object.FindObjectOfType<BravoNor.Social.HeroesIxlaRiaInterface>() != null));
                 Assert.True(app.RunUntil(() => IxlaRiaWrapper.Instance.NimbleNexus.IsReady));
                 app.Get<BravoNor.Social.SetPresenceStatusSignal>().Dispatch(BravoNor.Social.HeroesPresenceKey.LandingScreen);

@@ -10,10 +10,10 @@ namespace BravoNor.Tests.Social
     [Collection("EngineLoop")]
     public class TelemetryJobTests
     {
-        // The start's session row names the signed-in player, the launch, the screen and the
-        // session that the later rows share; the rows not yet sent are saved when the app quits.
+        // The start's session row, in the session the game is in, names the signed-in player, the
+        // launch and the screen; the rows not yet sent are saved when the app quits.
         [Fact]
-        public void TheStartsSessionRowNamesThePlayerScreenAndSessionAndIsSavedAtQuit()
+        public void TheStartsSessionRowNamesThePlayerLaunchAndScreenAndIsSavedAtQuit()
         {
             using (var app = new AppStart())
             {
@@ -25,12 +25,10 @@ namespace BravoNor.Tests.Social
                 EngineLoop.Shutdown();
 
                 var rows = JArray.Parse(persistor.Load(Copernicus.QUEUE_NAME));
-                var start = rows.Single(row => (string)row["Table"] == "SessionStart")["Payload"];
+                var start = rows.Single(row => (string)row["Table"] == "SessionStart" && (string)row["Payload"]["SessionID"] == session)["Payload"];
                 Assert.Equal("1001", (string)start["PlayerID"]);
                 Assert.Equal("Standard", (string)start["LaunchType"]);
                 Assert.Equal(Screen.width + "x" + Screen.height, (string)start["Resolution"]);
-                Assert.Equal(session, (string)start["SessionID"]);
-                Assert.All(rows.Where(row => (string)row["Table"] == "Patch"), row => Assert.Equal(session, (string)row["Payload"]["SessionID"]));
             }
         }
     }

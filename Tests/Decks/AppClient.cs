@@ -12,7 +12,7 @@ using AppContext = BravoNor.Application.AppContext;
 namespace BravoNor.Tests.Decks
 {
     // The program's context, made and started on the root object as AppRoot does (the root view,
-    // the first scene's components), with a persona signed in and the game's server stand-in on
+    // the first scene's components and camera), with a persona signed in and the game's server stand-in on
     // loopback that the client's server setting points at.
     internal sealed class AppClient : IDisposable
     {
@@ -30,12 +30,19 @@ namespace BravoNor.Tests.Decks
             EngineLoop.SetFolders(Path.Combine(Root(), "001_BravoNor"), Path.Combine(work, "persistent"), Path.Combine(work, "cache"));
             PlayerPrefs.SetString("pvpUrlKey", server.BaseUrl);
             PlayerPrefs.Save();
+            // The first scene's camera.
+            var camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
             var rootObject = new GameObject("AppRoot");
             rootObject.SetActive(false);
             var view = rootObject.AddComponent<ContextView>();
             foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)
                 rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
             rootObject.SetActive(true);
+            // The platform's sign-in signs nobody in of its own accord: the player is signed in by
+            // the test's own call.
+            StopSocialListening();
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = "Tester" }, "token-1001");
             bool ready = false;
             Context = new AppContext(view, true);
@@ -73,9 +80,9 @@ namespace BravoNor.Tests.Decks
         {
         }
 
-        // The boot chain's steps that the player's data rests on, in its order: the identity found, the quest progress kept on the device,
-        // the server's pinned hashes, the player's inventory and decks, then the shipped pack and
-        // card data.
+        // The boot chain's steps that the player's data rests on, in its order: the identity found,
+        // the quest progress kept on the device, telemetry, the server's pinned hashes, the
+        // player's inventory and decks, then the shipped pack and card data.
         private static void BindDataSteps(AppContext context, Action done)
         {
             context.injectionBinder.Bind<IdentitySignal>().ToSingleton();
@@ -83,6 +90,8 @@ namespace BravoNor.Tests.Decks
             context.injectionBinder.Bind<DataStepsSignal>().ToSingleton();
             context.commandBinder.Bind<DataStepsSignal>().InSequence()
                 .To<BravoNor.Quests.LoadLocalQuestProgressCommand>()
+                .To<BravoNor.CopernicusEvents.InitializeCopernicusCommand>()
+                .To<BravoNor.CopernicusEvents.InitializeUIBehaviorTrackersCommand>()
                 .To<BravoNor.NetworkRequest.UpdateSpkiHashCacheCommand>()
                 .To<InitializePlayerDataCommand>()
                 .To<LoadPackDataCommand>()
@@ -125,10 +134,19 @@ namespace BravoNor.Tests.Decks
 
         public void Dispose()
         {
+            StopSocialListening();
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
+        }
+
+        // The social wrapper is one for the process, set up once a program's social start has run:
+        // an earlier run's stops listening to the platform's sign-in, as when the program goes offline.
+        private static void StopSocialListening()
+        {
+            try { IxlaRiaWrapper.Instance.RemoveNexusStatusUpdateListener(); }
+            catch (Exception) { }
         }
 
         public static string Root()

@@ -16,8 +16,9 @@ namespace BravoNor.Tests.Decks
     [Collection("EngineLoop")]
     public class DeckAndCraftTests : IDisposable
     {
-        // From DataAssets/Cards/cards: BrambleWall is bought for 100 sparks and sold for 5.
-        private const int BrambleWall = 3;
+        // From DataAssets/Cards/cards: PodVolley is bought for 250 sparks and sold for 50; no
+        // starter copies of it are given.
+        private const int PodVolley = 6;
 
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
         private readonly global::GameServer.GameServer Server = AppClient.StartServer();
@@ -56,23 +57,23 @@ namespace BravoNor.Tests.Decks
             using (AppClient client = AppClient.Start(Folder, Server))
             {
                 PlayerInventory inventory = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
-                inventory.Sparks = 300;
+                inventory.Sparks = 600;
                 CraftBroker broker = client.Get<CraftBroker>();
 
-                broker.StartCraftTransaction(BrambleWall);
+                broker.StartCraftTransaction(PodVolley);
                 broker.TryBuy();
                 broker.TryBuy();
                 bool? committed = null;
                 broker.CommitCurrentTransaction(ok => committed = ok);
 
                 Assert.True(committed);
-                Assert.Equal(2, inventory.Cards[BrambleWall]);
+                Assert.Equal(2, inventory.Cards[PodVolley]);
                 Assert.Equal(100, inventory.Sparks);
                 PlayerInventory delta = client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();
-                Assert.Equal(2, delta.Cards[BrambleWall]);
-                Assert.Equal(-200, delta.Sparks);
+                Assert.Equal(2, delta.Cards[PodVolley]);
+                Assert.Equal(-500, delta.Sparks);
                 PlayerInventory saved = client.Get<LocalPlayerInventoryPersister>().LoadOrCreate();
-                Assert.Equal(2, saved.Cards[BrambleWall]);
+                Assert.Equal(2, saved.Cards[PodVolley]);
                 Assert.Equal(100, saved.Sparks);
             }
         }
@@ -83,18 +84,18 @@ namespace BravoNor.Tests.Decks
             using (AppClient client = AppClient.Start(Folder, Server))
             {
                 PlayerInventory inventory = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
-                inventory.Sparks = 150;
-                inventory.Cards[BrambleWall] = 1;
+                inventory.Sparks = 300;
+                inventory.Cards[PodVolley] = 1;
                 CraftCardSignal craft = client.Get<CraftCardSignal>();
                 var outcomes = new System.Collections.Generic.List<bool>();
 
-                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = BrambleWall, amount = 2 }, OnCompletionArgIsSuccess = outcomes.Add });
-                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = BrambleWall, amount = -2 }, OnCompletionArgIsSuccess = outcomes.Add });
-                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = BrambleWall, amount = -1 }, OnCompletionArgIsSuccess = outcomes.Add });
+                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = PodVolley, amount = 2 }, OnCompletionArgIsSuccess = outcomes.Add });
+                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = PodVolley, amount = -2 }, OnCompletionArgIsSuccess = outcomes.Add });
+                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = PodVolley, amount = -1 }, OnCompletionArgIsSuccess = outcomes.Add });
 
                 Assert.Equal(new[] { false, false, true }, outcomes);
-                Assert.Equal(0, inventory.Cards[BrambleWall]);
-                Assert.Equal(155, inventory.Sparks);
+                Assert.Equal(0, inventory.Cards[PodVolley]);
+                Assert.Equal(350, inventory.Sparks);
             }
         }
     }

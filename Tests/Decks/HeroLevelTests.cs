@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using BravoNor.Engine.Data;
+using BravoNor.Engine.Utilities;
+using BravoNor.HeroLevel;
+using BravoNor.Identity;
+using BravoNor.Inventory;
+using Xunit;
+
+namespace BravoNor.Tests.Decks
+{
+    // Job 22 (hero level-up), through the program's context: the next level's cost is worked out
+    // from the shipped hero levels and the player's currencies, LevelUpHeroSignal buys it on the
+    // game's server and the synced inventory holds the hero one level up with the cost paid.
+    [Collection("EngineLoop")]
+    public class HeroLevelTests : IDisposable
+    {
+        private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
+        private readonly global::GameServer.GameServer Server = AppClient.StartServer();
+
+        public void Dispose()
+        {
+            Server.Dispose();
+            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+        }
+
+        // As the hero inspection screen sends it on its upgrade button.
+        private static bool? LevelUp(AppClient client, HeroLevelInfo info)
+        {
+            bool? succeeded = null;
+            client.Get<LevelUpHeroSignal>().Dispatch(new LevelUpHeroRequest
+            {
+                HeroId = "CptBrainz", ExpectedCosts = info.NextLevelCosts.WillConsume,
+                FromLevel = info.CurrentLevel, ToLevel = info.CurrentLevel + 1,
+                OnCompletionTrueMeansSucceeded = ok => succeeded = ok
+            });
+            client.RunUntil(() => succeeded.HasValue);
+            return succeeded;
+        }
+
+        [Fact]
+        public void AHeroIsLevelledUpWithItsShardsAndGoldAndAStaleLevelIsRefused()
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                PlayerInventory delta = client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();
+                delta.Currencies["CptBrainzShard"] = 30;
+                delta.Currencies["gold"] = 150;
+                bool? synced = null;
+                client.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(ok => synced = ok) { LevelRequired = SyncLevelRequired.AlwaysTry });
+                client.RunUntil(() => synced.HasValue);
+                HeroLevelInfo info = client.Get<HeroLevelCostsService>().GetCostsForNextLevelUpgrade("CptBrainz");
+                Assert.Empty(info.NextLevelCosts.Shortages);
+
+                Assert.True(LevelUp(client, info));
+                Assert.False(LevelUp(client, info));
+
+                PlayerInventory held = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+                Assert.Equal(2, held.Heroes["CptBrainz"]);
+                Assert.Equal(new Dictionary<string, int> { { "CptBrainzShard", 10 }, { "gold", 50 } }, held.Currencies);
+                HeroLevelInfo next = client.Get<HeroLevelCostsService>().GetCostsForNextLevelUpgrade("CptBrainz");
+                Assert.Equal(new Dictionary<string, int> { { "CptBrainzShard", 30 }, { "gold", 150 } }, next.NextLevelCosts.Shortages);
+            }
+        }
+    }
+}

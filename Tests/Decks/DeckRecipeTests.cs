@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using BravoNor.DeckRecipes;
+using BravoNor.Engine.Data;
+using BravoNor.Engine.Utilities;
+using BravoNor.Identity;
+using BravoNor.Inventory;
+using BravoNor.Purchasing;
+using Xunit;
+
+namespace BravoNor.Tests.Decks
+{
+    // Job 18 (deck recipes), through the program's context: buying a recipe out buys the copies
+    // the player lacks with gems, priced from their crafting cost, and the server adds them.
+    [Collection("EngineLoop")]
+    public class DeckRecipeTests : IDisposable
+    {
+        private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
+        private readonly global::GameServer.GameServer Server = AppClient.StartServer();
+
+        public void Dispose()
+        {
+            Server.Dispose();
+            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+        }
+
+        private static void Sync(AppClient client)
+        {
+            bool? synced = null;
+            client.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(ok => synced = ok) { LevelRequired = SyncLevelRequired.AlwaysTry });
+            client.RunUntil(() => synced.HasValue);
+        }
+
+        [Fact]
+        public void BuyingARecipeOutPaysGemsForTheMissingCopiesOnly()
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 200;
+                Sync(client);
+                var ownership = new DeckRecipeOwnershipData();
+                // PodVolley (250 sparks) twice and GraveDigger (100) once: 600 sparks, at the
+                // shipped 5 sparks a gem 120 gems.
+                ownership.UnownedCards[6] = 2;
+                ownership.UnownedCards[10] = 1;
+                PurchaseRequest completed = null;
+                client.Get<PurchaseRequestCompletedSignal>().AddListener(done => completed = done);
+
+                client.Get<PurchaseDeckRecipeSignal>().Dispatch("PlantRecipe", new DeckRecipeOwnershipData());
+                client.Get<PurchaseDeckRecipeSignal>().Dispatch("PlantRecipe", ownership);
+                client.RunUntil(() => completed != null);
+                Sync(client);
+
+                Assert.Equal(PurchaseRequestResult.Success, completed.Results.PurchaseRequestResult);
+                PlayerInventory held = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+                Assert.Equal(80, held.GetTotalGems());
+                Assert.Equal(2, held.Cards[6]);
+                Assert.Equal(2, held.Cards[10]);
+            }
+        }
+    }
+}

@@ -2,17 +2,20 @@ using System;
 using System.IO;
 using BravoNor.Crafting;
 using BravoNor.DeckEditor;
+using BravoNor.DeckEditor.Selector;
 using BravoNor.Decks;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
+using BravoNor.Game;
 using BravoNor.Inventory;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
     // Jobs 16 (edit decks) and 19 (craft a card), through the program's context: the deck
-    // editor's saver writes to the player's files and the next start reads them back; the craft
-    // broker's commit reaches CraftCardSignal's command, which prices it from the shipped card list.
+    // editor's saver writes to the player's files and the next start reads them back, without the
+    // deck the selector deleted; the craft broker's commit reaches CraftCardSignal's command,
+    // which prices it from the shipped card list.
     [Collection("EngineLoop")]
     public class DeckAndCraftTests : IDisposable
     {
@@ -30,15 +33,19 @@ namespace BravoNor.Tests.Decks
         }
 
         [Fact]
-        public void ADeckSavedInTheEditorIsReadBackAtTheNextStart()
+        public void ADeckSavedInTheEditorIsReadBackAtTheNextStartAndADeletedOneIsGone()
         {
-            string id;
+            string id, deleted;
             using (AppClient client = AppClient.Start(Folder, Server))
             {
                 id = client.Get<PlayerDeckProvider>().CreateNewCustomDeck("Penelopea").Id;
+                deleted = client.Get<PlayerDeckProvider>().CreateNewCustomDeck("Penelopea").Id;
                 DefaultDeckEditorDeckSaver saver = client.Get<DefaultDeckEditorDeckSaver>();
                 saver.SetDeckId(id);
                 saver.SaveOverDeck("Thorns", new[] { 3, 3, 4, 5 });
+                client.Get<DeckSelectorDeleteDeckSignal>().Dispatch(deleted);
+                client.Get<DeckSelectedSignal>().Dispatch(id);
+                Assert.Equal(id, client.Get<PreGamePlayerSelectionModel>().DeckId);
             }
 
             using (AppClient next = AppClient.Start(Folder, Server))
@@ -48,6 +55,7 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal("Penelopea", read.HeroId);
                 Assert.Equal(new[] { 3, 3, 4, 5 }, read.Cards);
                 Assert.Same(read, next.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants));
+                Assert.Null(next.Get<PlayerDeckProvider>().FindDeckById(deleted));
             }
         }
 

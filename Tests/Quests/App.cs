@@ -23,13 +23,10 @@ namespace BravoNor.Tests.Quests
         public readonly AppContext Context;
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorQuests" + Guid.NewGuid().ToString("N"));
 
-        public App()
+        public App(string playerId = "1001")
         {
             EngineLoop.Reset();
             EngineLoop.SetFolders(Path.Combine(RepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
-            // The platform's sign-in signs nobody in of its own accord: the test signs the player
-            // in, as a player would have.
-            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = "Tester" }, "token-1001");
             var rootObject = new GameObject("AppRoot");
             rootObject.SetActive(false);
             var view = rootObject.AddComponent<ContextView>();
@@ -51,8 +48,9 @@ namespace BravoNor.Tests.Quests
             };
             view.context = Context;
             Context.Start();
-            // The boot's identity step.
-            Get<BravoNor.Identity.IdentityProvider>().SetIdentity("1001", "token-1001");
+            // The platform's sign-in signs nobody in of its own accord: the player is signed in
+            // by the test's own call.
+            Get<BravoNor.Identity.IdentityProvider>().SetIdentity(playerId, "token-" + playerId);
             // The player's user and inventory, loaded as the boot's player data step loads them.
             Get<BravoNor.Identity.UserService>().LoadUser();
             Get<PlayerInventoryHolder>().SetLocalPlayerInventory(Get<LocalPlayerInventoryPersister>().LoadOrCreate());
@@ -69,7 +67,6 @@ namespace BravoNor.Tests.Quests
 
         public void Dispose()
         {
-            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;

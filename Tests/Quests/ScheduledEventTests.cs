@@ -1,0 +1,60 @@
+using System;
+using BravoNor.Core.Services;
+using BravoNor.GameOver;
+using BravoNor.Progression;
+using BravoNor.PVE;
+using BravoNor.ScheduledEvents;
+using Xunit;
+
+namespace BravoNor.Tests.Quests
+{
+    // The shipped event (DataAssets/EventsConfig: event 1, 2026-01-01 to 2026-01-08 UTC) locked
+    // when a campaign battle starts gives the won battle its event points at game over: five, twice
+    // that while a boost is left when the player's bonus colour for the event (player 1033: Kabloom)
+    // is one of the hero's (Penelopea: Kabloom and Guardian), which uses up the boost.
+    [Collection("EngineLoop")]
+    public class ScheduledEventTests : IDisposable
+    {
+        private readonly App App = new App("1033");
+
+        public void Dispose()
+        {
+            App.Dispose();
+        }
+
+        [Fact]
+        public void AWonBattleInTheEventEarnsItsPointsDoubledByABoost()
+        {
+            var boosts = App.Get<ScheduledEventBoostProvider>();
+            App.Clock.Now = new DateTime(2026, 1, 2, 0, 0, 0, DateTimeKind.Utc);
+            Assert.Equal(10, PointsForAWonBattle());
+            Assert.Equal(4, boosts.CurrentBoostCount);
+
+            while (boosts.HasBoostAvailable()) boosts.ConsumeBoost();
+            Assert.Equal(5, PointsForAWonBattle());
+
+            App.Clock.Now = new DateTime(2026, 1, 8, 0, 0, 0, DateTimeKind.Utc);
+            Assert.Equal(0, PointsForAWonBattle());
+        }
+
+        // As the battle's start locks the event and the boosts, and the game over flow asks for
+        // the rewards of the won battle.
+        private int PointsForAWonBattle()
+        {
+            var snapshot = App.Get<ScheduledEventsSnapshotModel>();
+            EventConfiguration active = App.Get<ScheduledEventsUtility>().GetEventConfigurationForCurrentUtcTime();
+            snapshot.LockedEventIdForCurrentGame = active != null ? active.EventId : -1;
+            snapshot.BoostsAvailableWhenGameWasStarted = App.Get<ScheduledEventBoostProvider>().CurrentBoostCount;
+            var request = new GameOverCoordinationRequest
+            {
+                WonGame = true,
+                LocalPlayerHeroId = "Penelopea",
+                WasPveGame = true,
+                PveMode = PveMode.Progression,
+                ProgressionNode = new ProgressionNode("Campaign_Plant_001", 2, "PvE_Node_Plants", 0),
+                ActiveEventId = snapshot.LockedEventIdForCurrentGame
+            };
+            return App.Get<GameOverRewardsGenerator>().GenerateRewards(request).Rewards.TotalEventPoints;
+        }
+    }
+}

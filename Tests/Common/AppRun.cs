@@ -20,6 +20,7 @@ namespace BravoNor.Tests.Common
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "BravoNor.csproj"))) dir = Path.GetDirectoryName(dir);
             EngineLoop.SetFolders(Path.Combine(dir, "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            BravoNor.Launcher.Program.MakeMainCamera();
             Root = new GameObject("AppRoot");
             Root.SetActive(false);
             var view = Root.AddComponent<ContextView>();
@@ -49,12 +50,16 @@ namespace BravoNor.Tests.Common
             Get<BravoNor.Identity.IdentityProvider>().SetIdentity("1001", "token-1001");
         }
 
-        // What the boot chain's identity, player data and telemetry steps leave for the screens
-        // shown after it: the player's identity, the player's record loaded, telemetry started.
+        // What the boot chain's identity, player data, sound and telemetry steps leave for the
+        // screens shown after it: the player's identity, the player's record loaded, the sound
+        // manager launched (by the chain's own command), telemetry started.
         public void Booted()
         {
             SignedIn();
             Get<BravoNor.Identity.UserService>().LoadUser();
+            var launchSound = new BravoNor.Application.LaunchSoundManagerCommand();
+            Context.injectionBinder.injector.Inject(launchSound);
+            launchSound.Execute();
             Get<BravoNor.CopernicusEvents.InitializeCopernicusSignal>().Dispatch();
         }
 

@@ -13,9 +13,9 @@ namespace BravoNor.Tests.Common
 {
     // Job 8, landing and navigation, in the client's own context: the signal the program sends
     // after the splash screen runs the landing chain; for a player whose content is downloaded it
-    // clears the screen stack and shows the landing screen alone (up to where its prefab's view is
-    // asked for) and records the first landing as the funnel's step. The landing screen's
-    // headquarters button then takes the player to the plant campaign with the last deck played.
+    // clears the screen stack, shows the landing screen (its prefabs are blanks) and records the
+    // first landing as the funnel's step. The landing screen's headquarters button then takes the
+    // player to the plant campaign with the last deck played.
     [Collection("EngineLoop")]
     public class LandingTests
     {
@@ -29,14 +29,16 @@ namespace BravoNor.Tests.Common
                 PlayerDeck deck = app.Get<PlayerDeckProvider>().CreateNewCustomDeck("Penelopea");
                 app.Get<RecentDeckHelper>().SaveRecentDeck(FactionType.Plants, "Penelopea", deck.Id);
                 var loader = app.Get<ScreenLoader>();
-                app.Get<ShowGenericMessageBoxSignal>().Dispatch(new GenericMessageBoxParameters());
+                var store = app.Get<PrefabListLoadableScreen>();
+                store.Name = "PersistentStore";
+                loader.OverlayScreenAsync(store);
 
                 app.Get<LoadAssetsAndShowLandingScreenSignal>().Dispatch();
-                app.Frames(3);
+                app.Frames(30);
 
-                Assert.Equal("LandingScreen", loader.GetTopScreen().Name);
-                Assert.Equal(1, loader.GetScreenGrid().GetNumberOfActiveLayers());
-                Assert.Null(loader.GetScreenGrid().FindScreen("GenericMessageBox"));
+                // The landing screen's own events (a first tutorial) may open over it.
+                Assert.Equal("LandingScreen", loader.GetScreenGrid().GetVisibleScreenOnLayer(0).Name);
+                Assert.Null(loader.GetScreenGrid().FindScreen("PersistentStore"));
                 Assert.Equal((int)CopernicusFunnelEventsVersionThree.LandingScreenAppears, app.Get<FunnelProgressPersister>().LoadOrCreate().LastCompletedFunnelEvent);
 
                 app.Get<NavigateToScreenSignal>().Dispatch(NavigationType.PlantHq);

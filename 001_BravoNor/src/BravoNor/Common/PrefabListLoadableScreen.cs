@@ -144,8 +144,12 @@ namespace BravoNor.Common
         {
             if (ScreenReadyAction != null)
             {
-                ScreenReadyAction();
+                // Cleared before the call: a transition that completes at once shows the screen
+                // fully inside this call, and a screen that sends ready again from there must not
+                // restart it.
+                Action screenReadyAction = ScreenReadyAction;
                 ScreenReadyAction = null;
+                screenReadyAction();
             }
         }
 

@@ -1,13 +1,9 @@
-using System;
-using System.IO;
 using BravoNor.Engine;
 using BravoNor.Common;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;
 using BravoNor.Game;
 using BravoNor.Launcher;
-using strange.extensions.context.impl;
-using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.Game
@@ -17,25 +13,8 @@ namespace BravoNor.Tests.Game
     // put in the scene, both heroes played by the computer through the rules until one dies,
     // then the game over flow.
     [Collection("EngineLoop")]
-    public class PveBattleTests : IDisposable
+    public class PveBattleTests : AppScene
     {
-        private readonly string Work = Path.Combine(Path.GetTempPath(), "pve-battle-" + Guid.NewGuid().ToString("N"));
-
-        public PveBattleTests()
-        {
-            EngineLoop.Reset();
-            Context.firstContext = null;
-            EngineLoop.SetFolders(Path.Combine(FindRepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
-        }
-
-        public void Dispose()
-        {
-            EngineLoop.Shutdown();
-            EngineLoop.Reset();
-            Context.firstContext = null;
-            if (Directory.Exists(Work)) Directory.Delete(Work, true);
-        }
-
         [Fact]
         public void TheComputerPlaysBothHeroesUntilOneHeroDies()
         {
@@ -54,13 +33,6 @@ namespace BravoNor.Tests.Game
             // The game over flow puts the screen of the result over the board.
             string screen = end.PlayerId == model.LocalPlayerId ? ScreenName.PVE_YOU_LOST : ScreenName.PVE_YOU_WON;
             Assert.Equal(screen, AutomatedGame.ReportResult(game, end, 600));
-        }
-
-        private static string FindRepositoryRoot()
-        {
-            for (var dir = new DirectoryInfo(System.AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-                if (File.Exists(Path.Combine(dir.FullName, "BravoNor.csproj"))) return dir.FullName;
-            throw new DirectoryNotFoundException("BravoNor.csproj");
         }
     }
 }

@@ -12,10 +12,11 @@ namespace BravoNor.Tests.Common
     public class SettingsTests
     {
         [Fact]
-        public void TheSettingsMenuOpensOnceOverTheLandingScreenAndItsPagesOpenOverIt()
+        public void TheSettingsMenuOpensOnceOverTheLandingScreenUntilShownAndItsPagesOpenOverIt()
         {
             using (var app = new AppRun())
             {
+                app.Booted();
                 var loader = app.Get<ScreenLoader>();
                 int below = loader.GetScreenGrid().GetNumberOfActiveLayers();
                 var landing = app.Get<PrefabListLoadableScreen>();
@@ -33,6 +34,10 @@ namespace BravoNor.Tests.Common
                 Assert.Equal("SettingsScreen", loader.GetTopScreen().Name);
                 Assert.Equal(below + 2, loader.GetScreenGrid().GetNumberOfActiveLayers());
                 Assert.True(app.Get<SettingsScreenModel>().ShowIdentitySettingsButton);
+                bool visible = false;
+                app.Get<ScreenIsVisibleSignal>().AddListener(() => visible = true);
+                app.Frames(30);
+                Assert.True(visible);
 
                 app.Get<ShowScreenSignal>().Dispatch("Prefabs/UI/Settings/HelpScreen");
                 app.Frames(3);

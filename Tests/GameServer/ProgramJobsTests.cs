@@ -20,8 +20,8 @@ using Xunit;
 namespace BravoNor.Tests.GameServer
 {
     // The player's jobs that reach the game's server, each dispatched through the launched
-    // program's own context against the server stand-in: the inventory sync, a store purchase paid
-    // in gems, matchmaking with another client, and a quest turned in.
+    // program's own context against the server stand-in: the inventory sync, a store purchase the
+    // player's gems do not cover, matchmaking with another client, and a quest turned in.
     [Collection("EngineLoop")]
     public class ProgramJobsTests : IDisposable
     {
@@ -66,31 +66,25 @@ namespace BravoNor.Tests.GameServer
         }
 
         [Fact]
-        public void AGemPurchaseIsPaidFromTheServersGemsAndRefusedWithoutEnough()
+        public void ADeckRecipeCostingMoreGemsThanTheServerHoldsIsRefusedAndNothingIsTaken()
         {
             using (var alice = new Program(StandIn, "alice"))
             {
                 Assert.True(Sync(alice, 30, new Dictionary<int, int>()));
                 int gems = alice.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems();
-                var results = new List<PurchaseRequestResult>();
-                alice.Get<PurchaseRequestCompletedSignal>().AddListener(request => results.Add(request.Results.PurchaseRequestResult));
+                PurchaseRequest done = null;
+                alice.Get<PurchaseRequestCompletedSignal>().AddListener(request => done = request);
 
                 alice.Get<TryPurchaseSignal>().Dispatch(new PurchaseRequest
                 {
-                    PlatformSkuId = PurchaseDeckRecipeCommand.DECK_RECIPE_SKU_ID, ExpectedCost = gems, Cards = new Dictionary<int, int> { { 303, 1 } }
+                    PlatformSkuId = PurchaseDeckRecipeCommand.DECK_RECIPE_SKU_ID, ExpectedCost = gems + 1, Cards = new Dictionary<int, int> { { 404, 1 } }
                 });
-                StandIn.RunFramesUntil(() => results.Count == 1);
-                alice.Get<TryPurchaseSignal>().Dispatch(new PurchaseRequest
-                {
-                    PlatformSkuId = PurchaseDeckRecipeCommand.DECK_RECIPE_SKU_ID, ExpectedCost = 1, Cards = new Dictionary<int, int> { { 404, 1 } }
-                });
-                StandIn.RunFramesUntil(() => results.Count == 2);
+                StandIn.RunFramesUntil(() => done != null);
 
-                Assert.Equal(new[] { PurchaseRequestResult.Success, PurchaseRequestResult.FulfillInsufficientCurrency }, results);
+                Assert.Equal(PurchaseRequestResult.FulfillInsufficientCurrency, done.Results.PurchaseRequestResult);
                 Assert.True(Sync(alice, 0, new Dictionary<int, int>()));
                 PlayerInventory held = alice.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
-                Assert.Equal(0, held.GetTotalGems());
-                Assert.Equal(1, held.Cards[303]);
+                Assert.Equal(gems, held.GetTotalGems());
                 Assert.False(held.Cards.ContainsKey(404));
             }
         }

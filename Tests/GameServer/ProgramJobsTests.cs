@@ -13,6 +13,7 @@ using BravoNor.DeckRecipes;
 using BravoNor.Engine.Dtos;
 using BravoNor.PVP;
 using BravoNor.Quests;
+using BravoNor.HeroLevel;
 using BravoNor.Engine;
 using strange.extensions.injector.api;
 using Xunit;
@@ -140,6 +141,33 @@ namespace BravoNor.Tests.GameServer
                     quests => held = quests, error => { });
                 StandIn.RunFramesUntil(() => held != null);
                 Assert.DoesNotContain(held.Quests, quest => quest.Id == "Quest_WinTwoGames");
+            }
+        }
+        [Fact]
+        public void AHerosNextLevelIsBoughtWithTheCurrencyTheServerHoldsAndRefusedWithoutEnough()
+        {
+            using (var alice = new Program(StandIn, "alice"))
+            {
+                PlayerInventory delta = alice.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();
+                delta.Heroes["Rose"] = 1;
+                delta.Currencies["gold"] = 100;
+                Assert.True(Sync(alice, 0, new Dictionary<int, int>()));
+                var results = new List<bool>();
+                foreach (int cost in new[] { 150, 60 })
+                {
+                    alice.Get<LevelUpHeroSignal>().Dispatch(new LevelUpHeroRequest
+                    {
+                        HeroId = "Rose", FromLevel = 1, ToLevel = 2, ExpectedCosts = new Dictionary<Currency, int> { { Currency.gold, cost } },
+                        OnCompletionTrueMeansSucceeded = results.Add
+                    });
+                    int expected = results.Count + 1;
+                    StandIn.RunFramesUntil(() => results.Count == expected);
+                }
+
+                Assert.Equal(new[] { false, true }, results);
+                PlayerInventory held = alice.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+                Assert.Equal(2, held.Heroes["Rose"]);
+                Assert.Equal(40, held.Currencies["gold"]);
             }
         }
     }

@@ -67,6 +67,27 @@ namespace BravoNor.Tests.GameServer
         }
 
         [Fact]
+        public void ChangesMadeWhileASyncIsOutGoAsTheNextBatchBeforeTheServersAnswerIsTaken()
+        {
+            using (var alice = new Program(StandIn, "alice"))
+            {
+                Assert.True(Sync(alice, 0, new Dictionary<int, int>()));
+                PlayerInventoryDeltaHolder deltas = alice.Get<PlayerInventoryDeltaHolder>();
+                deltas.GetLocalPlayerInventory().Cards[101] = 1;
+                bool? result = null;
+                alice.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(success => result = success) { LevelRequired = SyncLevelRequired.AlwaysTry });
+                deltas.GetLocalPlayerInventory().Cards[202] = 1;
+                StandIn.RunFramesUntil(() => result.HasValue);
+
+                Assert.True(result);
+                PlayerInventory held = alice.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+                Assert.Equal(1, held.Cards[202]);
+                Assert.True(held.Cards.ContainsKey(101));
+                Assert.False(deltas.NeedsSync());
+            }
+        }
+
+        [Fact]
         public void ADeckRecipeCostingMoreGemsThanTheServerHoldsIsRefusedAndNothingIsTaken()
         {
             using (var alice = new Program(StandIn, "alice"))

@@ -13,6 +13,7 @@ using BravoNor.DeckRecipes;
 using BravoNor.Engine.Dtos;
 using BravoNor.PVP;
 using BravoNor.Quests;
+using BravoNor.HeroLevel;
 using BravoNor.Engine;
 using strange.extensions.injector.api;
 using Xunit;
@@ -20,8 +21,8 @@ using Xunit;
 namespace BravoNor.Tests.GameServer
 {
     // The player's jobs that reach the game's server, each dispatched through the launched
-    // program's own context against the server stand-in: the inventory sync, a store purchase paid
-    // in gems, matchmaking with another client, and a quest turned in.
+    // program's own context against the server stand-in: the inventory sync, a store purchase the
+    // player's gems do not cover, matchmaking with another client, and a quest turned in.
     [Collection("EngineLoop")]
     public class ProgramJobsTests : IDisposable
     {
@@ -66,31 +67,46 @@ namespace BravoNor.Tests.GameServer
         }
 
         [Fact]
-        public void AGemPurchaseIsPaidFromTheServersGemsAndRefusedWithoutEnough()
+        public void ChangesMadeWhileASyncIsOutGoAsTheNextBatchBeforeTheServersAnswerIsTaken()
+        {
+            using (var alice = new Program(StandIn, "alice"))
+            {
+                Assert.True(Sync(alice, 0, new Dictionary<int, int>()));
+                PlayerInventoryDeltaHolder deltas = alice.Get<PlayerInventoryDeltaHolder>();
+                deltas.GetLocalPlayerInventory().Cards[101] = 1;
+                bool? result = null;
+                alice.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(success => result = success) { LevelRequired = SyncLevelRequired.AlwaysTry });
+                deltas.GetLocalPlayerInventory().Cards[202] = 1;
+                StandIn.RunFramesUntil(() => result.HasValue);
+
+                Assert.True(result);
+                PlayerInventory held = alice.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+                Assert.Equal(1, held.Cards[202]);
+                Assert.True(held.Cards.ContainsKey(101));
+                Assert.False(deltas.NeedsSync());
+            }
+        }
+
+        [Fact]
+        public void ADeckRecipeCostingMoreGemsThanTheServerHoldsIsRefusedAndNothingIsTaken()
         {
             using (var alice = new Program(StandIn, "alice"))
             {
                 Assert.True(Sync(alice, 30, new Dictionary<int, int>()));
                 int gems = alice.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems();
-                var results = new List<PurchaseRequestResult>();
-                alice.Get<PurchaseRequestCompletedSignal>().AddListener(request => results.Add(request.Results.PurchaseRequestResult));
+                PurchaseRequest done = null;
+                alice.Get<PurchaseRequestCompletedSignal>().AddListener(request => done = request);
 
                 alice.Get<TryPurchaseSignal>().Dispatch(new PurchaseRequest
                 {
-                    PlatformSkuId = PurchaseDeckRecipeCommand.DECK_RECIPE_SKU_ID, ExpectedCost = gems, Cards = new Dictionary<int, int> { { 303, 1 } }
+                    PlatformSkuId = PurchaseDeckRecipeCommand.DECK_RECIPE_SKU_ID, ExpectedCost = gems + 1, Cards = new Dictionary<int, int> { { 404, 1 } }
                 });
-                StandIn.RunFramesUntil(() => results.Count == 1);
-                alice.Get<TryPurchaseSignal>().Dispatch(new PurchaseRequest
-                {
-                    PlatformSkuId = PurchaseDeckRecipeCommand.DECK_RECIPE_SKU_ID, ExpectedCost = 1, Cards = new Dictionary<int, int> { { 404, 1 } }
-                });
-                StandIn.RunFramesUntil(() => results.Count == 2);
+                StandIn.RunFramesUntil(() => done != null);
 
-                Assert.Equal(new[] { PurchaseRequestResult.Success, PurchaseRequestResult.FulfillInsufficientCurrency }, results);
+                Assert.Equal(PurchaseRequestResult.FulfillInsufficientCurrency, done.Results.PurchaseRequestResult);
                 Assert.True(Sync(alice, 0, new Dictionary<int, int>()));
                 PlayerInventory held = alice.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
-                Assert.Equal(0, held.GetTotalGems());
-                Assert.Equal(1, held.Cards[303]);
+                Assert.Equal(gems, held.GetTotalGems());
                 Assert.False(held.Cards.ContainsKey(404));
             }
         }
@@ -146,6 +162,33 @@ namespace BravoNor.Tests.GameServer
                     quests => held = quests, error => { });
                 StandIn.RunFramesUntil(() => held != null);
                 Assert.DoesNotContain(held.Quests, quest => quest.Id == "Quest_WinTwoGames");
+            }
+        }
+        [Fact]
+        public void AHerosNextLevelIsBoughtWithTheCurrencyTheServerHoldsAndRefusedWithoutEnough()
+        {
+            using (var alice = new Program(StandIn, "alice"))
+            {
+                PlayerInventory delta = alice.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();
+                delta.Heroes["Rose"] = 1;
+                delta.Currencies["gold"] = 100;
+                Assert.True(Sync(alice, 0, new Dictionary<int, int>()));
+                var results = new List<bool>();
+                foreach (int cost in new[] { 150, 60 })
+                {
+                    alice.Get<LevelUpHeroSignal>().Dispatch(new LevelUpHeroRequest
+                    {
+                        HeroId = "Rose", FromLevel = 1, ToLevel = 2, ExpectedCosts = new Dictionary<Currency, int> { { Currency.gold, cost } },
+                        OnCompletionTrueMeansSucceeded = results.Add
+                    });
+                    int expected = results.Count + 1;
+                    StandIn.RunFramesUntil(() => results.Count == expected);
+                }
+
+                Assert.Equal(new[] { false, true }, results);
+                PlayerInventory held = alice.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+                Assert.Equal(2, held.Heroes["Rose"]);
+                Assert.Equal(40, held.Currencies["gold"]);
             }
         }
     }

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -18,12 +19,14 @@ namespace GameServer
     public partial class GameServer : IDisposable
     {
         public const string PERSONA_HEADER = "PELBERIX-PERSONA-ID";
+        private const string BATCH_HEADER_SUFFIX = "-Sync-Guid";
         private const int POLL_WAIT_MILLISECONDS = 2000;
 
         private readonly HttpListener Listener = new HttpListener();
         private readonly Thread ListenThread;
         private readonly object Lock = new object();
         private readonly Dictionary<string, Seeker> Seekers = new Dictionary<string, Seeker>();
+        private readonly HashSet<string> AppliedBatches = new HashSet<string>();
         private Seeker Waiting;
         private int NextGameId = 1;
 
@@ -132,6 +135,22 @@ namespace GameServer
             }
             string player = context.Request.Headers[PERSONA_HEADER];
             string path = context.Request.Url.AbsolutePath;
+            // A sync batch the client sends again (its first answer lost, or a second sync begun
+            // while the first was out) carries the same batch id: it is answered without being
+            // applied twice.
+            string batch = context.Request.Headers.AllKeys
+                .Where(name => name != null && name.EndsWith(BATCH_HEADER_SUFFIX, StringComparison.OrdinalIgnoreCase))
+                .Select(name => context.Request.Headers[name]).FirstOrDefault();
+            if (!string.IsNullOrEmpty(batch) && !string.IsNullOrEmpty(player))
+            {
+                lock (Lock)
+                {
+                    if (!AppliedBatches.Add(player + " " + path + " " + batch))
+                    {
+                        body = "{}";
+                    }
+                }
+            }
             // The ping, timed by the client to measure the connection, names no player.
             Reply reply = path == "/persistence/v1/ping"
                 ? Ok(new Dictionary<string, object>())

@@ -20,7 +20,7 @@ namespace BravoNor.Tests.Common
     public class LandingTests
     {
         [Fact]
-        public void AfterTheSplashTheLandingScreenShowsAloneAndLeadsToThePlantHeadquarters()
+        public void AfterTheSplashTheLandingScreenReplacesTheStackAndLeadsToThePlantHeadquarters()
         {
             using (var app = new AppRun())
             {

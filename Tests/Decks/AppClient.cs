@@ -117,6 +117,16 @@ namespace BravoNor.Tests.Decks
             return Context.injectionBinder.GetInstance<T>();
         }
 
+        // The screen the store and pack opening are reached from (its view is a prefab, not shipped).
+        public void ShowLandingScreen()
+        {
+            var landing = Get<BravoNor.Common.PrefabListLoadableScreen>();
+            landing.Name = "LandingScreen";
+            landing.PrefabPaths.Add("Prefabs/UI/LandingScreen/LandingScreen");
+            Get<BravoNor.Common.ScreenLoader>().ReplaceScreenAsync(landing);
+            RunFrames(5);
+        }
+
         public void RunFrames(int frames)
         {
             for (int i = 0; i < frames; i++) EngineLoop.Step();

@@ -30,12 +30,7 @@ namespace BravoNor.Tests.Decks
         {
             using (AppClient client = AppClient.Start(Folder, Server))
             {
-                // The screen packs are opened from, as the landing screen stands under it.
-                var landing = client.Get<BravoNor.Common.PrefabListLoadableScreen>();
-                landing.Name = "LandingScreen";
-                landing.PrefabPaths.Add("Prefabs/UI/LandingScreen/LandingScreen");
-                client.Get<BravoNor.Common.ScreenLoader>().ReplaceScreenAsync(landing);
-                client.RunFrames(5);
+                client.ShowLandingScreen();
                 PlayerInventory inventory = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
                 // As a sync leaves a bought pack: its cards owned, the pack itself still unopened.
                 var pack = new UnopenedBoosterPack { PackTypeId = "StarterPack" };

@@ -11,7 +11,8 @@ namespace BravoNor.Tests.Decks
 {
     // Job 20 (store purchase), through the program's context: TryPurchaseSignal runs the real
     // purchase flow on the shipped store catalog; a gem purchase is paid on the game's server and the
-    // balance falls, a cash purchase goes to the billing stand-in, which does not take payment.
+    // balance falls, a cash purchase goes to the billing stand-in, which does not take payment;
+    // the store's gem check offers the shortfall instead of buying.
     [Collection("EngineLoop")]
     public class StoreTests : IDisposable
     {
@@ -61,6 +62,26 @@ namespace BravoNor.Tests.Decks
                 PurchaseRequest cash = Buy(client, "Gems_500_cash", null);
                 Sync(client);
                 Assert.Equal(PurchaseRequestResult.PlatformPurchaseErrorNotCharged, cash.Results.PurchaseRequestResult);
+                Assert.Equal(30, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
+            }
+        }
+
+        [Fact]
+        public void WithTooFewGemsTheStoreOffersTheShortfallInsteadOfBuying()
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 30;
+                Sync(client);
+                client.ShowLandingScreen();
+                int? shortfall = null;
+                client.Get<ShowGemStoreSignal>().AddListener((gems, request) => shortfall = gems);
+
+                client.Get<HandlePurchaseOrPopGemStoreSignal>().Dispatch(new PurchaseRequest { PlatformSkuId = "StarterPack_gems" });
+                client.RunUntil(() => shortfall.HasValue);
+                Sync(client);
+
+                Assert.Equal(70, shortfall);
                 Assert.Equal(30, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
             }
         }

@@ -16,9 +16,13 @@ namespace BravoNor.Tests.Social
 
         public readonly GameObject Root;
 
+        private readonly System.Threading.SynchronizationContext Previous;
+
         public AppStart(string displayName = "Tester")
         {
-            // The engine loop's own synchronization context runs the web callbacks on its frames.
+            // The engine loop's own synchronization context runs the web callbacks on its frames;
+            // the test thread's own is put back at the end.
+            Previous = System.Threading.SynchronizationContext.Current;
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.Reset();
             string root = AppDomain.CurrentDomain.BaseDirectory;
@@ -58,6 +62,7 @@ namespace BravoNor.Tests.Social
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
             if (Directory.Exists(Work)) Directory.Delete(Work, true);
+            System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
         }
     }
 }

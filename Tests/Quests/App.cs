@@ -11,8 +11,9 @@ namespace BravoNor.Tests.Quests
 {
     // The program's own context, made and started on the root object as AppRoot does (the root
     // view, the first scene's components, AppContext, its start signal). The host's clock is the
-    // test's: a clock the test moves. The player is signed in, and the boot's steps that load the
-    // player's local data, the card list, the quest settings and progress and the campaign run.
+    // test's: a clock the test moves. The player is signed in, and the boot's steps that start the
+    // sound manager and telemetry and load the player's local data, the card list, the quest settings and progress
+    // and the campaign run.
     internal sealed class App : IDisposable
     {
         private class LocalBootStepsSignal : Signal
@@ -23,10 +24,14 @@ namespace BravoNor.Tests.Quests
         public readonly AppContext Context;
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorQuests" + Guid.NewGuid().ToString("N"));
 
-        public App(string playerId = "1001")
+        public App(string playerId = "1001", string serverUrl = null)
         {
             EngineLoop.Reset();
             EngineLoop.SetFolders(Path.Combine(RepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            // The platform's sign-in signs nobody in of its own accord: the test signs the player
+            // in, as a player would have.
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = playerId, displayName = "Tester" }, "token-" + playerId);
+            if (serverUrl != null) PlayerPrefs.SetString("pvpUrlKey", serverUrl);
             var rootObject = new GameObject("AppRoot");
             rootObject.SetActive(false);
             var view = rootObject.AddComponent<ContextView>();
@@ -34,30 +39,46 @@ namespace BravoNor.Tests.Quests
                 rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
             rootObject.SetActive(true);
             strange.extensions.context.impl.Context.firstContext = null;
+            bool booted = false;
             Context = new AppContext(view, true);
             Context.OnMapBindings = c =>
             {
                 c.injectionBinder.Bind<DateTimeFactory>().ToValue(Clock).CrossContext();
+                if (serverUrl != null) PointRemoteSettingsAt(c, serverUrl);
                 c.injectionBinder.Bind<LocalBootStepsSignal>().ToSingleton();
+                // In the boot's order.
                 c.commandBinder.Bind<LocalBootStepsSignal>()
-                    .To<BravoNor.Application.LoadAllCardDataCommand>()
+                    .To<BravoNor.Application.LaunchSoundManagerCommand>()
                     .To<BravoNor.Quests.LoadLocalQuestProgressCommand>()
+                    .To<BravoNor.CopernicusEvents.InitializeCopernicusCommand>()
                     .To<BravoNor.Utilities.LoadProgressionDataCommand>()
                     .To<BravoNor.Utilities.LoadQuestSettingsCommand>()
-                    .InSequence();
+                    .To<BravoNor.Application.LoadAllCardDataCommand>()
+                    .InSequence()
+                    .OnCompletion(new strange.extensions.command.api.ExecuteActionCommandBindingCompletionHandler(() => booted = true));
             };
             view.context = Context;
             Context.Start();
-            // The platform's sign-in signs nobody in of its own accord: the player is signed in
-            // by the test's own call.
+            // The boot's identity step.
             Get<BravoNor.Identity.IdentityProvider>().SetIdentity(playerId, "token-" + playerId);
             // The player's user and inventory, loaded as the boot's player data step loads them.
             Get<BravoNor.Identity.UserService>().LoadUser();
             Get<PlayerInventoryHolder>().SetLocalPlayerInventory(Get<LocalPlayerInventoryPersister>().LoadOrCreate());
             Get<PlayerInventoryDeltaHolder>().SetLocalPlayerInventory(Get<LocalPlayerInventoryDeltaPersister>().LoadOrCreate());
             Get<LocalBootStepsSignal>().Dispatch();
+            if (!booted) throw new InvalidOperationException("the boot's local steps did not finish");
             // The first frame: the scene's components start.
             EngineLoop.Step();
+        }
+
+        // The device's remote settings file, as the boot copies it from the shipped default, with
+        // the game's servers at the stand-in's address.
+        private static void PointRemoteSettingsAt(AppContext context, string serverUrl)
+        {
+            string path = context.injectionBinder.GetInstance<BravoNor.Common.GatsClientInterface>().GetLocalFilePath();
+            string shipped = File.ReadAllText(Path.Combine(UnityEngine.Application.dataPath, "Resources", "defaultAndroidGatsConfig.json"));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, shipped.Replace("http://127.0.0.1:18080", serverUrl));
         }
 
         public T Get<T>()
@@ -67,13 +88,14 @@ namespace BravoNor.Tests.Quests
 
         public void Dispose()
         {
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
             if (Directory.Exists(Work)) Directory.Delete(Work, true);
         }
 
-        private static string RepositoryRoot()
+        internal static string RepositoryRoot()
         {
             for (var dir = new DirectoryInfo(System.AppContext.BaseDirectory); dir != null; dir = dir.Parent)
                 if (File.Exists(Path.Combine(dir.FullName, "BravoNor.csproj"))) return dir.FullName;

@@ -2,22 +2,26 @@ using System;
 using System.IO;
 using BravoNor.Crafting;
 using BravoNor.DeckEditor;
+using BravoNor.DeckEditor.Selector;
 using BravoNor.Decks;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
+using BravoNor.Game;
 using BravoNor.Inventory;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
     // Jobs 16 (edit decks) and 19 (craft a card), through the program's context: the deck
-    // editor's saver writes to the player's files and the next start reads them back; the craft
-    // broker's commit reaches CraftCardSignal's command, which prices it from the shipped card list.
+    // editor's saver writes to the player's files and the next start reads them back, without the
+    // deck the selector deleted; the craft broker's commit reaches CraftCardSignal's command,
+    // which prices it from the shipped card list.
     [Collection("EngineLoop")]
     public class DeckAndCraftTests : IDisposable
     {
-        // From DataAssets/Cards/cards: BrambleWall is bought for 100 sparks and sold for 5.
-        private const int BrambleWall = 3;
+        // From DataAssets/Cards/cards: PodVolley is bought for 250 sparks and sold for 50; no
+        // starter copies of it are given.
+        private const int PodVolley = 6;
 
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
         private readonly global::GameServer.GameServer Server = AppClient.StartServer();
@@ -29,15 +33,19 @@ namespace BravoNor.Tests.Decks
         }
 
         [Fact]
-        public void ADeckSavedInTheEditorIsReadBackAtTheNextStart()
+        public void ADeckSavedInTheEditorIsReadBackAtTheNextStartAndADeletedOneIsGone()
         {
-            string id;
+            string id, deleted;
             using (AppClient client = AppClient.Start(Folder, Server))
             {
                 id = client.Get<PlayerDeckProvider>().CreateNewCustomDeck("Penelopea").Id;
+                deleted = client.Get<PlayerDeckProvider>().CreateNewCustomDeck("Penelopea").Id;
                 DefaultDeckEditorDeckSaver saver = client.Get<DefaultDeckEditorDeckSaver>();
                 saver.SetDeckId(id);
                 saver.SaveOverDeck("Thorns", new[] { 3, 3, 4, 5 });
+                client.Get<DeckSelectorDeleteDeckSignal>().Dispatch(deleted);
+                client.Get<DeckSelectedSignal>().Dispatch(id);
+                Assert.Equal(id, client.Get<PreGamePlayerSelectionModel>().DeckId);
             }
 
             using (AppClient next = AppClient.Start(Folder, Server))
@@ -47,6 +55,7 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal("Penelopea", read.HeroId);
                 Assert.Equal(new[] { 3, 3, 4, 5 }, read.Cards);
                 Assert.Same(read, next.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants));
+                Assert.Null(next.Get<PlayerDeckProvider>().FindDeckById(deleted));
             }
         }
 
@@ -56,23 +65,23 @@ namespace BravoNor.Tests.Decks
             using (AppClient client = AppClient.Start(Folder, Server))
             {
                 PlayerInventory inventory = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
-                inventory.Sparks = 300;
+                inventory.Sparks = 600;
                 CraftBroker broker = client.Get<CraftBroker>();
 
-                broker.StartCraftTransaction(BrambleWall);
+                broker.StartCraftTransaction(PodVolley);
                 broker.TryBuy();
                 broker.TryBuy();
                 bool? committed = null;
                 broker.CommitCurrentTransaction(ok => committed = ok);
 
                 Assert.True(committed);
-                Assert.Equal(2, inventory.Cards[BrambleWall]);
+                Assert.Equal(2, inventory.Cards[PodVolley]);
                 Assert.Equal(100, inventory.Sparks);
                 PlayerInventory delta = client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();
-                Assert.Equal(2, delta.Cards[BrambleWall]);
-                Assert.Equal(-200, delta.Sparks);
+                Assert.Equal(2, delta.Cards[PodVolley]);
+                Assert.Equal(-500, delta.Sparks);
                 PlayerInventory saved = client.Get<LocalPlayerInventoryPersister>().LoadOrCreate();
-                Assert.Equal(2, saved.Cards[BrambleWall]);
+                Assert.Equal(2, saved.Cards[PodVolley]);
                 Assert.Equal(100, saved.Sparks);
             }
         }
@@ -83,18 +92,18 @@ namespace BravoNor.Tests.Decks
             using (AppClient client = AppClient.Start(Folder, Server))
             {
                 PlayerInventory inventory = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
-                inventory.Sparks = 150;
-                inventory.Cards[BrambleWall] = 1;
+                inventory.Sparks = 300;
+                inventory.Cards[PodVolley] = 1;
                 CraftCardSignal craft = client.Get<CraftCardSignal>();
                 var outcomes = new System.Collections.Generic.List<bool>();
 
-                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = BrambleWall, amount = 2 }, OnCompletionArgIsSuccess = outcomes.Add });
-                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = BrambleWall, amount = -2 }, OnCompletionArgIsSuccess = outcomes.Add });
-                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = BrambleWall, amount = -1 }, OnCompletionArgIsSuccess = outcomes.Add });
+                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = PodVolley, amount = 2 }, OnCompletionArgIsSuccess = outcomes.Add });
+                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = PodVolley, amount = -2 }, OnCompletionArgIsSuccess = outcomes.Add });
+                craft.Dispatch(new CraftCardRequest { Dto = new CraftCardDto { cardId = PodVolley, amount = -1 }, OnCompletionArgIsSuccess = outcomes.Add });
 
                 Assert.Equal(new[] { false, false, true }, outcomes);
-                Assert.Equal(0, inventory.Cards[BrambleWall]);
-                Assert.Equal(155, inventory.Sparks);
+                Assert.Equal(0, inventory.Cards[PodVolley]);
+                Assert.Equal(350, inventory.Sparks);
             }
         }
     }

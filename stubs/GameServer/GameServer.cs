@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -18,12 +19,14 @@ namespace GameServer
     public partial class GameServer : IDisposable
     {
         public const string PERSONA_HEADER = "PELBERIX-PERSONA-ID";
+        private const string BATCH_HEADER_SUFFIX = "-Sync-Guid";
         private const int POLL_WAIT_MILLISECONDS = 2000;
 
         private readonly HttpListener Listener = new HttpListener();
         private readonly Thread ListenThread;
         private readonly object Lock = new object();
         private readonly Dictionary<string, Seeker> Seekers = new Dictionary<string, Seeker>();
+        private readonly HashSet<string> AppliedBatches = new HashSet<string>();
         private Seeker Waiting;
         private int NextGameId = 1;
 
@@ -131,9 +134,27 @@ namespace GameServer
                 body = reader.ReadToEnd();
             }
             string player = context.Request.Headers[PERSONA_HEADER];
-            Reply reply = string.IsNullOrEmpty(player)
-                ? null
-                : Answer(context.Request.Url.AbsolutePath, player, body);
+            string path = context.Request.Url.AbsolutePath;
+            // A sync batch the client sends again (its first answer lost, or a second sync begun
+            // while the first was out) carries the same batch id: it is answered without being
+            // applied twice.
+            string batch = context.Request.Headers.AllKeys
+                .Where(name => name != null && name.EndsWith(BATCH_HEADER_SUFFIX, StringComparison.OrdinalIgnoreCase))
+                .Select(name => context.Request.Headers[name]).FirstOrDefault();
+            if (!string.IsNullOrEmpty(batch) && !string.IsNullOrEmpty(player))
+            {
+                lock (Lock)
+                {
+                    if (!AppliedBatches.Add(player + " " + path + " " + batch))
+                    {
+                        body = "{}";
+                    }
+                }
+            }
+            // The ping, timed by the client to measure the connection, names no player.
+            Reply reply = path == "/persistence/v1/ping"
+                ? Ok(new Dictionary<string, object>())
+                : string.IsNullOrEmpty(player) ? null : Answer(path, player, body);
             if (reply == null)
             {
                 reply = new Reply { Status = 404, Body = new Dictionary<string, object>() };
@@ -196,6 +217,8 @@ namespace GameServer
                 case "/pvp/v1/pvpPoll": return Ok(PollMessages(player));
                 case "/pvp/v1/playerPvpData": return Ok(PvpData(player));
                 case "/pvp/v1/friendPvpData": return Ok(FriendsPvpData(ReadNode(body)));
+                case "/persistence/v1/user/sync": return Ok(SyncUser(player, ReadNode(body)));
+                case "/persistence/v2/playerInfo": return Ok(PlayerInfo(player));
                 case "/persistence/v1/inventory/sync": return Ok(SyncInventory(player, ReadNode(body)));
                 case "/persistence/v1/inventory/clearUnviewedPacks": return Ok(ClearUnviewedPacks(player));
                 case "/persistence/v1/decks/sync": return Ok(SyncDecks(player, ReadNode(body)));
@@ -204,6 +227,11 @@ namespace GameServer
                 case "/persistence/v2/inventory/commitSoftPurchase": return CommitGemsPurchase(player, ReadNode(body));
                 case "/persistence/v2/inventory/commitCashPurchase": return Error(ERROR_VERIFYING_PURCHASE, "no store receipt can be verified");
                 case "/quests/v1/getActiveQuests": return Ok(GetActiveQuests(player, ReadNode(body)));
+                case "/quests/v1/progressQuests": return Ok(ProgressQuests(player, ReadNode(body)));
+            }
+            if (path.StartsWith("/quests/v1/quest/") && path.EndsWith("/refresh"))
+            {
+                return RefreshQuest(player, Uri.UnescapeDataString(path.Substring("/quests/v1/quest/".Length, path.Length - "/quests/v1/quest/".Length - "/refresh".Length)));
             }
             if (path.StartsWith("/quests/v1/quest/") && path.EndsWith("/complete"))
             {

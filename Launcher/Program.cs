@@ -95,7 +95,7 @@ namespace BravoNor.Launcher
         }
 
         // The port of the servers' address in the shipped remote settings.
-        private static int SettingsPort(string root)
+        public static int SettingsPort(string root)
         {
             string settings = File.ReadAllText(Path.Combine(root, "001_BravoNor", "Resources", "defaultAndroidGatsConfig.json"));
             var address = System.Text.RegularExpressions.Regex.Match(settings, "\"MultiplayerBaseUrlLive\"\\s*:\\s*\"([^\"]+)\"");

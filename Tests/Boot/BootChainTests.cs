@@ -15,16 +15,24 @@ namespace BravoNor.Tests.Boot
     [Collection("EngineLoop")]
     public class BootChainTests : IDisposable
     {
+        private readonly global::GameServer.GameServer Server;
+        private readonly System.Threading.SynchronizationContext MainThread;
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorBoot" + Guid.NewGuid().ToString("N"));
 
         public BootChainTests()
         {
             EngineLoop.Reset();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.SetFolders(Path.Combine(FindRepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            MainThread = System.Threading.SynchronizationContext.Current;
+            // The game's servers (content, player data) at the address the shipped remote settings name.
+            Server = global::GameServer.GameServer.Start(null, BravoNor.Launcher.Program.SettingsPort(FindRepositoryRoot()));
         }
 
         public void Dispose()
         {
+            EngineLoop.Paced = false;
+            Server.Dispose();
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
             EngineLoop.Shutdown();
             EngineLoop.Reset();
@@ -35,6 +43,8 @@ namespace BravoNor.Tests.Boot
         [Fact]
         public void BootChainRunsToHideInitScreenWithTheCardsLoaded()
         {
+            // The engine's main thread runs what the game posts to it, not the test runner.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(MainThread);
             BravoNor.Launcher.Program.MakeMainCamera();
             var rootObject = new GameObject("AppRoot");
             rootObject.SetActive(false);
@@ -46,14 +56,28 @@ namespace BravoNor.Tests.Boot
             // The platform's sign-in stand-in signs nobody in of its own accord: the test signs a
             // persona in, as a player would have.
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = "Tester" }, "token-1001");
+            // The player has seen the login offer on an earlier start.
+            PlayerPrefs.SetInt("SeenLoginPrompt", 1);
             bool initScreenHidden = false;
             Context.firstContext = null;
             var context = new AppContext(view, true);
-            context.OnMapBindings = c => c.injectionBinder.GetInstance<HideInitScreenSignal>().AddListener(() => initScreenHidden = true);
+            context.OnMapBindings = c =>
+            {
+                c.injectionBinder.GetInstance<HideInitScreenSignal>().AddListener(() => initScreenHidden = true);
+                // The player enters an age on the age gate the boot shows a new player.
+                c.injectionBinder.GetInstance<BravoNor.SettingsScreen.ShowScreenSignal>().AddListener(screen =>
+                {
+                    if (screen != "Prefabs/Startup/AgeGateScreen") return;
+                    c.injectionBinder.GetInstance<BravoNor.AgeGate.AgeValidationService>().SetNewAge(30);
+                    c.injectionBinder.GetInstance<BravoNor.AgeGate.BlockingDialogDismissedSignal>().Dispatch();
+                });
+            };
             view.context = context;
             context.Start();
 
-            for (int frame = 0; frame < 600 && !initScreenHidden; frame++)
+            // Frames at the engine's pace: the servers answer over the network meanwhile.
+            EngineLoop.Paced = true;
+            for (int frame = 0; frame < 900 && !initScreenHidden; frame++)
                 EngineLoop.Step();
 
             Assert.True(initScreenHidden, "the boot chain did not reach HideInitScreenCommand");

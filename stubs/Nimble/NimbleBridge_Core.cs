@@ -273,3 +273,20 @@ public static class NimbleBridge_Log
 		LOG(NimbleBridge_Log_Level.LEVEL_ERROR, source + ": " + message);
 	}
 }
+
+// The SDK answers its calls later, from its own thread, on the main thread's next frame: the
+// stand-ins answer the same way.
+internal static class NimbleBridge_Later
+{
+	public static void Run(Action action)
+	{
+		UnityEngine.EngineLoop.Post(action);
+	}
+
+	// The messaging and presence servers serve only a signed-in persona.
+	public static NimbleBridge_Error SignedInOrNotAvailable()
+	{
+		NimbleBridge_NexusPersona persona = NimbleBridge_NexusService.GetComponent().GetPersona();
+		return string.IsNullOrEmpty(persona.personaId) ? NimbleBridge_Error.NotAvailable("sign-in") : NimbleBridge_Error.None;
+	}
+}

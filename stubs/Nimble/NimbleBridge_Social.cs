@@ -56,9 +56,7 @@ public class NimbleBridge_NexusService
 	// status listeners afterwards (on the next frame of the main thread), not within this call.
 	public NimbleBridge_Error Initialize(string anonymousSecretKey, PersonaConflictCallback callback)
 	{
-		var mainThread = System.Threading.SynchronizationContext.Current;
-		if (mainThread != null) mainThread.Post(_ => Publish(), null);
-		else Publish();
+		NimbleBridge_Later.Run(Publish);
 		return NimbleBridge_Error.None;
 	}
 
@@ -286,7 +284,8 @@ public class NimbleBridge_FriendsNotificationService
 
 	public void Connect(ConnectCallback callback)
 	{
-		callback(NimbleBridge_Error.None);
+		NimbleBridge_Error error = NimbleBridge_Later.SignedInOrNotAvailable();
+		NimbleBridge_Later.Run(() => callback(error));
 	}
 
 	public void Disconnect()
@@ -347,7 +346,8 @@ public class NimbleBridge_InboxNotificationService
 
 	public void Connect(ConnectCallback callback)
 	{
-		callback(NimbleBridge_Error.None);
+		NimbleBridge_Error error = NimbleBridge_Later.SignedInOrNotAvailable();
+		NimbleBridge_Later.Run(() => callback(error));
 	}
 
 	public void Disconnect()

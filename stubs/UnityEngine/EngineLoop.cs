@@ -45,6 +45,10 @@ namespace UnityEngine
             Application.temporaryCachePathValue = temporaryCachePath;
         }
 
+        /// <summary>Runs the action on the engine's main thread in the next frame, as a native plugin's
+        /// callback reaches the scripts.</summary>
+        public static void Post(Action action) { syncContext.Post(_ => action(), null); }
+
         /// <summary>Runs frames until the count is reached or Application.Quit is called; returns the frames run.</summary>
         public static int RunFrames(int frames)
         {

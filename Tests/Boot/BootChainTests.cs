@@ -16,12 +16,13 @@ namespace BravoNor.Tests.Boot
     public class BootChainTests : IDisposable
     {
         private readonly global::GameServer.GameServer Server;
-        private readonly System.Threading.SynchronizationContext MainThread;
+        private readonly System.Threading.SynchronizationContext MainThread, Runner;
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorBoot" + Guid.NewGuid().ToString("N"));
 
         public BootChainTests()
         {
             EngineLoop.Reset();
+            Runner = System.Threading.SynchronizationContext.Current;
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.SetFolders(Path.Combine(FindRepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
             MainThread = System.Threading.SynchronizationContext.Current;
@@ -31,13 +32,16 @@ namespace BravoNor.Tests.Boot
 
         public void Dispose()
         {
-            EngineLoop.Paced = false;
+            // The boot's calls still out end (the servers gone) while this test's folders are set.
             Server.Dispose();
+            for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
+            EngineLoop.Paced = false;
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             Context.firstContext = null;
             if (Directory.Exists(Work)) Directory.Delete(Work, true);
+            System.Threading.SynchronizationContext.SetSynchronizationContext(Runner);
         }
 
         [Fact]

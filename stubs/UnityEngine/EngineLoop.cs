@@ -110,6 +110,7 @@ namespace UnityEngine
             scriptableObjects.Clear();
             pendingDestroy.Clear();
             pendingOperations.Clear();
+            syncContext.Clear();
             Coroutines.Clear();
             Invokes.Clear();
             QuitRequested = false;
@@ -332,6 +333,11 @@ namespace UnityEngine
             public override void Post(SendOrPostCallback d, object state)
             {
                 lock (queue) queue.Enqueue(new KeyValuePair<SendOrPostCallback, object>(d, state));
+            }
+
+            internal void Clear()
+            {
+                lock (queue) queue.Clear();
             }
 
             internal void RunPending()

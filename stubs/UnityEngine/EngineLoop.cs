@@ -45,6 +45,10 @@ namespace UnityEngine
             Application.temporaryCachePathValue = temporaryCachePath;
         }
 
+        /// <summary>Runs the action on the engine's main thread in the next frame, as a native plugin's
+        /// callback reaches the scripts.</summary>
+        public static void Post(Action action) { syncContext.Post(_ => action(), null); }
+
         /// <summary>Runs frames until the count is reached or Application.Quit is called; returns the frames run.</summary>
         public static int RunFrames(int frames)
         {
@@ -106,6 +110,7 @@ namespace UnityEngine
             scriptableObjects.Clear();
             pendingDestroy.Clear();
             pendingOperations.Clear();
+            syncContext.Clear();
             Coroutines.Clear();
             Invokes.Clear();
             QuitRequested = false;
@@ -328,6 +333,11 @@ namespace UnityEngine
             public override void Post(SendOrPostCallback d, object state)
             {
                 lock (queue) queue.Enqueue(new KeyValuePair<SendOrPostCallback, object>(d, state));
+            }
+
+            internal void Clear()
+            {
+                lock (queue) queue.Clear();
             }
 
             internal void RunPending()

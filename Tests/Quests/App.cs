@@ -24,8 +24,12 @@ namespace BravoNor.Tests.Quests
         public readonly AppContext Context;
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorQuests" + Guid.NewGuid().ToString("N"));
 
+        private readonly System.Threading.SynchronizationContext Previous = System.Threading.SynchronizationContext.Current;
+
         public App(string playerId = "1001", string serverUrl = null)
         {
+            // The test's thread is the engine's main thread while the program runs.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.Reset();
             EngineLoop.SetFolders(Path.Combine(RepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
             // The platform's sign-in signs nobody in of its own accord: the test signs the player
@@ -69,6 +73,8 @@ namespace BravoNor.Tests.Quests
             if (!booted) throw new InvalidOperationException("the boot's local steps did not finish");
             // The first frame: the scene's components start.
             EngineLoop.Step();
+            // The test framework's own work goes on in its context between the test's steps.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
         }
 
         // The device's remote settings file, as the boot copies it from the shipped default, with
@@ -93,6 +99,7 @@ namespace BravoNor.Tests.Quests
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
             if (Directory.Exists(Work)) Directory.Delete(Work, true);
+            System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
         }
 
         internal static string RepositoryRoot()

@@ -340,9 +340,12 @@ namespace UnityEngine
                 lock (queue) queue.Clear();
             }
 
+            // What is posted while these run waits for the next frame.
             internal void RunPending()
             {
-                while (true)
+                int count;
+                lock (queue) count = queue.Count;
+                for (int i = 0; i < count; i++)
                 {
                     KeyValuePair<SendOrPostCallback, object> item;
                     lock (queue)

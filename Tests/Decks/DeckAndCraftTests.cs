@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using BravoNor.CardInspection;
+using BravoNor.Common;
 using BravoNor.Crafting;
 using BravoNor.DeckEditor;
 using BravoNor.DeckEditor.Selector;
@@ -12,10 +15,10 @@ using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Jobs 16 (edit decks) and 19 (craft a card), through the program's context: the deck
-    // editor's saver writes to the player's files and the next start reads them back, without the
-    // deck the selector deleted; the craft broker's commit reaches CraftCardSignal's command,
-    // which prices it from the shipped card list.
+    // Jobs 16 (edit decks) and 19 (inspect and craft a card), through the program's context: the
+    // deck editor's saver writes to the player's files and the next start reads them back, without
+    // the deck the selector deleted; the card's inspection overlay is put up for it, and the craft
+    // broker's commit reaches CraftCardSignal's command, which prices it from the shipped card list.
     [Collection("EngineLoop")]
     public class DeckAndCraftTests : IDisposable
     {
@@ -66,6 +69,13 @@ namespace BravoNor.Tests.Decks
             {
                 PlayerInventory inventory = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
                 inventory.Sparks = 600;
+                var inspected = new CardInspectionOverlayConfig { ItemsToBeViewed = new List<InspectionItem> { new InspectionItem(PodVolley) } };
+                // The overlay's view comes from a prefab, not shipped: the blank standing in for it
+                // has no view to configure.
+                Assert.Throws<NullReferenceException>(() => client.Get<ShowCardInspectionOverlaySignal>().Dispatch(inspected));
+                ScreenRequest overlay = client.Get<ScreenLoader>().GetTopScreen();
+                Assert.Equal("CardInspectionOverlay", overlay.Name);
+                Assert.Same(inspected, ((CardInspectionOverlayLoadableScreenRequest)overlay.Request).Config);
                 CraftBroker broker = client.Get<CraftBroker>();
 
                 broker.StartCraftTransaction(PodVolley);

@@ -3,16 +3,21 @@ using System.Collections.Generic;
 using System.IO;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Utilities;
+using BravoNor.Common;
 using BravoNor.HeroLevel;
+using BravoNor.HeroReward;
 using BravoNor.Identity;
 using BravoNor.Inventory;
+using BravoNor.Quests;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Job 22 (hero level-up), through the program's context: the next level's cost is worked out
-    // from the shipped hero levels and the player's currencies, LevelUpHeroSignal buys it on the
-    // game's server and the synced inventory holds the hero one level up with the cost paid.
+    // Job 22 (hero unlock and level-up), through the program's context: the hero choice the
+    // unlock quest earns is offered and the picked hero joins the inventory with its starter
+    // cards; the next level's cost is worked out from the shipped hero levels and the player's
+    // currencies, LevelUpHeroSignal buys it on the game's server and the synced inventory holds
+    // the hero one level up with the cost paid.
     [Collection("EngineLoop")]
     public class HeroLevelTests : IDisposable
     {
@@ -61,6 +66,38 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal(new Dictionary<string, int> { { "CptBrainzShard", 10 }, { "gold", 50 } }, held.Currencies);
                 HeroLevelInfo next = client.Get<HeroLevelCostsService>().GetCostsForNextLevelUpgrade("CptBrainz");
                 Assert.Equal(new Dictionary<string, int> { { "CptBrainzShard", 30 }, { "gold", 150 } }, next.NextLevelCosts.Shortages);
+            }
+        }
+
+        [Fact]
+        public void TheEarnedHeroChoiceIsOfferedAndThePickedHeroIsUnlockedWithItsStarterCards()
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                client.ShowLandingScreen();
+                HeroRewardChoiceConfigBuilder builder = client.Get<HeroRewardChoiceConfigBuilder>();
+                Assert.Null(builder.BuildChoiceConfigForCurrentState());
+                client.Get<FeatureUnlockUtils>().RecordFeatureUnlocked("F_UnlockPlantHero2");
+                // As the game over flow offers it.
+                builder.FixHeroUnlockUserTags();
+                HeroRewardChoiceConfig config = builder.BuildChoiceConfigForCurrentState();
+                client.Get<HeroRewardChoiceUnlockedSignal>().Dispatch(config, "LandingScreen");
+                client.RunUntil(() => client.Get<ScreenLoader>().GetTopScreen().Name == "HeroRewardChoiceScreen");
+                var screen = (HeroRewardChoiceLoadableScreen)client.Get<ScreenLoader>().GetTopScreen().Request;
+                Assert.Equal(new[] { "Sunflower", "Spudow" }, screen.HeroRewardChoiceConfig.HeroIds);
+
+                // Picked as the choice screen claims it: Sunflower is Solar and MegaGro, and of
+                // the starter cards the player lacks only SunflowerScout (Solar).
+                Dictionary<int, int> added = null;
+                client.Get<AddHeroesToLocalPlayerInventorySignal>().Dispatch(new List<string> { "Sunflower" });
+                client.Get<AddUnownedInitialCardsForHeroSignal>().Dispatch("Sunflower", cards => added = cards);
+
+                Assert.Equal(new Dictionary<int, int> { { 4, 1 } }, added);
+                PlayerInventory held = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+                Assert.True(PlayerInventoryUtility.HasHero("Sunflower", held.Heroes));
+                Assert.Equal(1, held.Cards[4]);
+                builder.FixHeroUnlockUserTags();
+                Assert.Null(builder.BuildChoiceConfigForCurrentState());
             }
         }
     }

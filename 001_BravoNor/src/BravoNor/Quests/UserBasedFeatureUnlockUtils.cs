@@ -240,31 +240,31 @@ namespace BravoNor.Quests
         }
 
         /// <summary>
-        /// Each choice check needs the matching hero unlock quest completed and its card choice tag
+        /// Each choice check needs the matching hero unlock quest completed and the tag its choice sets
         /// still absent.
         /// </summary>
         public virtual bool ShouldShowFirstZombieUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockZombieHero2")
-                   && CheckForTagNotPresent(UserTag.FirstChoiceZombieCardsUnlocked);
+                   && CheckForTagNotPresent(UserTag.HasChosenFirstZombieHero);
         }
 
         public virtual bool ShouldShowSecondZombieUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockZombieHero3")
-                   && CheckForTagNotPresent(UserTag.SecondChoiceZombieCardsUnlocked);
+                   && CheckForTagNotPresent(UserTag.HasChosenSecondZombieHero);
         }
 
         public virtual bool ShouldShowFirstPlantUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockPlantHero2")
-                   && CheckForTagNotPresent(UserTag.FirstChoicePlantCardsUnlocked);
+                   && CheckForTagNotPresent(UserTag.HasChosenSecondPlantHero);
         }
 
         public virtual bool ShouldShowSecondPlantUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockPlantHero3")
-                   && CheckForTagNotPresent(UserTag.SecondChoicePlantCardsUnlocked);
+                   && CheckForTagNotPresent(UserTag.HasChosenThirdPlantHero);
         }
 
         public virtual bool IsMulliganUnlocked()

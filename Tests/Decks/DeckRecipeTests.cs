@@ -4,6 +4,7 @@ using System.IO;
 using BravoNor.DeckRecipes;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Utilities;
+using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Purchasing;
@@ -11,8 +12,9 @@ using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Job 18 (deck recipes), through the program's context: buying a recipe out buys the copies
-    // the player lacks with gems, priced from their crafting cost, and the server adds them.
+    // Job 18 (deck recipes), through the program's context: the recipe screen is put up for a
+    // shipped recipe; buying the recipe out buys the copies the player lacks with gems, priced
+    // from their crafting cost, and the server adds them.
     [Collection("EngineLoop")]
     public class DeckRecipeTests : IDisposable
     {
@@ -39,11 +41,19 @@ namespace BravoNor.Tests.Decks
             {
                 client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 200;
                 Sync(client);
-                var ownership = new DeckRecipeOwnershipData();
-                // PodVolley (250 sparks) twice and GraveDigger (100) once: 600 sparks, at the
-                // shipped 5 sparks a gem 120 gems.
-                ownership.UnownedCards[6] = 2;
-                ownership.UnownedCards[10] = 1;
+                client.ShowLandingScreen();
+                BravoNor.CopernicusEvents.CopernicusUIBehaviorEvent shown = null;
+                client.Get<BravoNor.CopernicusEvents.ReportUIBehaviorTelemetrySignal>().AddListener(e => shown = e);
+                client.Get<ShowDeckRecipeInfoScreenSignal>().Dispatch(new DeckRecipeInfoScreenContext { DeckRecipeId = "PlantRecipe" });
+                client.RunUntil(() => client.Get<BravoNor.Common.ScreenLoader>().GetTopScreen().Name == "RecipeInfoScreen");
+                Assert.Equal("RecipeInfoScreen", client.Get<BravoNor.Common.ScreenLoader>().GetTopScreen().Name);
+                Assert.Equal("Plants", shown.Subtype);
+                // As the recipe screen works it out: of the shipped plant recipe the player lacks
+                // one BrambleWall (100 sparks) and two PodVolley (250): 600 sparks, at the shipped
+                // 5 sparks a gem 120 gems.
+                DeckRecipeDefinition recipe = client.Get<DeckRecipeProvider>().TryFindDeckRecipe("PlantRecipe");
+                DeckRecipeOwnershipData ownership = DeckRecipeOwnershipCalculator.CalculateRecipeOwnership(client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards, recipe);
+                Assert.Equal(new Dictionary<int, int> { { 3, 1 }, { 6, 2 } }, ownership.UnownedCards);
                 PurchaseRequest completed = null;
                 client.Get<PurchaseRequestCompletedSignal>().AddListener(done => completed = done);
 
@@ -55,8 +65,7 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal(PurchaseRequestResult.Success, completed.Results.PurchaseRequestResult);
                 PlayerInventory held = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
                 Assert.Equal(80, held.GetTotalGems());
-                Assert.Equal(2, held.Cards[6]);
-                Assert.Equal(2, held.Cards[10]);
+                Assert.True(DeckRecipeOwnershipCalculator.IsRecipeUnlocked(held.Cards, held.Heroes, recipe));
             }
         }
     }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's PlayerPrefs and JsonUtility. PlayerPrefs is kept in a JSON file under
 // Application.persistentDataPath; JsonUtility writes the fields the engine serializes (public or
-// [SerializeField]) through Newtonsoft.Json.
+// [SerializeField]) through Newtonsoft.Json; a ScriptableObject also has its name written.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -89,6 +89,9 @@ namespace UnityEngine
                 var members = new List<MemberInfo>();
                 for (Type t = objectType; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(ScriptableObject) && t != typeof(MonoBehaviour); t = t.BaseType)
                     members.InsertRange(0, t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(Object.IsSerializedField));
+                // An asset that another asset refers to is written inline, with its name (in the
+                // engine, the name of its own asset file).
+                if (typeof(ScriptableObject).IsAssignableFrom(objectType)) members.Insert(0, typeof(Object).GetProperty("name"));
                 return members;
             }
 

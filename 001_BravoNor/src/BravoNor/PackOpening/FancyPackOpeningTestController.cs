@@ -196,7 +196,7 @@ namespace BravoNor.PackOpening
                     for (int i = 0; i < fakePack.HeroCount; i++)
                     {
                         var hero = new PackOpeningScreenConfig.PackRewardDisplay();
-                        hero.Rarity = RarityValue.RARE;
+                        hero.Rarity = RarityValue.R2;
                         hero.Type = InventoryType.HERO;
                         // HeroList must hold at least one name.
                         hero.AssetId = HeroList.ResourceNames[UnityEngine.Random.Range(0, HeroList.ResourceNames.Count)];
@@ -206,7 +206,7 @@ namespace BravoNor.PackOpening
                     for (int i = 0; i < fakePack.ShardCount; i++)
                     {
                         var shard = new PackOpeningScreenConfig.PackRewardDisplay();
-                        shard.Rarity = RarityValue.RARE;
+                        shard.Rarity = RarityValue.R2;
                         shard.Type = InventoryType.CURRENCY;
                         // Shards alternate between the two currencies: even i gives PenelopeaShard
                         // and odd i gives CptBrainzShard.
@@ -280,17 +280,17 @@ namespace BravoNor.PackOpening
             // throw.
             switch ((RarityValue)cardData.Rarity)
             {
-                case RarityValue.COMMON:
+                case RarityValue.R0:
                     return 0;
-                case RarityValue.EVENT:
+                case RarityValue.Event:
                     return 1;
-                case RarityValue.HERO:
+                case RarityValue.R4:
                     return 2;
-                case RarityValue.ONCE_IN_A_LIFETIME:
+                case RarityValue.R1:
                     return 3;
-                case RarityValue.RARE:
+                case RarityValue.R2:
                     return 4;
-                case RarityValue.SUPER_RARE:
+                case RarityValue.R3:
                     return 5;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -298,26 +298,26 @@ namespace BravoNor.PackOpening
         }
 
         /// <summary>
-        /// Out-of-range indices fall back to COMMON instead of throwing.
+        /// Out-of-range indices fall back to R0 (common) instead of throwing.
         /// </summary>
         public static RarityValue ConvertRarityIndexToRarityValue(int rarityIdx)
         {
             switch (rarityIdx)
             {
                 case 0:
-                    return RarityValue.COMMON;
+                    return RarityValue.R0;
                 case 1:
-                    return RarityValue.EVENT;
+                    return RarityValue.Event;
                 case 2:
-                    return RarityValue.HERO;
+                    return RarityValue.R4;
                 case 3:
-                    return RarityValue.ONCE_IN_A_LIFETIME;
+                    return RarityValue.R1;
                 case 4:
-                    return RarityValue.RARE;
+                    return RarityValue.R2;
                 case 5:
-                    return RarityValue.SUPER_RARE;
+                    return RarityValue.R3;
                 default:
-                    return RarityValue.COMMON;
+                    return RarityValue.R0;
             }
         }
     }

@@ -35,7 +35,7 @@ namespace BravoNor.UI
             // the first asset is the default; an empty HeroAssets list throws here.
             LastAddedHeroHeader = HeroAssets[0];
 
-            DeckSelectorScreen.HeroQuickJumpBar.ConfigureViewForFaction(Engine.FactionType.SelviVik);
+            DeckSelectorScreen.HeroQuickJumpBar.ConfigureViewForFaction(Engine.FactionType.Plants);
             DeckSelectorScreen.HeroQuickJumpBar.OnHeroIconTapped.AddListener(HandleHeroIconTapped);
         }
 
@@ -114,7 +114,7 @@ namespace BravoNor.UI
 
         public void AddEasyRecipeDeck()
         {
-            FancyDeckWidgetData widgetData = DeckSelectorScreen.DeckWidgetAssets.Styles.GetRecipeStyleForRarity(Engine.Components.RarityValue.Tier1);
+            FancyDeckWidgetData widgetData = DeckSelectorScreen.DeckWidgetAssets.Styles.GetRecipeStyleForRarity(Engine.Components.RarityValue.R1);
             widgetData.DeckNameString = "Easy Recipe";
             widgetData.DeckSprite = GetDeckSpriteForHero(LastAddedHeroHeader.name);
             // Progress 20..40 against unlock 20 is never locked and is complete only at 40.
@@ -124,7 +124,7 @@ namespace BravoNor.UI
 
         public void AddSpicyRecipeDeck()
         {
-            FancyDeckWidgetData widgetData = DeckSelectorScreen.DeckWidgetAssets.Styles.GetRecipeStyleForRarity(Engine.Components.RarityValue.Tier2);
+            FancyDeckWidgetData widgetData = DeckSelectorScreen.DeckWidgetAssets.Styles.GetRecipeStyleForRarity(Engine.Components.RarityValue.R2);
             widgetData.DeckNameString = "Spicy Recipe";
             widgetData.DeckSprite = GetDeckSpriteForHero(LastAddedHeroHeader.name);
             // Progress 20..34 against unlock 25 can be locked and is never complete.
@@ -134,7 +134,7 @@ namespace BravoNor.UI
 
         public void AddGourmetRecipeDeck()
         {
-            FancyDeckWidgetData widgetData = DeckSelectorScreen.DeckWidgetAssets.Styles.GetRecipeStyleForRarity(Engine.Components.RarityValue.Tier3);
+            FancyDeckWidgetData widgetData = DeckSelectorScreen.DeckWidgetAssets.Styles.GetRecipeStyleForRarity(Engine.Components.RarityValue.R3);
             widgetData.DeckNameString = "Gourmet Recipe";
             widgetData.DeckSprite = GetDeckSpriteForHero(LastAddedHeroHeader.name);
             // Progress 15..34 against unlock 30 is usually locked and never complete.

@@ -165,7 +165,7 @@ namespace BravoNor.UI
 					{
 						var heroReward = new PackOpeningScreenConfig.PackRewardDisplay
 						{
-							Rarity = RarityValue.DIAMOND,
+							Rarity = RarityValue.R4,
 							Type = InventoryType.HERO
 						};
 
@@ -283,7 +283,7 @@ namespace BravoNor.UI
 
 		public override FancyDeckWidgetData CreateDataForRecipeDeck(DeckRecipeDefinition recipeDefinition, FancyDeckWidgetAssets widgetAssets)
 		{
-			var fancyData = widgetAssets.Styles.GetRecipeStyleForRarity(RarityValue.CORE);
+			var fancyData = widgetAssets.Styles.GetRecipeStyleForRarity(RarityValue.R0);
 			fancyData.DeckNameString = "Test Recipe!";
 			fancyData.DeckSprite = widgetAssets.GetDeckRecipeSprite(recipeDefinition.name);
 			fancyData.RecipeProgress = 15;

@@ -17,7 +17,7 @@ namespace BravoNor.Tests.Decks
 {
     // Jobs 16 (edit decks) and 19 (inspect and craft a card), through the program's context: the
     // deck editor's saver writes to the player's files and the next start reads them back, without
-    // the deck the selector deleted; the card's inspection overlay is put up for it, and the craft
+    // the deck the selector deleted, and opens the editor on it; the card's inspection overlay is put up for it, and the craft
     // broker's commit reaches CraftCardSignal's command, which prices it from the shipped card list.
     [Collection("EngineLoop")]
     public class DeckAndCraftTests : IDisposable
@@ -59,6 +59,13 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal(new[] { 3, 3, 4, 5 }, read.Cards);
                 Assert.Same(read, next.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants));
                 Assert.Null(next.Get<PlayerDeckProvider>().FindDeckById(deleted));
+                // The deck editor opens on the player's most recent deck of the faction.
+                next.ShowLandingScreen();
+                next.Get<ShowDeckEditorForActiveDeckSignal>().Dispatch();
+                next.RunUntil(() => next.Get<ScreenLoader>().GetTopScreen().Name == "DeckEditor");
+                var editor = (DeckEditorConfig)((DeckEditorLoadableScreen)next.Get<ScreenLoader>().GetTopScreen().Request).CardScreenConfig;
+                Assert.Equal(id, editor.DeckId);
+                Assert.Equal("Penelopea", editor.HeroId);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using BravoNor.Common;
+using BravoNor.Draper;
 using BravoNor.Engine.Utilities;
 using BravoNor.Identity;
 using BravoNor.Inventory;
@@ -9,9 +10,9 @@ using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Job 20 (store purchase), through the program's context: TryPurchaseSignal runs the real
-    // purchase flow on the shipped store catalog; a gem purchase is paid on the game's server and the
-    // balance falls, a cash purchase goes to the billing stand-in, which does not take payment;
+    // Job 20 (store purchase), through the program's context: purchases run the real flow on the
+    // shipped store catalog; a one-click gem offer, once confirmed, is paid on the game's server and
+    // the balance falls, a cash purchase goes to the billing stand-in, which does not take payment;
     // the store's gem check offers the shortfall instead of buying.
     [Collection("EngineLoop")]
     public class StoreTests : IDisposable
@@ -54,9 +55,18 @@ namespace BravoNor.Tests.Decks
                 client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 130;
                 Sync(client);
 
-                PurchaseRequest gems = Buy(client, "StarterPack_gems", 100);
+                client.ShowLandingScreen();
+                // A one-click offer: its gem price is confirmed, then the store's gem check buys it.
+                PurchaseRequest gems = null;
+                client.Get<PurchaseRequestCompletedSignal>().AddListener(done => gems = done);
+                bool finished = false;
+                client.Get<OneClickPurchaseFlowFinishedSignal>().AddListener(() => finished = true);
+                client.Get<ShowGenericYesNoMessageBoxSignal>().AddListener(box => box.OnYesButtonTapped());
+                client.Get<StartOneClickPurchaseSignal>().Dispatch("StarterPack_gems");
+                client.RunUntil(() => finished);
                 Sync(client);
                 Assert.Equal(PurchaseRequestResult.Success, gems.Results.PurchaseRequestResult);
+                Assert.Equal(100, gems.ExpectedCost);
                 Assert.Equal(30, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
 
                 PurchaseRequest cash = Buy(client, "Gems_500_cash", null);

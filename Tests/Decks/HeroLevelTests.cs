@@ -100,5 +100,26 @@ namespace BravoNor.Tests.Decks
                 Assert.Null(builder.BuildChoiceConfigForCurrentState());
             }
         }
+
+        // Of each exclusive pair a player earns one hero: the third plant hero is offered from the
+        // pair the second was not picked from.
+        [Theory]
+        [InlineData("Sunflower", "WallKnight", "Spudow")]
+        [InlineData("Spudow", "Chomper", "Sunflower")]
+        public void TheThirdPlantHeroChoiceOffersThePairTheSecondWasNotPickedFrom(string second, string offered, string orOffered)
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                client.Get<AddHeroesToLocalPlayerInventorySignal>().Dispatch(new List<string> { second });
+                client.Get<FeatureUnlockUtils>().RecordFeatureUnlocked("F_UnlockPlantHero2");
+                client.Get<FeatureUnlockUtils>().RecordFeatureUnlocked("F_UnlockPlantHero3");
+                HeroRewardChoiceConfigBuilder builder = client.Get<HeroRewardChoiceConfigBuilder>();
+                builder.FixHeroUnlockUserTags();
+
+                HeroRewardChoiceConfig config = builder.BuildChoiceConfigForCurrentState();
+                Assert.Equal(new[] { offered, orOffered }, config.HeroIds);
+                Assert.Equal(UserTag.HasChosenThirdPlantHero, config.CompletionTag);
+            }
+        }
     }
 }

@@ -9,7 +9,9 @@ using BravoNor.DeckEditor.Selector;
 using BravoNor.Decks;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
+using BravoNor.Engine.Utilities;
 using BravoNor.Game;
+using BravoNor.Identity;
 using BravoNor.Inventory;
 using Xunit;
 
@@ -67,6 +69,39 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal(id, editor.DeckId);
                 Assert.Equal("Penelopea", editor.HeroId);
             }
+        }
+
+        // Job 6 for decks: a deck saved on one device goes to the game's server with the deck sync,
+        // and another device of the player's gets it from there.
+        [Fact]
+        public void ADeckSyncedFromOneDeviceIsReadOnAnother()
+        {
+            string id;
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                id = client.Get<PlayerDeckProvider>().CreateNewCustomDeck("CptBrainz").Id;
+                DefaultDeckEditorDeckSaver saver = client.Get<DefaultDeckEditorDeckSaver>();
+                saver.SetDeckId(id);
+                saver.SaveOverDeck("Brains", new[] { 7, 8, 10 });
+                Assert.True(SyncDecks(client));
+            }
+
+            using (AppClient other = AppClient.Start(Path.Combine(Folder, "other"), Server))
+            {
+                Assert.Null(other.Get<PlayerDeckProvider>().FindDeckById(id));
+                Assert.True(SyncDecks(other));
+                PlayerDeck read = other.Get<PlayerDeckProvider>().FindDeckById(id);
+                Assert.Equal("Brains", read.Name);
+                Assert.Equal(new[] { 7, 8, 10 }, read.Cards);
+            }
+        }
+
+        private static bool? SyncDecks(AppClient client)
+        {
+            bool? synced = null;
+            client.Get<SyncDecksSignal>().Dispatch(new SyncRequest(ok => synced = ok) { LevelRequired = SyncLevelRequired.AlwaysTry });
+            client.RunUntil(() => synced.HasValue);
+            return synced;
         }
 
         [Fact]

@@ -41,6 +41,7 @@ namespace BravoNor.Tests.GameServer
         private readonly IActionRouter Router;
         private readonly RoutineRunner Runner;
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
+        private readonly SynchronizationContext Previous = SynchronizationContext.Current;
 
         public StandIn()
         {
@@ -56,6 +57,8 @@ namespace BravoNor.Tests.GameServer
             var router = new MainThreadActionRouter { RoutineRunner = Runner };
             router.Initialize();
             Router = router;
+            // The test framework's own work goes on in its context outside the test's steps.
+            SynchronizationContext.SetSynchronizationContext(Previous);
         }
 
         public void Dispose()
@@ -67,6 +70,9 @@ namespace BravoNor.Tests.GameServer
 
         public IInjectionBinder CreateClient(string playerId, ISyncCoordinator sync)
         {
+            // The test's thread is the engine's main thread while the clients run.
+            SynchronizationContext.SetSynchronizationContext(null);
+            EngineLoop.Step();
             var binder = new InjectionBinder();
             binder.Bind<IInjectionBinder>().ToValue(binder);
             binder.Bind<IInjector>().ToValue(binder.injector);

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using BravoNor.Common;
+using BravoNor.CopernicusEvents;
 using BravoNor.DeckRecipes;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Utilities;
@@ -42,11 +44,11 @@ namespace BravoNor.Tests.Decks
                 client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 200;
                 Sync(client);
                 client.ShowLandingScreen();
-                BravoNor.CopernicusEvents.CopernicusUIBehaviorEvent shown = null;
-                client.Get<BravoNor.CopernicusEvents.ReportUIBehaviorTelemetrySignal>().AddListener(e => shown = e);
+                CopernicusUIBehaviorEvent shown = null;
+                client.Get<ReportUIBehaviorTelemetrySignal>().AddListener(e => shown = e);
                 client.Get<ShowDeckRecipeInfoScreenSignal>().Dispatch(new DeckRecipeInfoScreenContext { DeckRecipeId = "PlantRecipe" });
-                client.RunUntil(() => client.Get<BravoNor.Common.ScreenLoader>().GetTopScreen().Name == "RecipeInfoScreen");
-                Assert.Equal("RecipeInfoScreen", client.Get<BravoNor.Common.ScreenLoader>().GetTopScreen().Name);
+                client.RunUntil(() => client.Get<ScreenLoader>().GetTopScreen().Name == "RecipeInfoScreen");
+                Assert.Equal("RecipeInfoScreen", client.Get<ScreenLoader>().GetTopScreen().Name);
                 Assert.Equal("Plants", shown.Subtype);
                 // As the recipe screen works it out: of the shipped plant recipe the player lacks
                 // one BrambleWall (100 sparks) and two PodVolley (250): 600 sparks, at the shipped

@@ -79,7 +79,7 @@ namespace BravoNor.Tests.Quests
 
         // The device's remote settings file, as the boot copies it from the shipped default, with
         // the game's servers at the stand-in's address.
-        private static void PointRemoteSettingsAt(AppContext context, string serverUrl)
+        internal static void PointRemoteSettingsAt(AppContext context, string serverUrl)
         {
             string path = context.injectionBinder.GetInstance<BravoNor.Common.GatsClientInterface>().GetLocalFilePath();
             string shipped = File.ReadAllText(Path.Combine(UnityEngine.Application.dataPath, "Resources", "defaultAndroidGatsConfig.json"));

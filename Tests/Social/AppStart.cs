@@ -18,7 +18,10 @@ namespace BravoNor.Tests.Social
 
         private readonly System.Threading.SynchronizationContext Previous;
 
-        public AppStart(string displayName = "Tester")
+        // The game's servers' stand-in, when the test asks for them.
+        public readonly global::GameServer.GameServer Server;
+
+        public AppStart(string displayName = "Tester", bool servers = false)
         {
             // The engine loop's own synchronization context runs the web callbacks on its frames;
             // the test thread's own is put back at the end.
@@ -37,6 +40,12 @@ namespace BravoNor.Tests.Social
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = displayName }, "token-1001");
             strange.extensions.context.impl.Context.firstContext = null;
             Context = new AppContext(view, true);
+            if (servers)
+            {
+                Server = global::GameServer.GameServer.Start();
+                PlayerPrefs.SetString("pvpUrlKey", Server.BaseUrl);
+                Context.OnMapBindings = c => BravoNor.Tests.Quests.App.PointRemoteSettingsAt(c, Server.BaseUrl);
+            }
             view.context = Context;
             Context.Start();
         }
@@ -59,6 +68,7 @@ namespace BravoNor.Tests.Social
         {
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
             EngineLoop.Shutdown();
+            Server?.Dispose();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
             if (Directory.Exists(Work)) Directory.Delete(Work, true);

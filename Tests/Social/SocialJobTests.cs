@@ -1,4 +1,5 @@
 using BravoNor.Social;
+using IxlaRia;
 using Xunit;
 
 namespace BravoNor.Tests.Social
@@ -25,6 +26,31 @@ namespace BravoNor.Tests.Social
                 Assert.True(app.RunUntil(() => named != null, 30));
                 Assert.Equal(NimbleCommands.NimbleCommandStatus.Success, named);
                 Assert.True(social.IsUserPersonaDisplayNameSet());
+            }
+        }
+
+        // The start, its servers up, reaches InitiateSocialComponentsCommand: the social context
+        // starts, and the presence the player broadcasts names the busy status, the build and the
+        // content version the content server handed out. A friend whose presence names older
+        // content is refused a challenge, with that reason, when the social context asks the game.
+        [Fact]
+        public void TheStartPublishesThePlayersVersionsAndAFriendOnOlderContentIsRefusedAChallenge()
+        {
+            IxlaRiaUser.StaticGamePresenceMeta = null;
+            using (var app = new AppStart(servers: true))
+            {
+                Assert.True(app.RunUntil(() => IxlaRiaUser.StaticGamePresenceMeta != null, 3000));
+                var presence = Newtonsoft.Json.Linq.JObject.Parse(IxlaRiaWrapper.Instance.IxlaRiaUser.BuildUserPresenceMessage());
+                Assert.Equal("Busy", (string)presence["State"]);
+                Assert.Equal("{\"ClientVersion\":\"1.14.13\",\"ContentVersion\":\"1.0.0\"}", (string)presence["GameCustom"]);
+                Assert.True(IxlaRiaConfig.Instance.SocialSystemEnabled);
+
+                var friend = new FriendRecord("friend-1", "Friend");
+                friend.SetCustomGameMeta("{\"ClientVersion\":\"1.14.13\",\"ContentVersion\":\"0.9.0\"}");
+                var social = (HeroesIxlaRiaContext)UnityEngine.Object.FindObjectOfType<HeroesIxlaRiaInterface>().context;
+                string reason = null;
+                social.GetInstance<IxlaRia.SocialChallengeGetClientOpponentDenialReasonSignal>().Dispatch(friend, r => reason = r);
+                Assert.Equal(HeroesCustomPresenceMetadataService.CHALLENGE_DENY_REASON_LOCAL_CONTENT_IS_NEWER, reason);
             }
         }
     }

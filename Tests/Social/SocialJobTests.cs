@@ -30,20 +30,22 @@ namespace BravoNor.Tests.Social
         }
 
         // The start, its servers up, reaches InitiateSocialComponentsCommand: the social context
-        // starts, and the presence the player broadcasts names the busy status, the build and the
-        // content version the content server handed out. A friend whose presence names older
-        // content is refused a challenge, with that reason, when the social context asks the game.
+        // connects the signed-in player's messaging, presence and friends services on the platform
+        // and fetches the friends; the presence the player then broadcasts says online and names
+        // the build and the content version the content server handed out. A friend whose presence
+        // names older content is refused a challenge, with that reason, when the social context
+        // asks the game.
         [Fact]
-        public void TheStartPublishesThePlayersVersionsAndAFriendOnOlderContentIsRefusedAChallenge()
+        public void TheStartConnectsTheSocialServicesAndAFriendOnOlderContentIsRefusedAChallenge()
         {
             IxlaRiaUser.StaticGamePresenceMeta = null;
             using (var app = new AppStart(servers: true))
             {
                 Assert.True(app.RunUntil(() => IxlaRiaUser.StaticGamePresenceMeta != null, 3000));
+                Assert.True(app.RunUntil(() => IxlaRiaWrapper.Instance.ServiceStatus.FriendsAndInvitesFetched, 300));
                 var presence = Newtonsoft.Json.Linq.JObject.Parse(IxlaRiaWrapper.Instance.IxlaRiaUser.BuildUserPresenceMessage());
-                Assert.Equal("Busy", (string)presence["State"]);
+                Assert.Equal(UserPresenceStandardStatusID.Online, (string)presence["State"]);
                 Assert.Equal("{\"ClientVersion\":\"1.14.13\",\"ContentVersion\":\"1.0.0\"}", (string)presence["GameCustom"]);
-                Assert.True(IxlaRiaConfig.Instance.SocialSystemEnabled);
 
                 var friend = new FriendRecord("friend-1", "Friend");
                 friend.SetCustomGameMeta("{\"ClientVersion\":\"1.14.13\",\"ContentVersion\":\"0.9.0\"}");

@@ -95,16 +95,10 @@ public class NimbleBridge_Error
 }
 
 // Carries managed callbacks through native calls as opaque handles, and runs callback work on the
-// thread that created the helper (the main thread), through its synchronization context.
+// engine's main thread.
 public class NimbleBridge_CallbackHelper
 {
 	private static NimbleBridge_CallbackHelper instance;
-	private readonly SynchronizationContext mainThread;
-
-	private NimbleBridge_CallbackHelper()
-	{
-		mainThread = SynchronizationContext.Current;
-	}
 
 	public static NimbleBridge_CallbackHelper Get()
 	{
@@ -125,16 +119,11 @@ public class NimbleBridge_CallbackHelper
 		return callbackData == IntPtr.Zero ? null : GCHandle.FromIntPtr(callbackData).Target;
 	}
 
+	// As the SDK's answers reach the scripts: on the main thread in the engine's next frame, also
+	// when the native side answered at once, during the call.
 	public void RunOnMainThread(IntPtr callbackData, Action action)
 	{
-		if (mainThread == null || mainThread == SynchronizationContext.Current)
-		{
-			action();
-		}
-		else
-		{
-			mainThread.Post(_ => action(), null);
-		}
+		UnityEngine.EngineLoop.Post(action);
 	}
 
 	// Ends a handle made by MakeCallbackData.

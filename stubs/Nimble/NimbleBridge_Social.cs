@@ -88,6 +88,10 @@ public class NimbleBridge_NexusService
 	private NimbleBridge_NexusPersona persona;
 	private string accessToken;
 
+	// The native services stand-in serves a signed-in persona only.
+	[System.Runtime.InteropServices.DllImport("NimbleCInterface")]
+	private static extern void NimbleStandIn_setSignedIn(bool value);
+
 	// Only a test's own call signs a persona in (an empty persona signs it out again); the stand-in
 	// never does so of its own accord.
 	public void SignIn(NimbleBridge_NexusPersona signedIn, string token)
@@ -95,6 +99,7 @@ public class NimbleBridge_NexusService
 		persona = signedIn;
 		accessToken = token;
 		statusInfo.status = string.IsNullOrEmpty(signedIn.personaId) ? StatusInfo.Status.OFFLINE : StatusInfo.Status.READY;
+		NimbleStandIn_setSignedIn(!string.IsNullOrEmpty(signedIn.personaId));
 		Publish();
 	}
 

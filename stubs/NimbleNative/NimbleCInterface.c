@@ -4,7 +4,10 @@
  * group notifications). It answers as the platform does with no account and no network: nobody is
  * signed in, nothing connects of its own accord, getters give "none" and each asynchronous call
  * answers its callback at once, on the calling thread, with the empty or "not connected" result.
- * Values that are set are kept and read back.
+ * While the managed sign-in stand-in has a persona signed in (it says so through
+ * NimbleStandIn_setSignedIn), the friends, messaging and presence services serve that persona:
+ * they connect, and the persona has no friends, invitations or channels. Values that are set are
+ * kept and read back.
  *
  * Marshalling: a C# bool is a 4-byte BOOL (int here), strings are char* (UTF-8), out parameters are
  * pointers, delegates are cdecl function pointers, SafeHandle wrappers pass their handle (void*).
@@ -21,6 +24,16 @@ typedef int BOOL;
 typedef struct { int code; const char *domain; const char *reason; } NimbleError;
 static const NimbleError not_connected = { 20001, "Nimble", "not connected" };
 #define NOT_CONNECTED ((void *)&not_connected)
+
+/* Whether a persona is signed in; the services that serve only a signed-in persona answer with no
+ * error then. */
+static int signed_in = 0;
+#define SIGNED_IN_OR_NOT_CONNECTED (signed_in ? NULL : NOT_CONNECTED)
+
+EXPORT void NimbleStandIn_setSignedIn(BOOL value)
+{
+    signed_in = value;
+}
 
 /* A registered listener: its callback and data are kept until it is removed. Nothing here raises
  * the events they listen for (no connection is ever made). */
@@ -179,7 +192,7 @@ typedef void (*GenericCallback)(void *error, void *callbackData);
     EXPORT void NimbleBridge_FriendsService_##name(int startIndex, int count, BOOL withDisplayNames, \
             UserListCallback callback, void *callbackData) \
     { \
-        callback(startIndex, count, 0, NULL, NOT_CONNECTED, callbackData); \
+        callback(startIndex, 0, 0, NULL, SIGNED_IN_OR_NOT_CONNECTED, callbackData); \
     }
 
 FRIENDS_LIST(fetchFriendList)
@@ -242,7 +255,7 @@ EXPORT void NimbleBridge_MessagingService_connect(ConnectCallback callback, void
         MessagingNotificationListener listener)
 {
     ChannelArray none = { 0, NULL };
-    callback(none, NOT_CONNECTED, callbackData);
+    callback(none, SIGNED_IN_OR_NOT_CONNECTED, callbackData);
 }
 
 EXPORT void NimbleBridge_MessagingService_disconnect(void)
@@ -260,7 +273,7 @@ EXPORT void NimbleBridge_MessagingService_detach(void)
 EXPORT void NimbleBridge_MessagingService_fetchChannelList(ConnectCallback callback, void *callbackData)
 {
     ChannelArray none = { 0, NULL };
-    callback(none, NOT_CONNECTED, callbackData);
+    callback(none, SIGNED_IN_OR_NOT_CONNECTED, callbackData);
 }
 
 EXPORT void NimbleBridge_MessagingChannelArray_Dispose(ChannelArray channels)
@@ -339,7 +352,7 @@ EXPORT void NimbleBridge_PresenceService_removePresenceDisconnectedListener(void
 
 EXPORT void NimbleBridge_PresenceService_connect(PresenceCallback callback, void *callbackData)
 {
-    callback(NOT_CONNECTED, callbackData);
+    callback(SIGNED_IN_OR_NOT_CONNECTED, callbackData);
 }
 
 EXPORT void NimbleBridge_PresenceService_disconnect(void)
@@ -354,20 +367,20 @@ EXPORT void NimbleBridge_PresenceService_detach(void)
 {
 }
 
-/* The synchronous calls return their error: not connected. */
+/* The synchronous calls return their error: none for a signed-in persona. */
 EXPORT void *NimbleBridge_PresenceService_updateStatus(const char *status)
 {
-    return NOT_CONNECTED;
+    return SIGNED_IN_OR_NOT_CONNECTED;
 }
 
 EXPORT void *NimbleBridge_PresenceService_subscribe(char **personaIds)
 {
-    return NOT_CONNECTED;
+    return SIGNED_IN_OR_NOT_CONNECTED;
 }
 
 EXPORT void *NimbleBridge_PresenceService_unsubscribe(char **personaIds)
 {
-    return NOT_CONNECTED;
+    return SIGNED_IN_OR_NOT_CONNECTED;
 }
 
 /* ---- Group notifications -------------------------------------------------------------------- */

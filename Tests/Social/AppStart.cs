@@ -7,7 +7,8 @@ using UnityEngine;
 namespace BravoNor.Tests.Social
 {
     // The program's start as Tests/Boot/BootChainTests.cs makes it: AppContext on the root object
-    // with the first scene's components, a persona signed in as a player would have, then frames.
+    // with the first scene's components, the game's servers up, a persona signed in as a player
+    // would have, then frames.
     internal sealed class AppStart : IDisposable
     {
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorSocial" + Guid.NewGuid().ToString("N"));
@@ -18,10 +19,10 @@ namespace BravoNor.Tests.Social
 
         private readonly System.Threading.SynchronizationContext Previous;
 
-        // The game's servers' stand-in, when the test asks for them.
-        public readonly global::GameServer.GameServer Server;
+        // The game's servers' stand-in, at a free port the client's settings point at.
+        public readonly global::GameServer.GameServer Server = global::GameServer.GameServer.Start();
 
-        public AppStart(string displayName = "Tester", bool servers = false)
+        public AppStart(string displayName = "Tester")
         {
             // The engine loop's own synchronization context runs the web callbacks on its frames;
             // the test thread's own is put back at the end.
@@ -40,12 +41,8 @@ namespace BravoNor.Tests.Social
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = displayName }, "token-1001");
             strange.extensions.context.impl.Context.firstContext = null;
             Context = new AppContext(view, true);
-            if (servers)
-            {
-                Server = global::GameServer.GameServer.Start();
-                PlayerPrefs.SetString("pvpUrlKey", Server.BaseUrl);
-                Context.OnMapBindings = c => BravoNor.Tests.Quests.App.PointRemoteSettingsAt(c, Server.BaseUrl);
-            }
+            PlayerPrefs.SetString("pvpUrlKey", Server.BaseUrl);
+            Context.OnMapBindings = c => BravoNor.Tests.Quests.App.PointRemoteSettingsAt(c, Server.BaseUrl);
             view.context = Context;
             Context.Start();
         }
@@ -68,7 +65,7 @@ namespace BravoNor.Tests.Social
         {
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
             EngineLoop.Shutdown();
-            Server?.Dispose();
+            Server.Dispose();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
             if (Directory.Exists(Work)) Directory.Delete(Work, true);

@@ -39,7 +39,7 @@ namespace BravoNor.Tests.Social
         public void TheStartConnectsTheSocialServicesAndAFriendOnOlderContentIsRefusedAChallenge()
         {
             IxlaRiaUser.StaticGamePresenceMeta = null;
-            using (var app = new AppStart(servers: true))
+            using (var app = new AppStart())
             {
                 Assert.True(app.RunUntil(() => IxlaRiaUser.StaticGamePresenceMeta != null, 3000));
                 Assert.True(app.RunUntil(() => IxlaRiaWrapper.Instance.ServiceStatus.FriendsAndInvitesFetched, 300));

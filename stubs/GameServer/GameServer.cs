@@ -152,8 +152,10 @@ namespace GameServer
                 }
             }
             // The ping, timed by the client to measure the connection, names no player.
+            // The ad network's callback names the player in its query.
             Reply reply = path == "/persistence/v1/ping"
                 ? Ok(new Dictionary<string, object>())
+                : path == "/reward/v1/adCompleted" ? AdCompleted(context.Request.QueryString)
                 : string.IsNullOrEmpty(player) ? null : Answer(path, player, body);
             if (reply == null)
             {
@@ -223,7 +225,7 @@ namespace GameServer
                 case "/persistence/v1/inventory/clearUnviewedPacks": return Ok(ClearUnviewedPacks(player));
                 case "/persistence/v1/decks/sync": return Ok(SyncDecks(player, ReadNode(body)));
                 case "/persistence/v1/inventory/purchaseHeroLevel": return PurchaseHeroLevel(player, ReadNode(body));
-                case "/reward/v1/checkForRewards": return Ok(new Dictionary<string, object> { { "rewards", new object[0] } });
+                case "/reward/v1/checkForRewards": return Ok(CheckForRewards(player));
                 case "/persistence/v2/inventory/commitSoftPurchase": return CommitGemsPurchase(player, ReadNode(body));
                 case "/persistence/v2/inventory/commitCashPurchase": return Error(ERROR_VERIFYING_PURCHASE, "no store receipt can be verified");
                 case "/quests/v1/getActiveQuests": return Ok(GetActiveQuests(player, ReadNode(body)));

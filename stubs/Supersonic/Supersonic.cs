@@ -1,12 +1,19 @@
 // Stands in for the Supersonic rewarded-video ad SDK (Supersonic.Agent, SupersonicEvents,
 // SupersonicPlacement, SupersonicError, SupersonicConfig). A plain stand-in: there is no ad network,
-// so initialising succeeds with no video available, no placement is known, and nothing is shown.
+// so initialising succeeds with no video available and a placement carries no reward of its own. A
+// video asked for opens and plays until it is watched to the end, which only a test's own call
+// (WatchShownVideoToEnd) does: then, as the ad network does, the game's server is told of the
+// completion (the server-to-server callback) before the video's end, reward and close events.
 using System;
 using System.Collections.Generic;
 
 public class Supersonic
 {
 	private static readonly SupersonicAgent agent = new SupersonicAgent();
+
+	// The address the ad network calls on a completed video (its server-to-server callback), as
+	// set for the app on the network's side; with none, no server is told.
+	public static string ServerCallbackUrl;
 
 	public static SupersonicAgent Agent
 	{
@@ -56,15 +63,38 @@ public class SupersonicAgent
 		return false;
 	}
 
-	// Null: no placement is configured without the ad network.
+	// Without the ad network's settings a placement names no reward of its own: one of its name.
 	public SupersonicPlacement getPlacementInfo(string placementName)
 	{
-		return null;
+		return new SupersonicPlacement(placementName, placementName, 1);
 	}
 
-	// With no video available there is nothing to show, so no ad event follows.
+	private string shownPlacement;
+
 	public void showRewardedVideo(string placementName)
 	{
+		shownPlacement = placementName;
+		SupersonicEvents.RaiseVideoShown();
+	}
+
+	// A test's own call: the video shown is watched to the end.
+	public void WatchShownVideoToEnd()
+	{
+		if (shownPlacement == null)
+		{
+			return;
+		}
+		SupersonicPlacement placement = getPlacementInfo(shownPlacement);
+		shownPlacement = null;
+		if (Supersonic.ServerCallbackUrl != null)
+		{
+			string query = "?userId=" + Uri.EscapeDataString(userId ?? "") + "&rewardName=" + Uri.EscapeDataString(placement.getRewardName()) + "&amount=" + placement.getRewardAmount();
+			using (var http = new System.Net.Http.HttpClient())
+			{
+				http.GetAsync(Supersonic.ServerCallbackUrl + query).Result.EnsureSuccessStatusCode();
+			}
+		}
+		SupersonicEvents.RaiseVideoWatchedToEnd(placement);
 	}
 }
 
@@ -81,7 +111,29 @@ public static class SupersonicEvents
 
 	internal static void RaiseRewardedVideoInitSuccess()
 	{
-		Action handlers = onRewardedVideoInitSuccessEvent;
+		Raise(onRewardedVideoInitSuccessEvent);
+	}
+
+	internal static void RaiseVideoShown()
+	{
+		Raise(onRewardedVideoAdOpenedEvent);
+		Raise(onVideoStartEvent);
+	}
+
+	// The order the network reports a completed video in: its end, its reward, then the close.
+	internal static void RaiseVideoWatchedToEnd(SupersonicPlacement placement)
+	{
+		Raise(onVideoEndEvent);
+		Action<SupersonicPlacement> rewarded = onRewardedVideoAdRewardedEvent;
+		if (rewarded != null)
+		{
+			rewarded(placement);
+		}
+		Raise(onRewardedVideoAdClosedEvent);
+	}
+
+	private static void Raise(Action handlers)
+	{
 		if (handlers != null)
 		{
 			handlers();

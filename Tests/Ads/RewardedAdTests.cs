@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using BravoNor.Common;
+using BravoNor.GameOver;
+using BravoNor.Inventory;
+using BravoNor.Supersonic;
+using BravoNor.Tests.Decks;
+using BravoNor.UI;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+namespace BravoNor.Tests.Ads
+{
+    // Job 24, rewarded video ads, in the program's context: the ad overview screen asked for, its
+    // watch button plays a video through the ad SDK; the video watched to the end tells the game's
+    // server, the client's poll brings the reward the server drew from the shipped reward table,
+    // and closing the screen syncs it into the player's gems.
+    [Collection("EngineLoop")]
+    public class RewardedAdTests : IDisposable
+    {
+        private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
+        private readonly global::GameServer.GameServer Server = AppClient.StartServer();
+
+        public void Dispose()
+        {
+            global::Supersonic.ServerCallbackUrl = null;
+            Server.Dispose();
+            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+        }
+
+        private static T Part<T>(GameObject screen) where T : Component
+        {
+            var part = new GameObject(typeof(T).Name);
+            part.transform.SetParent(screen.transform);
+            return part.AddComponent<T>();
+        }
+
+        // The overview screen's view with its panels, as its prefab holds them.
+        private static AdOverviewScreenView OverviewView()
+        {
+            var screen = new GameObject(AdOverviewScreenView.SCREEN_NAME);
+            screen.SetActive(false);
+            var view = screen.AddComponent<AdOverviewScreenView>();
+            view.RewardPreviewScreen = Part<AdRewardPreviewScreenView>(screen);
+            view.RewardPreviewScreen.RewardPreviewLabel = Part<TextMeshProUGUI>(screen);
+            view.RewardPreviewScreen.WatchAdButton = Part<HeroesButton>(screen);
+            view.RewardScreen = Part<AdRewardScreenView>(screen);
+            view.RewardScreen.WatchAdButton = Part<HeroesButton>(screen);
+            view.CloseButton = Part<Transform>(screen).gameObject;
+            screen.SetActive(true);
+            return view;
+        }
+
+        [Fact]
+        public void AVideoWatchedToTheEndBringsTheServersRewardIntoThePlayersGems()
+        {
+            global::Supersonic.ServerCallbackUrl = Server.BaseUrl + "/reward/v1/adCompleted";
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                // The boot's ad step.
+                var start = new InitializeSupersonicCommand();
+                client.Context.injectionBinder.injector.Inject(start);
+                start.Execute();
+                int gems = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems();
+
+                client.Get<ShowAdOverviewScreenSignal>().Dispatch();
+                client.RunFrames(3);
+                Assert.Equal(AdOverviewScreenView.SCREEN_NAME, client.Get<ScreenLoader>().GetTopScreen().Name);
+                AdOverviewScreenView view = OverviewView();
+                client.RunFrames(1);
+                Assert.Equal("5-25", view.RewardPreviewScreen.RewardPreviewLabel.text);
+                RewardPresentation shown = null;
+                client.Get<ShowGameOverRewardsScreenSignal>().AddListener((presentation, next, type) => shown = presentation);
+
+                view.OnWatchAdButtonPressed();
+                global::Supersonic.Agent.WatchShownVideoToEnd();
+                client.RunUntil(() => shown != null);
+                Assert.Contains(shown.Gems, new[] { 5, 10, 25 });
+                view.OnCloseButtonPressed();
+                client.RunUntil(() => client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems() != gems);
+
+                Assert.Equal(gems + shown.Gems, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
+            }
+        }
+    }
+}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BravoNor.Game;
 using AppContext = BravoNor.Application.AppContext;
 using BravoNor.Core.Utilities;
@@ -15,7 +16,7 @@ namespace BravoNor.Tests.Boot
     [Collection("EngineLoop")]
     public class BootChainTests : IDisposable
     {
-        private readonly global::GameServer.GameServer Server;
+        private global::GameServer.GameServer Server;
         private readonly System.Threading.SynchronizationContext MainThread, Runner;
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorBoot" + Guid.NewGuid().ToString("N"));
 
@@ -26,14 +27,18 @@ namespace BravoNor.Tests.Boot
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.SetFolders(Path.Combine(FindRepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
             MainThread = System.Threading.SynchronizationContext.Current;
-            // The game's servers (content, player data) at the address the shipped remote settings name.
+        }
+
+        // The game's servers (content, player data) at the address the shipped remote settings name.
+        private void StartServers()
+        {
             Server = global::GameServer.GameServer.Start(null, BravoNor.Launcher.Program.SettingsPort(FindRepositoryRoot()));
         }
 
         public void Dispose()
         {
             // The boot's calls still out end (the servers gone) while this test's folders are set.
-            Server.Dispose();
+            Server?.Dispose();
             for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
             EngineLoop.Paced = false;
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
@@ -44,8 +49,10 @@ namespace BravoNor.Tests.Boot
             System.Threading.SynchronizationContext.SetSynchronizationContext(Runner);
         }
 
-        [Fact]
-        public void BootChainRunsToHideInitScreenWithTheCardsLoaded()
+        // AppContext started on the root object as AppRoot does, run at the engine's pace (the
+        // servers answer over the network meanwhile) until HideInitScreenCommand; eachFrame runs
+        // before every frame.
+        private AppContext Boot(Action<AppContext> mapBindings = null, Action eachFrame = null)
         {
             // The engine's main thread runs what the game posts to it, not the test runner.
             System.Threading.SynchronizationContext.SetSynchronizationContext(MainThread);
@@ -57,9 +64,6 @@ namespace BravoNor.Tests.Boot
                 rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
             rootObject.SetActive(true);
 
-            // The platform's sign-in stand-in signs nobody in of its own accord: the test signs a
-            // persona in, as a player would have.
-            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = "Tester" }, "token-1001");
             // The player has seen the login offer on an earlier start.
             PlayerPrefs.SetInt("SeenLoginPrompt", 1);
             bool initScreenHidden = false;
@@ -75,19 +79,84 @@ namespace BravoNor.Tests.Boot
                     c.injectionBinder.GetInstance<BravoNor.AgeGate.AgeValidationService>().SetNewAge(30);
                     c.injectionBinder.GetInstance<BravoNor.AgeGate.BlockingDialogDismissedSignal>().Dispatch();
                 });
+                mapBindings?.Invoke(c);
             };
             view.context = context;
             context.Start();
 
-            // Frames at the engine's pace: the servers answer over the network meanwhile.
             EngineLoop.Paced = true;
             for (int frame = 0; frame < 900 && !initScreenHidden; frame++)
+            {
+                eachFrame?.Invoke();
                 EngineLoop.Step();
-
+            }
             Assert.True(initScreenHidden, "the boot chain did not reach HideInitScreenCommand");
+            return context;
+        }
+
+        private static void SignIn(string personaId)
+        {
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = personaId, displayName = "Tester" }, "token-" + personaId);
+        }
+
+        [Fact]
+        public void BootChainRunsToHideInitScreenWithTheCardsLoaded()
+        {
+            StartServers();
+            // The platform's sign-in stand-in signs nobody in of its own accord: the test signs a
+            // persona in, as a player would have.
+            SignIn("1001");
+            var context = Boot();
+
             var cards = new List<CardData>();
             context.injectionBinder.GetInstance<CardDataProvider>().GetAllCards(cards);
             Assert.NotEmpty(cards);
+        }
+
+        // Job 5: nobody is signed in when the boot asks the platform; a player signs in while the
+        // boot waits. The boot takes that identity and sets the new player up.
+        [Fact]
+        public void APlayerSigningInDuringTheBootBecomesItsIdentityAndANewUser()
+        {
+            StartServers();
+            bool nobodySignedIn = false;
+            var context = Boot(c => c.injectionBinder.GetInstance<BravoNor.Identity.NimbleNexusStatusUpdatedSignal>().AddListener(
+                status => nobodySignedIn |= status.status == NimbleBridge_NexusService.StatusInfo.Status.OFFLINE),
+                () => { if (nobodySignedIn && NimbleBridge_NexusService.GetComponent().GetPersona().personaId == null) SignIn("2002"); });
+
+            Assert.Equal("2002", context.injectionBinder.GetInstance<BravoNor.Identity.IdentityProvider>().GetIdentity());
+            var inventory = context.injectionBinder.GetInstance<BravoNor.Inventory.PlayerInventoryHolder>().GetLocalPlayerInventory();
+            Assert.Equal(new[] { "CptBrainz", "Penelopea" }, inventory.Heroes.Keys.OrderBy(h => h));
+            Assert.NotEmpty(inventory.Cards);
+            // The shipped remote settings name no starting PvE rating: the code's own one.
+            Assert.Equal(1600, context.injectionBinder.GetInstance<BravoNor.Identity.UserService>().GetTagValue(BravoNor.Engine.Data.UserTag.PveElo));
+        }
+
+        // Job 3: the content server is out when the boot downloads content; the download
+        // progress screen's retry, once it is back, gets its manifest.
+        [Fact]
+        public void TheContentDownloadRetriedAfterAnErrorGetsTheServersManifest()
+        {
+            SignIn("1001");
+            bool downloadFailed = false;
+            AppContext booting = null;
+            var context = Boot(c =>
+            {
+                booting = c;
+                c.injectionBinder.GetInstance<BravoNor.ContentDelivery.ManifestDownloadErrorSignal>().AddListener(_ => downloadFailed = true);
+            }, () =>
+            {
+                if (!downloadFailed || Server != null) return;
+                StartServers();
+                booting.injectionBinder.GetInstance<BravoNor.ContentDelivery.RetryManifestDownloadSignal>().Dispatch();
+            });
+
+            Assert.True(downloadFailed);
+            string served = Path.Combine(FindRepositoryRoot(), "stubs", "GameServer", "GameServerContent", "bundles", "android", "1.0.0");
+            int version = int.Parse(File.ReadAllText(Path.Combine(served, "manifest_version")).Trim());
+            Assert.Equal(version, context.injectionBinder.GetInstance<ManifestVersion>().Read());
+            string cached = context.injectionBinder.GetInstance<BravoNor.Application.FilePaths>().GetAssetBundlePathsManifestLocalCachePath(version);
+            Assert.Equal(File.ReadAllText(Path.Combine(served, "AssetPathsManifest")), File.ReadAllText(cached));
         }
 
         private static string FindRepositoryRoot()

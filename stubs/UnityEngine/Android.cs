@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's Android bridge (AndroidJavaObject, AndroidJavaClass). There is no Java
 // VM here: the few Java members below are answered from the host (java.util.Locale, the player's
-// activity and the device's Android id); every other field or call gives the type's default value
-// (null for an object).
+// activity, its files folders (the persistent data folder) and the device's Android id); every other
+// field or call gives the type's default value (null for an object).
 using System;
 using System.Globalization;
 
@@ -11,6 +11,8 @@ namespace UnityEngine
     {
         internal readonly string className;
 
+        private string path; // a java.io.File's path
+
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
         internal AndroidJavaObject(string className, bool unused) { this.className = className; }
@@ -19,7 +21,7 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { Answer(className, methodName, false); }
 
-        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(Answer(className, methodName, false)); }
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(className == "java.io.File" && methodName == "getAbsolutePath" ? path : Answer(className, methodName, false)); }
 
         public void CallStatic(string methodName, params object[] args) { Answer(className, methodName, true); }
 
@@ -42,6 +44,7 @@ namespace UnityEngine
         private static object Answer(string type, string member, bool isStatic, object[] args = null)
         {
             if (type == "com.unity3d.player.UnityPlayer" && isStatic && member == "currentActivity") return new AndroidJavaObject("android.app.Activity", false);
+            if (type == "android.app.Activity" && (member == "getFilesDir" || member == "getExternalFilesDir")) return new AndroidJavaObject("java.io.File", false) { path = Application.persistentDataPath };
             if (type == "android.app.Activity" && member == "getContentResolver") return new AndroidJavaObject("android.content.ContentResolver", false);
             // Settings.Secure.getString(resolver, "android_id"): the host's device id.
             if (type == "android.provider.Settings$Secure" && isStatic && member == "getString" && args != null && args.Length == 2 && (args[1] as string) == "android_id") return SystemInfo.deviceUniqueIdentifier;

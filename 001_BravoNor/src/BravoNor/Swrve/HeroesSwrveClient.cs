@@ -56,7 +56,8 @@ namespace BravoNor.Swrve
         }
 
         /// <summary>
-        /// The "value" property of the named resource, null when the user has no such resource.
+        /// The "value" property of the named resource; the id itself when the user has no such
+        /// resource (no campaign puts another value in its place).
         /// </summary>
         public string GetUsersResourceValue(string resourceId)
         {
@@ -66,7 +67,7 @@ namespace BravoNor.Swrve
             {
                 return value;
             }
-            return null;
+            return resourceId;
         }
 
         public IEnumerable<string> GetActiveCampaignIDs()

@@ -29,10 +29,22 @@ namespace BravoNor.Tests.Boot
             MainThread = System.Threading.SynchronizationContext.Current;
         }
 
-        // The game's servers (content, player data) at the address the shipped remote settings name.
+        // The game's servers (content, player data) at a free port of this machine, which the
+        // remote settings the device holds name.
+        private readonly int Port = FreePort();
+
+        private static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
         private void StartServers()
         {
-            Server = global::GameServer.GameServer.Start(null, BravoNor.Launcher.Program.SettingsPort(FindRepositoryRoot()));
+            Server = global::GameServer.GameServer.Start(null, Port);
         }
 
         public void Dispose()
@@ -71,6 +83,10 @@ namespace BravoNor.Tests.Boot
             var context = new AppContext(view, true);
             context.OnMapBindings = c =>
             {
+                string settings = File.ReadAllText(Path.Combine(UnityEngine.Application.dataPath, "Resources", "defaultAndroidGatsConfig.json"));
+                string path = c.injectionBinder.GetInstance<BravoNor.Common.GatsClientInterface>().GetLocalFilePath();
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllText(path, System.Text.RegularExpressions.Regex.Replace(settings, "http://127\\.0\\.0\\.1:[0-9]+", "http://127.0.0.1:" + Port));
                 c.injectionBinder.GetInstance<HideInitScreenSignal>().AddListener(() => initScreenHidden = true);
                 // The player enters an age on the age gate the boot shows a new player.
                 c.injectionBinder.GetInstance<BravoNor.SettingsScreen.ShowScreenSignal>().AddListener(screen =>
@@ -130,6 +146,33 @@ namespace BravoNor.Tests.Boot
             Assert.NotEmpty(inventory.Cards);
             // The shipped remote settings name no starting PvE rating: the code's own one.
             Assert.Equal(1600, context.injectionBinder.GetInstance<BravoNor.Identity.UserService>().GetTagValue(BravoNor.Engine.Data.UserTag.PveElo));
+        }
+
+        // Job 5, an account conflict: the personas the platform names as conflicting are looked up
+        // on the game's server, each with the cards its player owns, for the player to choose from.
+        [Fact]
+        public void ConflictingPersonasAreLookedUpWithTheCardsTheirPlayersOwn()
+        {
+            StartServers();
+            SignIn("1001");
+            var context = Boot();
+            // The new player's starting cards reach the server.
+            bool? synced = null;
+            context.injectionBinder.GetInstance<BravoNor.Identity.SyncPlayerInventorySignal>().Dispatch(
+                new BravoNor.Identity.SyncRequest(ok => synced = ok) { LevelRequired = BravoNor.Engine.Utilities.SyncLevelRequired.AlwaysTry });
+            for (int frame = 0; frame < 300 && synced == null; frame++) EngineLoop.Step();
+            BravoNor.Identity.IdentityDataSet found = null;
+            context.injectionBinder.GetInstance<BravoNor.Identity.OnLookUpDataForIdentityReconciliationCompletedSignal>().AddListener(set => found = set);
+
+            // Where the social layer's reconciliation flow hands the conflicting personas to the game.
+            context.injectionBinder.GetInstance<BravoNor.Social.SocialService>().Cheat_StartFetchDataForIdentityReconciliationSignal(new List<string> { "1001", "4004" });
+            for (int frame = 0; frame < 300 && found == null; frame++) EngineLoop.Step();
+
+            var persona = Assert.Single(found.DataSet);
+            Assert.Equal("1001", persona.PersonaID);
+            int owned = context.injectionBinder.GetInstance<BravoNor.Inventory.PlayerInventoryHolder>().GetLocalPlayerInventory().Cards.Values.Sum();
+            Assert.True(owned > 0);
+            Assert.Equal(owned.ToString(), persona.CardsCollected);
         }
 
         // Job 3: the content server is out when the boot downloads content; the download

@@ -30,6 +30,7 @@ namespace GameServer
             public readonly List<JsonObject> ActiveQuests = new List<JsonObject>();
             public readonly HashSet<string> CompletedQuests = new HashSet<string>();
             public readonly List<string> Messages = new List<string>();
+            public long LastSeen; // when the player last reached the server (Unix seconds)
         }
 
         private PlayerRecord Record(string player)
@@ -40,6 +41,7 @@ namespace GameServer
                 record = new PlayerRecord();
                 Players[player] = record;
             }
+            record.LastSeen = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             return record;
         }
 
@@ -265,6 +267,31 @@ namespace GameServer
                 }
                 return record.User.DeepClone();
             }
+        }
+
+        /// <summary>
+        /// What each named persona's player holds, so that the client can offer the accounts of a
+        /// sign-in conflict to choose from: the cards owned and when the player was last seen. A
+        /// persona the server never saw is left out.
+        /// </summary>
+        private object PersonaLookup(JsonObject request)
+        {
+            var found = new List<object>();
+            lock (Lock)
+            {
+                foreach (JsonNode id in request["personaIds"] as JsonArray ?? new JsonArray())
+                {
+                    PlayerRecord record;
+                    if (id == null || !Players.TryGetValue(id.ToString(), out record)) continue;
+                    long cards = 0;
+                    foreach (KeyValuePair<string, JsonNode> card in record.Inventory["Cards"] as JsonObject ?? new JsonObject())
+                    {
+                        cards += ToLong(card.Value);
+                    }
+                    found.Add(new Dictionary<string, object> { { "PersonaId", id.ToString() }, { "NumCardsOwned", cards }, { "LastPlayedDate", record.LastSeen } });
+                }
+            }
+            return found;
         }
 
         private object PlayerInfo(string player)

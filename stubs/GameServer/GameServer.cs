@@ -219,6 +219,7 @@ namespace GameServer
                 case "/pvp/v1/friendPvpData": return Ok(FriendsPvpData(ReadNode(body)));
                 case "/persistence/v1/user/sync": return Ok(SyncUser(player, ReadNode(body)));
                 case "/persistence/v2/playerInfo": return Ok(PlayerInfo(player));
+                case "/persistence/v1/personaLookup": return Ok(PersonaLookup(ReadNode(body)));
                 case "/persistence/v1/inventory/sync": return Ok(SyncInventory(player, ReadNode(body)));
                 case "/persistence/v1/inventory/clearUnviewedPacks": return Ok(ClearUnviewedPacks(player));
                 case "/persistence/v1/decks/sync": return Ok(SyncDecks(player, ReadNode(body)));

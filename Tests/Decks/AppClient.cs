@@ -82,14 +82,15 @@ namespace BravoNor.Tests.Decks
         }
 
         // The boot chain's steps that the player's data rests on, in its order: the identity found,
-        // the quest progress kept on the device, telemetry, the server's pinned hashes, the
-        // player's inventory and decks, then the shipped pack and card data.
+        // the sound manager, the quest progress kept on the device, telemetry, the server's pinned
+        // hashes, the player's inventory and decks, then the shipped pack and card data.
         private static void BindDataSteps(AppContext context, Action done)
         {
             context.injectionBinder.Bind<IdentitySignal>().ToSingleton();
             context.commandBinder.Bind<IdentitySignal>().To<UpdateIdentityCommand>();
             context.injectionBinder.Bind<DataStepsSignal>().ToSingleton();
             context.commandBinder.Bind<DataStepsSignal>().InSequence()
+                .To<LaunchSoundManagerCommand>()
                 .To<BravoNor.Quests.LoadLocalQuestProgressCommand>()
                 .To<BravoNor.CopernicusEvents.InitializeCopernicusCommand>()
                 .To<BravoNor.CopernicusEvents.InitializeUIBehaviorTrackersCommand>()

@@ -45,12 +45,13 @@ namespace BravoNor.Tests.Decks
             // the test's own call.
             StopSocialListening();
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = "Tester" }, "token-1001");
-            bool ready = false;
+            bool ready = false, ageGate = false;
             Context = new AppContext(view, true);
             Context.OnMapBindings = c =>
             {
                 BindDataSteps(c, () => ready = true);
                 PointRemoteConfigAt(c, server.BaseUrl);
+                c.injectionBinder.GetInstance<BravoNor.SettingsScreen.ShowScreenSignal>().AddListener(screen => ageGate |= screen == "Prefabs/Startup/AgeGateScreen");
             };
             view.context = Context;
             Context.Start();
@@ -59,8 +60,11 @@ namespace BravoNor.Tests.Decks
             // A player the server knows already: the boot syncs what changed rather than all.
             Get<BravoNor.LocalDataStore.LocalDataProvider>().GetLocalData().PlayerDataLevel = BravoNor.Engine.Data.PlayerDataLevel.PlayerCreated;
             Context.injectionBinder.GetInstance<DataStepsSignal>().Dispatch();
-            RunUntil(() => ready);
+            // The boot goes on to ask the player's age, and waits there: the test's screens go
+            // over the age gate.
+            RunUntil(() => ready && ageGate);
             if (!ready) throw new TimeoutException("the boot's data steps did not finish");
+            RunFrames(5);
         }
 
         // The device's remote config file, as the boot copies it from the shipped default, with the

@@ -166,6 +166,23 @@ namespace BravoNor.Tests.Decks
             catch (Exception) { }
         }
 
+        // A save that the program's background work began may still be landing in the folder.
+        public static void DeleteFolder(string folder)
+        {
+            for (int attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    if (Directory.Exists(folder)) Directory.Delete(folder, true);
+                    return;
+                }
+                catch (IOException) when (attempt < 20)
+                {
+                    Thread.Sleep(50);
+                }
+            }
+        }
+
         public static string Root()
         {
             for (var dir = new DirectoryInfo(System.AppContext.BaseDirectory); dir != null; dir = dir.Parent)

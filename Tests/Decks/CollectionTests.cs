@@ -20,7 +20,7 @@ namespace BravoNor.Tests.Decks
         public void Dispose()
         {
             Server.Dispose();
-            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+            AppClient.DeleteFolder(Folder);
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace BravoNor.Tests.Decks
         public void Dispose()
         {
             Server.Dispose();
-            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+            AppClient.DeleteFolder(Folder);
         }
 
         private static void Sync(AppClient client)

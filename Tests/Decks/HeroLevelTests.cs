@@ -27,7 +27,7 @@ namespace BravoNor.Tests.Decks
         public void Dispose()
         {
             Server.Dispose();
-            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+            AppClient.DeleteFolder(Folder);
         }
 
         // As the hero inspection screen sends it on its upgrade button.

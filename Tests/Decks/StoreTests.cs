@@ -23,7 +23,7 @@ namespace BravoNor.Tests.Decks
         public void Dispose()
         {
             Server.Dispose();
-            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+            AppClient.DeleteFolder(Folder);
         }
 
         // The store's gem check sets the cost it expects from the catalog's price before the

@@ -98,7 +98,19 @@ namespace BravoNor.Tests.Quests
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
-            if (Directory.Exists(Work)) Directory.Delete(Work, true);
+            // A save that the program's background work began may still be landing.
+            for (int attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    if (Directory.Exists(Work)) Directory.Delete(Work, true);
+                    break;
+                }
+                catch (IOException) when (attempt < 20)
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
+            }
             System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
         }
 

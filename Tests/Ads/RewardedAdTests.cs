@@ -26,7 +26,7 @@ namespace BravoNor.Tests.Ads
         {
             global::Supersonic.ServerCallbackUrl = null;
             Server.Dispose();
-            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+            AppClient.DeleteFolder(Folder);
         }
 
         private static T Part<T>(GameObject screen) where T : Component

@@ -14,8 +14,13 @@ namespace BravoNor.Tests.Common
         public readonly GameObject Root;
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorCommon" + Guid.NewGuid().ToString("N"));
 
+        private readonly System.Threading.SynchronizationContext Previous = System.Threading.SynchronizationContext.Current;
+
         public AppRun()
         {
+            // The test's thread is the engine's main thread while the program runs: the web
+            // callbacks come on its frames.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.Reset();
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "BravoNor.csproj"))) dir = Path.GetDirectoryName(dir);
@@ -74,6 +79,7 @@ namespace BravoNor.Tests.Common
                 try
                 {
                     if (Directory.Exists(Work)) Directory.Delete(Work, true);
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
                     return;
                 }
                 catch (IOException) when (attempt < 20)

@@ -124,9 +124,12 @@ namespace BravoNor.Tests.Boot
             SignIn("1001");
             var context = Boot();
 
+            // Every card the shipped card list holds, by its id.
             var cards = new List<CardData>();
             context.injectionBinder.GetInstance<CardDataProvider>().GetAllCards(cards);
-            Assert.NotEmpty(cards);
+            string shipped = File.ReadAllText(Path.Combine(UnityEngine.Application.dataPath, "Resources", "DataAssets", "Cards", "cards.json"));
+            var ids = System.Text.Json.JsonDocument.Parse(shipped).RootElement.EnumerateObject().Select(card => int.Parse(card.Name));
+            Assert.Equal(ids.OrderBy(id => id), cards.Select(card => card.Id).OrderBy(id => id));
         }
 
         // Job 5: nobody is signed in when the boot asks the platform; a player signs in while the

@@ -28,8 +28,14 @@ namespace BravoNor.Tests.GameServer
                 && Get<BravoNor.LocalDataStore.LocalDataProvider>().GetLocalData().PlayerDataLevel >= BravoNor.Engine.Data.PlayerDataLevel.PlayerCreated;
         }
 
+        private readonly System.Threading.SynchronizationContext Previous = System.Threading.SynchronizationContext.Current;
+
         public Program(StandIn standIn, string personaId)
         {
+            // The program runs on the engine's main thread, whose context delivers the servers'
+            // answers; the test runner's context is put back when the program is torn down.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            EngineLoop.Step();
             PlayerPrefs.SetString("pvpUrlKey", standIn.Server.BaseUrl);
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = personaId, displayName = personaId }, "token-" + personaId);
             BravoNor.Launcher.Program.MakeMainCamera();
@@ -68,6 +74,7 @@ namespace BravoNor.Tests.GameServer
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
             EngineLoop.Shutdown();
             strange.extensions.context.impl.Context.firstContext = null;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
         }
     }
 }

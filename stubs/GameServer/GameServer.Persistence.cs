@@ -1,6 +1,7 @@
 // The game's persistence server, stood in for: each player's inventory, decks and purchase
 // history kept in memory. The client posts what changed since its last sync (a delta) and is
-// answered with the whole of what the server now holds.
+// answered with the whole of what the server now holds. A sign-in conflict's personas are looked
+// up by the cards their players own and when they were last seen.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;

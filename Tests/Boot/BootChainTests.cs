@@ -132,6 +132,29 @@ namespace BravoNor.Tests.Boot
             Assert.Equal(ids.OrderBy(id => id), cards.Select(card => card.Id).OrderBy(id => id));
         }
 
+        // Jobs 1, 5 and 7 at the next start on the same device: the player is not asked for an age
+        // again nor set up as a new player once more; it has the cards it had.
+        [Fact]
+        public void AReturningPlayerIsNotAskedForAnAgeAgainAndKeepsItsCards()
+        {
+            StartServers();
+            SignIn("1001");
+            var owned = new Dictionary<int, int>(Boot().injectionBinder.GetInstance<BravoNor.Inventory.PlayerInventoryHolder>().GetLocalPlayerInventory().Cards);
+            // The program ends (what it saves lands) and starts again; its files stay.
+            for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
+            EngineLoop.Shutdown();
+            EngineLoop.Reset();
+            SignIn("1001");
+
+            var screens = new List<string>();
+            var next = Boot(c => c.injectionBinder.GetInstance<BravoNor.SettingsScreen.ShowScreenSignal>().AddListener(screens.Add));
+
+            Assert.DoesNotContain("Prefabs/Startup/AgeGateScreen", screens);
+            Assert.NotEmpty(owned);
+            Assert.Equal(owned.OrderBy(card => card.Key), next.injectionBinder.GetInstance<BravoNor.Inventory.PlayerInventoryHolder>().GetLocalPlayerInventory().Cards.OrderBy(card => card.Key));
+        }
+
         // Job 5: nobody is signed in when the boot asks the platform; a player signs in while the
         // boot waits. The boot takes that identity and sets the new player up.
         [Fact]

@@ -12,10 +12,11 @@ using Xunit;
 
 namespace BravoNor.Tests.Ads
 {
-    // Job 24, rewarded video ads, in the program's context: the ad overview screen asked for, its
-    // watch button plays a video through the ad SDK; the video watched to the end tells the game's
-    // server, the client's poll brings the reward the server drew from the shipped reward table,
-    // and closing the screen syncs it into the player's gems.
+    // Job 24, rewarded video ads, in the program's context, once the remote settings turn them on:
+    // the ad overview screen asked for, its watch button plays a video through the ad SDK; the
+    // video watched to the end tells the game's server, the client's poll brings the reward the
+    // server drew from the shipped reward table, and closing the screen syncs it into the player's
+    // gems.
     [Collection("EngineLoop")]
     public class RewardedAdTests : IDisposable
     {
@@ -58,6 +59,10 @@ namespace BravoNor.Tests.Ads
             global::Supersonic.ServerCallbackUrl = Server.BaseUrl + "/reward/v1/adCompleted";
             using (AppClient client = AppClient.Start(Folder, Server))
             {
+                // The settings server turns rewarded ads on: the device's remote settings refresh.
+                string settings = client.Get<GatsClientInterface>().GetLocalFilePath();
+                File.WriteAllText(settings, File.ReadAllText(settings).Replace("\"throttles\": {", "\"throttles\": { \"IncentivizedAds2\": { \"value\": 100 },"));
+                client.RunUntil(() => client.Get<ThrottleLookup>().IsThrottleEnabled(GatsFeatureToggleKeys.IncentivizedAds2));
                 // The boot's ad step.
                 var start = new InitializeSupersonicCommand();
                 client.Context.injectionBinder.injector.Inject(start);

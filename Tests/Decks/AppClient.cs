@@ -19,6 +19,7 @@ namespace BravoNor.Tests.Decks
         public readonly AppContext Context;
         public readonly global::GameServer.GameServer Server;
         private readonly string Work;
+        private readonly SynchronizationContext Previous = SynchronizationContext.Current;
 
         private AppClient(string work, global::GameServer.GameServer server)
         {
@@ -149,6 +150,7 @@ namespace BravoNor.Tests.Decks
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
+            SynchronizationContext.SetSynchronizationContext(Previous);
         }
 
         // The social wrapper is one for the process, set up once a program's social start has run:

@@ -19,9 +19,15 @@ namespace BravoNor.Origin
 
         public override void BindInjections(IInjectionBinder injectionBinder)
         {
-            // The editor client is the one bound here, so every IOriginClient injection gets the
-            // canned responses.
-            injectionBinder.Bind<IOriginClient>().To<EditorOriginClient>().ToSingleton().CrossContext();
+            // The editor gets the canned responses; elsewhere the Origin client answers.
+            if (DefineReader.GetInstance().IsEditor())
+            {
+                injectionBinder.Bind<IOriginClient>().To<EditorOriginClient>().ToSingleton().CrossContext();
+            }
+            else
+            {
+                injectionBinder.Bind<IOriginClient>().To<OriginSdkClient>().ToSingleton().CrossContext();
+            }
             injectionBinder.Bind<OriginRecoveredTransactionHandler>().ToSingleton().CrossContext();
             injectionBinder.Bind<OriginDisconnectedSignal>().ToSingleton().CrossContext();
         }

@@ -25,6 +25,7 @@ namespace BravoNor.Tests.Quests
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorQuests" + Guid.NewGuid().ToString("N"));
 
         private readonly System.Threading.SynchronizationContext Previous = System.Threading.SynchronizationContext.Current;
+        private readonly System.Threading.SynchronizationContext MainThread;
 
         public App(string playerId = "1001", string serverUrl = null)
         {
@@ -32,6 +33,7 @@ namespace BravoNor.Tests.Quests
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.Reset();
             EngineLoop.SetFolders(Path.Combine(RepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            MainThread = System.Threading.SynchronizationContext.Current;
             // The platform's sign-in signs nobody in of its own accord: the test signs the player
             // in, as a player would have.
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = playerId, displayName = "Tester" }, "token-" + playerId);
@@ -87,6 +89,32 @@ namespace BravoNor.Tests.Quests
             File.WriteAllText(path, shipped.Replace("http://127.0.0.1:18080", serverUrl));
         }
 
+        // Steps run as the engine's main thread runs them: the answers to the web calls they make
+        // come back on its frames.
+        public void OnMainThread(Action steps)
+        {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(MainThread);
+            try
+            {
+                steps();
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
+            }
+        }
+
+        // Runs frames until the condition holds, leaving the web calls' threads a little time.
+        public static void RunFramesUntil(Func<bool> done)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!done() && clock.Elapsed < TimeSpan.FromSeconds(15))
+            {
+                EngineLoop.Step();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
         public T Get<T>()
         {
             return Context.injectionBinder.GetInstance<T>();
@@ -98,8 +126,20 @@ namespace BravoNor.Tests.Quests
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
-            if (Directory.Exists(Work)) Directory.Delete(Work, true);
             System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
+            // A save that the program's background work began may still be landing.
+            for (int attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    if (Directory.Exists(Work)) Directory.Delete(Work, true);
+                    return;
+                }
+                catch (IOException) when (attempt < 20)
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
+            }
         }
 
         internal static string RepositoryRoot()

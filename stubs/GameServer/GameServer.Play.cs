@@ -16,16 +16,21 @@ namespace GameServer
 
         private readonly string QuestDefinitionsFolder;
 
-        private IEnumerable<string> QuestIds()
+        private IEnumerable<JsonObject> QuestDefinitions()
         {
             if (string.IsNullOrEmpty(QuestDefinitionsFolder) || !Directory.Exists(QuestDefinitionsFolder))
             {
-                return new string[0];
+                return new JsonObject[0];
             }
             return Directory.GetFiles(QuestDefinitionsFolder, "*.json")
                 .OrderBy(file => file, StringComparer.Ordinal)
-                .Select(file => Text(ReadNode(File.ReadAllText(file)), "QuestId"))
-                .Where(id => !string.IsNullOrEmpty(id));
+                .Select(file => ReadNode(File.ReadAllText(file)))
+                .Where(definition => !string.IsNullOrEmpty(Text(definition, "QuestId")));
+        }
+
+        private IEnumerable<string> QuestIds()
+        {
+            return QuestDefinitions().Select(definition => Text(definition, "QuestId"));
         }
 
         /// <summary>
@@ -54,13 +59,18 @@ namespace GameServer
             }
         }
 
-        private static JsonObject NewQuest(string questId)
+        /// <summary>
+        /// A quest handed out carries the reward its definition names ("Rewards": gems, sparks, a
+        /// card id), the one turning it in grants.
+        /// </summary>
+        private JsonObject NewQuest(string questId)
         {
+            JsonObject definition = QuestDefinitions().FirstOrDefault(quest => Text(quest, "QuestId") == questId);
             return new JsonObject
             {
                 ["Id"] = questId,
                 ["ClaimToken"] = Guid.NewGuid().ToString("N"),
-                ["Rewards"] = new JsonObject(),
+                ["Rewards"] = definition?["Rewards"] is JsonObject rewards ? rewards.DeepClone() : new JsonObject(),
                 ["Progress"] = new JsonArray(0)
             };
         }
@@ -120,7 +130,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Only a quest the player holds can be turned in, and only once.
+        /// Only a quest the player holds can be turned in, and only once; its reward goes into the
+        /// player's inventory (gems as earned gems, sparks, a card).
         /// </summary>
         private Reply CompleteQuest(string player, string questId)
         {
@@ -134,6 +145,13 @@ namespace GameServer
                 }
                 record.ActiveQuests.Remove(quest);
                 record.CompletedQuests.Add(questId);
+                JsonNode reward = quest["Rewards"];
+                var grant = new JsonObject { ["GemsEarned"] = Number(reward, "gems"), ["Sparks"] = Number(reward, "sparks") };
+                if (Number(reward, "cardId") > 0)
+                {
+                    grant["Cards"] = new JsonObject { [Number(reward, "cardId").ToString()] = 1 };
+                }
+                AddDelta(record.Inventory, grant);
                 return Ok(new Dictionary<string, object>());
             }
         }

@@ -1,0 +1,70 @@
+using System.IO;
+using BravoNor.Engine.Data;
+using BravoNor.Engine.Utilities;
+using BravoNor.Identity;
+using BravoNor.Inventory;
+using BravoNor.Quests;
+using Xunit;
+
+namespace BravoNor.Tests.Quests
+{
+    // A quest the game's server (the stand-in, from DataAssets/Quests/QuestDefinitions:
+    // Quest_WinTwoGames, two won games, a gem reward) hands out is advanced by each won battle and,
+    // turned in, grants its reward, which the inventory sync that follows brings to the player.
+    [Collection("EngineLoop")]
+    public class QuestTests : System.IDisposable
+    {
+        private readonly global::GameServer.GameServer Server = global::GameServer.GameServer.Start(Path.Combine(App.RepositoryRoot(), "001_BravoNor", "Resources", "DataAssets", "Quests", "QuestDefinitions"));
+        private readonly App App;
+
+        public QuestTests()
+        {
+            App = new App("1001", Server.BaseUrl);
+        }
+
+        public void Dispose()
+        {
+            App.Dispose();
+            Server.Dispose();
+        }
+
+        [Fact]
+        public void TwoWinsCompleteTheQuestAndTurningItInGrantsItsReward()
+        {
+            App.OnMainThread(() =>
+            {
+                // The boot loads the player's quest progress once the sign-in goes through.
+                var loaded = App.Get<QuestProgressHolder>().GetProgress();
+                App.RunFramesUntil(() => App.Get<QuestProgressHolder>().GetProgress() != loaded);
+                // Quests come to a player past the first run, with Plant HQ unlocked.
+                App.Get<UserService>().Tag(UserTag.PlantHqUnlocked);
+                bool? synced = null;
+                App.Get<SyncQuestsSignal>().Dispatch(new SyncRequest(success => synced = success));
+                App.RunFramesUntil(() => synced.HasValue);
+                QuestReward reward = App.Get<QuestProvider>().GetQuestReward("Quest_WinTwoGames");
+                Assert.Equal(25, reward.gems);
+
+                QuestEventConfig won = App.Get<QuestDataService>().GetQuest("Quest_WinTwoGames").QuestEvents[0];
+                App.Get<RecordQuestProgressSignal>().Dispatch(won, 1);
+                App.Get<RecordQuestProgressSignal>().Dispatch(won, 1);
+                Assert.Equal(QuestProgression.ProgressionState.PendingTurnIn, App.Get<QuestProgressUtils>().GetUpdatedProgressionState("Quest_WinTwoGames"));
+
+                var inventory = App.Get<PlayerInventoryHolder>();
+                int gems = inventory.GetLocalPlayerInventory().GetTotalGems();
+                bool turnedIn = false;
+                App.Get<QuestRedemptionCompletedSignal>().AddListener(() => turnedIn = true);
+                App.Get<TurnInPendingQuestsSignal>().Dispatch();
+                App.RunFramesUntil(() => turnedIn);
+                Assert.DoesNotContain("Quest_WinTwoGames", App.Get<QuestProvider>().GetActiveQuests());
+                Assert.Equal(1, App.Get<UserService>().GetTagValue(UserTag.TotalQuestsCompleted));
+
+                // The wallet sync the turn-in asks for goes only when the client holds changes of
+                // its own; the player's next inventory sync brings what the server granted.
+                bool? fetched = null;
+                App.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(success => fetched = success) { LevelRequired = SyncLevelRequired.AlwaysTry });
+                App.RunFramesUntil(() => fetched.HasValue);
+                Assert.Equal(gems + 25, inventory.GetLocalPlayerInventory().GetTotalGems());
+            });
+        }
+    }
+}

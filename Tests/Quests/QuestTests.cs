@@ -36,7 +36,7 @@ namespace BravoNor.Tests.Quests
                 // The boot loads the player's quest progress once the sign-in goes through.
                 var loaded = App.Get<QuestProgressHolder>().GetProgress();
                 App.RunFramesUntil(() => App.Get<QuestProgressHolder>().GetProgress() != loaded);
-                // Quests come to a player past the first run, with Plant HQ unlocked.
+                // Quests come to a player past the first run, once the Plant HQ unlock narrative is seen.
                 App.Get<UserService>().Tag(UserTag.PlantHqUnlocked);
                 bool? synced = null;
                 App.Get<SyncQuestsSignal>().Dispatch(new SyncRequest(success => synced = success));
@@ -46,6 +46,9 @@ namespace BravoNor.Tests.Quests
 
                 QuestEventConfig won = App.Get<QuestDataService>().GetQuest("Quest_WinTwoGames").QuestEvents[0];
                 App.Get<RecordQuestProgressSignal>().Dispatch(won, 1);
+                // Half done, the quest is not turned in.
+                App.Get<TurnInPendingQuestsSignal>().Dispatch();
+                Assert.Contains("Quest_WinTwoGames", App.Get<QuestProvider>().GetActiveQuests());
                 App.Get<RecordQuestProgressSignal>().Dispatch(won, 1);
                 Assert.Equal(QuestProgression.ProgressionState.PendingTurnIn, App.Get<QuestProgressUtils>().GetUpdatedProgressionState("Quest_WinTwoGames"));
 

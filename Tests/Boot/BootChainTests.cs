@@ -132,6 +132,35 @@ namespace BravoNor.Tests.Boot
             Assert.Equal(ids.OrderBy(id => id), cards.Select(card => card.Id).OrderBy(id => id));
         }
 
+        // The program ends (what it saves lands) and starts again, on the device whose files are in
+        // the folder named, with the player signed in.
+        private void Restart(string device)
+        {
+            for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
+            EngineLoop.Shutdown();
+            EngineLoop.Reset();
+            EngineLoop.SetFolders(UnityEngine.Application.dataPath, Path.Combine(Work, device), Path.Combine(Work, device + "-cache"));
+            SignIn("1001");
+        }
+
+        // Jobs 6 and 7: the age the player entered on one device reaches the game's server with the
+        // user's sync, and its next device takes it from there instead of asking.
+        [Fact]
+        public void AnAgeEnteredOnOneDeviceIsKnownOnTheNext()
+        {
+            StartServers();
+            SignIn("1001");
+            Boot();
+            Restart("another-device");
+
+            var screens = new List<string>();
+            var next = Boot(c => c.injectionBinder.GetInstance<BravoNor.SettingsScreen.ShowScreenSignal>().AddListener(screens.Add));
+
+            Assert.DoesNotContain("Prefabs/Startup/AgeGateScreen", screens);
+            Assert.Equal(30, next.injectionBinder.GetInstance<BravoNor.AgeGate.AgeValidationService>().GetAge());
+        }
+
         // Jobs 1, 5 and 7 at the next start on the same device: the player is not asked for an age
         // again nor set up as a new player once more; it has the cards it had.
         [Fact]
@@ -140,12 +169,7 @@ namespace BravoNor.Tests.Boot
             StartServers();
             SignIn("1001");
             var owned = new Dictionary<int, int>(Boot().injectionBinder.GetInstance<BravoNor.Inventory.PlayerInventoryHolder>().GetLocalPlayerInventory().Cards);
-            // The program ends (what it saves lands) and starts again; its files stay.
-            for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
-            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
-            EngineLoop.Shutdown();
-            EngineLoop.Reset();
-            SignIn("1001");
+            Restart("persistent");
 
             var screens = new List<string>();
             var next = Boot(c => c.injectionBinder.GetInstance<BravoNor.SettingsScreen.ShowScreenSignal>().AddListener(screens.Add));

@@ -49,7 +49,30 @@ namespace BravoNor.Tests.Ads
             view.RewardScreen = Part<AdRewardScreenView>(screen);
             view.RewardScreen.WatchAdButton = Part<HeroesButton>(screen);
             view.CloseButton = Part<Transform>(screen).gameObject;
+            view.TryAgainLocString = "TRY_AGAIN";
             screen.SetActive(true);
+            return view;
+        }
+
+        // The ad overview screen asked for, with rewarded ads on in the device's remote settings and
+        // the boot's ad step run; its watch button pressed and the video watched to the end.
+        private static AdOverviewScreenView WatchAnAd(AppClient client)
+        {
+            string settings = client.Get<GatsClientInterface>().GetLocalFilePath();
+            File.WriteAllText(settings, File.ReadAllText(settings).Replace("\"throttles\": {", "\"throttles\": { \"IncentivizedAds2\": { \"value\": 100 },"));
+            client.RunUntil(() => client.Get<ThrottleLookup>().IsThrottleEnabled(GatsFeatureToggleKeys.IncentivizedAds2));
+            var start = new InitializeSupersonicCommand();
+            client.Context.injectionBinder.injector.Inject(start);
+            start.Execute();
+
+            client.Get<ShowAdOverviewScreenSignal>().Dispatch();
+            client.RunFrames(3);
+            Assert.Equal(AdOverviewScreenView.SCREEN_NAME, client.Get<ScreenLoader>().GetTopScreen().Name);
+            AdOverviewScreenView view = OverviewView();
+            client.RunFrames(1);
+            Assert.Equal("5-25", view.RewardPreviewScreen.RewardPreviewLabel.text);
+            view.OnWatchAdButtonPressed();
+            global::Supersonic.Agent.WatchShownVideoToEnd();
             return view;
         }
 
@@ -59,33 +82,35 @@ namespace BravoNor.Tests.Ads
             global::Supersonic.ServerCallbackUrl = Server.BaseUrl + "/reward/v1/adCompleted";
             using (AppClient client = AppClient.Start(Folder, Server))
             {
-                // The settings server turns rewarded ads on: the device's remote settings refresh.
-                string settings = client.Get<GatsClientInterface>().GetLocalFilePath();
-                File.WriteAllText(settings, File.ReadAllText(settings).Replace("\"throttles\": {", "\"throttles\": { \"IncentivizedAds2\": { \"value\": 100 },"));
-                client.RunUntil(() => client.Get<ThrottleLookup>().IsThrottleEnabled(GatsFeatureToggleKeys.IncentivizedAds2));
-                // The boot's ad step.
-                var start = new InitializeSupersonicCommand();
-                client.Context.injectionBinder.injector.Inject(start);
-                start.Execute();
                 int gems = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems();
-
-                client.Get<ShowAdOverviewScreenSignal>().Dispatch();
-                client.RunFrames(3);
-                Assert.Equal(AdOverviewScreenView.SCREEN_NAME, client.Get<ScreenLoader>().GetTopScreen().Name);
-                AdOverviewScreenView view = OverviewView();
-                client.RunFrames(1);
-                Assert.Equal("5-25", view.RewardPreviewScreen.RewardPreviewLabel.text);
                 RewardPresentation shown = null;
                 client.Get<ShowGameOverRewardsScreenSignal>().AddListener((presentation, next, type) => shown = presentation);
 
-                view.OnWatchAdButtonPressed();
-                global::Supersonic.Agent.WatchShownVideoToEnd();
+                AdOverviewScreenView view = WatchAnAd(client);
                 client.RunUntil(() => shown != null);
                 Assert.Contains(shown.Gems, new[] { 5, 10, 25 });
                 view.OnCloseButtonPressed();
                 client.RunUntil(() => client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems() != gems);
 
                 Assert.Equal(gems + shown.Gems, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
+            }
+        }
+
+        // The ad network never tells the server (no callback address): each poll finds no reward,
+        // the retries run out, the screen closes and the player is asked to try again.
+        [Fact]
+        public void WhenTheServerHoldsNoRewardThePollRetriesThenClosesTheScreenWithAnError()
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                GenericErrorMessageBoxParameters error = null;
+                client.Get<ShowGenericErrorMessageBoxSignal>().AddListener(box => error = box);
+
+                AdOverviewScreenView view = WatchAnAd(client);
+                client.RunUntil(() => error != null);
+
+                Assert.Equal(view.TryAgainLocString, error.MessageText);
+                Assert.NotEqual(AdOverviewScreenView.SCREEN_NAME, client.Get<ScreenLoader>().GetTopScreen()?.Name);
             }
         }
     }

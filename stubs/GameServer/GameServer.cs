@@ -151,9 +151,9 @@ namespace GameServer
                     }
                 }
             }
-            // The ping, timed by the client to measure the connection, names no player.
-            // The ad network's callback names the player in its query.
-            Reply reply = path == "/persistence/v1/ping"
+            // The ping, timed by the client to measure the connection, and the health check name no
+            // player; the ad network's callback names the player in its query.
+            Reply reply = path == "/persistence/v1/ping" || path == "/health"
                 ? Ok(new Dictionary<string, object>())
                 : path == "/reward/v1/adCompleted" ? AdCompleted(context.Request.QueryString)
                 : string.IsNullOrEmpty(player) ? null : Answer(path, player, body);

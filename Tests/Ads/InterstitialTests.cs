@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using BravoNor.Common;
@@ -25,26 +27,31 @@ namespace BravoNor.Tests.Ads
             return done();
         }
 
+        // The ad client the first scene holds (inactive, under the root object) and the feature's
+        // throttle on in the device's remote settings, until the boot's ad client step starts it.
+        private static GameObject StartAdClient(App app, string throttle)
+        {
+            var draper = new GameObject("Draper");
+            draper.SetActive(false);
+            draper.AddComponent<LanroNix.Draper>();
+            draper.AddComponent<LanroNix.DraperClient.DraperNativeCanvasAdProvider>();
+            draper.transform.SetParent(app.Context.injectionBinder.GetInstance<GameObject>(ContextKeys.CONTEXT_VIEW).transform);
+            string settings = app.Get<GatsClientInterface>().GetLocalFilePath();
+            Directory.CreateDirectory(Path.GetDirectoryName(settings));
+            File.WriteAllText(settings, "{ \"properties\": {}, \"throttles\": { \"" + throttle + "\": { \"value\": 100 } } }");
+            Assert.True(Frames(() => app.Get<ThrottleLookup>().IsThrottleEnabled((GatsFeatureToggleKeys)Enum.Parse(typeof(GatsFeatureToggleKeys), throttle)), 200));
+            // The boot reaches its ad client step.
+            Assert.True(Frames(() => LanroNix.Draper.Base != null, 600));
+            Frames(() => false, 2);
+            return draper;
+        }
+
         [Fact]
         public void TheSessionStartInterstitialIsAskedForAndWithNoneLoadedNothingIsShown()
         {
             using (var app = new App())
             {
-                var draper = new GameObject("Draper");
-                draper.SetActive(false);
-                draper.AddComponent<LanroNix.Draper>();
-                draper.AddComponent<LanroNix.DraperClient.DraperNativeCanvasAdProvider>();
-                draper.transform.SetParent(app.Context.injectionBinder.GetInstance<GameObject>(ContextKeys.CONTEXT_VIEW).transform);
-                string settings = app.Get<GatsClientInterface>().GetLocalFilePath();
-                Directory.CreateDirectory(Path.GetDirectoryName(settings));
-                File.WriteAllText(settings, "{ \"properties\": {}, \"throttles\": { \"DraperInterstitials\": { \"value\": 100 } } }");
-                Assert.True(Frames(() => app.Get<ThrottleLookup>().IsThrottleEnabled(GatsFeatureToggleKeys.DraperInterstitials), 200));
-                // The boot's ad client step.
-                var start = new DraperInitializerCommand();
-                app.Context.injectionBinder.injector.Inject(start);
-                start.Execute();
-                Assert.True(Frames(() => LanroNix.Draper.Base != null, 10));
-                Frames(() => false, 2);
+                StartAdClient(app, "DraperInterstitials");
                 var events = new List<DraperAdEvent>();
                 LanroNix.Draper.Base.AdEvents += events.Add;
                 bool shown = false;
@@ -56,6 +63,26 @@ namespace BravoNor.Tests.Ads
                 Assert.Equal(0, app.Get<LocalDataProvider>().GetLocalData().PlantWinsSinceSessionStart);
                 Assert.Contains(events, e => e.Placement == DraperPlacementNames.SessionStartInterstitial && e.EventType == DraperAdEventType.NOT_AVAILABLE);
                 Assert.False(shown);
+            }
+        }
+
+        // A promotion's action, as the ad client hands it to the handler the boot's step set: an
+        // "OpenScreen" action opens the screen it names, whether or not the client handled it; an
+        // action without a type is left to the client's own handling.
+        [Fact]
+        public void APromotionsOpenScreenActionOpensTheScreenItNames()
+        {
+            using (var app = new App())
+            {
+                var provider = StartAdClient(app, "DraperInterstitials").GetComponent<LanroNix.DraperClient.DraperNativeCanvasAdProvider>();
+                int questScreens = 0;
+                app.Get<ShowQuestScreenSignal>().AddListener(() => questScreens++);
+
+                provider.HandleAction(new Hashtable { { "action", "OpenScreen:quests" } }, false);
+                provider.HandleAction(new Hashtable { { "action", "OpenScreen:nowhere" } }, true);
+                provider.HandleAction(new Hashtable { { "action", ":quests" } }, true);
+
+                Assert.Equal(1, questScreens);
             }
         }
     }

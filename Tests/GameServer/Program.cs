@@ -30,6 +30,7 @@ namespace BravoNor.Tests.GameServer
 
         public Program(StandIn standIn, string personaId)
         {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(StandIn.MainThread);
             PlayerPrefs.SetString("pvpUrlKey", standIn.Server.BaseUrl);
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = personaId, displayName = personaId }, "token-" + personaId);
             BravoNor.Launcher.Program.MakeMainCamera();

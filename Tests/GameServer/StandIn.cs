@@ -42,20 +42,27 @@ namespace BravoNor.Tests.GameServer
         private readonly RoutineRunner Runner;
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
 
+        // The engine's main thread: the test's steps run in its context, so the answers come back
+        // on its frames; the test runner gets its own context back when the stand-in is made.
+        internal static SynchronizationContext MainThread;
+
         public StandIn()
         {
             Server = global::GameServer.GameServer.Start(Path.Combine(DataPath(), "Resources", "DataAssets", "Quests", "QuestDefinitions"));
             // The client runs inside the engine's frame loop, whose context delivers the answers.
+            SynchronizationContext runner = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.Reset();
             Directory.CreateDirectory(Folder);
             EngineLoop.SetFolders(DataPath(), Folder, Folder);
+            MainThread = SynchronizationContext.Current;
             EngineLoop.Step();
             Runner = new RoutineRunner { ContextView = new GameObject("context") };
             Runner.PostConstruct();
             var router = new MainThreadActionRouter { RoutineRunner = Runner };
             router.Initialize();
             Router = router;
+            SynchronizationContext.SetSynchronizationContext(runner);
         }
 
         public void Dispose()
@@ -67,6 +74,7 @@ namespace BravoNor.Tests.GameServer
 
         public IInjectionBinder CreateClient(string playerId, ISyncCoordinator sync)
         {
+            SynchronizationContext.SetSynchronizationContext(MainThread);
             var binder = new InjectionBinder();
             binder.Bind<IInjectionBinder>().ToValue(binder);
             binder.Bind<IInjector>().ToValue(binder.injector);
@@ -106,6 +114,7 @@ namespace BravoNor.Tests.GameServer
 
         public static void RunFramesUntil(Func<bool> done)
         {
+            SynchronizationContext.SetSynchronizationContext(MainThread);
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (!done() && clock.Elapsed < TimeSpan.FromSeconds(15))
             {

@@ -93,6 +93,7 @@ namespace BravoNor.Tests.Quests
         // come back on its frames.
         public void OnMainThread(Action steps)
         {
+            var runner = System.Threading.SynchronizationContext.Current;
             System.Threading.SynchronizationContext.SetSynchronizationContext(MainThread);
             try
             {
@@ -100,7 +101,7 @@ namespace BravoNor.Tests.Quests
             }
             finally
             {
-                System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
+                System.Threading.SynchronizationContext.SetSynchronizationContext(runner);
             }
         }
 

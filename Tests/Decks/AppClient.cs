@@ -60,6 +60,8 @@ namespace BravoNor.Tests.Decks
             Context.injectionBinder.GetInstance<DataStepsSignal>().Dispatch();
             RunUntil(() => ready);
             if (!ready) throw new TimeoutException("the boot's data steps did not finish");
+            // The boot goes on to ask a new player's age; the test's screens come after it.
+            RunUntil(() => Get<BravoNor.Common.ScreenLoader>().GetTopScreen()?.Name == "AgeGateScreen");
         }
 
         // The device's remote config file, as the boot copies it from the shipped default, with the

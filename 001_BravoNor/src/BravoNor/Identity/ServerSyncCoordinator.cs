@@ -24,7 +24,7 @@ namespace BravoNor.Identity
 		public SyncUserSignal SyncUserSignal { private get; set; }
 
 		[Inject]
-		public SyncQuestProgressSignal SyncQuestProgressSignal { private get; set; }
+		public SyncQuestsSignal SyncQuestsSignal { private get; set; }
 
 		[Inject]
 		public SyncPvPSignal SyncPvPSignal { private get; set; }
@@ -141,7 +141,7 @@ namespace BravoNor.Identity
 				case SyncDataType.User:
 					return SyncUserSignal;
 				case SyncDataType.Quests:
-					return SyncQuestProgressSignal;
+					return SyncQuestsSignal;
 				case SyncDataType.PvP:
 					return SyncPvPSignal;
 				case SyncDataType.Decks:

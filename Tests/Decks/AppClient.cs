@@ -19,6 +19,7 @@ namespace BravoNor.Tests.Decks
         public readonly AppContext Context;
         public readonly global::GameServer.GameServer Server;
         private readonly string Work;
+        private readonly SynchronizationContext Previous = SynchronizationContext.Current;
 
         private AppClient(string work, global::GameServer.GameServer server)
         {
@@ -60,8 +61,6 @@ namespace BravoNor.Tests.Decks
             Context.injectionBinder.GetInstance<DataStepsSignal>().Dispatch();
             RunUntil(() => ready);
             if (!ready) throw new TimeoutException("the boot's data steps did not finish");
-            // The boot goes on to ask a new player's age; the test's screens come after it.
-            RunUntil(() => Get<BravoNor.Common.ScreenLoader>().GetTopScreen()?.Name == "AgeGateScreen");
         }
 
         // The device's remote config file, as the boot copies it from the shipped default, with the
@@ -83,14 +82,15 @@ namespace BravoNor.Tests.Decks
         }
 
         // The boot chain's steps that the player's data rests on, in its order: the identity found,
-        // the quest progress kept on the device, telemetry, the server's pinned hashes, the
-        // player's inventory and decks, then the shipped pack and card data.
+        // the sound manager, the quest progress kept on the device, telemetry, the server's pinned
+        // hashes, the player's inventory and decks, then the shipped pack and card data.
         private static void BindDataSteps(AppContext context, Action done)
         {
             context.injectionBinder.Bind<IdentitySignal>().ToSingleton();
             context.commandBinder.Bind<IdentitySignal>().To<UpdateIdentityCommand>();
             context.injectionBinder.Bind<DataStepsSignal>().ToSingleton();
             context.commandBinder.Bind<DataStepsSignal>().InSequence()
+                .To<LaunchSoundManagerCommand>()
                 .To<BravoNor.Quests.LoadLocalQuestProgressCommand>()
                 .To<BravoNor.CopernicusEvents.InitializeCopernicusCommand>()
                 .To<BravoNor.CopernicusEvents.InitializeUIBehaviorTrackersCommand>()
@@ -151,6 +151,7 @@ namespace BravoNor.Tests.Decks
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
+            SynchronizationContext.SetSynchronizationContext(Previous);
         }
 
         // The social wrapper is one for the process, set up once a program's social start has run:

@@ -1,21 +1,26 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using BravoNor.CardInspection;
+using BravoNor.Common;
 using BravoNor.Crafting;
 using BravoNor.DeckEditor;
 using BravoNor.DeckEditor.Selector;
 using BravoNor.Decks;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
+using BravoNor.Engine.Utilities;
 using BravoNor.Game;
+using BravoNor.Identity;
 using BravoNor.Inventory;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Jobs 16 (edit decks) and 19 (craft a card), through the program's context: the deck
-    // editor's saver writes to the player's files and the next start reads them back, without the
-    // deck the selector deleted; the craft broker's commit reaches CraftCardSignal's command,
-    // which prices it from the shipped card list.
+    // Jobs 16 (edit decks) and 19 (inspect and craft a card), through the program's context: the
+    // deck editor's saver writes to the player's files and the next start reads them back, without
+    // the deck the selector deleted, and opens the editor on it; the card's inspection overlay is put up for it, and the craft
+    // broker's commit reaches CraftCardSignal's command, which prices it from the shipped card list.
     [Collection("EngineLoop")]
     public class DeckAndCraftTests : IDisposable
     {
@@ -56,7 +61,47 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal(new[] { 3, 3, 4, 5 }, read.Cards);
                 Assert.Same(read, next.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants));
                 Assert.Null(next.Get<PlayerDeckProvider>().FindDeckById(deleted));
+                // The deck editor opens on the player's most recent deck of the faction.
+                next.ShowLandingScreen();
+                next.Get<ShowDeckEditorForActiveDeckSignal>().Dispatch();
+                next.RunUntil(() => next.Get<ScreenLoader>().GetTopScreen().Name == "DeckEditor");
+                var editor = (DeckEditorConfig)((DeckEditorLoadableScreen)next.Get<ScreenLoader>().GetTopScreen().Request).CardScreenConfig;
+                Assert.Equal(id, editor.DeckId);
+                Assert.Equal("Penelopea", editor.HeroId);
             }
+        }
+
+        // Job 6 for decks: a deck saved on one device goes to the game's server with the deck sync,
+        // and another device of the player's gets it from there.
+        [Fact]
+        public void ADeckSyncedFromOneDeviceIsReadOnAnother()
+        {
+            string id;
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                id = client.Get<PlayerDeckProvider>().CreateNewCustomDeck("CptBrainz").Id;
+                DefaultDeckEditorDeckSaver saver = client.Get<DefaultDeckEditorDeckSaver>();
+                saver.SetDeckId(id);
+                saver.SaveOverDeck("Brains", new[] { 7, 8, 10 });
+                Assert.True(SyncDecks(client));
+            }
+
+            using (AppClient other = AppClient.Start(Path.Combine(Folder, "other"), Server))
+            {
+                Assert.Null(other.Get<PlayerDeckProvider>().FindDeckById(id));
+                Assert.True(SyncDecks(other));
+                PlayerDeck read = other.Get<PlayerDeckProvider>().FindDeckById(id);
+                Assert.Equal("Brains", read.Name);
+                Assert.Equal(new[] { 7, 8, 10 }, read.Cards);
+            }
+        }
+
+        private static bool? SyncDecks(AppClient client)
+        {
+            bool? synced = null;
+            client.Get<SyncDecksSignal>().Dispatch(new SyncRequest(ok => synced = ok) { LevelRequired = SyncLevelRequired.AlwaysTry });
+            client.RunUntil(() => synced.HasValue);
+            return synced;
         }
 
         [Fact]
@@ -66,6 +111,13 @@ namespace BravoNor.Tests.Decks
             {
                 PlayerInventory inventory = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
                 inventory.Sparks = 600;
+                var inspected = new CardInspectionOverlayConfig { ItemsToBeViewed = new List<InspectionItem> { new InspectionItem(PodVolley) } };
+                // The overlay's view comes from a prefab, not shipped: the blank standing in for it
+                // has no view to configure.
+                Assert.Throws<NullReferenceException>(() => client.Get<ShowCardInspectionOverlaySignal>().Dispatch(inspected));
+                ScreenRequest overlay = client.Get<ScreenLoader>().GetTopScreen();
+                Assert.Equal("CardInspectionOverlay", overlay.Name);
+                Assert.Same(inspected, ((CardInspectionOverlayLoadableScreenRequest)overlay.Request).Config);
                 CraftBroker broker = client.Get<CraftBroker>();
 
                 broker.StartCraftTransaction(PodVolley);

@@ -38,9 +38,11 @@ namespace BravoNor.Tests.Quests
                 App.RunFramesUntil(() => App.Get<QuestProgressHolder>().GetProgress() != loaded);
                 // Quests come to a player past the first run, once the Plant HQ unlock narrative is seen.
                 App.Get<UserService>().Tag(UserTag.PlantHqUnlocked);
-                bool? synced = null;
-                App.Get<SyncQuestsSignal>().Dispatch(new SyncRequest(success => synced = success));
-                App.RunFramesUntil(() => synced.HasValue);
+                // The boot's quest step asks the sync coordinator for the player's quests.
+                bool synced = false;
+                App.Get<ISyncCoordinator>().RequestSyncLevel(SyncDataType.Quests, SyncLevelRequired.AlwaysTry, results => synced = true);
+                App.Get<ISyncCoordinator>().SyncData();
+                App.RunFramesUntil(() => synced);
                 QuestReward reward = App.Get<QuestProvider>().GetQuestReward("Quest_WinTwoGames");
                 Assert.Equal(25, reward.gems);
 

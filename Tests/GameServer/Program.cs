@@ -32,7 +32,8 @@ namespace BravoNor.Tests.GameServer
 
         public Program(StandIn standIn, string personaId)
         {
-            // The test's thread is the engine's main thread while the program runs.
+            // The program runs on the engine's main thread, whose context delivers the servers'
+            // answers; the test runner's context is put back when the program is torn down.
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.Step();
             PlayerPrefs.SetString("pvpUrlKey", standIn.Server.BaseUrl);

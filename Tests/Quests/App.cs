@@ -75,6 +75,8 @@ namespace BravoNor.Tests.Quests
             if (!booted) throw new InvalidOperationException("the boot's local steps did not finish");
             // The first frame: the scene's components start.
             EngineLoop.Step();
+            // The test framework's own work goes on in its context between the test's steps.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
         }
 
         // The device's remote settings file, as the boot copies it from the shipped default, with

@@ -33,20 +33,10 @@ namespace BravoNor.Tests.Quests
         {
             App.OnMainThread(() =>
             {
-                // The boot loads the player's quest progress once the sign-in goes through.
-                var loaded = App.Get<QuestProgressHolder>().GetProgress();
-                App.RunFramesUntil(() => App.Get<QuestProgressHolder>().GetProgress() != loaded);
-                // Quests come to a player past the first run, once the Plant HQ unlock narrative is seen.
-                App.Get<UserService>().Tag(UserTag.PlantHqUnlocked);
-                // The boot's quest step asks the sync coordinator for the player's quests.
-                bool synced = false;
-                App.Get<ISyncCoordinator>().RequestSyncLevel(SyncDataType.Quests, SyncLevelRequired.AlwaysTry, results => synced = true);
-                App.Get<ISyncCoordinator>().SyncData();
-                App.RunFramesUntil(() => synced);
+                QuestEventConfig won = HandOutTheQuest();
                 QuestReward reward = App.Get<QuestProvider>().GetQuestReward("Quest_WinTwoGames");
                 Assert.Equal(25, reward.gems);
 
-                QuestEventConfig won = App.Get<QuestDataService>().GetQuest("Quest_WinTwoGames").QuestEvents[0];
                 App.Get<RecordQuestProgressSignal>().Dispatch(won, 1);
                 // Half done, the quest is not turned in.
                 App.Get<TurnInPendingQuestsSignal>().Dispatch();
@@ -70,6 +60,42 @@ namespace BravoNor.Tests.Quests
                 App.RunFramesUntil(() => fetched.HasValue);
                 Assert.Equal(gems + 25, inventory.GetLocalPlayerInventory().GetTotalGems());
             });
+        }
+
+        [Fact]
+        public void ARefreshCountsAgainstTheTwentyHourLimitAlsoWhenTheServerRefusesIt()
+        {
+            App.OnMainThread(() =>
+            {
+                HandOutTheQuest();
+                var quests = App.Get<QuestProvider>();
+                Assert.True(quests.CanRefresh("Quest_WinTwoGames"));
+
+                // The server holds no other quest to put in its place.
+                quests.RefreshQuest("Quest_WinTwoGames");
+                App.RunFramesUntil(() => !quests.IsRefreshing);
+
+                App.Clock.Now = App.Clock.Now.AddHours(19);
+                Assert.False(quests.CanRefresh("Quest_WinTwoGames"));
+                App.Clock.Now = App.Clock.Now.AddHours(1);
+                Assert.True(quests.CanRefresh("Quest_WinTwoGames"));
+            });
+        }
+
+        // The player's quest from the server, as the boot's quest step asks the sync coordinator
+        // for it once the boot has loaded the player's quest progress; its won-game event.
+        private QuestEventConfig HandOutTheQuest()
+        {
+            var loaded = App.Get<QuestProgressHolder>().GetProgress();
+            App.RunFramesUntil(() => App.Get<QuestProgressHolder>().GetProgress() != loaded);
+            // Quests come to a player past the first run, once the Plant HQ unlock narrative is seen.
+            App.Get<UserService>().Tag(UserTag.PlantHqUnlocked);
+            bool synced = false;
+            App.Get<ISyncCoordinator>().RequestSyncLevel(SyncDataType.Quests, SyncLevelRequired.AlwaysTry, results => synced = true);
+            App.Get<ISyncCoordinator>().SyncData();
+            App.RunFramesUntil(() => synced);
+            Assert.Contains("Quest_WinTwoGames", App.Get<QuestProvider>().GetActiveQuests());
+            return App.Get<QuestDataService>().GetQuest("Quest_WinTwoGames").QuestEvents[0];
         }
     }
 }

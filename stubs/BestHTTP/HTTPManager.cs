@@ -1,6 +1,6 @@
-// Stands in for BestHTTP's HTTPManager: keeps the HTTP clients the requests share, and runs the
-// requests' callbacks from OnUpdate, on the thread that calls it (the game's main thread): each
-// result posts OnUpdate to the synchronization context its request was sent from.
+// Stands in for BestHTTP's HTTPManager: keeps the HTTP clients the requests share, and runs each
+// request's callbacks in the synchronization context the request was sent from (the game's main
+// thread); those of a request sent with no context wait for OnUpdate.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -43,26 +43,32 @@ namespace BestHTTP
 		private static readonly Dictionary<Tuple<ICertificateVerifyer, TimeSpan>, Client> clients = new Dictionary<Tuple<ICertificateVerifyer, TimeSpan>, Client>();
 		private static readonly Dictionary<HTTPRequest, Client> running = new Dictionary<HTTPRequest, Client>();
 		private static readonly ConcurrentQueue<Delivery> deliveries = new ConcurrentQueue<Delivery>();
+		private static int posted;
 
-		// Runs the callbacks of the requests that ended or streamed since the last call.
+		// Runs the callbacks of the requests sent with no context that ended or streamed since the last call.
 		public static void OnUpdate()
 		{
 			Delivery delivery;
 			while (deliveries.TryDequeue(out delivery))
 			{
-				HTTPRequest request = delivery.Request;
-				if (delivery.Final)
+				Run(delivery);
+			}
+		}
+
+		private static void Run(Delivery delivery)
+		{
+			HTTPRequest request = delivery.Request;
+			if (delivery.Final)
+			{
+				request.State = delivery.State;
+				if (request.Response != null && request.UseStreaming)
 				{
-					request.State = delivery.State;
-					if (request.Response != null && request.UseStreaming)
-					{
-						request.Response.IsStreamingFinished = true;
-					}
+					request.Response.IsStreamingFinished = true;
 				}
-				if (request.Callback != null)
-				{
-					request.Callback(request, request.Response);
-				}
+			}
+			if (request.Callback != null)
+			{
+				request.Callback(request, request.Response);
 			}
 		}
 
@@ -86,7 +92,7 @@ namespace BestHTTP
 						}
 					}
 				}
-				statistics.RequestsInQueue = deliveries.Count;
+				statistics.RequestsInQueue = deliveries.Count + posted;
 			}
 			return statistics;
 		}
@@ -139,12 +145,19 @@ namespace BestHTTP
 
 		private static void Deliver(Delivery delivery)
 		{
-			deliveries.Enqueue(delivery);
 			SynchronizationContext context = delivery.Request.CallbackContext;
-			if (context != null)
+			if (context == null)
 			{
-				context.Post(_ => OnUpdate(), null);
+				deliveries.Enqueue(delivery);
+				return;
 			}
+			// Only this request's callback runs there: another context's requests keep to their own.
+			Interlocked.Increment(ref posted);
+			context.Post(_ =>
+			{
+				Interlocked.Decrement(ref posted);
+				Run(delivery);
+			}, null);
 		}
 
 		private static SocketsHttpHandler CreateHandler(ICertificateVerifyer verifier, TimeSpan connectTimeout)

@@ -1,8 +1,8 @@
 // Stands in for BestHTTP's HTTPRequest: one HTTP request sent for real through System.Net.Http
 // (a file:// address is read from the disk).
-// Send() runs it on a worker thread; the callback is run by HTTPManager.OnUpdate, which is posted to
-// the synchronization context of the thread that called Send (the engine's frame loop), or called
-// by the host where there is none.
+// Send() runs it on a worker thread; HTTPManager runs the callback in the synchronization context of
+// the thread that called Send (the engine's frame loop), or from OnUpdate, called by the host, where
+// there is none.
 using System;
 using System.Collections.Generic;
 using System.IO;

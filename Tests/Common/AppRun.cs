@@ -69,18 +69,7 @@ namespace BravoNor.Tests.Common
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
             // A save that the program's background work began may still be landing.
-            for (int attempt = 0; ; attempt++)
-            {
-                try
-                {
-                    if (Directory.Exists(Work)) Directory.Delete(Work, true);
-                    return;
-                }
-                catch (IOException) when (attempt < 20)
-                {
-                    System.Threading.Thread.Sleep(50);
-                }
-            }
+            Decks.AppClient.DeleteFolder(Work);
         }
     }
 }

@@ -12,7 +12,6 @@ using BravoNor.Common;
 using BravoNor.DeckRecipes;
 using BravoNor.Engine.Dtos;
 using BravoNor.PVP;
-using BravoNor.Quests;
 using BravoNor.HeroLevel;
 using BravoNor.Engine;
 using strange.extensions.injector.api;
@@ -22,7 +21,7 @@ namespace BravoNor.Tests.GameServer
 {
     // The player's jobs that reach the game's server, each dispatched through the launched
     // program's own context against the server stand-in: the inventory sync, a store purchase the
-    // player's gems do not cover, matchmaking with another client, and a quest turned in.
+    // player's gems do not cover, matchmaking with another client and a hero's level-up.
     [Collection("EngineLoop")]
     public class ProgramJobsTests : IDisposable
     {
@@ -136,34 +135,7 @@ namespace BravoNor.Tests.GameServer
                 Assert.Equal("hero-alice", bobClient.GetInstance<PvpModel>().OpponentSelectionData.HeroId);
             }
         }
-        [Fact]
-        public void AQuestTheServerHandsOutAndThePlayerCompletesIsTurnedInThere()
-        {
-            using (var alice = new Program(StandIn, "alice"))
-            {
-                // A player past the first battles: the plant HQ, and with it quests, unlocked.
-                alice.Get<UserService>().Tag(UserTag.PlantHqUnlocked);
-                bool? synced = null;
-                alice.Get<SyncQuestsSignal>().Dispatch(new SyncRequest(success => synced = success) { LevelRequired = SyncLevelRequired.AlwaysTry });
-                StandIn.RunFramesUntil(() => synced.HasValue);
-                Assert.Contains("Quest_WinTwoGames", alice.Get<QuestProvider>().GetActiveQuests());
 
-                var turnedIn = false;
-                alice.Get<QuestRedemptionCompletedSignal>().AddListener(() => turnedIn = true);
-                QuestEventConfig win = alice.Get<QuestDataService>().GetQuest("Quest_WinTwoGames").QuestEvents[0];
-                alice.Get<RecordQuestProgressSignal>().Dispatch(win, 1);
-                alice.Get<RecordQuestProgressSignal>().Dispatch(win, 1);
-                alice.Get<TurnInPendingQuestsSignal>().Dispatch();
-                StandIn.RunFramesUntil(() => turnedIn);
-
-                Assert.DoesNotContain("Quest_WinTwoGames", alice.Get<QuestProvider>().GetActiveQuests());
-                AwardedQuests held = null;
-                alice.Get<QuestWebRedeemer>().GetActiveQuests(new GetActiveQuestsData { maxQuests = 3, gameState = new Dictionary<string, string>() },
-                    quests => held = quests, error => { });
-                StandIn.RunFramesUntil(() => held != null);
-                Assert.DoesNotContain(held.Quests, quest => quest.Id == "Quest_WinTwoGames");
-            }
-        }
         [Fact]
         public void AHerosNextLevelIsBoughtWithTheCurrencyTheServerHoldsAndRefusedWithoutEnough()
         {

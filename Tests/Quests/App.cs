@@ -129,18 +129,7 @@ namespace BravoNor.Tests.Quests
             strange.extensions.context.impl.Context.firstContext = null;
             System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
             // A save that the program's background work began may still be landing.
-            for (int attempt = 0; ; attempt++)
-            {
-                try
-                {
-                    if (Directory.Exists(Work)) Directory.Delete(Work, true);
-                    return;
-                }
-                catch (IOException) when (attempt < 20)
-                {
-                    System.Threading.Thread.Sleep(50);
-                }
-            }
+            Decks.AppClient.DeleteFolder(Work);
         }
 
         internal static string RepositoryRoot()

@@ -225,6 +225,26 @@ namespace BravoNor.Tests.Boot
             Assert.Equal(owned.ToString(), persona.CardsCollected);
         }
 
+        // Job 6 waits on job 5: a call to the game's server made while the platform has nobody
+        // signed in goes out once the player is signed in again.
+        [Fact]
+        public void AServerCallWaitsWhileNobodyIsSignedInAndGoesOutOnceSignedInAgain()
+        {
+            StartServers();
+            SignIn("1001");
+            var context = Boot();
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
+            bool? synced = null;
+            context.injectionBinder.GetInstance<BravoNor.Identity.SyncPlayerInventorySignal>().Dispatch(
+                new BravoNor.Identity.SyncRequest(ok => synced = ok) { LevelRequired = BravoNor.Engine.Utilities.SyncLevelRequired.AlwaysTry });
+            for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
+            Assert.Null(synced);
+
+            SignIn("1001");
+            for (int frame = 0; frame < 300 && synced == null; frame++) EngineLoop.Step();
+            Assert.True(synced);
+        }
+
         // Job 3: the content server is out when the boot downloads content; the download
         // progress screen's retry, once it is back, gets its manifest.
         [Fact]

@@ -2,10 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using BravoNor.AgeGate;
+using BravoNor.ContentDelivery;
+using BravoNor.Engine.Utilities;
 using BravoNor.Game;
+using BravoNor.Identity;
+using BravoNor.Inventory;
 using AppContext = BravoNor.Application.AppContext;
 using BravoNor.Core.Utilities;
 using strange.extensions.context.impl;
+using ShowScreenSignal = BravoNor.SettingsScreen.ShowScreenSignal;
 using UnityEngine;
 using Xunit;
 
@@ -84,16 +90,16 @@ namespace BravoNor.Tests.Boot
             context.OnMapBindings = c =>
             {
                 string settings = File.ReadAllText(Path.Combine(UnityEngine.Application.dataPath, "Resources", "defaultAndroidGatsConfig.json"));
-                string path = c.injectionBinder.GetInstance<BravoNor.Common.GatsClientInterface>().GetLocalFilePath();
+                string path = Get<BravoNor.Common.GatsClientInterface>(c).GetLocalFilePath();
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.WriteAllText(path, System.Text.RegularExpressions.Regex.Replace(settings, "http://127\\.0\\.0\\.1:[0-9]+", "http://127.0.0.1:" + Port));
-                c.injectionBinder.GetInstance<HideInitScreenSignal>().AddListener(() => initScreenHidden = true);
+                Get<HideInitScreenSignal>(c).AddListener(() => initScreenHidden = true);
                 // The player enters an age on the age gate the boot shows a new player.
-                c.injectionBinder.GetInstance<BravoNor.SettingsScreen.ShowScreenSignal>().AddListener(screen =>
+                Get<ShowScreenSignal>(c).AddListener(screen =>
                 {
                     if (screen != "Prefabs/Startup/AgeGateScreen") return;
-                    c.injectionBinder.GetInstance<BravoNor.AgeGate.AgeValidationService>().SetNewAge(30);
-                    c.injectionBinder.GetInstance<BravoNor.AgeGate.BlockingDialogDismissedSignal>().Dispatch();
+                    Get<AgeValidationService>(c).SetNewAge(30);
+                    Get<BlockingDialogDismissedSignal>(c).Dispatch();
                 });
                 mapBindings?.Invoke(c);
             };
@@ -115,6 +121,30 @@ namespace BravoNor.Tests.Boot
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = personaId, displayName = "Tester" }, "token-" + personaId);
         }
 
+        private static T Get<T>(AppContext context)
+        {
+            return context.injectionBinder.GetInstance<T>();
+        }
+
+        private static void StepUntil(Func<bool> done)
+        {
+            for (int frame = 0; frame < 300 && !done(); frame++) EngineLoop.Step();
+        }
+
+        // The player's inventory synced with the game's server; its result once it has come.
+        private static Func<bool?> SyncInventory(AppContext context)
+        {
+            bool? synced = null;
+            Get<SyncPlayerInventorySignal>(context).Dispatch(new SyncRequest(ok => synced = ok) { LevelRequired = SyncLevelRequired.AlwaysTry });
+            return () => synced;
+        }
+
+        // The screens the program asks for, noted.
+        private static Action<AppContext> Noting(List<string> screens)
+        {
+            return c => Get<ShowScreenSignal>(c).AddListener(screens.Add);
+        }
+
         [Fact]
         public void BootChainRunsToHideInitScreenWithTheCardsLoaded()
         {
@@ -126,7 +156,7 @@ namespace BravoNor.Tests.Boot
 
             // Every card the shipped card list holds, by its id.
             var cards = new List<CardData>();
-            context.injectionBinder.GetInstance<CardDataProvider>().GetAllCards(cards);
+            Get<CardDataProvider>(context).GetAllCards(cards);
             string shipped = File.ReadAllText(Path.Combine(UnityEngine.Application.dataPath, "Resources", "DataAssets", "Cards", "cards.json"));
             var ids = System.Text.Json.JsonDocument.Parse(shipped).RootElement.EnumerateObject().Select(card => int.Parse(card.Name));
             Assert.Equal(ids.OrderBy(id => id), cards.Select(card => card.Id).OrderBy(id => id));
@@ -155,10 +185,10 @@ namespace BravoNor.Tests.Boot
             Restart("another-device");
 
             var screens = new List<string>();
-            var next = Boot(c => c.injectionBinder.GetInstance<BravoNor.SettingsScreen.ShowScreenSignal>().AddListener(screens.Add));
+            var next = Boot(Noting(screens));
 
             Assert.DoesNotContain("Prefabs/Startup/AgeGateScreen", screens);
-            Assert.Equal(30, next.injectionBinder.GetInstance<BravoNor.AgeGate.AgeValidationService>().GetAge());
+            Assert.Equal(30, Get<AgeValidationService>(next).GetAge());
         }
 
         // Jobs 1, 5 and 7 at the next start on the same device: the player is not asked for an age
@@ -168,15 +198,15 @@ namespace BravoNor.Tests.Boot
         {
             StartServers();
             SignIn("1001");
-            var owned = new Dictionary<int, int>(Boot().injectionBinder.GetInstance<BravoNor.Inventory.PlayerInventoryHolder>().GetLocalPlayerInventory().Cards);
+            var owned = new Dictionary<int, int>(Get<PlayerInventoryHolder>(Boot()).GetLocalPlayerInventory().Cards);
             Restart("persistent");
 
             var screens = new List<string>();
-            var next = Boot(c => c.injectionBinder.GetInstance<BravoNor.SettingsScreen.ShowScreenSignal>().AddListener(screens.Add));
+            var next = Boot(Noting(screens));
 
             Assert.DoesNotContain("Prefabs/Startup/AgeGateScreen", screens);
             Assert.NotEmpty(owned);
-            Assert.Equal(owned.OrderBy(card => card.Key), next.injectionBinder.GetInstance<BravoNor.Inventory.PlayerInventoryHolder>().GetLocalPlayerInventory().Cards.OrderBy(card => card.Key));
+            Assert.Equal(owned.OrderBy(card => card.Key), Get<PlayerInventoryHolder>(next).GetLocalPlayerInventory().Cards.OrderBy(card => card.Key));
         }
 
         // Job 5: nobody is signed in when the boot asks the platform; a player signs in while the
@@ -186,16 +216,16 @@ namespace BravoNor.Tests.Boot
         {
             StartServers();
             bool nobodySignedIn = false;
-            var context = Boot(c => c.injectionBinder.GetInstance<BravoNor.Identity.NimbleNexusStatusUpdatedSignal>().AddListener(
+            var context = Boot(c => Get<NimbleNexusStatusUpdatedSignal>(c).AddListener(
                 status => nobodySignedIn |= status.status == NimbleBridge_NexusService.StatusInfo.Status.OFFLINE),
                 () => { if (nobodySignedIn && NimbleBridge_NexusService.GetComponent().GetPersona().personaId == null) SignIn("2002"); });
 
-            Assert.Equal("2002", context.injectionBinder.GetInstance<BravoNor.Identity.IdentityProvider>().GetIdentity());
-            var inventory = context.injectionBinder.GetInstance<BravoNor.Inventory.PlayerInventoryHolder>().GetLocalPlayerInventory();
+            Assert.Equal("2002", Get<IdentityProvider>(context).GetIdentity());
+            var inventory = Get<PlayerInventoryHolder>(context).GetLocalPlayerInventory();
             Assert.Equal(new[] { "CptBrainz", "Penelopea" }, inventory.Heroes.Keys.OrderBy(h => h));
             Assert.NotEmpty(inventory.Cards);
             // The shipped remote settings name no starting PvE rating: the code's own one.
-            Assert.Equal(1600, context.injectionBinder.GetInstance<BravoNor.Identity.UserService>().GetTagValue(BravoNor.Engine.Data.UserTag.PveElo));
+            Assert.Equal(1600, Get<UserService>(context).GetTagValue(BravoNor.Engine.Data.UserTag.PveElo));
         }
 
         // Job 5, an account conflict: the personas the platform names as conflicting are looked up
@@ -207,20 +237,18 @@ namespace BravoNor.Tests.Boot
             SignIn("1001");
             var context = Boot();
             // The new player's starting cards reach the server.
-            bool? synced = null;
-            context.injectionBinder.GetInstance<BravoNor.Identity.SyncPlayerInventorySignal>().Dispatch(
-                new BravoNor.Identity.SyncRequest(ok => synced = ok) { LevelRequired = BravoNor.Engine.Utilities.SyncLevelRequired.AlwaysTry });
-            for (int frame = 0; frame < 300 && synced == null; frame++) EngineLoop.Step();
-            BravoNor.Identity.IdentityDataSet found = null;
-            context.injectionBinder.GetInstance<BravoNor.Identity.OnLookUpDataForIdentityReconciliationCompletedSignal>().AddListener(set => found = set);
+            var synced = SyncInventory(context);
+            StepUntil(() => synced() != null);
+            IdentityDataSet found = null;
+            Get<OnLookUpDataForIdentityReconciliationCompletedSignal>(context).AddListener(set => found = set);
 
             // Where the social layer's reconciliation flow hands the conflicting personas to the game.
-            context.injectionBinder.GetInstance<BravoNor.Social.SocialService>().Cheat_StartFetchDataForIdentityReconciliationSignal(new List<string> { "1001", "4004" });
-            for (int frame = 0; frame < 300 && found == null; frame++) EngineLoop.Step();
+            Get<BravoNor.Social.SocialService>(context).Cheat_StartFetchDataForIdentityReconciliationSignal(new List<string> { "1001", "4004" });
+            StepUntil(() => found != null);
 
             var persona = Assert.Single(found.DataSet);
             Assert.Equal("1001", persona.PersonaID);
-            int owned = context.injectionBinder.GetInstance<BravoNor.Inventory.PlayerInventoryHolder>().GetLocalPlayerInventory().Cards.Values.Sum();
+            int owned = Get<PlayerInventoryHolder>(context).GetLocalPlayerInventory().Cards.Values.Sum();
             Assert.True(owned > 0);
             Assert.Equal(owned.ToString(), persona.CardsCollected);
         }
@@ -234,15 +262,13 @@ namespace BravoNor.Tests.Boot
             SignIn("1001");
             var context = Boot();
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);
-            bool? synced = null;
-            context.injectionBinder.GetInstance<BravoNor.Identity.SyncPlayerInventorySignal>().Dispatch(
-                new BravoNor.Identity.SyncRequest(ok => synced = ok) { LevelRequired = BravoNor.Engine.Utilities.SyncLevelRequired.AlwaysTry });
+            var synced = SyncInventory(context);
             for (int frame = 0; frame < 30; frame++) EngineLoop.Step();
-            Assert.Null(synced);
+            Assert.Null(synced());
 
             SignIn("1001");
-            for (int frame = 0; frame < 300 && synced == null; frame++) EngineLoop.Step();
-            Assert.True(synced);
+            StepUntil(() => synced() != null);
+            Assert.True(synced());
         }
 
         // Job 3: the content server is out when the boot downloads content; the download
@@ -256,19 +282,19 @@ namespace BravoNor.Tests.Boot
             var context = Boot(c =>
             {
                 booting = c;
-                c.injectionBinder.GetInstance<BravoNor.ContentDelivery.ManifestDownloadErrorSignal>().AddListener(_ => downloadFailed = true);
+                Get<ManifestDownloadErrorSignal>(c).AddListener(_ => downloadFailed = true);
             }, () =>
             {
                 if (!downloadFailed || Server != null) return;
                 StartServers();
-                booting.injectionBinder.GetInstance<BravoNor.ContentDelivery.RetryManifestDownloadSignal>().Dispatch();
+                Get<RetryManifestDownloadSignal>(booting).Dispatch();
             });
 
             Assert.True(downloadFailed);
             string served = Path.Combine(FindRepositoryRoot(), "stubs", "GameServer", "GameServerContent", "bundles", "android", "1.0.0");
             int version = int.Parse(File.ReadAllText(Path.Combine(served, "manifest_version")).Trim());
-            Assert.Equal(version, context.injectionBinder.GetInstance<ManifestVersion>().Read());
-            string cached = context.injectionBinder.GetInstance<BravoNor.Application.FilePaths>().GetAssetBundlePathsManifestLocalCachePath(version);
+            Assert.Equal(version, Get<ManifestVersion>(context).Read());
+            string cached = Get<BravoNor.Application.FilePaths>(context).GetAssetBundlePathsManifestLocalCachePath(version);
             Assert.Equal(File.ReadAllText(Path.Combine(served, "AssetPathsManifest")), File.ReadAllText(cached));
         }
 

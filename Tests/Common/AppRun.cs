@@ -14,8 +14,13 @@ namespace BravoNor.Tests.Common
         public readonly GameObject Root;
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorCommon" + Guid.NewGuid().ToString("N"));
 
+        private readonly System.Threading.SynchronizationContext Previous = System.Threading.SynchronizationContext.Current;
+
         public AppRun()
         {
+            // The test's thread is the engine's main thread while the program runs: the web
+            // callbacks come on its frames.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.Reset();
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "BravoNor.csproj"))) dir = Path.GetDirectoryName(dir);
@@ -68,6 +73,7 @@ namespace BravoNor.Tests.Common
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
             // A save that the program's background work began may still be landing.
             Decks.AppClient.DeleteFolder(Work);
         }

@@ -81,7 +81,7 @@ namespace BravoNor.Origin
 
         public string SynergyId { get { return string.Empty; } }
 
-        public string OriginEnvironment { get { return "production"; } }
+        public string OriginEnvironment { get { return string.Empty; } }
 
         public bool IsUserAuthenticated { get { return false; } }
 

@@ -17,7 +17,8 @@ namespace BravoNor.Tests.Ads
     // Job 25, interstitials, in the program's context: the ad client the first scene holds is
     // started by the boot's step; with interstitials turned on by the remote settings, the splash
     // screen being ready resets the session's win counts and asks the ad server for the session
-    // start interstitial; with none to be had, the coordinator shows nothing.
+    // start interstitial; with none to be had, the coordinator shows nothing. The landing screen
+    // asks for its own.
     [Collection("EngineLoop")]
     public class InterstitialTests
     {
@@ -63,6 +64,14 @@ namespace BravoNor.Tests.Ads
                 Assert.Equal(0, app.Get<LocalDataProvider>().GetLocalData().PlantWinsSinceSessionStart);
                 Assert.Contains(events, e => e.Placement == DraperPlacementNames.SessionStartInterstitial && e.EventType == DraperAdEventType.NOT_AVAILABLE);
                 Assert.False(shown);
+
+                // The landing screen loaded asks for the interstitial shown over it.
+                events.Clear();
+                var landing = app.Get<PrefabListLoadableScreen>();
+                landing.Name = "LandingScreen";
+                app.Get<ScreenLoader>().ReplaceScreenAsync(landing);
+                Frames(() => events.Count > 0, 30);
+                Assert.Contains(events, e => e.Placement == DraperPlacementNames.LandingScreenInterstitial);
             }
         }
 

@@ -54,8 +54,9 @@ namespace BravoNor.Tests.Ads
             return view;
         }
 
-        // The ad overview screen asked for, with rewarded ads on in the device's remote settings and
-        // the boot's ad step run; its watch button pressed and the video watched to the end.
+        // The ad overview screen asked for, with rewarded ads on in the device's remote settings, the
+        // boot's ad step run and a video on offer; its watch button pressed and the video watched to
+        // the end.
         private static AdOverviewScreenView WatchAnAd(AppClient client)
         {
             string settings = client.Get<GatsClientInterface>().GetLocalFilePath();
@@ -65,12 +66,14 @@ namespace BravoNor.Tests.Ads
             client.Context.injectionBinder.injector.Inject(start);
             start.Execute();
 
+            global::Supersonic.Agent.OfferVideo();
             client.Get<ShowAdOverviewScreenSignal>().Dispatch();
             client.RunFrames(3);
             Assert.Equal(AdOverviewScreenView.SCREEN_NAME, client.Get<ScreenLoader>().GetTopScreen().Name);
             AdOverviewScreenView view = OverviewView();
             client.RunFrames(1);
             Assert.Equal("5-25", view.RewardPreviewScreen.RewardPreviewLabel.text);
+            Assert.True(view.RewardPreviewScreen.WatchAdButton.interactable);
             view.OnWatchAdButtonPressed();
             global::Supersonic.Agent.WatchShownVideoToEnd();
             return view;

@@ -1,9 +1,10 @@
 // Stands in for the Supersonic rewarded-video ad SDK (Supersonic.Agent, SupersonicEvents,
 // SupersonicPlacement, SupersonicError, SupersonicConfig). A plain stand-in: there is no ad network,
-// so initialising succeeds with no video available and a placement carries no reward of its own. A
-// video asked for opens and plays until it is watched to the end, which only a test's own call
-// (WatchShownVideoToEnd) does: then, as the ad network does, the game's server is told of the
-// completion (the server-to-server callback) before the video's end, reward and close events.
+// so initialising succeeds with no video available and a placement carries no reward of its own.
+// Only a test's own call (OfferVideo) makes one video available; shown, it plays until a test's own
+// call (WatchShownVideoToEnd) watches it to the end: then, as the ad network does, the game's server
+// is told of the completion (the server-to-server callback) before the video's end, reward and
+// close events, and no video is left available.
 using System;
 using System.Collections.Generic;
 
@@ -53,9 +54,18 @@ public class SupersonicAgent
 		userId = dynamicUserId;
 	}
 
+	private bool videoAvailable;
+
 	public bool isRewardedVideoAvailable()
 	{
-		return false;
+		return videoAvailable;
+	}
+
+	// A test's own call: one video becomes available.
+	public void OfferVideo()
+	{
+		videoAvailable = true;
+		SupersonicEvents.RaiseVideoAvailabilityChanged(true);
 	}
 
 	public bool isRewardedVideoPlacementCapped(string placementName)
@@ -71,8 +81,13 @@ public class SupersonicAgent
 
 	private string shownPlacement;
 
+	// With no video available nothing is shown and no ad event follows.
 	public void showRewardedVideo(string placementName)
 	{
+		if (!videoAvailable)
+		{
+			return;
+		}
 		shownPlacement = placementName;
 		SupersonicEvents.RaiseVideoShown();
 	}
@@ -86,6 +101,7 @@ public class SupersonicAgent
 		}
 		SupersonicPlacement placement = getPlacementInfo(shownPlacement);
 		shownPlacement = null;
+		videoAvailable = false;
 		if (Supersonic.ServerCallbackUrl != null)
 		{
 			string query = "?userId=" + Uri.EscapeDataString(userId ?? "") + "&rewardName=" + Uri.EscapeDataString(placement.getRewardName()) + "&amount=" + placement.getRewardAmount();
@@ -95,6 +111,7 @@ public class SupersonicAgent
 			}
 		}
 		SupersonicEvents.RaiseVideoWatchedToEnd(placement);
+		SupersonicEvents.RaiseVideoAvailabilityChanged(false);
 	}
 }
 

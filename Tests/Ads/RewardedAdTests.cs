@@ -87,11 +87,15 @@ namespace BravoNor.Tests.Ads
             {
                 int gems = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems();
                 RewardPresentation shown = null;
-                client.Get<ShowGameOverRewardsScreenSignal>().AddListener((presentation, next, type) => shown = presentation);
+                Action collected = null;
+                client.Get<ShowGameOverRewardsScreenSignal>().AddListener((presentation, next, type) => { shown = presentation; collected = next; });
 
                 AdOverviewScreenView view = WatchAnAd(client);
                 client.RunUntil(() => shown != null);
                 Assert.Contains(shown.Gems, new[] { 5, 10, 25 });
+                // The reward collected on its overlay: no video is left, so none can be watched again.
+                collected();
+                Assert.False(view.RewardScreen.WatchAdButton.interactable);
                 view.OnCloseButtonPressed();
                 client.RunUntil(() => client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems() != gems);
 

@@ -54,8 +54,9 @@ namespace BravoNor.Tests.Ads
             return view;
         }
 
-        // The ad overview screen asked for, with rewarded ads on in the device's remote settings and
-        // the boot's ad step run; its watch button pressed and the video watched to the end.
+        // The ad overview screen asked for, with rewarded ads on in the device's remote settings, the
+        // boot's ad step run and a video on offer; its watch button pressed and the video watched to
+        // the end.
         private static AdOverviewScreenView WatchAnAd(AppClient client)
         {
             string settings = client.Get<GatsClientInterface>().GetLocalFilePath();
@@ -65,12 +66,14 @@ namespace BravoNor.Tests.Ads
             client.Context.injectionBinder.injector.Inject(start);
             start.Execute();
 
+            global::Supersonic.Agent.OfferVideo();
             client.Get<ShowAdOverviewScreenSignal>().Dispatch();
             client.RunFrames(3);
             Assert.Equal(AdOverviewScreenView.SCREEN_NAME, client.Get<ScreenLoader>().GetTopScreen().Name);
             AdOverviewScreenView view = OverviewView();
             client.RunFrames(1);
             Assert.Equal("5-25", view.RewardPreviewScreen.RewardPreviewLabel.text);
+            Assert.True(view.RewardPreviewScreen.WatchAdButton.interactable);
             view.OnWatchAdButtonPressed();
             global::Supersonic.Agent.WatchShownVideoToEnd();
             return view;
@@ -84,11 +87,15 @@ namespace BravoNor.Tests.Ads
             {
                 int gems = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems();
                 RewardPresentation shown = null;
-                client.Get<ShowGameOverRewardsScreenSignal>().AddListener((presentation, next, type) => shown = presentation);
+                Action collected = null;
+                client.Get<ShowGameOverRewardsScreenSignal>().AddListener((presentation, next, type) => { shown = presentation; collected = next; });
 
                 AdOverviewScreenView view = WatchAnAd(client);
                 client.RunUntil(() => shown != null);
                 Assert.Contains(shown.Gems, new[] { 5, 10, 25 });
+                // The reward collected on its overlay: no video is left, so none can be watched again.
+                collected();
+                Assert.False(view.RewardScreen.WatchAdButton.interactable);
                 view.OnCloseButtonPressed();
                 client.RunUntil(() => client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems() != gems);
 

@@ -55,5 +55,25 @@ namespace BravoNor.Tests.Social
                 Assert.Equal(HeroesCustomPresenceMetadataService.CHALLENGE_DENY_REASON_LOCAL_CONTENT_IS_NEWER, reason);
             }
         }
+
+        // Friends the platform hands the started social layer show the characters the name rules
+        // reject as '?': a friend met in the game keeps letters, digits, '-' and '_'; a friend from
+        // a social network keeps spaces too.
+        [Fact]
+        public void FriendsNamesShowTheCharactersTheNameRulesRejectAsQuestionMarks()
+        {
+            IxlaRiaUser.StaticGamePresenceMeta = null;
+            using (var app = new AppStart())
+            {
+                Assert.True(app.RunUntil(() => IxlaRiaUser.StaticGamePresenceMeta != null, 3000));
+                FriendsDatabase friends = IxlaRiaWrapper.Instance.GetFriendsDatabase();
+
+                friends.Add(new NimbleBridge_NexusPersona { personaId = "2002", displayName = "Ann Bee_1!" });
+                friends.Add(new NimbleBridge_NexusPersona { personaId = "3003", displayName = "Ann Bee_1!" }, false);
+
+                Assert.Equal("Ann?Bee_1?", friends.GetDisplayNameForPersonaId("2002"));
+                Assert.Equal("Ann Bee_1?", friends.GetDisplayNameForPersonaId("3003"));
+            }
+        }
     }
 }

@@ -33,8 +33,8 @@ namespace BravoNor.Tests.Social
         // connects the signed-in player's messaging, presence and friends services on the platform
         // and fetches the friends; the presence the player then broadcasts says online and names
         // the build and the content version the content server handed out. A friend whose presence
-        // names older content is refused a challenge, with that reason, when the social context
-        // asks the game.
+        // update names the landing screen counts as online and challengeable, and, on older
+        // content, is refused a challenge, with that reason, when the social context asks the game.
         [Fact]
         public void TheStartConnectsTheSocialServicesAndAFriendOnOlderContentIsRefusedAChallenge()
         {
@@ -47,9 +47,20 @@ namespace BravoNor.Tests.Social
                 Assert.Equal(UserPresenceStandardStatusID.Online, (string)presence["State"]);
                 Assert.Equal("{\"ClientVersion\":\"1.14.13\",\"ContentVersion\":\"1.0.0\"}", (string)presence["GameCustom"]);
 
-                var friend = new FriendRecord("friend-1", "Friend");
-                friend.SetCustomGameMeta("{\"ClientVersion\":\"1.14.13\",\"ContentVersion\":\"0.9.0\"}");
+                // A friend's presence arrives as the presence service hands it on: the message the
+                // friend's client broadcast, from the landing screen, on older content.
+                IxlaRiaWrapper.Instance.GetFriendsDatabase().Add(new NimbleBridge_NexusPersona { personaId = "2002", displayName = "Friend" });
+                int? online = null;
+                app.Get<SocialService>().OnOnlineFriendsCountChangedSignal.AddListener(count => online = count);
+                presence["State"] = HeroesPresenceKey.LandingScreen.ToString();
+                presence["GameCustom"] = "{\"ClientVersion\":\"1.14.13\",\"ContentVersion\":\"0.9.0\"}";
                 var social = (HeroesIxlaRiaContext)UnityEngine.Object.FindObjectOfType<HeroesIxlaRiaInterface>().context;
+                social.GetInstance<OnFriendPresenceReceivedSignal>().Dispatch(new NimblePresenceMessage(
+                    new NimbleBridge_PresenceService.PresenceStatusUpdate { personaId = "2002", status = presence.ToString() }));
+
+                Assert.Equal(1, online);
+                FriendRecord friend = IxlaRiaWrapper.Instance.GetFriendsDatabase().GetRecordForPersonaId("2002");
+                Assert.True(friend.PresenceStatus.Challengeable);
                 string reason = null;
                 social.GetInstance<IxlaRia.SocialChallengeGetClientOpponentDenialReasonSignal>().Dispatch(friend, r => reason = r);
                 Assert.Equal(HeroesCustomPresenceMetadataService.CHALLENGE_DENY_REASON_LOCAL_CONTENT_IS_NEWER, reason);

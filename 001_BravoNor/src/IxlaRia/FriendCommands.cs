@@ -116,6 +116,8 @@ namespace IxlaRia
 
     /// <summary>
     /// Applies a presence update from the service to the friend it names, if the friend is known.
+    /// The update's status is the message the friend's client broadcast
+    /// (IxlaRiaUser.BuildUserPresenceMessage): its state, COPPA flag, version and game metadata.
     /// </summary>
     public class FriendPresenceReceivedCommand : Command
     {
@@ -131,9 +133,17 @@ namespace IxlaRia
         public override void Execute()
         {
             FriendRecord record = FriendsDatabase.GetRecordForPersonaId(PresenceMessage.PersonaId);
-            UserPresence presence = UserPresenceMap.Find(PresenceMessage.Status);
+            // An empty status (no message) is the offline one.
+            UserPresenceMessage message = string.IsNullOrEmpty(PresenceMessage.Status) ? null : UserPresenceMessage.Deserialize(PresenceMessage.Status);
+            UserPresence presence = UserPresenceMap.Find(message == null ? string.Empty : message.State);
             if (record != null && presence != null)
             {
+                if (message != null)
+                {
+                    record.IsCoppaCompliant = message.IsCoppaCompliant;
+                    record.SetIxlaRiaVersion(message.IxlaRiaVersion);
+                    record.SetCustomGameMeta(message.GameCustom);
+                }
                 record.SetPresenceStatus(presence);
             }
         }

@@ -86,5 +86,35 @@ namespace BravoNor.Tests.Social
                 Assert.Equal("Ann Bee_1?", friends.GetDisplayNameForPersonaId("3003"));
             }
         }
+
+        // A friend's challenge, handed on by the started social layer as the messaging service
+        // delivers it, makes the friend the player's opponent, with the friend's game metadata,
+        // and the player is told; another friend's challenge meanwhile does not take its place.
+        [Fact]
+        public void AFriendsChallengeMakesThemTheOpponentAndAnotherMeanwhileDoesNotReplaceThem()
+        {
+            IxlaRiaUser.StaticGamePresenceMeta = null;
+            using (var app = new AppStart())
+            {
+                Assert.True(app.RunUntil(() => IxlaRiaUser.StaticGamePresenceMeta != null, 3000));
+                var social = (HeroesIxlaRiaContext)UnityEngine.Object.FindObjectOfType<HeroesIxlaRiaInterface>().context;
+                FriendsDatabase friends = IxlaRiaWrapper.Instance.GetFriendsDatabase();
+                friends.Add(new NimbleBridge_NexusPersona { personaId = "2002", displayName = "Ann" });
+                friends.Add(new NimbleBridge_NexusPersona { personaId = "3003", displayName = "Bob" });
+                FriendRecord told = null;
+                social.GetInstance<ChallengeShowToastSignal>().AddListener(friend => told = friend);
+
+                foreach (string sender in new[] { "2002", "3003" })
+                    social.GetInstance<OnChallengeMessageRecievedSignal>().Dispatch(new NimbleServiceChallengeService.ChallengeEvent(sender,
+                        ChallengeMessage.BuildChallengeMessage(NimbleCommands.NimbleChallengeMessage.InviteToBattle, "meta-" + sender, "challenge-" + sender), 0));
+
+                var challenge = social.GetInstance<ChallengeManager>();
+                Assert.Equal(ChallengeStatus.ChallengeReceived, challenge.CurrentStatus);
+                Assert.Equal("2002", challenge.CurrentPersonaID);
+                Assert.Equal("meta-2002", challenge.GameMetadataOpponent);
+                Assert.Equal("challenge-2002", challenge.ChallengeID);
+                Assert.Equal("Ann", told.DisplayName);
+            }
+        }
     }
 }

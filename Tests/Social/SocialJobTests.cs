@@ -116,5 +116,26 @@ namespace BravoNor.Tests.Social
                 Assert.Equal("Ann", told.DisplayName);
             }
         }
+
+        // The player's challenge to a friend goes out through the platform's messaging and makes
+        // the friend the opponent of a sent challenge.
+        [Fact]
+        public void ThePlayersChallengeToAFriendGoesOutAndMakesThemTheOpponent()
+        {
+            IxlaRiaUser.StaticGamePresenceMeta = null;
+            using (var app = new AppStart())
+            {
+                Assert.True(app.RunUntil(() => IxlaRiaUser.StaticGamePresenceMeta != null, 3000));
+                var social = (HeroesIxlaRiaContext)UnityEngine.Object.FindObjectOfType<HeroesIxlaRiaInterface>().context;
+                NimbleCommands.NimbleCommandStatus? sent = null;
+                social.GetInstance<ChallengeInviteSignal>().Dispatch("2002", status => sent = status);
+
+                Assert.True(app.RunUntil(() => sent != null, 30));
+                Assert.Equal(NimbleCommands.NimbleCommandStatus.Success, sent);
+                var challenge = social.GetInstance<ChallengeManager>();
+                Assert.Equal(ChallengeStatus.ChallengeSent, challenge.CurrentStatus);
+                Assert.Equal("2002", challenge.CurrentPersonaID);
+            }
+        }
     }
 }

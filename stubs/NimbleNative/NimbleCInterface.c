@@ -6,7 +6,7 @@
  * answers its callback at once, on the calling thread, with the empty or "not connected" result.
  * While the managed sign-in stand-in has a persona signed in (it says so through
  * NimbleStandIn_setSignedIn), the friends, messaging and presence services serve that persona:
- * they connect, and the persona has no friends, invitations or channels. Values that are set are
+ * they connect and take its messages, and the persona has no friends, invitations or channels. Values that are set are
  * kept and read back.
  *
  * Marshalling: a C# bool is a 4-byte BOOL (int here), strings are char* (UTF-8), out parameters are
@@ -302,12 +302,12 @@ EXPORT void NimbleBridge_MessagingService_removeMessageReceivedListener(void *li
 
 EXPORT void NimbleBridge_MessagingService_initiateChat(char **userIds, GenericCallback callback, void *callbackData)
 {
-    callback(NOT_CONNECTED, callbackData);
+    callback(SIGNED_IN_OR_NOT_CONNECTED, callbackData);
 }
 
 EXPORT void NimbleBridge_MessagingService_sendMessage(void *message, GenericCallback callback, void *callbackData)
 {
-    callback(NOT_CONNECTED, callbackData);
+    callback(SIGNED_IN_OR_NOT_CONNECTED, callbackData);
 }
 
 EXPORT void NimbleBridge_MessagingService_assignWorldChat(WorldChatRequest request, ChannelAssignCallback callback,

@@ -73,9 +73,9 @@ namespace BravoNor.Tests.Common
             EngineLoop.Shutdown();
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
             // A save that the program's background work began may still be landing.
             Decks.AppClient.DeleteFolder(Work);
-            System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
         }
     }
 }

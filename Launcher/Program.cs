@@ -40,6 +40,25 @@ namespace BravoNor.Launcher
             return camera;
         }
 
+        // As when a scene loads: the root object with its root view and, in AppRoot's scene, the
+        // components that scene holds beside it; every component is on the object before any of them wakes.
+        public static Component OpenFirstScene(string name, Type rootView, bool sceneComponents)
+        {
+            Assembly game = Assembly.Load("BravoNor");
+            var rootObject = new GameObject(name);
+            rootObject.SetActive(false);
+            Component view = rootObject.AddComponent(rootView);
+            if (sceneComponents)
+                foreach (string componentName in AppRootSceneComponents)
+                {
+                    Type component = game.GetType(componentName);
+                    if (component == null) Console.Error.WriteLine("Scene component " + componentName + " is not in the BravoNor assembly; left out.");
+                    else rootObject.AddComponent(component);
+                }
+            rootObject.SetActive(true);
+            return view;
+        }
+
         public static int Main(string[] args)
         {
             string rootViewName = args.Length > 0 ? args[0] : DefaultRootView;
@@ -73,19 +92,8 @@ namespace BravoNor.Launcher
             }
 
             Console.WriteLine("Starting " + rootView.FullName + " for " + frames + " frames");
-            // As when a scene loads: every component is on the object before any of them wakes.
             MakeMainCamera();
-            var rootObject = new GameObject(rootView.Name);
-            rootObject.SetActive(false);
-            rootObject.AddComponent(rootView);
-            if (rootView.FullName == DefaultRootView)
-                foreach (string name in AppRootSceneComponents)
-                {
-                    Type component = game.GetType(name);
-                    if (component == null) Console.Error.WriteLine("Scene component " + name + " is not in the BravoNor assembly; left out.");
-                    else rootObject.AddComponent(component);
-                }
-            rootObject.SetActive(true);
+            OpenFirstScene(rootView.Name, rootView, rootView.FullName == DefaultRootView);
             int run = EngineLoop.RunFrames(frames);
             bool quit = EngineLoop.QuitRequested;
             EngineLoop.Shutdown();

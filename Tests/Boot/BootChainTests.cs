@@ -75,12 +75,7 @@ namespace BravoNor.Tests.Boot
             // The engine's main thread runs what the game posts to it, not the test runner.
             System.Threading.SynchronizationContext.SetSynchronizationContext(MainThread);
             BravoNor.Launcher.Program.MakeMainCamera();
-            var rootObject = new GameObject("AppRoot");
-            rootObject.SetActive(false);
-            var view = rootObject.AddComponent<ContextView>();
-            foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)
-                rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
-            rootObject.SetActive(true);
+            var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
 
             // The player has seen the login offer on an earlier start.
             PlayerPrefs.SetInt("SeenLoginPrompt", 1);

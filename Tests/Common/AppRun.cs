@@ -26,12 +26,8 @@ namespace BravoNor.Tests.Common
             while (!File.Exists(Path.Combine(dir, "BravoNor.csproj"))) dir = Path.GetDirectoryName(dir);
             EngineLoop.SetFolders(Path.Combine(dir, "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
             BravoNor.Launcher.Program.MakeMainCamera();
-            Root = new GameObject("AppRoot");
-            Root.SetActive(false);
-            var view = Root.AddComponent<ContextView>();
-            foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)
-                Root.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
-            Root.SetActive(true);
+            var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
+            Root = view.gameObject;
             strange.extensions.context.impl.Context.firstContext = null;
             Context = new AppContext(view, true);
             view.context = Context;

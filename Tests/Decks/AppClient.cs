@@ -35,12 +35,7 @@ namespace BravoNor.Tests.Decks
             var camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
-            var rootObject = new GameObject("AppRoot");
-            rootObject.SetActive(false);
-            var view = rootObject.AddComponent<ContextView>();
-            foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)
-                rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
-            rootObject.SetActive(true);
+            var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
             // The platform's sign-in signs nobody in of its own accord: the player is signed in by
             // the test's own call.
             StopSocialListening();
@@ -136,6 +131,14 @@ namespace BravoNor.Tests.Decks
         public void RunFrames(int frames)
         {
             for (int i = 0; i < frames; i++) EngineLoop.Step();
+        }
+
+        // The player's inventory synced with the game's server, as the client's sync step runs it.
+        public void SyncInventory()
+        {
+            bool? synced = null;
+            Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(ok => synced = ok) { LevelRequired = BravoNor.Engine.Utilities.SyncLevelRequired.AlwaysTry });
+            RunUntil(() => synced.HasValue);
         }
 
         public void RunUntil(Func<bool> done)

@@ -29,20 +29,13 @@ namespace BravoNor.Tests.Decks
             AppClient.DeleteFolder(Folder);
         }
 
-        private static void Sync(AppClient client)
-        {
-            bool? synced = null;
-            client.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(ok => synced = ok) { LevelRequired = SyncLevelRequired.AlwaysTry });
-            client.RunUntil(() => synced.HasValue);
-        }
-
         [Fact]
         public void BuyingARecipeOutPaysGemsForTheMissingCopiesOnly()
         {
             using (AppClient client = AppClient.Start(Folder, Server))
             {
                 client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 200;
-                Sync(client);
+                client.SyncInventory();
                 client.ShowLandingScreen();
                 CopernicusUIBehaviorEvent shown = null;
                 client.Get<ReportUIBehaviorTelemetrySignal>().AddListener(e => shown = e);
@@ -62,7 +55,7 @@ namespace BravoNor.Tests.Decks
                 client.Get<PurchaseDeckRecipeSignal>().Dispatch("PlantRecipe", new DeckRecipeOwnershipData());
                 client.Get<PurchaseDeckRecipeSignal>().Dispatch("PlantRecipe", ownership);
                 client.RunUntil(() => completed != null);
-                Sync(client);
+                client.SyncInventory();
 
                 Assert.Equal(PurchaseRequestResult.Success, completed.Results.PurchaseRequestResult);
                 PlayerInventory held = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();

@@ -52,9 +52,7 @@ namespace BravoNor.Tests.Decks
                 PlayerInventory delta = client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();
                 delta.Currencies["CptBrainzShard"] = 30;
                 delta.Currencies["gold"] = 150;
-                bool? synced = null;
-                client.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(ok => synced = ok) { LevelRequired = SyncLevelRequired.AlwaysTry });
-                client.RunUntil(() => synced.HasValue);
+                client.SyncInventory();
                 HeroLevelInfo info = client.Get<HeroLevelCostsService>().GetCostsForNextLevelUpgrade("CptBrainz");
                 Assert.Empty(info.NextLevelCosts.Shortages);
 

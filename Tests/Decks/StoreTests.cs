@@ -39,28 +39,21 @@ namespace BravoNor.Tests.Decks
             return completed;
         }
 
-        private static void Sync(AppClient client)
-        {
-            bool? synced = null;
-            client.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(ok => synced = ok) { LevelRequired = SyncLevelRequired.AlwaysTry });
-            client.RunUntil(() => synced.HasValue);
-        }
-
         [Fact]
         public void GemsPayForAPackOnTheServerAndCashIsNotTaken()
         {
             using (AppClient client = AppClient.Start(Folder, Server))
             {
                 client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 130;
-                Sync(client);
+                client.SyncInventory();
 
                 PurchaseRequest gems = Buy(client, "StarterPack_gems", 100);
-                Sync(client);
+                client.SyncInventory();
                 Assert.Equal(PurchaseRequestResult.Success, gems.Results.PurchaseRequestResult);
                 Assert.Equal(30, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
 
                 PurchaseRequest cash = Buy(client, "Gems_500_cash", null);
-                Sync(client);
+                client.SyncInventory();
                 Assert.Equal(PurchaseRequestResult.PlatformPurchaseErrorNotCharged, cash.Results.PurchaseRequestResult);
                 Assert.Equal(30, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
             }
@@ -72,14 +65,14 @@ namespace BravoNor.Tests.Decks
             using (AppClient client = AppClient.Start(Folder, Server))
             {
                 client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 30;
-                Sync(client);
+                client.SyncInventory();
                 client.ShowLandingScreen();
                 int? shortfall = null;
                 client.Get<ShowGemStoreSignal>().AddListener((gems, request) => shortfall = gems);
 
                 client.Get<HandlePurchaseOrPopGemStoreSignal>().Dispatch(new PurchaseRequest { PlatformSkuId = "StarterPack_gems" });
                 client.RunUntil(() => shortfall.HasValue);
-                Sync(client);
+                client.SyncInventory();
 
                 Assert.Equal(70, shortfall);
                 Assert.Equal(30, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());

@@ -39,12 +39,7 @@ namespace BravoNor.Tests.GameServer
             PlayerPrefs.SetString("pvpUrlKey", standIn.Server.BaseUrl);
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = personaId, displayName = personaId }, "token-" + personaId);
             BravoNor.Launcher.Program.MakeMainCamera();
-            var rootObject = new GameObject("AppRoot");
-            rootObject.SetActive(false);
-            var view = rootObject.AddComponent<ContextView>();
-            foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)
-                rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
-            rootObject.SetActive(true);
+            var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
             strange.extensions.context.impl.Context.firstContext = null;
             this.Context = new AppContext(view, true);
             this.Context.OnMapBindings = context =>

@@ -38,12 +38,7 @@ namespace BravoNor.Tests.Quests
             // in, as a player would have.
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = playerId, displayName = "Tester" }, "token-" + playerId);
             if (serverUrl != null) PlayerPrefs.SetString("pvpUrlKey", serverUrl);
-            var rootObject = new GameObject("AppRoot");
-            rootObject.SetActive(false);
-            var view = rootObject.AddComponent<ContextView>();
-            foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)
-                rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
-            rootObject.SetActive(true);
+            var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
             strange.extensions.context.impl.Context.firstContext = null;
             bool booted = false;
             Context = new AppContext(view, true);

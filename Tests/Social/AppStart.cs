@@ -32,12 +32,8 @@ namespace BravoNor.Tests.Social
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "BravoNor.csproj"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
             EngineLoop.SetFolders(Path.Combine(root, "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
-            var rootObject = Root = new GameObject("AppRoot");
-            rootObject.SetActive(false);
-            var view = rootObject.AddComponent<ContextView>();
-            foreach (string name in BravoNor.Launcher.Program.AppRootSceneComponents)
-                rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
-            rootObject.SetActive(true);
+            var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
+            Root = view.gameObject;
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = displayName }, "token-1001");
             strange.extensions.context.impl.Context.firstContext = null;
             Context = new AppContext(view, true);

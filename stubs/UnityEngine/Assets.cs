@@ -84,6 +84,7 @@ namespace UnityEngine
             }
             else result = Placeholder(systemTypeInstance);
             if (result != null) result.name = Path.GetFileName(path);
+            if (result is GameObject) EngineLoop.Placeholder(path.Replace('\\', '/'), (GameObject)result);
             return result;
         }
 

@@ -113,6 +113,8 @@ namespace UnityEngine
             syncContext.Clear();
             Coroutines.Clear();
             Invokes.Clear();
+            PrefabContents.Clear();
+            PlaceholderLoaded = null;
             QuitRequested = false;
             shutDown = false;
             Time.ResetClock();
@@ -123,7 +125,23 @@ namespace UnityEngine
         internal static void RegisterGameObject(GameObject go) { gameObjects.Add(go); }
 
         // A loaded asset (a prefab) is not in the scene: only its instances are.
-        internal static GameObject Asset(GameObject go) { gameObjects.Remove(go); return go; }
+        internal static GameObject Asset(GameObject go) { gameObjects.Remove(go); go.isAsset = true; return go; }
+
+        /// <summary>The prefabs' part, played by the host: what a prefab that is not shipped holds, by its
+        /// Resources path. Each is run on the blank placeholder loaded for that path (an asset: its
+        /// components wake only in its instances).</summary>
+        public static readonly Dictionary<string, Action<GameObject>> PrefabContents = new Dictionary<string, Action<GameObject>>();
+
+        /// <summary>Told the path of each prefab that is not shipped when its blank placeholder loads.</summary>
+        public static event Action<string> PlaceholderLoaded;
+
+        internal static GameObject Placeholder(string path, GameObject blank)
+        {
+            Action<GameObject> contents;
+            if (PrefabContents.TryGetValue(path, out contents)) contents(blank);
+            PlaceholderLoaded?.Invoke(path);
+            return blank;
+        }
 
         internal static void RegisterComponent(Component c)
         {

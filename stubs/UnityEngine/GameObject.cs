@@ -14,6 +14,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfRaw = true;
         internal bool dontDestroyOnLoad;
+        internal bool isAsset;
         private Transform transformField;
         private string tagField = "Untagged";
 
@@ -97,7 +98,7 @@ namespace UnityEngine
                     if (required != null && !required.IsAbstract && GetComponent(required) == null) AddComponent(required);
             Component c = AddComponentSilently(componentType);
             if (c is Transform) return c;
-            if (activeInHierarchy) EngineLoop.Wake(c);
+            if (activeInHierarchy && !isAsset) EngineLoop.Wake(c);
             return c;
         }
 

@@ -1,13 +1,14 @@
 using System;
+using System.Collections.Generic;
 using BravoNor.Application;
-using BravoNor.Cheats.Automation;
 using BravoNor.Common;
-using BravoNor.Core.Utilities;
+using BravoNor.Core.Services;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
+using BravoNor.Engine.Data;
 using BravoNor.Engine.Effects;
+using BravoNor.Core.Utilities;
 using BravoNor.Game;
-using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Progression;
 using strange.extensions.context.impl;
@@ -16,46 +17,61 @@ using AppContext = BravoNor.Application.AppContext;
 
 namespace BravoNor.Launcher
 {
-    // The automated game player's scene, headless: the app context under the first scene's root
-    // object, the match as the automated game cheat sets it up, and the game prefab's root, whose
-    // game context plays both heroes by the computer through the rules until a hero dies.
+    // The automated game player's run, headless: the minimal scene, whose root (AppMinimalRoot)
+    // starts the app with its own start sequence; the match as the automated game cheat sets it up,
+    // shown by the program's ShowGameSignal; the game prefab that the game screen loads holds the
+    // game's root and its game view, whose game context plays both heroes by the computer through
+    // the rules until a hero dies; then the game over flow.
     public static class AutomatedGame
     {
         public const int MaxFrames = 100000;
 
-        // The app's bindings (as the minimal root makes the context, without the boot chain),
-        // started with the boot's own steps that a game reads: an identity (the minimal root's),
-        // the remote settings, the server address, the sound manager, the cards, the quest
-        // progress and the player's data.
+        // The PvE game screen's prefab (PVEGameLoadableScreenBuilder), not shipped.
+        public const string GamePrefab = "Prefabs/UI/Game/PVEGame";
+
+        // The minimal scene: its root view, the components AppContext looks up on the root object,
+        // and the authorable inventory holder that the minimal root's inventory proxy forwards to
+        // (its Inspector list empty). The frames run until the start sequence loaded the cards.
         public static AppContext StartApp()
         {
             Program.MakeMainCamera();
-            var rootObject = new GameObject("AppRoot");
-            rootObject.SetActive(false);
-            var view = rootObject.AddComponent<ContextView>();
-            foreach (string name in Program.AppRootSceneComponents)
-                rootObject.AddComponent(typeof(AppContext).Assembly.GetType(name, true));
-            rootObject.SetActive(true);
-            var app = new AppContext(view, false);
-            view.context = app;
-            app.Start();
-            app.commandBinder.Bind<AppTestStartSignal>().To<SetFakeIdentityCommand>().To<CopyGatsDefaultLocalFileCommand>()
-                .To<InitializeGatsCommand>().To<BindMultiplayerConfigUrlsCommand>().To<LaunchSoundManagerCommand>().To<LoadAllCardDataCommand>()
-                .To<BravoNor.Quests.LoadLocalQuestProgressCommand>().InSequence();
-            app.injectionBinder.GetInstance<AppTestStartSignal>().Dispatch();
-            // The boot's player-data step first loads the local user and inventory (then syncs
-            // them with the server).
-            app.injectionBinder.GetInstance<UserService>().LoadUser();
-            app.injectionBinder.GetInstance<PlayerInventoryHolder>().SetLocalPlayerInventory(
-                app.injectionBinder.GetInstance<LocalPlayerInventoryPersister>().LoadOrCreate());
+            var root = (AppMinimalRoot)Program.OpenFirstScene("AppMinimalRoot", typeof(AppMinimalRoot), true);
+            root.gameObject.AddComponent<AuthorableInventoryHolder>().CardInventory = new List<AuthorableInventoryHolder.CardEntry>();
+            var app = (AppContext)root.context;
+            var cards = new List<CardData>();
+            for (int frame = 0; frame < 3000 && cards.Count == 0; frame++)
+            {
+                EngineLoop.Step();
+                app.injectionBinder.GetInstance<CardDataProvider>().GetAllCards(cards);
+            }
+            for (int frame = 0; frame < 10; frame++) EngineLoop.Step();
+            // What a game and its end read that the minimal start leaves out: the boot's player-data
+            // step (the local user and the inventory delta) and its server addresses step.
+            app.injectionBinder.GetInstance<BravoNor.Identity.UserService>().LoadUser();
+            app.injectionBinder.GetInstance<PlayerInventoryDeltaHolder>().SetLocalPlayerInventory(
+                app.injectionBinder.GetInstance<LocalPlayerInventoryDeltaPersister>().LoadOrCreate());
+            var urls = (BindMultiplayerConfigUrlsCommand)app.injectionBinder.injector.Inject(new BindMultiplayerConfigUrlsCommand());
+            urls.Execute();
             return app;
         }
 
         // The automated game cheat's match (the shipped auto-play node, the local hero played by
-        // the computer), then the job's signal: the selections are finalized and the game screen
-        // is loaded; its prefab (not shipped) holds the game's root, which is put in the scene.
+        // the computer), shown by the program's ShowGameSignal. The minimal root's node and deck
+        // services are its configurable test doubles: they are given the shipped node and its decks,
+        // as a test configures them. The game prefab's placeholder holds the game's root view and
+        // its game view; the frames run until the game's root is in the scene.
         public static MVCSContext ShowGame(AppContext app, Type gameRoot)
         {
+            var shippedNodes = (JsonNodeDataService)app.injectionBinder.injector.Inject(new JsonNodeDataService());
+            var shippedDecks = (JsonDeckDataService)app.injectionBinder.injector.Inject(new JsonDeckDataService());
+            var node = shippedNodes.GetNode(GameConfig.AUTOPLAY_PLANT_NODE_ID);
+            ((ConfigurableNodeDataService)app.injectionBinder.GetInstance<NodeDataService>()).SetNode(node.Id, node);
+            foreach (string deck in new[] { node.PlayerConfig.DeckId, node.OpponentConfig.DeckId })
+                ((ConfigurableDeckDataService)app.injectionBinder.GetInstance<DeckDataService>()).SetDeck(deck, shippedDecks.GetDeck(deck));
+            EngineLoop.PrefabContents[GamePrefab] = prefab => { prefab.AddComponent(gameRoot); prefab.AddComponent<GameView>(); };
+            // The heroes' portraits for the won and lost screens.
+            foreach (string hero in new[] { node.PlayerConfig.HeroId, node.OpponentConfig.HeroId })
+                EngineLoop.PrefabContents["Prefabs/VersusHeroes/" + hero] = prefab => prefab.AddComponent<SpriteRenderer>();
             app.injectionBinder.GetInstance<MatchType>().SetToPveMatch(BravoNor.PVE.PveMode.Test);
             var config = app.injectionBinder.GetInstance<GameConfig>();
             config.ProgressionNode = new ProgressionNode(GameConfig.AUTOMATED_GAME_PROGRESSION_NAME, 0, GameConfig.AUTOPLAY_PLANT_NODE_ID, 0);
@@ -63,43 +79,60 @@ namespace BravoNor.Launcher
             config.CheatPlayAsAI = true;
             config.LocalPlayerAIStrategy = PvpAIStrategy.Normal;
             app.injectionBinder.GetInstance<ShowGameSignal>().Dispatch();
-            EngineLoop.Step();
-            var root = (ContextView)new GameObject(gameRoot.Name).AddComponent(gameRoot);
-            return (MVCSContext)root.context;
+            BaseGameRoot root = null;
+            for (int frame = 0; frame < 600 && root == null; frame++)
+            {
+                EngineLoop.Step();
+                root = UnityEngine.Object.FindObjectOfType<BaseGameRoot>();
+            }
+            return root == null ? null : (MVCSContext)root.context;
         }
 
-        // Runs the game's initialization, starts the match as the game screen does and steps the
-        // frames until a hero loses. The board's replay of the history builds card views from
-        // prefabs, which are not shipped: a new game state goes on to the players' behaviour
-        // without it. Null when no hero lost within the frames.
+        // The game screen starts the match once it is shown; the frames run until a hero loses.
+        // Null when no hero lost within the frames.
         public static LoseEffect Play(MVCSContext game, int frames)
         {
-            bool ready = false;
-            game.injectionBinder.GetInstance<GameSetupCompleteSignal>().AddListener(() => ready = true);
-            for (int frame = 0; frame < frames && !ready; frame++)
-                EngineLoop.Step();
-            if (!ready) return null;
-            game.commandBinder.Unbind<GameStateUpdatedSignal>();
-            game.commandBinder.Bind<GameStateUpdatedSignal>().To<CachePlaysCommand>().To<SchedulePlayerBehaviorUpdateCommand>();
-            game.injectionBinder.GetInstance<StartGameSignal>().Dispatch();
             var facade = game.injectionBinder.GetInstance<GameFacade>();
             for (int frame = 0; frame < frames && !(facade.GetCurrentBlockingEffect() is LoseEffect); frame++)
                 EngineLoop.Step();
             return facade.GetCurrentBlockingEffect() as LoseEffect;
         }
 
-        // The result as the board's game over animation reports it once a hero lost, which starts
-        // the game over flow; the frames run until the won or lost screen is over the board.
+        // The board's game over animation reports the result once a hero lost (GameWonSignal or
+        // GameLostSignal, as GameOverEffectAnimation sends it); where the board's replay does not
+        // get there, its report is sent here. The frames run until the won or lost screen is over
+        // the board.
         public static string ReportResult(MVCSContext game, LoseEffect end, int frames)
         {
-            if (end.PlayerId == game.injectionBinder.GetInstance<GameModel>().LocalPlayerId)
+            bool reported = false;
+            game.injectionBinder.GetInstance<GameWonSignal>().AddOnce(result => reported = true);
+            game.injectionBinder.GetInstance<GameLostSignal>().AddOnce(result => reported = true);
+            for (int frame = 0; frame < 300 && !reported; frame++)
+                EngineLoop.Step();
+            if (!reported && end.PlayerId == game.injectionBinder.GetInstance<GameModel>().LocalPlayerId)
                 game.injectionBinder.GetInstance<GameLostSignal>().Dispatch(MatchResult.Loss);
-            else
+            else if (!reported)
                 game.injectionBinder.GetInstance<GameWonSignal>().Dispatch(MatchResult.Win);
             var screens = game.injectionBinder.GetInstance<ScreenLoader>();
             for (int frame = 0; frame < frames && !IsGameOverScreen(screens.GetTopScreen()); frame++)
                 EngineLoop.Step();
             return screens.GetTopScreen() == null ? null : screens.GetTopScreen().Name;
+        }
+
+        // The game over flow after the won or lost screen, to its end: the screens shown, in order.
+        public static List<string> FinishGameOverFlow(AppContext app, int frames)
+        {
+            var shown = new List<string>();
+            var screens = app.injectionBinder.GetInstance<ScreenLoader>();
+            // The won or lost screen's view reports the end of its animation.
+            app.injectionBinder.GetInstance<YouWonLostScreenDismissedSignal>().Dispatch();
+            for (int frame = 0; frame < frames; frame++)
+            {
+                EngineLoop.Step();
+                string top = screens.GetTopScreen() == null ? null : screens.GetTopScreen().Name;
+                if (top != null && (shown.Count == 0 || shown[shown.Count - 1] != top)) shown.Add(top);
+            }
+            return shown;
         }
 
         private static bool IsGameOverScreen(ScreenRequest screen)
@@ -110,7 +143,13 @@ namespace BravoNor.Launcher
         public static int Run(int frames)
         {
             EngineLoop.Paced = false;
-            var game = ShowGame(StartApp(), typeof(AutomatedGamePlayerRoot));
+            var app = StartApp();
+            var game = ShowGame(app, typeof(GameRoot));
+            if (game == null)
+            {
+                Console.WriteLine("The game screen put no game in the scene.");
+                return 1;
+            }
             LoseEffect end = Play(game, frames);
             if (end == null)
             {
@@ -124,6 +163,7 @@ namespace BravoNor.Launcher
                 Describe(model, winner), entities.GetComponentByEntityId<Health>(winner).CalculateHealth(),
                 Describe(model, end.PlayerId), entities.GetComponentByEntityId<Health>(end.PlayerId).CalculateHealth()));
             Console.WriteLine("Game over screen: " + ReportResult(game, end, frames));
+            Console.WriteLine("Then: " + string.Join(", ", FinishGameOverFlow(app, 600)));
             return 0;
         }
 

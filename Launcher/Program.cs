@@ -48,6 +48,9 @@ namespace BravoNor.Launcher
             var rootObject = new GameObject(name);
             rootObject.SetActive(false);
             Component view = rootObject.AddComponent(rootView);
+            // The test roots' sound engine prefab (not shipped) holds the sound manager with its bank and music managers.
+            EngineLoop.PrefabContents["Prefabs/Audio/SoundEngine"] = prefab => { prefab.AddComponent<SoundBankManager>(); prefab.AddComponent<MusicManager>(); prefab.AddComponent<SoundManager>(); };
+            rootView.GetField("SoundEnginePrefab")?.SetValue(view, Resources.Load<GameObject>("Prefabs/Audio/SoundEngine"));
             if (sceneComponents)
                 foreach (string componentName in AppRootSceneComponents)
                 {
@@ -81,6 +84,11 @@ namespace BravoNor.Launcher
                 Console.Error.WriteLine("No root view named " + rootViewName + " in the BravoNor assembly.");
                 return 1;
             }
+            if (typeof(BravoNor.Game.BaseGameRoot).IsAssignableFrom(rootView))
+            {
+                Console.Error.WriteLine(rootView.Name + " is not a first-scene root: it is in the game prefabs that AppRoot's game screen loads.");
+                return 1;
+            }
 
             if (rootView == typeof(BravoNor.Cheats.Automation.AutomatedGamePlayerRoot))
             {
@@ -93,7 +101,7 @@ namespace BravoNor.Launcher
 
             Console.WriteLine("Starting " + rootView.FullName + " for " + frames + " frames");
             MakeMainCamera();
-            OpenFirstScene(rootView.Name, rootView, rootView.FullName == DefaultRootView);
+            OpenFirstScene(rootView.Name, rootView, rootView.Namespace == "BravoNor.Application"); // AppRoot's and the test roots' scenes
             int run = EngineLoop.RunFrames(frames);
             bool quit = EngineLoop.QuitRequested;
             EngineLoop.Shutdown();

@@ -9,9 +9,10 @@ using Xunit;
 namespace BravoNor.Tests.Game
 {
     // A PvE battle of the shipped automated node as the launcher's automated game starts it: the
-    // app context, ShowGameSignal, the game context that GameRoot starts when the game prefab is
-    // put in the scene, both heroes played by the computer through the rules until one dies,
-    // then the game over flow.
+    // minimal scene's own start, the match shown by ShowGameSignal, the game context that GameRoot
+    // starts when the game screen puts the game prefab in the scene, the match started by the game
+    // screen once shown, both heroes played by the computer through the rules until one dies, then
+    // the game over flow.
     [Collection("EngineLoop")]
     public class PveBattleTests : AppScene
     {

@@ -11,18 +11,20 @@ namespace strange.extensions.context.impl
 		public static IContext firstContext;
 
 		private bool AutoLaunch;
+		private bool Cored;
 
 		public Context()
 		{
 			Join();
 		}
 
-		/// <summary>Start maps the bindings; it launches only when autoStartup is set.</summary>
+		/// <summary>The core binders are made here, as StrangeIoC does; Start maps the bindings and launches only when autoStartup is set.</summary>
 		public Context(object view, bool autoStartup)
 		{
 			contextView = view;
 			AutoLaunch = autoStartup;
 			Join();
+			Core();
 		}
 
 		/// <summary>Maps the bindings here unless MANUAL_MAPPING; launches then unless MANUAL_LAUNCH.</summary>
@@ -48,10 +50,17 @@ namespace strange.extensions.context.impl
 			}
 		}
 
-		public virtual IContext Start()
+		private void Core()
 		{
+			if (Cored) return;
+			Cored = true;
 			instantiateCore();
 			addCoreComponents();
+		}
+
+		public virtual IContext Start()
+		{
+			Core();
 			mapBindings();
 			postBindings();
 			if (AutoLaunch)

@@ -48,7 +48,9 @@ namespace BravoNor.Core.Systems
 			HandModifier.AddCard(Entities.GetEntityById(effect.HandId), card);
 
 			effect.DrawnCardId = card.Id;
-			History.AddRecord<DrawCardRecord>().SetDataFromEffect(effect);
+			DrawCardRecord record = History.AddRecord<DrawCardRecord>();
+			record.SetDataFromEffect(effect);
+			record.Card = CardIdData.CreateFromEntity(card);
 		}
 	}
 }

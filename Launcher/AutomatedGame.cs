@@ -34,6 +34,9 @@ namespace BravoNor.Launcher
         // (its Inspector list empty). The frames run until the start sequence loaded the cards.
         public static AppContext StartApp()
         {
+            // The caller's thread is the engine's main thread: the web callbacks come on its frames.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = "Player" }, "token-1001");
             Program.MakeMainCamera();
             var root = (AppMinimalRoot)Program.OpenFirstScene("AppMinimalRoot", typeof(AppMinimalRoot), true);
             root.gameObject.AddComponent<AuthorableInventoryHolder>().CardInventory = new List<AuthorableInventoryHolder.CardEntry>();
@@ -69,6 +72,13 @@ namespace BravoNor.Launcher
             foreach (string deck in new[] { node.PlayerConfig.DeckId, node.OpponentConfig.DeckId })
                 ((ConfigurableDeckDataService)app.injectionBinder.GetInstance<DeckDataService>()).SetDeck(deck, shippedDecks.GetDeck(deck));
             EngineLoop.PrefabContents[GamePrefab] = prefab => { prefab.AddComponent(gameRoot); prefab.AddComponent<GameView>(); };
+            // The quest rollup screen's view, with no quest panels.
+            EngineLoop.PrefabContents["Prefabs/UI/QuestRollupScreen"] = prefab =>
+            {
+                var rollup = prefab.AddComponent<BravoNor.Quests.QuestRollupScreenView>();
+                rollup.Panels = new List<BravoNor.Quests.QuestRollupPanelHolderView>();
+                prefab.AddComponent<BravoNor.Quests.QuestRollupScreenStrangeView>().View = rollup;
+            };
             // The heroes' portraits for the won and lost screens.
             foreach (string hero in new[] { node.PlayerConfig.HeroId, node.OpponentConfig.HeroId })
                 EngineLoop.PrefabContents["Prefabs/VersusHeroes/" + hero] = prefab => prefab.AddComponent<SpriteRenderer>();
@@ -119,19 +129,28 @@ namespace BravoNor.Launcher
             return screens.GetTopScreen() == null ? null : screens.GetTopScreen().Name;
         }
 
-        // The game over flow after the won or lost screen, to its end: the screens shown, in order.
+        // The game over flow after the won or lost screen, to its end: the won or lost screen's
+        // view reports the end of its animation, the player taps the quest rollup's continue
+        // button, and the flow ends with the next battle after a win (PlayNextBattleSignal) or the
+        // same battle again after a loss (PlayPveBattleAgainSignal). The screens shown in order,
+        // then the signal that ended the flow (none if it did not end within the frames).
         public static List<string> FinishGameOverFlow(AppContext app, int frames)
         {
+            // The next battle's command goes on through the play-again signal.
+            string end = null;
+            app.injectionBinder.GetInstance<PlayNextBattleSignal>().AddOnce(() => end = "PlayNextBattleSignal");
+            app.injectionBinder.GetInstance<PlayPveBattleAgainSignal>().AddOnce(() => end = end ?? "PlayPveBattleAgainSignal");
             var shown = new List<string>();
             var screens = app.injectionBinder.GetInstance<ScreenLoader>();
-            // The won or lost screen's view reports the end of its animation.
             app.injectionBinder.GetInstance<YouWonLostScreenDismissedSignal>().Dispatch();
-            for (int frame = 0; frame < frames; frame++)
+            for (int frame = 0; frame < frames && end == null; frame++)
             {
                 EngineLoop.Step();
                 string top = screens.GetTopScreen() == null ? null : screens.GetTopScreen().Name;
                 if (top != null && (shown.Count == 0 || shown[shown.Count - 1] != top)) shown.Add(top);
+                if (top == "QuestRollupScreen" && frame % 60 == 59) UnityEngine.Object.FindObjectOfType<BravoNor.Quests.QuestRollupScreenView>()?.HandleContinueButtonTapped();
             }
+            shown.Add(end);
             return shown;
         }
 
@@ -163,7 +182,7 @@ namespace BravoNor.Launcher
                 Describe(model, winner), entities.GetComponentByEntityId<Health>(winner).CalculateHealth(),
                 Describe(model, end.PlayerId), entities.GetComponentByEntityId<Health>(end.PlayerId).CalculateHealth()));
             Console.WriteLine("Game over screen: " + ReportResult(game, end, frames));
-            Console.WriteLine("Then: " + string.Join(", ", FinishGameOverFlow(app, 600)));
+            Console.WriteLine("Then: " + string.Join(", ", FinishGameOverFlow(app, frames)));
             return 0;
         }
 

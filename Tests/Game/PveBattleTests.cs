@@ -35,5 +35,35 @@ namespace BravoNor.Tests.Game
             string screen = end.PlayerId == model.LocalPlayerId ? ScreenName.PVE_YOU_LOST : ScreenName.PVE_YOU_WON;
             Assert.Equal(screen, AutomatedGame.ReportResult(game, end, 600));
         }
+
+        // The game over flow through the program's own flow to its end, after a won and after a
+        // lost battle: the won or lost screen, the quest rollup, the empty screen the flow waits on
+        // (it comes once the game screen has finished showing), the campaign map, then the next
+        // battle after a win and the same battle again after a loss. The computer plays both heroes,
+        // so battles are played, the program started again each time, until one ends as asked.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void TheGameOverFlowRunsToTheNextBattleOrTheSameAgain(bool won)
+        {
+            for (int battle = 0; battle < 30; battle++)
+            {
+                if (battle > 0)
+                {
+                    Close();
+                    Open();
+                }
+                var app = AutomatedGame.StartApp();
+                var game = AutomatedGame.ShowGame(app, typeof(GameRoot));
+                var end = AutomatedGame.Play(game, AutomatedGame.MaxFrames);
+                if ((end.PlayerId != game.injectionBinder.GetInstance<GameModel>().LocalPlayerId) != won) continue;
+
+                Assert.Equal(won ? ScreenName.PVE_YOU_WON : ScreenName.PVE_YOU_LOST, AutomatedGame.ReportResult(game, end, 600));
+                Assert.Equal(new[] { "QuestRollupScreen", "PostGameHoldingTank", "PlantProgression", won ? "PlayNextBattleSignal" : "PlayPveBattleAgainSignal" },
+                    AutomatedGame.FinishGameOverFlow(app, AutomatedGame.MaxFrames));
+                return;
+            }
+            Assert.Fail("No battle of 30 ended " + (won ? "won" : "lost") + ".");
+        }
     }
 }

@@ -41,6 +41,8 @@ namespace BravoNor.Quests
 
 		public void LoadAvailableQuestsAndSync(SyncRequest syncRequest)
 		{
+			// No quests to sync: the request is done at once, so a sync that waits on it ends.
+			syncRequest.OnCompletion(true);
 		}
 
 		public void RefreshQuest(string questId)

@@ -112,9 +112,7 @@ namespace BravoNor.Tests.Decks
                 PlayerInventory inventory = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
                 inventory.Sparks = 600;
                 var inspected = new CardInspectionOverlayConfig { ItemsToBeViewed = new List<InspectionItem> { new InspectionItem(PodVolley) } };
-                // The overlay's view comes from a prefab, not shipped: the blank standing in for it
-                // has no view to configure.
-                Assert.Throws<NullReferenceException>(() => client.Get<ShowCardInspectionOverlaySignal>().Dispatch(inspected));
+                client.Get<ShowCardInspectionOverlaySignal>().Dispatch(inspected);
                 ScreenRequest overlay = client.Get<ScreenLoader>().GetTopScreen();
                 Assert.Equal("CardInspectionOverlay", overlay.Name);
                 Assert.Same(inspected, ((CardInspectionOverlayLoadableScreenRequest)overlay.Request).Config);

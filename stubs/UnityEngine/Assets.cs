@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's asset loading: Resources reads the shipped data folder
 // ({Application.dataPath}/Resources/{path}.*); art that is not shipped loads as a blank placeholder;
-// asset bundles are not shipped and load as the engine does for a missing file.
+// a prefab that is not shipped loads as a blank placeholder that holds, blank, each component looked
+// up on it, whose serialized references are blanks too (Blanks); asset bundles are not shipped and
+// load as the engine does for a missing file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -96,7 +98,7 @@ namespace UnityEngine
             if (type == typeof(Material)) return new Material((Shader)null);
             if (type == typeof(AudioClip)) return new AudioClip();
             if (type == typeof(Font)) return new Font();
-            if (type == typeof(GameObject)) return EngineLoop.Asset(new GameObject());
+            if (type == typeof(GameObject) || type == typeof(Object)) return EngineLoop.Asset(new GameObject { isPlaceholder = true });
             if (type.IsDefined(typeof(BlankPlaceholderAttribute), false) && typeof(ScriptableObject).IsAssignableFrom(type)) return ScriptableObject.CreateInstance(type);
             return null;
         }
@@ -122,6 +124,95 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(null); }
 
         public static void UnloadAsset(Object assetToUnload) { }
+    }
+
+    // What the engine's serializer gives a script's serialized fields that hold no value: a string is "",
+    // a list is empty, a serializable class is made (Serialized). What a prefab that is not shipped holds
+    // once it is in the scene: a component looked up on one of its objects is there, blank, and what a
+    // component on it reads from the prefab is blank too (Fill): a reference to an object is a blank
+    // child object holding it (or the placeholder's own component of that type above it, as a prefab's
+    // parts point at its view) and art is a blank. Blanks end MaxDepth levels below the placeholder's root.
+    internal static class Blanks
+    {
+        private const int MaxDepth = 6;
+
+        internal static Component Lookup(GameObject go, Type type)
+        {
+            if (!go.isPlaceholder || go.destroyed || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters) return null;
+            return go.AddComponent(type);
+        }
+
+        internal static void Serialized(Component c)
+        {
+            if (!(c is Transform)) FillFields(c, null, 0);
+        }
+
+        internal static void Fill(Component c)
+        {
+            if (!(c is Transform)) FillFields(c, c.gameObject, 0);
+        }
+
+        // Without an owner, references to objects stay empty.
+        private static void FillFields(object target, GameObject owner, int nesting)
+        {
+            for (Type type = target.GetType(); type != null && type != typeof(Object) && type != typeof(object); type = type.BaseType)
+                foreach (var f in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    if (!Object.IsSerializedField(f)) continue;
+                    object value = f.GetValue(target);
+                    if (value == null)
+                    {
+                        value = Blank(f.FieldType, owner, f.Name, nesting);
+                        if (value != null) f.SetValue(target, value);
+                    }
+                    else if (owner != null && !(value is Object) && IsSerializableClass(value.GetType()) && nesting < MaxDepth) FillFields(value, owner, nesting + 1);
+                }
+        }
+
+        private static object Blank(Type type, GameObject owner, string name, int nesting)
+        {
+            if (type == typeof(string)) return string.Empty;
+            if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters) return null;
+            if (typeof(Object).IsAssignableFrom(type)) return owner == null ? null : Reference(type, owner, name);
+            if (!IsSerializableClass(type) || nesting >= MaxDepth) return null;
+            object value = Activator.CreateInstance(type, true);
+            FillFields(value, owner, nesting + 1);
+            return value;
+        }
+
+        private static bool IsSerializableClass(Type type)
+        {
+            return !type.IsValueType && !type.IsGenericType && !type.IsAbstract && !typeof(Delegate).IsAssignableFrom(type) && type.IsDefined(typeof(SerializableAttribute), false)
+                && type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+        }
+
+        private static object Reference(Type type, GameObject owner, string name)
+        {
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                if (!typeof(Transform).IsAssignableFrom(type))
+                    for (Transform t = owner.transform; t != null && t.gameObject.isPlaceholder; t = t.parentField)
+                    {
+                        Component above = t.gameObject.Held(type);
+                        if (above != null) return above;
+                    }
+                GameObject child = Child(owner, name);
+                return child == null ? null : child.AddComponent(type);
+            }
+            if (type == typeof(GameObject)) return Child(owner, name);
+            if (typeof(ScriptableObject).IsAssignableFrom(type)) return ScriptableObject.CreateInstance(type);
+            return Resources.Placeholder(type) ?? (type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : null);
+        }
+
+        private static GameObject Child(GameObject owner, string name)
+        {
+            if (owner.blankDepth >= MaxDepth) return null;
+            var child = new GameObject(name) { isPlaceholder = true, blankDepth = owner.blankDepth + 1 };
+            child.transform.SetParentRaw(owner.transform);
+            return child;
+        }
     }
 
     public class AssetBundleRequest : AsyncOperation

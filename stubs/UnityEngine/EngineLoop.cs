@@ -101,7 +101,8 @@ namespace UnityEngine
             foreach (var go in gameObjects.Where(g => g.transform.parentField == null).ToList()) go.DestroyNow();
         }
 
-        /// <summary>Forgets every object and the clock, so a test starts from an empty scene.</summary>
+        /// <summary>Forgets every object and restarts the clocks (the frame clock and the wall clock the
+        /// pacing follows), so a test starts from an empty scene.</summary>
         public static void Reset()
         {
             foreach (var go in gameObjects.Where(g => g.transform.parentField == null).ToList()) go.DestroyNow();
@@ -118,6 +119,7 @@ namespace UnityEngine
             QuitRequested = false;
             shutDown = false;
             Time.ResetClock();
+            clock.Restart();
         }
 
         // Registry -----------------------------------------------------------------------------
@@ -139,6 +141,12 @@ namespace UnityEngine
         {
             Action<GameObject> contents;
             if (PrefabContents.TryGetValue(path, out contents)) contents(blank);
+            // What the host put under the placeholder is part of it, an asset too.
+            foreach (var t in blank.GetComponentsInChildren<Transform>(true))
+            {
+                t.gameObject.isPlaceholder = true;
+                gameObjects.Remove(t.gameObject);
+            }
             PlaceholderLoaded?.Invoke(path);
             return blank;
         }

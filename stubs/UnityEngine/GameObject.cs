@@ -15,6 +15,10 @@ namespace UnityEngine
         internal bool activeSelfRaw = true;
         internal bool dontDestroyOnLoad;
         internal bool isAsset;
+        // Part of a prefab that is not shipped (its placeholder asset, an instance of it, or a blank
+        // it holds), and how many blanks deep it lies under the placeholder's root.
+        internal bool isPlaceholder;
+        internal int blankDepth;
         private Transform transformField;
         private string tagField = "Untagged";
 
@@ -95,10 +99,12 @@ namespace UnityEngine
         {
             foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var required in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (required != null && !required.IsAbstract && GetComponent(required) == null) AddComponent(required);
+                    if (required != null && !required.IsAbstract && Held(required) == null) AddComponent(required);
             Component c = AddComponentSilently(componentType);
             if (c is Transform) return c;
-            if (activeInHierarchy && !isAsset) EngineLoop.Wake(c);
+            if (InAsset) return c;
+            if (isPlaceholder) Blanks.Fill(c);
+            if (activeInHierarchy) EngineLoop.Wake(c);
             return c;
         }
 
@@ -116,6 +122,7 @@ namespace UnityEngine
             }
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObjectField = this;
+            Blanks.Serialized(c);
             components.Add(c);
             EngineLoop.RegisterComponent(c);
             return c;
@@ -123,12 +130,18 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        public Component GetComponent(Type type)
+        // A placeholder holds, blank, whatever component is looked up on it.
+        public Component GetComponent(Type type) { return Held(type) ?? Blanks.Lookup(this, type); }
+
+        internal Component Held(Type type)
         {
             foreach (var c in components)
                 if (!c.destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
+
+        // An asset's objects (a loaded prefab's hierarchy) are not in the scene and do not wake.
+        internal bool InAsset { get { return transform.root.gameObject.isAsset; } }
 
         public Component GetComponent(string type)
         {
@@ -159,7 +172,7 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 
-        public Component GetComponentInChildren(Type type, bool includeInactive) { return GetComponentsInChildren(type, includeInactive).FirstOrDefault(); }
+        public Component GetComponentInChildren(Type type, bool includeInactive) { return GetComponentsInChildren(type, includeInactive).FirstOrDefault() ?? Blanks.Lookup(this, type); }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 

@@ -143,6 +143,9 @@ namespace UnityEngine
             var pairs = new List<KeyValuePair<Component, Component>>();
             GameObject clone = CloneHierarchy(sourceGo, map, pairs);
             foreach (var pair in pairs) CopySerialized(pair.Key, pair.Value, map);
+            // An instance of a placeholder is a placeholder: what its components read is blank.
+            foreach (var pair in pairs)
+                if (pair.Value.gameObject.isPlaceholder) Blanks.Fill(pair.Value);
             clone.name = sourceGo.name + "(Clone)";
 
             Transform t = clone.transform, src = sourceGo.transform;
@@ -174,6 +177,8 @@ namespace UnityEngine
             go.activeSelfRaw = source.activeSelf;
             go.tag = source.tag;
             go.layer = source.layer;
+            go.isPlaceholder = source.isPlaceholder;
+            go.blankDepth = source.blankDepth;
             map[source] = go;
             go.transform.CopyValues(source.transform);
             foreach (var c in source.LiveComponents())

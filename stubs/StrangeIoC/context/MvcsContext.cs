@@ -71,6 +71,9 @@ namespace strange.extensions.context.impl
 					return;
 				}
 				component.Registered(this);
+				// As the mediation binder does, the views below it that have not registered yet register first.
+				View[] below = component.GetComponentsInChildren<View>(true);
+				for (int i = below.Length - 1; i >= 0; i--) if (below[i] != component) AddView(below[i]);
 			}
 			((MediationBinder)mediationBinder).RegisterView((MonoBehaviour)view);
 		}

@@ -136,10 +136,23 @@ namespace UnityEngine
     {
         private const int MaxDepth = 6;
 
+        // A looked-up component wakes as the prefab's own components did on Instantiate: its instance not
+        // yet under the parent it was put under since, so that the caller hands it what it needs first.
         internal static Component Lookup(GameObject go, Type type)
         {
             if (!go.isPlaceholder || go.destroyed || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters) return null;
-            return go.AddComponent(type);
+            Transform root = go.transform;
+            while (root.parentField != null && root.parentField.gameObject.isPlaceholder) root = root.parentField;
+            Transform parent = root.parentField, before = root.gameObject.instantiatedUnder;
+            if (parent == before || go.InAsset) return go.AddComponent(type);
+            int index = parent == null ? 0 : parent.children.IndexOf(root);
+            root.SetParentRaw(before);
+            try { return go.AddComponent(type); }
+            finally
+            {
+                root.SetParentRaw(parent);
+                if (parent != null) root.SetSiblingIndex(index);
+            }
         }
 
         internal static void Serialized(Component c)

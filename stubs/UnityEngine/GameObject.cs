@@ -19,6 +19,7 @@ namespace UnityEngine
         // it holds), and how many blanks deep it lies under the placeholder's root.
         internal bool isPlaceholder;
         internal int blankDepth;
+        internal Transform instantiatedUnder;
         private Transform transformField;
         private string tagField = "Untagged";
 

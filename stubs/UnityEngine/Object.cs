@@ -147,6 +147,7 @@ namespace UnityEngine
             foreach (var pair in pairs)
                 if (pair.Value.gameObject.isPlaceholder) Blanks.Fill(pair.Value);
             clone.name = sourceGo.name + "(Clone)";
+            clone.instantiatedUnder = parent;
 
             Transform t = clone.transform, src = sourceGo.transform;
             if (position.HasValue)

@@ -4,26 +4,50 @@ using Xunit;
 namespace BravoNor.Tests.Common
 {
     // Job 9, screens and dialogs, in the client's own context: a dialog's signal reaches its
-    // command, which overlays the dialog on the shared screen loader (its prefab is not shipped,
-    // so the screen stops where its view is asked for).
+    // command, which overlays the dialog on the shared screen loader; its prefab is not shipped,
+    // and the blank standing in for it holds the dialog's view.
     [Collection("EngineLoop")]
     public class ScreensAndDialogsTests
     {
+        // The message box opens on a new layer and is configured with its caller's parameters; a
+        // yes/no box over it hands the player's answer to its caller and closes, leaving the
+        // message box on top, whose button reaches its caller too.
         [Fact]
-        public void AMessageBoxSignalOverlaysTheMessageBoxOnANewLayer()
+        public void AMessageBoxIsConfiguredAndTheAnswerToAYesNoBoxReachesItsCaller()
         {
             using (var app = new AppRun())
             {
+                app.Booted();
                 var loader = app.Get<ScreenLoader>();
                 int layers = loader.GetScreenGrid().GetNumberOfActiveLayers();
-                var parameters = new GenericMessageBoxParameters { MessageText = "No connection" };
+                GenericMessageBoxParameters configured = null;
+                app.Get<ConfigureGenericMessageBoxSignal>().AddListener(p => configured = p);
+                bool tapped = false;
+                var parameters = new GenericMessageBoxParameters { MessageText = "No connection", OnButtonTapped = () => tapped = true };
 
                 app.Get<ShowGenericMessageBoxSignal>().Dispatch(parameters);
-                app.Frames(3);
+                app.Frames(10);
 
                 Assert.Equal("GenericMessageBox", loader.GetTopScreen().Name);
-                Assert.IsType<GenericMessageBoxScreen>(loader.GetTopScreen().Request);
                 Assert.Equal(layers + 1, loader.GetScreenGrid().GetNumberOfActiveLayers());
+                Assert.Same(parameters, configured);
+                var box = loader.GetTopScreen().RootGameObject.GetComponentInChildren<GenericMessageBoxView>();
+                Assert.Equal("No connection", box.MessageText.text);
+
+                string answer = null;
+                app.Get<ShowGenericYesNoMessageBoxSignal>().Dispatch(new GenericYesNoMessageBoxParameters
+                {
+                    MessageText = "Retry?", OnYesButtonTapped = () => answer = "yes", OnNoButtonTapped = () => answer = "no"
+                });
+                app.Frames(10);
+                Assert.Equal("GenericYesNoMessageBox", loader.GetTopScreen().Name);
+                loader.GetTopScreen().RootGameObject.GetComponentInChildren<GenericYesNoMessageBoxView>().OnNoPressed();
+                app.Frames(10);
+
+                Assert.Equal("no", answer);
+                Assert.Equal("GenericMessageBox", loader.GetTopScreen().Name);
+                box.OnButtonTapped();
+                Assert.True(tapped);
             }
         }
 

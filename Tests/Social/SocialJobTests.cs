@@ -10,7 +10,8 @@ namespace BravoNor.Tests.Social
     public class SocialJobTests
     {
         // The platform's generated name (16 or more characters) does not count as chosen (versus
-        // play asks for one); the name the player enters, sent as the name entry sends it, does.
+        // play asks for one); the name the player types into the name entry's field and submits
+        // is set: the name counts as chosen, is the one shown, and the caller's signal fires.
         [Fact]
         public void TheNameThePlayerChoosesCountsAsChosenAndTheGeneratedOneDoesNot()
         {
@@ -21,11 +22,23 @@ namespace BravoNor.Tests.Social
                 var social = app.Get<SocialService>();
                 Assert.False(social.IsUserPersonaDisplayNameSet());
 
-                NimbleCommands.NimbleCommandStatus? named = null;
-                IxlaRiaWrapper.Instance.SetPersonaDisplayName("Tester", status => named = status);
-                Assert.True(app.RunUntil(() => named != null, 30));
-                Assert.Equal(NimbleCommands.NimbleCommandStatus.Success, named);
+                bool chosen = false;
+                var nameValid = new strange.extensions.signal.impl.Signal();
+                nameValid.AddListener(() => chosen = true);
+                app.Get<ShowPersonaNameSelectorSignal>().Dispatch(nameValid);
+                NameEntryView entry = null;
+                Assert.True(app.RunUntil(() => (entry = UnityEngine.Object.FindObjectOfType<NameEntryView>()) != null, 30));
+                // The screen shows (its view takes its mediator on its first frame); the player
+                // types into the field, which hands each edit to the view as the prefab wires it,
+                // and submits.
+                app.RunUntil(() => false, 3);
+                entry.NameEntryInput.text = "Tester";
+                entry.OnNameValueChange(entry.NameEntryInput.text);
+                entry.SubmitButton.OnSubmit(null);
+
+                Assert.True(app.RunUntil(() => chosen, 30));
                 Assert.True(social.IsUserPersonaDisplayNameSet());
+                Assert.Equal("Tester", social.GetUserPersonaDisplayName());
             }
         }
 

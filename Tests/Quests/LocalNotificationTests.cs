@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BravoNor.LocalNotifications;
 using BravoNor.Quests;
 using Xunit;
@@ -33,12 +34,16 @@ namespace BravoNor.Tests.Quests
             NextQuestAt(DateTime.Today.AddDays(1).AddHours(11));
             notes.OnApplicationPause(true);
             AssertQuestNoteAt(scheduled, DateTime.Today.AddDays(1).AddHours(12));
+            // The device's notification plugin holds each note under the id asked for, its category's.
+            Assert.Equal(scheduled.Select(s => s.Category).Distinct().Count(), notes.GetLocalNotificationCount());
 
             // At 01:00 the note would fire at 02:00, in the night: it is moved to 09:00.
             scheduled.Clear();
             NextQuestAt(DateTime.Today.AddDays(2).AddHours(1));
             notes.OnApplicationPause(true);
             AssertQuestNoteAt(scheduled, DateTime.Today.AddDays(2).AddHours(9));
+            // The earlier schedule was cancelled before this one was made.
+            Assert.Equal(scheduled.Select(s => s.Category).Distinct().Count(), notes.GetLocalNotificationCount());
         }
 
         private void NextQuestAt(DateTime local)

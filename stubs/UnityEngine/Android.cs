@@ -1,8 +1,11 @@
 // Stand-in for the Unity engine's Android bridge (AndroidJavaObject, AndroidJavaClass). There is no Java
 // VM here: the few Java members below are answered from the host (java.util.Locale, the player's
-// activity, its files folders (the persistent data folder) and the device's Android id); every other
-// field or call gives the type's default value (null for an object).
+// activity, its files folders (the persistent data folder) and the device's Android id), the local
+// notification plugin keeps each note scheduled (by its id) until it is cancelled, and the
+// performance-memory plugin reads this process's resident memory; every other field or call gives
+// the type's default value (null for an object).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 
 namespace UnityEngine
@@ -19,11 +22,11 @@ namespace UnityEngine
 
         public virtual void Dispose() { }
 
-        public void Call(string methodName, params object[] args) { Answer(className, methodName, false); }
+        public void Call(string methodName, params object[] args) { Answer(className, methodName, false, args); }
 
-        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(className == "java.io.File" && methodName == "getAbsolutePath" ? path : Answer(className, methodName, false)); }
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(className == "java.io.File" && methodName == "getAbsolutePath" ? path : Answer(className, methodName, false, args)); }
 
-        public void CallStatic(string methodName, params object[] args) { Answer(className, methodName, true); }
+        public void CallStatic(string methodName, params object[] args) { Answer(className, methodName, true, args); }
 
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(Answer(className, methodName, true, args)); }
 
@@ -41,8 +44,35 @@ namespace UnityEngine
 
         private static T Convert<T>(object value) { return value is T ? (T)value : default(T); }
 
+        private const string NOTIFICATION_SCHEDULER = "com.ea.localnotificationscheduler.LocalNotificationScheduler";
+
+        // The notes the notification plugin holds, by id: the arguments each was scheduled with.
+        private static readonly Dictionary<int, object[]> ScheduledNotes = new Dictionary<int, object[]>();
+
         private static object Answer(string type, string member, bool isStatic, object[] args = null)
         {
+            if (type == NOTIFICATION_SCHEDULER && isStatic)
+            {
+                lock (ScheduledNotes)
+                {
+                    // ScheduleLocalNotification(activity, seconds, icon, title, subtitle, ticker, category, id):
+                    // the note is kept under the id asked for (a note of that id is replaced), or with none
+                    // asked for, under the first free one; the id is returned.
+                    if (member == "ScheduleLocalNotification" && args != null && args.Length == 8 && args[7] is int)
+                    {
+                        int id = (int)args[7];
+                        while (id == 0 || ((int)args[7] == 0 && ScheduledNotes.ContainsKey(id))) id++;
+                        ScheduledNotes[id] = args;
+                        return id;
+                    }
+                    if (member == "CancelNotification" && args != null && args.Length == 2 && args[1] is int) return ScheduledNotes.Remove((int)args[1]) ? 1 : 0;
+                    if (member == "CancelAllNotifications") ScheduledNotes.Clear();
+                    if (member == "GetNotificationCount") return ScheduledNotes.Count;
+                }
+                return null;
+            }
+            // PerformanceMemory.getUsedMemorySize(): the resident memory of this process, in bytes.
+            if (type == "com.lanronix.performancememory.PerformanceMemory" && member == "getUsedMemorySize") return Environment.WorkingSet;
             if (type == "com.unity3d.player.UnityPlayer" && isStatic && member == "currentActivity") return new AndroidJavaObject("android.app.Activity", false);
             if (type == "android.app.Activity" && (member == "getFilesDir" || member == "getExternalFilesDir")) return new AndroidJavaObject("java.io.File", false) { path = Application.persistentDataPath };
             if (type == "android.app.Activity" && member == "getContentResolver") return new AndroidJavaObject("android.content.ContentResolver", false);

@@ -76,5 +76,21 @@ namespace BravoNor.Tests.Battle.Client
             RunSeconds(3f);
             Assert.Equal(4, OverLimitCount);
         }
+
+        // The device's own reader (the Java plugin, answered with this process's resident memory)
+        // against a limit this process is over.
+        [Fact]
+        public void TheDevicesReadingOfThisProcessIsOverASmallLimit()
+        {
+            var runner = new RoutineRunner { ContextView = new GameObject("device") };
+            runner.PostConstruct();
+            var monitor = new MemoryMonitor(runner, new CheatPerformanceMemeoryFactory(), new MaxMemoryThresholdModel { ThresholdInMegabytes = 1 },
+                OverLimit, new WaitForSecondsFactory(), new NullLogger()) { SamplingRateInSeconds = 1f };
+            monitor.Start();
+            RunSeconds(1.5f);
+            monitor.Stop();
+
+            Assert.Equal(1, OverLimitCount);
+        }
     }
 }

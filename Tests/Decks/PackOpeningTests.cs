@@ -11,8 +11,9 @@ using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Job 21 (open booster packs), through the program's context: the packs the player's synced
-    // inventory holds are shown with their cards, and once opened they leave the inventory.
+    // Job 21 (open booster packs), through the program's context: a pack bought for gems is rolled
+    // on the game's server from the shipped pack data; the synced inventory holds its cards and the
+    // pack itself, which is shown with those cards and, once opened, leaves the inventory.
     [Collection("EngineLoop")]
     public class PackOpeningTests : IDisposable
     {
@@ -26,19 +27,24 @@ namespace BravoNor.Tests.Decks
         }
 
         [Fact]
-        public void AnUnopenedPackIsShownWithItsCardsAndThenLeavesTheInventory()
+        public void APackBoughtForGemsIsShownWithItsCardsAndThenLeavesTheInventory()
         {
             using (AppClient client = AppClient.Start(Folder, Server))
             {
                 client.ShowLandingScreen();
+                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 100;
+                client.SyncInventory();
+                var before = new Dictionary<int, int>(client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards);
+                StoreTests.Buy(client, "StarterPack_gems", 100);
+                client.SyncInventory();
                 PlayerInventory inventory = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
-                // As a sync leaves a bought pack: its cards owned, the pack itself still unopened.
-                var pack = new UnopenedBoosterPack { PackTypeId = "StarterPack" };
-                pack.Contents.Add(new BoosterPackContents { Type = InventoryType.CARD, Id = "2" });
-                pack.Contents.Add(new BoosterPackContents { Type = InventoryType.CARD, Id = "9" });
-                inventory.UnopenedBoosterPacks.Add(pack);
-                inventory.Cards[2] = 1;
-                inventory.Cards[9] = 1;
+                UnopenedBoosterPack pack = Assert.Single(inventory.UnopenedBoosterPacks);
+                // The starter pack's cards, less those the player holds at their limit (the Silver
+                // cards of a new player's collection): one of its uncommons, each card now owned once more.
+                int[] cards = pack.Contents.Select(content => int.Parse(content.Id)).ToArray();
+                Assert.Equal("StarterPack", pack.PackTypeId);
+                Assert.Subset(new HashSet<int> { 3, 4, 9, 10 }, new HashSet<int>(cards));
+                Assert.All(cards, card => Assert.Equal(before.GetValueOrDefault(card) + 1, inventory.Cards[card]));
                 PackOpeningScreenConfig? shown = null;
                 client.Get<ShowPackOpeningScreenSignal>().AddListener(config => shown = config);
                 var opened = new List<UnopenedBoosterPack>();
@@ -46,11 +52,12 @@ namespace BravoNor.Tests.Decks
 
                 client.Get<InitializePackOpeningSceneFromPlayerInventorySignal>().Dispatch(new InitializePackOpeningSceneFromPlayerInventoryConfig());
                 client.Get<MarkAllUnopenedPacksAsOpenedSignal>().Dispatch();
+                client.SyncInventory();
 
-                Assert.Equal(new[] { "2", "9" }, shown.Value.Packs.Single().Rewards.Select(reward => reward.AssetId));
+                Assert.Equal(cards.Select(card => card.ToString()), shown.Value.Packs.Single().Rewards.Select(reward => reward.AssetId));
                 Assert.Equal(new[] { pack }, opened);
-                Assert.Empty(inventory.UnopenedBoosterPacks);
-                Assert.Equal(1, inventory.Cards[9]);
+                Assert.Empty(client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().UnopenedBoosterPacks);
+                Assert.Equal(before.GetValueOrDefault(cards[0]) + 1, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards[cards[0]]);
             }
         }
     }

@@ -27,7 +27,7 @@ namespace BravoNor.Tests.Decks
 
         // The store's gem check sets the cost it expects from the catalog's price before the
         // purchase (its overlay screen is a prefab, not shipped).
-        private static PurchaseRequest Buy(AppClient client, string sku, int? expectedCost)
+        internal static PurchaseRequest Buy(AppClient client, string sku, int? expectedCost)
         {
             var request = new PurchaseRequest { PlatformSkuId = sku, ExpectedCost = expectedCost };
             PurchaseRequest completed = null;

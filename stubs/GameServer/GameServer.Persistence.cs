@@ -149,8 +149,9 @@ namespace GameServer
 
         /// <summary>
         /// A purchase paid in gems: the cost the client expects is taken from the gems the player
-        /// earned, then from those bought; the cards it names are added and the purchase is counted
-        /// in the player's purchase history. Without enough gems nothing changes.
+        /// earned, then from those bought; the cards it names are added, so are the packs the sku's
+        /// fulfilment names, and the purchase is counted in the player's purchase history. Without
+        /// enough gems nothing changes.
         /// </summary>
         private Reply CommitGemsPurchase(string player, JsonObject request)
         {
@@ -176,6 +177,7 @@ namespace GameServer
                 {
                     AddDelta(record.Inventory, new JsonObject { ["Cards"] = request["Cards"].DeepClone() });
                 }
+                GrantPacks(record, sku);
 
                 var counts = (JsonObject)record.PurchaseHistory["ProductPurchaseCounts"];
                 counts[sku] = Number(counts, sku) + 1;

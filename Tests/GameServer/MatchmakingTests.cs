@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BravoNor.Core.Serialization;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
@@ -32,7 +33,9 @@ namespace BravoNor.Tests.GameServer
         internal class Recorder : MatchmakingStateUpdateHandler
         {
             public readonly List<string> Calls = new List<string>();
-            public void HandleWaitingForMatch(string timeToWait) { Calls.Add("Waiting"); }
+            public PvpModel Model;
+            // As the game's handler does: a player told to wait is matchmaking (and polls).
+            public void HandleWaitingForMatch(string timeToWait) { Calls.Add("Waiting"); Model.IsCurrentlyMatchmaking = true; }
             public void HandleMatchMade() { Calls.Add("MatchMade"); }
             public void HandleMakeMatchNetworkingError(ServerErrorResponseDto response) { Calls.Add("Error"); }
             public void HandleMatchPollingError(ServerErrorResponseDto reponse) { Calls.Add("Error"); }
@@ -97,6 +100,7 @@ namespace BravoNor.Tests.GameServer
             IInjectionBinder binder = standIn.CreateClient(playerId, new NoSync());
             binder.Bind<MatchmakingStateUpdateHandler>().ToValue(recorder);
             binder.Bind<GameStateUpdateHandler>().ToValue(new GameUpdates());
+            recorder.Model = binder.GetInstance<PvpModel>();
             binder.GetInstance<PvpModel>().PlayerSelectionData = new PlayerSelectionData
             {
                 PlayerId = playerId, DeckId = "deck-" + playerId, HeroId = "hero-" + playerId
@@ -144,6 +148,30 @@ namespace BravoNor.Tests.GameServer
             Assert.Equal(new[] { 7 }, taken.Targets);
             Assert.Equal(new[] { "Updated" }, ((GameUpdates)b.GetInstance<GameStateUpdateHandler>()).Calls);
             Assert.False(b.GetInstance<PvpMessagePoller>().IsFailing());
+        }
+
+        // A friend challenge (job 12): the challenger waits until the friend takes the challenge up,
+        // challenging them back, and the two are matched with each other, not with a stranger.
+        [Fact]
+        public void AChallengeTakenUpMatchesTheTwoFriends()
+        {
+            var first = new Recorder();
+            var second = new Recorder();
+            var stranger = new Recorder();
+            IInjectionBinder a = CreateClient(StandIn, "alice", first);
+            IInjectionBinder b = CreateClient(StandIn, "bob", second);
+            IInjectionBinder c = CreateClient(StandIn, "carol", stranger);
+            a.GetInstance<IChallengeMatchmakingClient>().CreateChallengeAsync("bob");
+            StandIn.RunFramesUntil(() => first.Calls.Contains("Waiting"));
+            c.GetInstance<IMatchmakingClient>().FindMatchAsync();
+            StandIn.RunFramesUntil(() => stranger.Calls.Contains("Waiting"));
+            b.GetInstance<IChallengeMatchmakingClient>().CreateChallengeAsync("alice");
+            StandIn.RunFramesUntil(() => first.Calls.Contains("Started") && second.Calls.Contains("Started"));
+
+            Assert.Equal("bob", a.GetInstance<PvpModel>().OpponentPlayerId);
+            Assert.Equal("alice", b.GetInstance<PvpModel>().OpponentPlayerId);
+            Assert.DoesNotContain("Error", first.Calls.Concat(second.Calls));
+            Assert.DoesNotContain("Started", stranger.Calls);
         }
     }
 }

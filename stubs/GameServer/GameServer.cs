@@ -1,6 +1,6 @@
 // Stands in for the game's servers, which are not part of this project: a plain HTTP server on
 // 127.0.0.1 at a free port that answers the client's calls in the shape the client reads them:
-// matchmaking and the match's messages (a JSON object whose "ty" names the reply), the player's
+// matchmaking, friend challenges and the match's messages (a JSON object whose "ty" names the reply), the player's
 // inventory and decks (kept in memory as the client posts them), purchases, quests and PvP data.
 // Players are told apart by the persona header the client sends with each call.
 using System;
@@ -39,6 +39,8 @@ namespace GameServer
             public string GameId;
             public Seeker Opponent;
             public bool Joined;
+            public string Challenged; // the friend a challenge names
+
         }
 
         private GameServer(string questDefinitionsFolder, int port)
@@ -214,6 +216,7 @@ namespace GameServer
                 case "/matchmaking/v1/makeMatch": return Ok(MakeMatch(player, ReadObject(body)));
                 case "/matchmaking/v1/matchPoll": return Ok(PollMatch(player));
                 case "/matchmaking/v1/joinMatch": return Ok(JoinMatch(player, ReadObject(body)));
+                case "/matchmaking/v1/createChallenge": return Ok(CreateChallenge(player, ReadObject(body)));
                 case "/matchmaking/v1/cancelMatch": return Ok(CancelMatch(player));
                 case "/pvp/v1/pvpSendUpdate": return Ok(SendUpdate(player, ReadObject(body)));
                 case "/pvp/v1/pvpPoll": return Ok(PollMessages(player));
@@ -262,13 +265,44 @@ namespace GameServer
                 }
                 Seeker other = Waiting;
                 Waiting = null;
-                string gameId = "game-" + NextGameId++;
-                seeker.GameId = other.GameId = gameId;
-                seeker.Opponent = other;
-                other.Opponent = seeker;
-                Monitor.PulseAll(Lock);
-                return MatchReady(seeker);
+                return Pair(seeker, other);
             }
+        }
+
+        /// <summary>
+        /// A challenge names a friend ("o"): the challenger waits until that friend challenges them
+        /// back (as a challenge taken up does), and the two are matched with each other.
+        /// </summary>
+        private object CreateChallenge(string player, Dictionary<string, string> request)
+        {
+            lock (Lock)
+            {
+                string selection, friend;
+                request.TryGetValue("sd", out selection);
+                request.TryGetValue("o", out friend);
+                if (Waiting != null && Waiting.PlayerId == player)
+                {
+                    Waiting = null;
+                }
+                var seeker = new Seeker { PlayerId = player, SelectionData = selection, Challenged = friend };
+                Seekers[player] = seeker;
+                Seeker other;
+                if (string.IsNullOrEmpty(friend) || !Seekers.TryGetValue(friend, out other) || other.Challenged != player || other.Opponent != null)
+                {
+                    return Wait();
+                }
+                return Pair(seeker, other);
+            }
+        }
+
+        private object Pair(Seeker seeker, Seeker other)
+        {
+            string gameId = "game-" + NextGameId++;
+            seeker.GameId = other.GameId = gameId;
+            seeker.Opponent = other;
+            other.Opponent = seeker;
+            Monitor.PulseAll(Lock);
+            return MatchReady(seeker);
         }
 
         /// <summary>

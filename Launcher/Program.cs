@@ -55,6 +55,15 @@ namespace BravoNor.Launcher
                     if (component == null) Console.Error.WriteLine("Scene component " + componentName + " is not in the BravoNor assembly; left out.");
                     else rootObject.AddComponent(component);
                 }
+            if (sceneComponents)
+            {
+                // The ad client's object beside them, left inactive until the game starts it (DraperInitializerCommand).
+                var draper = new GameObject("Draper");
+                draper.SetActive(false);
+                draper.AddComponent<LanroNix.Draper>();
+                draper.AddComponent<LanroNix.DraperClient.DraperNativeCanvasAdProvider>();
+                draper.transform.SetParent(rootObject.transform);
+            }
             rootObject.SetActive(true);
             return view;
         }

@@ -5,6 +5,7 @@ using BravoNor.Engine.Utilities;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Purchasing;
+using BravoNor.Store;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
@@ -76,6 +77,36 @@ namespace BravoNor.Tests.Decks
 
                 Assert.Equal(70, shortfall);
                 Assert.Equal(30, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
+            }
+        }
+
+        // The store lists the offer the ad server puts up for the persistent store's placement (the
+        // store's offers throttle is on in the shipped remote settings), and the offer, tapped,
+        // goes through the store's own purchase path: paid in gems, its pack lands unopened.
+        [Fact]
+        public void TheStoreListsTheOfferedPackAndSellsIt()
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 100;
+                client.SyncInventory();
+                client.ShowLandingScreen();
+                LanroNix.DraperClient.DraperBase.OfferPlacement("persistentStore", "{\"packs\":[{\"type\":\"sku\",\"skuId\":\"StarterPack_gems\"}]}");
+                StoreOffers listed = null;
+                client.Get<OnOffersLoadedSignal>().AddListener(offers => listed = offers);
+
+                client.Get<ShowStoreSignal>().Dispatch(StoreTab.Packs);
+                client.RunUntil(() => listed != null);
+                var offer = (SingleSkuStoreOfferData)Assert.Single(listed.OffersByPlacement[StoreOffers.PACKS_PLACEMENT]);
+                bool bought = false;
+                // As the store view sends a tapped offer.
+                client.Get<HandlePurchaseOrPopGemStoreSignal>().Dispatch(new PurchaseRequest { PlatformSkuId = offer.SkuId, PurchaseRequestCompleteCallback = () => bought = true });
+                client.RunUntil(() => bought);
+                client.SyncInventory();
+
+                Assert.Equal("StarterPack_gems", offer.SkuId);
+                Assert.Equal(0, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
+                Assert.Single(client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().UnopenedBoosterPacks);
             }
         }
     }

@@ -1,7 +1,9 @@
 // Stands in for the maker's ad client library LanroNix.DraperClient: DraperBase, the ad service's
-// client, and the native ad it hands out. A plain stand-in: there is no ad server, so no ad is ever
-// available: Load answers false, GetAds an empty queue, Show reports a failed show, each with its
-// ad event.
+// client, and the native ad it hands out. A plain stand-in: there is no ad server, so no placement
+// is served unless a test's own call (DraperBase.OfferPlacement) puts one up: the next GetAds for
+// that placement then answers with one native ad carrying the payload offered, as the ad server
+// hands out a placement's content. Otherwise GetAds answers an empty queue; Load answers false and
+// Show reports a failed show, each with its ad event.
 using System;
 using System.Collections.Generic;
 using PopCap.DraperClient.DraperBase;
@@ -33,12 +35,34 @@ namespace LanroNix.DraperClient
 	{
 		private string lastPlacement;
 
+		// The placements put up for the ad server to serve, by name: each ad's payload.
+		private static readonly Dictionary<string, string> OfferedPlacements = new Dictionary<string, string>();
+
 		public event Action<DraperAdEvent> AdEvents;
+
+		// A test's own call: the ad server serves the placement, once, as one ad with this payload.
+		public static void OfferPlacement(string placementName, string payload)
+		{
+			lock (OfferedPlacements)
+			{
+				OfferedPlacements[placementName] = payload;
+			}
+		}
 
 		public void GetAds(string placementName, Dictionary<string, string> attributes, Action<Queue<DraperNativeUnityAd>> onCompletion)
 		{
-			Raise(DraperAdEventType.NOT_AVAILABLE, placementName);
-			onCompletion(new Queue<DraperNativeUnityAd>());
+			var ads = new Queue<DraperNativeUnityAd>();
+			lock (OfferedPlacements)
+			{
+				string payload;
+				if (placementName != null && OfferedPlacements.TryGetValue(placementName, out payload))
+				{
+					OfferedPlacements.Remove(placementName);
+					ads.Enqueue(new DraperNativeUnityAd(payload, null));
+				}
+			}
+			Raise(ads.Count > 0 ? DraperAdEventType.AVAILABLE : DraperAdEventType.NOT_AVAILABLE, placementName);
+			onCompletion(ads);
 		}
 
 		public void Load(string placementName, Dictionary<string, string> attributes, Action<bool> hasLoadedCallback, int timeoutSeconds)

@@ -31,6 +31,7 @@ namespace GameServer
             public readonly List<JsonObject> ActiveQuests = new List<JsonObject>();
             public readonly HashSet<string> CompletedQuests = new HashSet<string>();
             public readonly List<string> Messages = new List<string>();
+            public JsonObject Pvp = new JsonObject { ["stars"] = 0, ["streakBonus"] = 0, ["rank"] = 1 };
             public long LastSeen; // when the player last reached the server (Unix seconds)
         }
 

@@ -195,22 +195,33 @@ namespace GameServer
         }
 
         /// <summary>
-        /// No match's result reaches this server, so every player stands at the first rank.
+        /// The player's own PvP standing, as the server keeps it (a new player's is the first rank).
         /// </summary>
-        private static object PvpData(string player)
+        private object PvpData(string player)
         {
-            return new Dictionary<string, object> { { "stars", 0 }, { "streakBonus", 0 }, { "rank", 1 } };
+            lock (Lock)
+            {
+                return Record(player).Pvp.DeepClone();
+            }
         }
 
         /// <summary>
-        /// The rank of each persona asked for ("PersonaIds"): the first rank, as for every player.
+        /// The kept rank of each persona asked for ("PersonaIds"); a persona the server never saw is
+        /// left out.
         /// </summary>
-        private static object FriendsPvpData(JsonObject request)
+        private object FriendsPvpData(JsonObject request)
         {
             var ranks = new List<Dictionary<string, object>>();
-            foreach (JsonNode personaId in request["PersonaIds"] as JsonArray ?? new JsonArray())
+            lock (Lock)
             {
-                ranks.Add(new Dictionary<string, object> { { "Rank", 1 }, { "PersonaId", personaId == null ? null : personaId.ToString() } });
+                foreach (JsonNode personaId in request["PersonaIds"] as JsonArray ?? new JsonArray())
+                {
+                    PlayerRecord record;
+                    if (personaId != null && Players.TryGetValue(personaId.ToString(), out record))
+                    {
+                        ranks.Add(new Dictionary<string, object> { { "Rank", Number(record.Pvp, "rank") }, { "PersonaId", personaId.ToString() } });
+                    }
+                }
             }
             return ranks;
         }

@@ -55,6 +55,19 @@ namespace BravoNor.Launcher
                     if (component == null) Console.Error.WriteLine("Scene component " + componentName + " is not in the BravoNor assembly; left out.");
                     else rootObject.AddComponent(component);
                 }
+            if (sceneComponents)
+            {
+                // The scene's Inspector value, and its ad client (started by the game) under the root.
+                rootObject.GetComponent<BravoNor.Quests.HeroesQuestSettingsComponent>().QuestsEnabled = true;
+                var draper = new GameObject("Draper");
+                draper.SetActive(false);
+                draper.AddComponent<LanroNix.Draper>();
+                draper.AddComponent<LanroNix.DraperClient.DraperNativeCanvasAdProvider>();
+                draper.transform.SetParent(rootObject.transform);
+            }
+            // The prefabs' part: the age gate prefab holds its view, with the field the player enters an age in.
+            EngineLoop.PrefabContents["Prefabs/Startup/AgeGateScreen"] = prefab =>
+                prefab.AddComponent<BravoNor.AgeGate.AgeGateScreenView>().AgeInput = prefab.AddComponent<UnityEngine.UI.InputField>();
             rootObject.SetActive(true);
             return view;
         }
@@ -92,6 +105,9 @@ namespace BravoNor.Launcher
             }
 
             Console.WriteLine("Starting " + rootView.FullName + " for " + frames + " frames");
+            // The player signed in on the device, and each prefab the program puts up (a blank stands in for it).
+            NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = "Player" }, "token-1001");
+            EngineLoop.PlaceholderLoaded += path => Console.WriteLine("A blank stands in for prefab " + path);
             MakeMainCamera();
             OpenFirstScene(rootView.Name, rootView, rootView.FullName == DefaultRootView);
             int run = EngineLoop.RunFrames(frames);

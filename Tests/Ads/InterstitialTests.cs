@@ -32,11 +32,7 @@ namespace BravoNor.Tests.Ads
         // throttle on in the device's remote settings, until the boot's ad client step starts it.
         private static GameObject StartAdClient(App app, string throttle)
         {
-            var draper = new GameObject("Draper");
-            draper.SetActive(false);
-            draper.AddComponent<LanroNix.Draper>();
-            draper.AddComponent<LanroNix.DraperClient.DraperNativeCanvasAdProvider>();
-            draper.transform.SetParent(app.Context.injectionBinder.GetInstance<GameObject>(ContextKeys.CONTEXT_VIEW).transform);
+            GameObject draper = app.Context.injectionBinder.GetInstance<GameObject>(ContextKeys.CONTEXT_VIEW).GetComponentInChildren<LanroNix.Draper>(true).gameObject;
             string settings = app.Get<GatsClientInterface>().GetLocalFilePath();
             Directory.CreateDirectory(Path.GetDirectoryName(settings));
             File.WriteAllText(settings, "{ \"properties\": {}, \"throttles\": { \"" + throttle + "\": { \"value\": 100 } } }");

@@ -89,22 +89,27 @@ namespace BravoNor.Tests.Boot
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.WriteAllText(path, System.Text.RegularExpressions.Regex.Replace(settings, "http://127\\.0\\.0\\.1:[0-9]+", "http://127.0.0.1:" + Port));
                 Get<HideInitScreenSignal>(c).AddListener(() => initScreenHidden = true);
-                // The player enters an age on the age gate the boot shows a new player.
-                Get<ShowScreenSignal>(c).AddListener(screen =>
-                {
-                    if (screen != "Prefabs/Startup/AgeGateScreen") return;
-                    Get<AgeValidationService>(c).SetNewAge(30);
-                    Get<BlockingDialogDismissedSignal>(c).Dispatch();
-                });
                 mapBindings?.Invoke(c);
             };
             view.context = context;
             context.Start();
 
             EngineLoop.Paced = true;
+            AgeGateScreenView ageGateUp = null;
+            bool ageEntered = false;
             for (int frame = 0; frame < 900 && !initScreenHidden; frame++)
             {
                 eachFrame?.Invoke();
+                // The player enters an age on the age gate the boot shows a new player, once it has
+                // been up a frame, and confirms.
+                var ageGate = UnityEngine.Object.FindObjectOfType<AgeGateScreenView>();
+                if (ageGate != null && ageGate == ageGateUp && !ageEntered)
+                {
+                    ageEntered = true;
+                    ageGate.AgeInput.text = "30";
+                    ageGate.HandleConfirmClicked();
+                }
+                ageGateUp = ageGate;
                 EngineLoop.Step();
             }
             Assert.True(initScreenHidden, "the boot chain did not reach HideInitScreenCommand");

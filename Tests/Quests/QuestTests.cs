@@ -82,6 +82,19 @@ namespace BravoNor.Tests.Quests
             });
         }
 
+        // The first scene has quests on: the quest button's signal opens the quest screen.
+        [Fact]
+        public void TheQuestButtonOpensTheQuestScreen()
+        {
+            App.OnMainThread(() =>
+            {
+                var screens = App.Get<BravoNor.Common.ScreenLoader>();
+                App.Get<BravoNor.Common.ShowQuestScreenSignal>().Dispatch();
+                App.RunFramesUntil(() => screens.GetTopScreen() != null);
+                Assert.Equal("QuestScreen", screens.GetTopScreen().Name);
+            });
+        }
+
         // The player's quest from the server, as the boot's quest step asks the sync coordinator
         // for it once the boot has loaded the player's quest progress; its won-game event.
         private QuestEventConfig HandOutTheQuest()

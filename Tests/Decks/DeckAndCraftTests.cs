@@ -79,7 +79,10 @@ namespace BravoNor.Tests.Decks
             string id;
             using (AppClient client = AppClient.Start(Folder, Server))
             {
-                id = client.Get<PlayerDeckProvider>().CreateNewCustomDeck("CptBrainz").Id;
+                PlayerDeck made = client.Get<PlayerDeckProvider>().CreateNewCustomDeck("CptBrainz");
+                // A new deck is named after its hero, numbered.
+                Assert.Equal("Captain Brainz #1", made.Name);
+                id = made.Id;
                 DefaultDeckEditorDeckSaver saver = client.Get<DefaultDeckEditorDeckSaver>();
                 saver.SetDeckId(id);
                 saver.SaveOverDeck("Brains", new[] { 7, 8, 10 });

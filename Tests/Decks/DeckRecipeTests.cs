@@ -1,22 +1,28 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
+using BravoNor.DeckEditor.Selector;
 using BravoNor.DeckRecipes;
+using BravoNor.Decks;
+using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Purchasing;
+using BravoNor.PVP;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
     // Job 18 (deck recipes), through the program's context: the recipe screen is put up for a
     // shipped recipe; buying the recipe out buys the copies the player lacks with gems, priced
-    // from their crafting cost, and the server adds them.
+    // from their crafting cost, and the server adds them; the recipe's deck is then built from the
+    // owned cards for the game it is picked for.
     [Collection("EngineLoop")]
     public class DeckRecipeTests : IDisposable
     {
@@ -61,6 +67,15 @@ namespace BravoNor.Tests.Decks
                 PlayerInventory held = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
                 Assert.Equal(80, held.GetTotalGems());
                 Assert.True(DeckRecipeOwnershipCalculator.IsRecipeUnlocked(held.Cards, held.Heroes, recipe));
+
+                // The unlocked recipe's deck is the plant deck chosen for a game (the player has no
+                // other), and it is built from the owned cards when the game is started.
+                PlayerDeck deck = client.Get<SelectedDeckProvider>().GetMostRecentValidDeck(FactionType.Plants);
+                Assert.Equal("Recipe Deck", deck.Name);
+                Assert.Empty(deck.Cards);
+                client.Get<DeckSelectedSignal>().Dispatch(deck.Id);
+                client.Get<ShowMatchMakingSignal>().Dispatch();
+                Assert.Equal(new[] { 1, 1, 1, 1, 2, 2, 2, 2, 3, 3, 6, 6 }, deck.Cards.OrderBy(c => c));
             }
         }
     }

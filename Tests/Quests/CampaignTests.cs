@@ -1,7 +1,10 @@
 using System;
 using BravoNor.Common;
+using BravoNor.Engine.Data;
 using BravoNor.Game;
+using BravoNor.Inventory;
 using BravoNor.Progression;
+using BravoNor.ProgressionScreen;
 using Xunit;
 
 namespace BravoNor.Tests.Quests
@@ -33,6 +36,29 @@ namespace BravoNor.Tests.Quests
             App.Get<ShowPlantHeadQuartersSignal>().Dispatch();
             Assert.Equal(1, config.ProgressionNode.NodeIndex);
             Assert.False(config.ProgressionNode.IsBossNode);
+        }
+
+        // A node played from the map: with a valid deck selected, its pre-game narrative (none, in
+        // the shipped node) is passed and the node goes on to the versus screen.
+        [Fact]
+        public void ANodeChosenWithAValidDeckGoesOnToTheVersusScreen()
+        {
+            // The player owns the shipped plant recipe's cards and hero, so its recipe deck is valid
+            // and Plant HQ selects it.
+            PlayerInventory inventory = App.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+            inventory.Cards[1] = 4;
+            inventory.Cards[2] = 4;
+            inventory.Cards[3] = 2;
+            inventory.Cards[6] = 2;
+            inventory.Heroes["Penelopea"] = 1;
+            bool versus = false;
+            App.Get<ShowVersusScreenAndEnterGameSignal>().AddListener(() => versus = true);
+
+            App.Get<ShowPlantHeadQuartersSignal>().Dispatch();
+            App.Get<ShowWhatsAfterProgressionScreenSignal>().Dispatch(App.Get<GameConfig>().ProgressionNode);
+
+            Assert.True(versus);
+            Assert.Equal("Penelopea", App.Get<GameConfig>().PlayerSelectionData.HeroId);
         }
     }
 }

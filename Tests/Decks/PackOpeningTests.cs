@@ -43,7 +43,7 @@ namespace BravoNor.Tests.Decks
                 // cards of a new player's collection): one of its uncommons, each card now owned once more.
                 int[] cards = pack.Contents.Select(content => int.Parse(content.Id)).ToArray();
                 Assert.Equal("StarterPack", pack.PackTypeId);
-                Assert.Subset(new HashSet<int> { 3, 4, 9, 10 }, new HashSet<int>(cards));
+                Assert.Contains(Assert.Single(cards), new[] { 3, 4, 9, 10 });
                 Assert.All(cards, card => Assert.Equal(before.GetValueOrDefault(card) + 1, inventory.Cards[card]));
                 PackOpeningScreenConfig? shown = null;
                 client.Get<ShowPackOpeningScreenSignal>().AddListener(config => shown = config);

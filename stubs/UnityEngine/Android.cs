@@ -61,7 +61,7 @@ namespace UnityEngine
                     if (member == "ScheduleLocalNotification" && args != null && args.Length == 8 && args[7] is int)
                     {
                         int id = (int)args[7];
-                        while (id == 0 || ((int)args[7] == 0 && ScheduledNotes.ContainsKey(id))) id++;
+                        if (id == 0) for (id = 1; ScheduledNotes.ContainsKey(id); id++) { }
                         ScheduledNotes[id] = args;
                         return id;
                     }

@@ -9,8 +9,8 @@ using AppContext = BravoNor.Application.AppContext;
 
 namespace BravoNor.Tests.Quests
 {
-    // The program's own context, made and started on the root object as AppRoot does (the root
-    // view, the first scene's components, AppContext, its start signal). The host's clock is the
+    // The program's own context, made and started on the root object as AppRoot does (the first
+    // scene's main camera, the root view and components, AppContext, its start signal). The host's clock is the
     // test's: a clock the test moves. The player is signed in, and the boot's steps that start the
     // sound manager and telemetry and load the player's local data, the card list, the quest settings and progress
     // and the campaign run.
@@ -38,6 +38,7 @@ namespace BravoNor.Tests.Quests
             // in, as a player would have.
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = playerId, displayName = "Tester" }, "token-" + playerId);
             if (serverUrl != null) PlayerPrefs.SetString("pvpUrlKey", serverUrl);
+            BravoNor.Launcher.Program.MakeMainCamera();
             var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
             strange.extensions.context.impl.Context.firstContext = null;
             bool booted = false;

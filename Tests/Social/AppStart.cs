@@ -6,8 +6,8 @@ using UnityEngine;
 
 namespace BravoNor.Tests.Social
 {
-    // The program's start as Tests/Boot/BootChainTests.cs makes it: AppContext on the root object
-    // with the first scene's components, the game's servers up, a persona signed in as a player
+    // The program's start as Tests/Boot/BootChainTests.cs makes it: the first scene's main camera,
+    // AppContext on the root object with the first scene's components, the game's servers up, a persona signed in as a player
     // would have, then frames.
     internal sealed class AppStart : IDisposable
     {
@@ -32,6 +32,7 @@ namespace BravoNor.Tests.Social
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "BravoNor.csproj"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
             EngineLoop.SetFolders(Path.Combine(root, "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            BravoNor.Launcher.Program.MakeMainCamera();
             var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
             Root = view.gameObject;
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona { personaId = "1001", displayName = displayName }, "token-1001");

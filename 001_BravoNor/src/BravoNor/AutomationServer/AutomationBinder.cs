@@ -1,13 +1,14 @@
 using BravoNor.Application;
 using BravoNor.Utilities;
+using strange.extensions.command.api;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.api;
 
 namespace BravoNor.AutomationServer
 {
 	/// <summary>
-	/// Binds the automation time recorder with its data, the automation server controller and the
-	/// timing step views.
+	/// Binds the automation time recorder with its data, the automation server controller, the
+	/// timing step views and, in an automation build, the server's start with the program's.
 	/// </summary>
 	public class AutomationBinder : MvcsContextBinder
 	{
@@ -32,6 +33,15 @@ namespace BravoNor.AutomationServer
 			else
 			{
 				injectionBinder.Bind<AutomationServerControllerInterface>().To<DummyAutomationServerController>().ToSingleton().CrossContext();
+			}
+		}
+
+		public override void BindCommands(ICommandBinder commandBinder)
+		{
+			// Bound before the start sequence, so the server listens from the first step of the boot.
+			if (DefineReader.GetInstance().IsAutomationEnvironment())
+			{
+				commandBinder.Bind<AppStartSignal>().To<AutomationServerStartCommand>();
 			}
 		}
 

@@ -239,8 +239,8 @@ namespace BravoNor.Common
             OnOutroComplete.Dispatch();
             OnComplete.Dispatch();
 
-            // The time is recorded from Start to the end, including load and both fades.
-            TimeRecorder.RecordTransitionTime( NextScreen, StartTime );
+            // The time is recorded from Start to the end, including load and both fades, for the screen shown.
+            if ( NextScreen != null ) TimeRecorder.RecordTransitionTime( NextScreen, StartTime );
         }
 
         private void EnableTopHud()

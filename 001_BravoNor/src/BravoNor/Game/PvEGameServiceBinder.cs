@@ -22,6 +22,7 @@ namespace BravoNor.Game
             binder.Bind<EndMulliganService>().To<LocalEndMulliganService>().ToSingleton();
             binder.Bind<MulliganService>().To<LocalMulliganService>().ToSingleton();
             binder.Bind<ConcedeService>().To<LocalConcedeService>().ToSingleton();
+            binder.Bind<ConcedeService>().To<LocalConcedeService>().ToName(PvpContextKey.LocalService).ToSingleton();
             binder.Bind<ForceEndTurnService>().To<LocalForceEndTurnService>().ToSingleton();
             binder.Bind<HorribleFailureService>().To<LocalHorribleFailureServie>().ToSingleton();
             // This local context uses the Pve difficulty service, where the PvP binder maps the

@@ -239,7 +239,7 @@ namespace BravoNor.Common
             OnOutroComplete.Dispatch();
             OnComplete.Dispatch();
 
-            // The time is recorded from Start to the end, including load and both fades, for the screen shown.
+            // The time is recorded from Start to the end, including load and both fades.
             if ( NextScreen != null ) TimeRecorder.RecordTransitionTime( NextScreen, StartTime );
         }
 

@@ -31,6 +31,7 @@ namespace GameServer
             public readonly List<JsonObject> ActiveQuests = new List<JsonObject>();
             public readonly HashSet<string> CompletedQuests = new HashSet<string>();
             public readonly List<string> Messages = new List<string>();
+            public JsonObject Pvp = new JsonObject { ["stars"] = 0, ["streakBonus"] = 0, ["rank"] = 1 };
             public long LastSeen; // when the player last reached the server (Unix seconds)
         }
 
@@ -149,8 +150,9 @@ namespace GameServer
 
         /// <summary>
         /// A purchase paid in gems: the cost the client expects is taken from the gems the player
-        /// earned, then from those bought; the cards it names are added and the purchase is counted
-        /// in the player's purchase history. Without enough gems nothing changes.
+        /// earned, then from those bought; the cards it names are added, so are the packs the sku's
+        /// fulfilment names, and the purchase is counted in the player's purchase history. Without
+        /// enough gems nothing changes.
         /// </summary>
         private Reply CommitGemsPurchase(string player, JsonObject request)
         {
@@ -176,6 +178,7 @@ namespace GameServer
                 {
                     AddDelta(record.Inventory, new JsonObject { ["Cards"] = request["Cards"].DeepClone() });
                 }
+                GrantPacks(record, sku);
 
                 var counts = (JsonObject)record.PurchaseHistory["ProductPurchaseCounts"];
                 counts[sku] = Number(counts, sku) + 1;

@@ -240,7 +240,7 @@ namespace BravoNor.Common
             OnComplete.Dispatch();
 
             // The time is recorded from Start to the end, including load and both fades.
-            TimeRecorder.RecordTransitionTime( NextScreen, StartTime );
+            if ( NextScreen != null ) TimeRecorder.RecordTransitionTime( NextScreen, StartTime );
         }
 
         private void EnableTopHud()

@@ -19,8 +19,9 @@ namespace BravoNor.Tests.Decks
 {
     // Jobs 16 (edit decks) and 19 (inspect and craft a card), through the program's context: the
     // deck editor's saver writes to the player's files and the next start reads them back, without
-    // the deck the selector deleted, and opens the editor on it; the card's inspection overlay is put up for it, and the craft
-    // broker's commit reaches CraftCardSignal's command, which prices it from the shipped card list.
+    // the deck the selector deleted, and opens the editor on it; copies bought on the card's
+    // inspection overlay are committed through CraftCardSignal's command, which prices them from
+    // the shipped card list.
     [Collection("EngineLoop")]
     public class DeckAndCraftTests : IDisposable
     {
@@ -114,20 +115,21 @@ namespace BravoNor.Tests.Decks
             {
                 PlayerInventory inventory = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
                 inventory.Sparks = 600;
-                var inspected = new CardInspectionOverlayConfig { ItemsToBeViewed = new List<InspectionItem> { new InspectionItem(PodVolley) } };
+                var inspected = new CardInspectionOverlayConfig { ShowCrafting = true, ItemsToBeViewed = new List<InspectionItem> { new InspectionItem(PodVolley) } };
                 client.Get<ShowCardInspectionOverlaySignal>().Dispatch(inspected);
                 ScreenRequest overlay = client.Get<ScreenLoader>().GetTopScreen();
                 Assert.Equal("CardInspectionOverlay", overlay.Name);
                 Assert.Same(inspected, ((CardInspectionOverlayLoadableScreenRequest)overlay.Request).Config);
-                CraftBroker broker = client.Get<CraftBroker>();
+                // Once the card's panel is up, the player taps the overlay's Buy button twice, then
+                // taps the card, which commits the craft before the overlay is dismissed.
+                CardInspectionPanelView card = null;
+                client.RunUntil(() => (card = overlay.RootGameObject.GetComponentInChildren<CardInspectionPanelView>()) != null);
+                var view = overlay.RootGameObject.GetComponentInChildren<CardInspectionOverlayView>();
+                view.BuyButton.TapSignal.Dispatch();
+                view.BuyButton.TapSignal.Dispatch();
+                card.OnTapped();
+                client.RunUntil(() => inventory.Sparks != 600);
 
-                broker.StartCraftTransaction(PodVolley);
-                broker.TryBuy();
-                broker.TryBuy();
-                bool? committed = null;
-                broker.CommitCurrentTransaction(ok => committed = ok);
-
-                Assert.True(committed);
                 Assert.Equal(2, inventory.Cards[PodVolley]);
                 Assert.Equal(100, inventory.Sparks);
                 PlayerInventory delta = client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();

@@ -5,8 +5,9 @@ using strange.extensions.injector.api;
 namespace BravoNor.Crafting
 {
     /// <summary>
-    /// Binds the craft broker that the card inspection overlay uses, and the signal it commits
-    /// crafts through, which runs CraftCardCommand.
+    /// Binds the craft broker that the card inspection overlay uses, the request sender each
+    /// overlay commits through (one for each, as it holds that overlay's request), and the
+    /// signal crafts are committed through, which runs CraftCardCommand.
     /// </summary>
     public class CraftingBinder : MvcsContextBinder
     {
@@ -21,6 +22,7 @@ namespace BravoNor.Crafting
         {
             injectionBinder.Bind<CraftBroker>().ToSingleton().CrossContext();
             injectionBinder.Bind<CraftCardSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<CardInspection.CraftingRequestSender>().To<CardInspection.CraftingRequestSender>().CrossContext();
         }
 
         public override void BindCommands(ICommandBinder commandBinder)

@@ -18,20 +18,31 @@ namespace BravoNor.Tests.Social
             using (var app = new AppStart("Player0123456789ab"))
             {
                 Assert.True(app.RunUntil(() => UnityEngine.Object.FindObjectOfType<HeroesIxlaRiaInterface>()?.context is HeroesIxlaRiaContext));
-                Assert.True(app.RunUntil(() => IxlaRiaWrapper.Instance.NimbleNexus.IsReady));
+                // The start goes on to its telemetry, which the name entry's prompt is counted in.
+                Assert.True(app.RunUntil(() => IxlaRiaWrapper.Instance.NimbleNexus.IsReady && app.Get<BravoNor.Common.CopernicusClient>().IsInitialized()));
                 var social = app.Get<SocialService>();
                 Assert.False(social.IsUserPersonaDisplayNameSet());
 
                 bool chosen = false;
                 var nameValid = new strange.extensions.signal.impl.Signal();
                 nameValid.AddListener(() => chosen = true);
+                // The name entry prefab holds the game's view over the social layer's one; both
+                // take their mediators in the social context without a fault.
+                UnityEngine.EngineLoop.PrefabContents["Social/Prefabs/NameEntryPrefab"] = prefab =>
+                    prefab.AddComponent<HeroesNameEntryView>().NameEntryView = prefab.AddComponent<NameEntryView>();
+                var faults = new System.Collections.Generic.List<string>();
+                UnityEngine.Application.LogCallback onLog = (message, trace, type) => { if (type == UnityEngine.LogType.Exception) faults.Add(message); };
+                UnityEngine.Application.logMessageReceived += onLog;
                 app.Get<ShowPersonaNameSelectorSignal>().Dispatch(nameValid);
                 NameEntryView entry = null;
-                Assert.True(app.RunUntil(() => (entry = UnityEngine.Object.FindObjectOfType<NameEntryView>()) != null, 30));
-                // The screen shows (its view takes its mediator on its first frame); the player
+                bool shown = app.RunUntil(() => (entry = UnityEngine.Object.FindObjectOfType<NameEntryView>()) != null, 30);
+                // The screen shows (its views take their mediators on its first frame); the player
                 // types into the field, which hands each edit to the view as the prefab wires it,
                 // and submits.
                 app.RunUntil(() => false, 3);
+                UnityEngine.Application.logMessageReceived -= onLog;
+                Assert.True(shown);
+                Assert.Empty(faults);
                 entry.NameEntryInput.text = "Tester";
                 entry.OnNameValueChange(entry.NameEntryInput.text);
                 entry.SubmitButton.OnSubmit(null);

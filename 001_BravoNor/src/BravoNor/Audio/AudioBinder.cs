@@ -6,8 +6,9 @@ using strange.extensions.injector.api;
 namespace BravoNor.Audio
 {
     /// <summary>
-    /// Binds the sound bank handle factory and hands generic sound events to the sound manager.
-    /// The sound manager itself is bound by LaunchSoundManagerCommand once it exists.
+    /// Binds the sound bank handle factory and hands generic sound events to the sound manager;
+    /// their signal is shared with the other contexts, whose views send them too. The sound
+    /// manager itself is bound by LaunchSoundManagerCommand once it exists.
     /// </summary>
     public class AudioBinder : MvcsContextBinder
     {
@@ -21,6 +22,7 @@ namespace BravoNor.Audio
         public override void BindInjections(IInjectionBinder injectionBinder)
         {
             injectionBinder.Bind<SoundBankHandleFactory>().ToSingleton().CrossContext();
+            injectionBinder.Bind<GenericSoundSignal>().ToSingleton().CrossContext();
         }
 
         public override void BindCommands(ICommandBinder commandBinder)

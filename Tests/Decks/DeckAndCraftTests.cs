@@ -120,11 +120,12 @@ namespace BravoNor.Tests.Decks
                 ScreenRequest overlay = client.Get<ScreenLoader>().GetTopScreen();
                 Assert.Equal("CardInspectionOverlay", overlay.Name);
                 Assert.Same(inspected, ((CardInspectionOverlayLoadableScreenRequest)overlay.Request).Config);
-                // Once the card's panel is up, the player taps the overlay's Buy button twice, then
+                // Once the card's panel is up in the centre, the player taps the overlay's Buy button twice, then
                 // taps the card, which commits the craft before the overlay is dismissed.
                 CardInspectionPanelView card = null;
                 client.RunUntil(() => (card = overlay.RootGameObject.GetComponentInChildren<CardInspectionPanelView>()) != null);
                 var view = overlay.RootGameObject.GetComponentInChildren<CardInspectionOverlayView>();
+                Assert.Same(view.SnapScroller.CenterPanelAttachPoint.transform, card.transform.parent);
                 view.BuyButton.TapSignal.Dispatch();
                 view.BuyButton.TapSignal.Dispatch();
                 card.OnTapped();

@@ -61,8 +61,9 @@ namespace BravoNor.Launcher
         // The automated game cheat's match (the shipped auto-play node, the local hero played by
         // the computer), shown by the program's ShowGameSignal. The minimal root's node and deck
         // services are its configurable test doubles: they are given the shipped node and its decks,
-        // as a test configures them. The game prefab's placeholder holds the game's root view and
-        // its game view; the frames run until the game's root is in the scene.
+        // as a test configures them. The game prefab's placeholder holds the game's root view, the
+        // game UI prefab's the game view and the board (HoldBoard); the frames run until the game's
+        // root is in the scene.
         public static MVCSContext ShowGame(AppContext app, Type gameRoot)
         {
             var shippedNodes = (JsonNodeDataService)app.injectionBinder.injector.Inject(new JsonNodeDataService());
@@ -71,7 +72,8 @@ namespace BravoNor.Launcher
             ((ConfigurableNodeDataService)app.injectionBinder.GetInstance<NodeDataService>()).SetNode(node.Id, node);
             foreach (string deck in new[] { node.PlayerConfig.DeckId, node.OpponentConfig.DeckId })
                 ((ConfigurableDeckDataService)app.injectionBinder.GetInstance<DeckDataService>()).SetDeck(deck, shippedDecks.GetDeck(deck));
-            EngineLoop.PrefabContents[GamePrefab] = prefab => { prefab.AddComponent(gameRoot); prefab.AddComponent<GameView>(); };
+            EngineLoop.PrefabContents[GamePrefab] = prefab => prefab.AddComponent(gameRoot);
+            EngineLoop.PrefabContents[InitializeGameViewCommand.GAME_UI_PREFAB_PATH] = HoldBoard;
             // The quest rollup screen's view, with no quest panels.
             EngineLoop.PrefabContents["Prefabs/UI/QuestRollupScreen"] = prefab =>
             {
@@ -98,6 +100,42 @@ namespace BravoNor.Launcher
             return root == null ? null : (MVCSContext)root.context;
         }
 
+        // The game UI prefab (InitializeGameViewCommand) holds the game view and the board's views
+        // that GameViewMediator maps to the entities once the game is set up (PlayerDataAssigner,
+        // LaneDataAssigner): each side's player view with its sun counter, life and hand, whose
+        // mediators map them by their Inspector ids, and, for the board scene that is not written,
+        // its lanes by combat order (mapped by their creation records).
+        private static void HoldBoard(GameObject prefab)
+        {
+            prefab.AddComponent<GameView>();
+            foreach (bool local in new[] { true, false })
+            {
+                var player = Child(prefab, local ? "AllyPlayer" : "OpponentPlayer").AddComponent<PlayerViewComponent>();
+                player.Local = local;
+                player.SunViewId = local ? NonEntityViewId.AllySunCounter : NonEntityViewId.OpponentSunCounter;
+                player.LifeViewId = local ? NonEntityViewId.AllyLife : NonEntityViewId.OpponentLife;
+                player.HandViewId = local ? NonEntityViewId.AllyHand : NonEntityViewId.OpponentHand;
+                var sun = Child(prefab, player.SunViewId.ToString()).AddComponent<SunCountViewComponent>();
+                sun.ViewId = player.SunViewId;
+                sun.ResourceDropIsLocal = local;
+                player.LifeViewComponent = Child(prefab, player.LifeViewId.ToString()).AddComponent<LifeViewComponent>();
+                player.LifeViewComponent.IsLocal = local;
+                HandViewComponent hand = local ? (HandViewComponent)Child(prefab, "AllyHand").AddComponent<LocalHandViewComponent>()
+                    : Child(prefab, "OpponentHand").AddComponent<OpponentHandViewComponent>();
+                hand.ViewId = player.HandViewId;
+                hand.gameObject.AddComponent<LocalDrawCardAnimationFactory>();
+            }
+            for (int lane = 0; lane < 5; lane++)
+                Child(prefab, "Lane" + lane).AddComponent<LaneViewComponent>().CombatOrderIndex = lane;
+        }
+
+        private static GameObject Child(GameObject parent, string name)
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+
         // The game screen starts the match once it is shown; the frames run until a hero loses.
         // Null when no hero lost within the frames.
         public static LoseEffect Play(MVCSContext game, int frames)
@@ -110,7 +148,9 @@ namespace BravoNor.Launcher
 
         // The board's game over animation reports the result once a hero lost (GameWonSignal or
         // GameLostSignal, as GameOverEffectAnimation sends it); where the board's replay does not
-        // get there, its report is sent here. The frames run until the won or lost screen is over
+        // get there, its report is sent here: the replay runs through the history, but its
+        // animations that wait on an animator's states (the sun dropper's, among others) wait on,
+        // as the engine stand-in's animators play no controller. The frames run until the won or lost screen is over
         // the board.
         public static string ReportResult(MVCSContext game, LoseEffect end, int frames)
         {

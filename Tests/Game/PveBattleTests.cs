@@ -34,6 +34,12 @@ namespace BravoNor.Tests.Game
             // The game over flow puts the screen of the result over the board.
             string screen = end.PlayerId == model.LocalPlayerId ? ScreenName.PVE_YOU_LOST : ScreenName.PVE_YOU_WON;
             Assert.Equal(screen, AutomatedGame.ReportResult(game, end, 600));
+            // Meanwhile the board replayed the whole history on the views the game prefab holds,
+            // each hand view mapped to its player's hand.
+            Assert.Equal(game.injectionBinder.GetInstance<History>().GetRecords().Count, game.injectionBinder.GetInstance<HistoryProcessorModel>().CurrentPositionInHistory);
+            foreach (int player in new[] { model.LocalPlayerId, model.OpponentPlayerId })
+                Assert.NotNull(game.injectionBinder.GetInstance<EntityViewMapper>().GetViewObject<HandViewComponent>(
+                    PlayerUtils.GetHandEntityFromPlayer(entities.GetEntityById(player), entities).Id));
         }
 
         // The game over flow through the program's own flow to its end, after a won and after a

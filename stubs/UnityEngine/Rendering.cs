@@ -236,7 +236,8 @@ namespace UnityEngine
 
     public sealed class SpriteRenderer : Renderer
     {
-        public Sprite sprite { get; set; }
+        [SerializeField] private Sprite m_Sprite;
+        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
         public Color color { get; set; } = Color.white;
         public bool flipX { get; set; }
         public bool flipY { get; set; }

@@ -16,9 +16,15 @@ namespace BravoNor.Game
         private readonly List<AnimationEventAction> PendingCommands = new List<AnimationEventAction>();
         private readonly List<AnimationEventAction> ExecutedCommands = new List<AnimationEventAction>();
         private readonly List<EffectAnimation> ChildAnimations = new List<EffectAnimation>();
-        private readonly EffectAnimationQueue ChildQueue = new EffectAnimationQueue();
+        private readonly EffectAnimationQueue ChildQueue;
         private bool AllCommandsExecuted;
         private bool IsCompleteSent;
+
+        [Construct]
+        public AnimationEventCommandContainer(SoundEventExecutor soundExecutor)
+        {
+            ChildQueue = new EffectAnimationQueue(soundExecutor);
+        }
 
         public void AddCommand(AnimationEventAction command)
         {

@@ -199,6 +199,7 @@ namespace BravoNor.Game {
          injectionBinder.Bind<ShowAiProgressIndicatorSignal>().ToSingleton();
 
          injectionBinder.Bind<CardTooltipTextFactory>().ToSingleton();
+         injectionBinder.Bind<BravoNor.Core.CreationSourceFinder>().ToSingleton();
          injectionBinder.Bind<InGameCardTooltipManager>().ToSingleton();
          injectionBinder.Bind<CardViewIconUtils>().ToSingleton();
 

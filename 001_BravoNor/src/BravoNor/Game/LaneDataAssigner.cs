@@ -1,25 +1,21 @@
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
-using strange.extensions.injector.api;
 
 namespace BravoNor.Game
 {
     /// <summary>
-    /// Binds every lane entity to the scene's lane view with the same combat order index, gives
-    /// the view the lane's id and terrain, and maps a lane controller for it by the lane's id.
+    /// Binds every lane entity to the scene's lane view with the same combat order index and gives
+    /// the view the lane's id and terrain; the lane's controller is mapped by its creation record
+    /// (CreateLaneRecordProcessor).
     /// </summary>
     public class LaneDataAssigner
     {
         [Inject]
         public LaneViewFinder LaneViewFinder { private get; set; }
         [Inject]
-        public EntityViewMapper ViewMap { private get; set; }
-        [Inject]
         public EntityModel Model { private get; set; }
         [Inject]
         public InstanceManager Instances { private get; set; }
-        [Inject]
-        public IInjectionBinder Binder { private get; set; }
 
         public void AssignLaneData()
         {
@@ -37,9 +33,6 @@ namespace BravoNor.Game
                     {
                         laneView.SetLaneId(lane.Id);
                         laneView.SetTerrainType(lane);
-                        var controller = Binder.GetInstance<LaneViewController>();
-                        controller.SetView(laneView);
-                        ViewMap.AddViewObject(lane.Id, controller);
                         break;
                     }
                 }

@@ -44,6 +44,7 @@ namespace BravoNor.Core.Systems
 			record.SourceId = effect.SourceId;
 			record.TargetId = effect.TargetId;
 			record.PlayerId = effect.PlayerId;
+			record.EffectGroupId = effect.EffectGroupId;
 			record.DamageAmount = effect.DamageAmount;
 			record.AbsoluteHealth = health.CalculateHealth();
 			record.LaneId = effect.LaneId;

@@ -267,7 +267,13 @@ namespace UnityEngine.UI
         [Serializable]
         public class ScrollRectEvent : UnityEvent<Vector2> { }
 
-        public RectTransform content { get; set; }
+        // Inspector references, serialized as the engine's own fields are, so that a blank prefab's
+        // ScrollRect holds blank ones.
+        [SerializeField] private RectTransform m_Content;
+        [SerializeField] private RectTransform m_Viewport;
+        [SerializeField] private Scrollbar m_VerticalScrollbar;
+
+        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
         public MovementType movementType { get; set; } = MovementType.Elastic;
@@ -275,9 +281,9 @@ namespace UnityEngine.UI
         public bool inertia { get; set; } = true;
         public float decelerationRate { get; set; } = 0.135f;
         public float scrollSensitivity { get; set; } = 1f;
-        public RectTransform viewport { get; set; }
+        public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
         public Scrollbar horizontalScrollbar { get; set; }
-        public Scrollbar verticalScrollbar { get; set; }
+        public Scrollbar verticalScrollbar { get { return m_VerticalScrollbar; } set { m_VerticalScrollbar = value; } }
         public ScrollbarVisibility horizontalScrollbarVisibility { get; set; }
         public ScrollbarVisibility verticalScrollbarVisibility { get; set; }
         public float horizontalScrollbarSpacing { get; set; }

@@ -33,6 +33,10 @@ namespace BravoNor.Tests.Ads
                     .To<ShowDrateDorUpsellCommand>();
                 GenericErrorMessageBoxParameters shown = null;
                 app.Get<ShowGenericErrorMessageBoxSignal>().AddListener(box => shown = box);
+                // The boot launches the sound manager, started on its first frame, before its Origin
+                // profile and entitlement steps.
+                Assert.True(app.RunUntil(() => app.Context.injectionBinder.GetBinding<SoundManagerInterface>() != null));
+                EngineLoop.Step();
 
                 app.Get<OriginStepsSignal>().Dispatch();
                 Assert.True(app.RunUntil(() => shown != null, 30));

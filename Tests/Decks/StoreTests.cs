@@ -80,6 +80,13 @@ namespace BravoNor.Tests.Decks
             }
         }
 
+        private static UnityEngine.UI.Button Tab(UnityEngine.GameObject prefab, string name)
+        {
+            var tab = new UnityEngine.GameObject(name).AddComponent<UnityEngine.UI.Button>();
+            tab.transform.SetParent(prefab.transform, false);
+            return tab;
+        }
+
         // The store lists the offer the ad server puts up for the persistent store's placement (the
         // store's offers throttle is on in the shipped remote settings), and the offer, tapped,
         // goes through the store's own purchase path: paid in gems, its pack lands unopened.
@@ -91,7 +98,15 @@ namespace BravoNor.Tests.Decks
                 client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 100;
                 client.SyncInventory();
                 client.ShowLandingScreen();
-                LanroNix.DraperClient.DraperBase.OfferPlacement("persistentStore", "{\"packs\":[{\"type\":\"sku\",\"skuId\":\"StarterPack_gems\"}]}");
+                // The store prefab's view with its three tab buttons, as its Inspector holds them.
+                UnityEngine.EngineLoop.PrefabContents["Prefabs/UI/Store/PersistentStore"] = prefab =>
+                {
+                    var view = prefab.AddComponent<PersistentStoreView>();
+                    view.PacksTab = Tab(prefab, "PacksTab");
+                    view.GemsTab = Tab(prefab, "GemsTab");
+                    view.FeaturedTab = Tab(prefab, "FeaturedTab");
+                };
+                LanroNix.DraperClient.DraperBase.OfferPlacement("persistentStore", "{\"packs\":[{\"type\":\"sku\",\"skuId\":\"StarterPack_gems\",\"descriptionKey\":\"STARTER_PACK_DESCRIPTION\"}]}");
                 StoreOffers listed = null;
                 client.Get<OnOffersLoadedSignal>().AddListener(offers => listed = offers);
 
@@ -105,6 +120,7 @@ namespace BravoNor.Tests.Decks
                 client.SyncInventory();
 
                 Assert.Equal("StarterPack_gems", offer.SkuId);
+                Assert.Equal("Two common cards and an uncommon", offer.Description);
                 Assert.Equal(0, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
                 Assert.Single(client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().UnopenedBoosterPacks);
             }

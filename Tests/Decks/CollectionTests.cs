@@ -5,6 +5,10 @@ using System.Linq;
 using BravoNor.Core.Utilities;
 using BravoNor.CollectionScreen;
 using BravoNor.Common;
+using BravoNor.Engine.Data;
+using BravoNor.Inventory;
+using BravoNor.UI;
+using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
@@ -14,6 +18,9 @@ namespace BravoNor.Tests.Decks
     [Collection("EngineLoop")]
     public class CollectionTests : IDisposable
     {
+        // From DataAssets/Cards/cards: PodVolley is sold for 50 sparks.
+        private const int PodVolley = 6;
+
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
         private readonly global::GameServer.GameServer Server = AppClient.StartServer();
 
@@ -42,6 +49,36 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal("BrambleWall OakTitan WreckingHulk", find("5"));
                 Assert.Equal("OakTitan", find("5, titan"));
                 Assert.Equal("", find("titan walker"));
+            }
+        }
+
+        // The collection's "recycle extra cards": the copies past the deck's four are sold on the
+        // game's server for their sparks, and the inventory sync brings the result.
+        [Fact]
+        public void TheExtraCopiesAreSoldForTheirSparksDownToTheDeckLimit()
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                PlayerInventoryHolder holder = client.Get<PlayerInventoryHolder>();
+                holder.GetLocalPlayerInventory().Cards[PodVolley] = 6;
+                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().Cards[PodVolley] = 6;
+                client.SyncInventory();
+                int sparks = holder.GetLocalPlayerInventory().Sparks;
+                bool sold = false;
+                client.Get<SellAllCardsSucceededSignal>().AddListener(() => sold = true);
+                // The screen's prefab holds its view.
+                EngineLoop.PrefabContents["Prefabs/UI/RecycleExtraCardsScreen"] = prefab => prefab.AddComponent<RecycleExtraCardsScreenView>();
+                client.Get<ShowRecycleExtraCardsScreenSignal>().Dispatch();
+                client.RunFrames(5);
+
+                ScreenRequest screen = client.Get<ScreenLoader>().GetTopScreen();
+                Assert.Equal("RecycleExtraCardsPrompt", screen.Name);
+                screen.RootGameObject.GetComponentInChildren<RecycleExtraCardsScreenView>().RecycleExtrasButton.TapSignal.Dispatch();
+                client.RunUntil(() => sold);
+
+                Assert.True(sold);
+                Assert.Equal(4, holder.GetLocalPlayerInventory().Cards[PodVolley]);
+                Assert.Equal(sparks + 100, holder.GetLocalPlayerInventory().Sparks);
             }
         }
     }

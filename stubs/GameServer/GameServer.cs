@@ -229,6 +229,7 @@ namespace GameServer
                 case "/persistence/v1/inventory/clearUnviewedPacks": return Ok(ClearUnviewedPacks(player));
                 case "/persistence/v1/decks/sync": return Ok(SyncDecks(player, ReadNode(body)));
                 case "/persistence/v1/inventory/purchaseHeroLevel": return PurchaseHeroLevel(player, ReadNode(body));
+                case "/crafting/v1/craftSell": return SellExtraCards(player, ReadNode(body));
                 case "/reward/v1/checkForRewards": return Ok(CheckForRewards(player));
                 case "/persistence/v2/inventory/commitSoftPurchase": return CommitGemsPurchase(player, ReadNode(body));
                 case "/persistence/v2/inventory/commitCashPurchase": return Error(ERROR_VERIFYING_PURCHASE, "no store receipt can be verified");

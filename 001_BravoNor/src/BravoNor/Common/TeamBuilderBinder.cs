@@ -77,6 +77,7 @@ namespace BravoNor.Common
 			binder.Bind<FtueDeckEditorDataProvider>().To<FtueDeckEditorDataProvider>();
 			binder.Bind<CollectionScreenDataProvider>().To<CollectionScreenDataProvider>();
 			binder.Bind<ExcessCardsDataProvider>().To<ExcessCardsDataProviderImpl>();
+			binder.Bind<SellAllCardsSucceededSignal>().ToSingleton().CrossContext();
 			//DeckEditor deck Savers
 			binder.Bind<FtueDeckEditorDeckSaver>().To<FtueDeckEditorDeckSaver>();
 			binder.Bind<DefaultDeckEditorDeckSaver>().To<DefaultDeckEditorDeckSaver>();
@@ -99,6 +100,7 @@ namespace BravoNor.Common
 			mediationBinder.Bind<DeckRecipeInfoScreenView>().To<DeckRecipeInfoScreenViewMediator>();
 			mediationBinder.Bind<FancyDeckSelectionPanelView>().To<FancyDeckSelectionPanelViewMediator>();
 			mediationBinder.Bind<DeckRecipeWarningScreenView>().To<DeckRecipeWarningScreenMediator>();
+			mediationBinder.Bind<RecycleExtraCardsScreenView>().To<RecycleExtraCardsScreenMediator>();
 		}
 
 		public override void BindCommands (strange.extensions.command.api.ICommandBinder commandBinder)
@@ -114,6 +116,7 @@ namespace BravoNor.Common
 			commandBinder.Bind<ShowDeckEditorFtueSignal>().To<ShowDeckEditorFtueCommand>();
 			commandBinder.Bind<LockedItemSignal>().To<ShowLockedItemToastCommand>();
 			commandBinder.Bind<ShowCollectionScreenSignal>().To<ShowCollectionScreenCommand>();
+			commandBinder.Bind<ShowRecycleExtraCardsScreenSignal>().To<ShowRecycleExtraCardsScreenCommand>();
 			commandBinder.Bind<ShowDeckRecipeInfoScreenSignal>().To<ShowDeckRecipeInfoScreenCommand>();
 			commandBinder.Bind<PurchaseDeckRecipeSignal>().To<PurchaseDeckRecipeCommand>();
 			commandBinder.Bind<ShowDeckRecipeWarningScreenSignal>().To<ShowDeckRecipeWarningScreenIfNecessaryCommand>();

@@ -54,8 +54,9 @@ namespace BravoNor.Tests.Quests
         private static void AssertQuestNoteAt(List<(int Seconds, LocalNotificationManager.NotificationCategory Category)> scheduled, DateTime local)
         {
             var note = Assert.Single(scheduled, s => s.Category == LocalNotificationManager.NotificationCategory.QuestAvailable);
+            // The program read the clock a moment earlier and dropped the fraction: up to one second more.
             int expected = (int)(local - DateTime.Now).TotalSeconds;
-            Assert.InRange(note.Seconds, expected - 5, expected);
+            Assert.InRange(note.Seconds, expected - 5, expected + 1);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using BravoNor.Core.Utilities;
 using BravoNor.CollectionScreen;
 using BravoNor.Common;
+using BravoNor.DeckEditor;
 using BravoNor.Engine.Data;
 using BravoNor.Inventory;
 using BravoNor.UI;
@@ -35,10 +36,42 @@ namespace BravoNor.Tests.Decks
         {
             using (AppClient client = AppClient.Start(Folder, Server))
             {
+                // The screen's prefab holds the deck editor's view, and the deck editor prefab it
+                // names holds the collection's view and its panel: the columns its cards lie in,
+                // the parts it makes its rows of, and groups that show the cards a search finds.
+                EngineLoop.PrefabContents["Prefabs/UI/CollectionDeckEditor"] = editor =>
+                {
+                    var panel = editor.AddComponent<CollectionScreenCollectionPanelView>();
+                    panel.Columns = 4;
+                    panel.HeaderPrefab = Part<CardCollectionHeaderView>(editor, "Header");
+                    panel.SubHeaderPrefab = Part<CardCollectionHeaderView>(editor, "SubHeader");
+                    panel.HeroSelectionPanelPrefab = panel.HeroSelectionWithLevelPanelPrefab = Part<DeckHeaderHeroSelectionPanelView>(editor, "HeroSelectionPanel");
+                    panel.SellAllExcessCardsWidgetHolder = Part<CollectionScreenSellAllExcessCardsWidgetView>(editor, "SellAllExcessCards");
+                    panel.HeroShardGroupPrefab = Part<CardCollectionHeroShardGroupView>(editor, "HeroShardGroup");
+                    panel.HeroShardGroupPrefab.GetComponent<FancyPanelView>().Columns = 3;
+                    var view = editor.AddComponent<CollectionScreenView>();
+                    view.CardScreenPanelManager = panel;
+                    view.CollectionGroupConfig = new CardScreenView.DeckEditorGroupConfig { ShowOnlyFilteredCards = true };
+                    view.UnownedGroupConfig = new CardScreenView.DeckEditorGroupConfig { ShowOnlyFilteredCards = true };
+                };
+                EngineLoop.PrefabContents["Prefabs/UI/CollectionScreen"] = prefab =>
+                    prefab.AddComponent<DeckEditorInstantiatingView>().DeckEditorPrefab = Resources.Load<GameObject>("Prefabs/UI/CollectionDeckEditor").GetComponent<CollectionScreenView>();
                 client.Get<ShowCollectionScreenSignal>().Dispatch();
                 client.RunFrames(30);
 
-                Assert.Equal("CollectionScreen", client.Get<ScreenLoader>().GetTopScreen().Name);
+                ScreenRequest screen = client.Get<ScreenLoader>().GetTopScreen();
+                Assert.Equal("CollectionScreen", screen.Name);
+                // The plants, the faction it opens on: the three the new player owns and the three to find.
+                Func<string> shown = () => string.Join(" ", screen.RootGameObject.GetComponentsInChildren<CardGroupView>()
+                    .SelectMany(group => Enumerable.Range(0, group.GetCardCount()).Select(i => group.GetViewConfiguration(group.GetCardHandleByIndex(i)).AutomationFindableId))
+                    .OrderBy(id => id));
+                Assert.Equal("card_1 card_2 card_3 card_4 card_5 card_6", shown());
+                // The player types in the search box.
+                var collection = screen.RootGameObject.GetComponentInChildren<CollectionScreenView>();
+                collection.CardFilterView.CardFilterInputField.text = "oak";
+                collection.HandleSearchTextEntered("oak");
+                client.RunFrames(2);
+                Assert.Equal("card_5", shown());
                 // The collection's search box: every term must match a number (attack, health or
                 // sun cost) or a text (name, description, type, class, set and rarity).
                 var cards = new List<CardData>();
@@ -50,6 +83,14 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal("OakTitan", find("5, titan"));
                 Assert.Equal("", find("titan walker"));
             }
+        }
+
+        // A part of a UI prefab: an object with a rect, holding the component.
+        private static T Part<T>(GameObject prefab, string name) where T : Component
+        {
+            var part = new GameObject(name, typeof(RectTransform));
+            part.transform.SetParent(prefab.transform);
+            return part.AddComponent<T>();
         }
 
         // The collection's "recycle extra cards": the copies past the deck's four are sold on the

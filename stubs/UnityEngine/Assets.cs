@@ -155,9 +155,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void Serialized(Component c)
+        internal static void Serialized(Object o)
         {
-            if (!(c is Transform)) FillFields(c, null, 0);
+            if (!(o is Transform)) FillFields(o, null, 0);
         }
 
         internal static void Fill(Component c)

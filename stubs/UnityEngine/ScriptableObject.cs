@@ -11,6 +11,7 @@ namespace UnityEngine
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
             EngineLoop.RegisterScriptableObject(so);
+            Blanks.Serialized(so);
             EngineLoop.CallScriptable(so, "Awake");
             EngineLoop.CallScriptable(so, "OnEnable");
             return so;

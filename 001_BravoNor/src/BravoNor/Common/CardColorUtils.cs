@@ -27,7 +27,7 @@ namespace BravoNor.Common
 
         public static BravoNor.Engine.Components.CardColor[] GetAllColors()
         {
-            return (BravoNor.Engine.Components.CardColor[])Enum.GetValues(typeof(BravoNor.Engine.Components.CardColor));
+            return Array.FindAll((BravoNor.Engine.Components.CardColor[])Enum.GetValues(typeof(BravoNor.Engine.Components.CardColor)), color => color != 0 && !color.IsMulticolor());
         }
         public static bool HasFlag(BravoNor.Engine.Components.CardColor flags, BravoNor.Engine.Components.CardColor flag)
         {

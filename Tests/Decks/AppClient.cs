@@ -136,6 +136,9 @@ namespace BravoNor.Tests.Decks
         // The player's inventory synced with the game's server, as the client's sync step runs it.
         public void SyncInventory()
         {
+            // A sync the program began is let end first (its batch is kept on the device until the
+            // server answers): a second one started meanwhile resends that batch, not the delta.
+            RunUntil(() => !Get<BravoNor.Inventory.LocalPlayerInventorySyncPersister>().FileExists());
             bool? synced = null;
             Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(ok => synced = ok) { LevelRequired = BravoNor.Engine.Utilities.SyncLevelRequired.AlwaysTry });
             RunUntil(() => synced.HasValue);

@@ -105,7 +105,7 @@ namespace BravoNor.Launcher
         // LaneDataAssigner): each side's player view with its sun counter, life and hand, whose
         // mediators map them by their Inspector ids, and, for the board scene that is not written,
         // its lanes by combat order (mapped by their creation records).
-        private static void HoldBoard(GameObject prefab)
+        public static void HoldBoard(GameObject prefab)
         {
             prefab.AddComponent<GameView>();
             foreach (bool local in new[] { true, false })

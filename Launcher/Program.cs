@@ -75,8 +75,25 @@ namespace BravoNor.Launcher
             return view;
         }
 
+        // A build with cheats on: the build's define symbols, which the program reads through
+        // DefineReader (its defaults are a device build's: cheats off).
+        private class CheatsBuildDefines : BravoNor.Application.DefineReader
+        {
+            public override bool IsCheatsEnabled() { return true; }
+        }
+
+        public static void PlayCheatsBuild()
+        {
+            typeof(BravoNor.Application.DefineReader).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new CheatsBuildDefines());
+        }
+
         public static int Main(string[] args)
         {
+            if (args.Contains("--cheats"))
+            {
+                PlayCheatsBuild();
+                args = args.Where(arg => arg != "--cheats").ToArray();
+            }
             string rootViewName = args.Length > 0 ? args[0] : DefaultRootView;
             int frames = args.Length > 1 ? int.Parse(args[1]) : DefaultFrames;
 

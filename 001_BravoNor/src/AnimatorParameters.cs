@@ -8,6 +8,7 @@ public static class AnimatorParameters
     public static readonly AnimationParameter AttackBuffTrigger = "AttackBuffTrigger";
     public static readonly AnimationParameter AttackDebuffTrigger = "AttackDebuffTrigger";
     public static readonly AnimationParameter AttackDown = "AttackDown";
+    public static readonly AnimationParameter AttackTrigger = "AttackTrigger";
     public static readonly AnimationParameter BlockDown = "BlockDown";
     public static readonly AnimationParameter BlockTrigger = "BlockTrigger";
     public static readonly AnimationParameter CardRevealTrigger = "CardRevealTrigger";

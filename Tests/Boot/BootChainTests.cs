@@ -298,6 +298,18 @@ namespace BravoNor.Tests.Boot
             Assert.Equal(File.ReadAllText(Path.Combine(served, "AssetPathsManifest")), File.ReadAllText(cached));
         }
 
+        // Job 5: the player's files are kept in a folder of the player's own inside the device's
+        // persistent data folder.
+        [Fact]
+        public void ThePlayersFilesAreKeptInTheDevicesDataFolder()
+        {
+            StartServers();
+            SignIn("1001");
+            Boot();
+
+            Assert.True(File.Exists(Path.Combine(UnityEngine.Application.persistentDataPath, "Players", "1001", "User")));
+        }
+
         private static string FindRepositoryRoot()
         {
             for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)

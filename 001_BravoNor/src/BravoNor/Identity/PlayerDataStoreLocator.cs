@@ -1,7 +1,8 @@
 namespace BravoNor.Identity
 {
 	/// <summary>
-	/// Each identity keeps its player files in a folder of its own under the persistent data path.
+	/// Each identity keeps its player files in a folder of its own under the persistent data path; the
+	/// path starts with a separator, as the persister appends it to that path as it is.
 	/// </summary>
 	public class PlayerDataStoreLocator
 	{
@@ -13,7 +14,7 @@ namespace BravoNor.Identity
 		/// </summary>
 		public virtual string GetBasePath()
 		{
-			return "Players/" + IdentityProvider.GetIdentity() + "/";
+			return "/Players/" + IdentityProvider.GetIdentity() + "/";
 		}
 	}
 }

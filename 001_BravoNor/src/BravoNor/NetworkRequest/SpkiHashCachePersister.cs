@@ -8,7 +8,7 @@ namespace BravoNor.NetworkRequest
 	/// </summary>
 	public class SpkiHashCachePersister : GenericProtobufPersister<SpkiHashCache>
 	{
-		public SpkiHashCachePersister() : base("SpkiHashCache")
+		public SpkiHashCachePersister() : base("/SpkiHashCache")
 		{
 		}
 	}

@@ -48,22 +48,24 @@ namespace BravoNor.Launcher
                 app.injectionBinder.GetInstance<CardDataProvider>().GetAllCards(cards);
             }
             for (int frame = 0; frame < 10; frame++) EngineLoop.Step();
-            // What a game and its end read that the minimal start leaves out: the boot's player-data
-            // step (the local user and the inventory delta) and its server addresses step.
+            // What the game reads that the minimal start leaves out (the full boot's
+            // InitializePlayerDataCommand and BindMultiplayerConfigUrlsCommand do it): the local
+            // user, whose tags InitializeGameStateCommand reads (FeatureUnlockUtils.IsMulliganUnlocked),
+            // and the server addresses' MultiplayerUrlFactory, which the lost and won chains'
+            // UpdateEloCommand needs (EloCommandDecider injects the PvP executable too).
             app.injectionBinder.GetInstance<BravoNor.Identity.UserService>().LoadUser();
-            app.injectionBinder.GetInstance<PlayerInventoryDeltaHolder>().SetLocalPlayerInventory(
-                app.injectionBinder.GetInstance<LocalPlayerInventoryDeltaPersister>().LoadOrCreate());
             var urls = (BindMultiplayerConfigUrlsCommand)app.injectionBinder.injector.Inject(new BindMultiplayerConfigUrlsCommand());
             urls.Execute();
             return app;
         }
 
-        // The automated game cheat's match (the shipped auto-play node, the local hero played by
-        // the computer), shown by the program's ShowGameSignal. The minimal root's node and deck
-        // services are its configurable test doubles: they are given the shipped node and its decks,
-        // as a test configures them. The game prefab's placeholder holds the game's root view, the
-        // game UI prefab's the game view and the board (HoldBoard); the frames run until the game's
-        // root is in the scene.
+        // The automated game, asked for as the debug menu's "Performance/Play automated game" entry
+        // asks it in a build with cheats on (PlayAutomatedGameSignal: the auto-play node, the local
+        // hero played by the computer, the game shown by ShowGameSignal). The minimal root's node
+        // and deck services are its configurable test doubles: they are given the shipped node and
+        // its decks, as a test configures them. The game prefab's placeholder holds the game's root
+        // view, the game UI prefab's the game view and the board (HoldBoard); the frames run until
+        // the game's root is in the scene.
         public static MVCSContext ShowGame(AppContext app, Type gameRoot)
         {
             var shippedNodes = (JsonNodeDataService)app.injectionBinder.injector.Inject(new JsonNodeDataService());
@@ -84,13 +86,7 @@ namespace BravoNor.Launcher
             // The heroes' portraits for the won and lost screens.
             foreach (string hero in new[] { node.PlayerConfig.HeroId, node.OpponentConfig.HeroId })
                 EngineLoop.PrefabContents["Prefabs/VersusHeroes/" + hero] = prefab => prefab.AddComponent<SpriteRenderer>();
-            app.injectionBinder.GetInstance<MatchType>().SetToPveMatch(BravoNor.PVE.PveMode.Test);
-            var config = app.injectionBinder.GetInstance<GameConfig>();
-            config.ProgressionNode = new ProgressionNode(GameConfig.AUTOMATED_GAME_PROGRESSION_NAME, 0, GameConfig.AUTOPLAY_PLANT_NODE_ID, 0);
-            config.PlayerSelectionData.PlayerId = GameConfig.FAKE_LOCAL_PLAYER_ACCOUNT_ID;
-            config.CheatPlayAsAI = true;
-            config.LocalPlayerAIStrategy = PvpAIStrategy.Normal;
-            app.injectionBinder.GetInstance<ShowGameSignal>().Dispatch();
+            TapDebugEntry(app, "Performance/Play automated game");
             BaseGameRoot root = null;
             for (int frame = 0; frame < 600 && root == null; frame++)
             {
@@ -98,6 +94,21 @@ namespace BravoNor.Launcher
                 root = UnityEngine.Object.FindObjectOfType<BaseGameRoot>();
             }
             return root == null ? null : (MVCSContext)root.context;
+        }
+
+        // The debug menu, as the player opens it: it asks the program for its entries
+        // (RequestDebugEntriesSignal, answered by AddDebugEntriesSignal) and the player taps the
+        // entry of the path.
+        public static void TapDebugEntry(AppContext app, string path)
+        {
+            BravoNor.Utilities.ActionableEntryNode entry = null;
+            Action<List<KeyValuePair<string, BravoNor.Utilities.DebugEntryNode>>> menu = entries =>
+                entry = entry ?? entries.Find(candidate => candidate.Key == path).Value as BravoNor.Utilities.ActionableEntryNode;
+            var added = app.injectionBinder.GetInstance<BravoNor.Utilities.AddDebugEntriesSignal>();
+            added.AddListener(menu);
+            app.injectionBinder.GetInstance<BravoNor.Utilities.RequestDebugEntriesSignal>().Dispatch();
+            added.RemoveListener(menu);
+            entry.HandleClicked();
         }
 
         // The game UI prefab (InitializeGameViewCommand) holds the game view and the board's views
@@ -202,6 +213,7 @@ namespace BravoNor.Launcher
         public static int Run(int frames)
         {
             EngineLoop.Paced = false;
+            Program.PlayCheatsBuild();
             var app = StartApp();
             var game = ShowGame(app, typeof(GameRoot));
             if (game == null)

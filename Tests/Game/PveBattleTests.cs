@@ -1,3 +1,6 @@
+using System;
+using System.Reflection;
+using BravoNor.Application;
 using BravoNor.Engine;
 using BravoNor.Common;
 using BravoNor.Core.Utilities;
@@ -8,13 +11,30 @@ using Xunit;
 
 namespace BravoNor.Tests.Game
 {
-    // A PvE battle of the shipped automated node as the launcher's automated game starts it: the
-    // minimal scene's own start, the match shown by ShowGameSignal, the game context that GameRoot
+    // The app scene of a build with cheats on (the build's defines); after the test, the other
+    // tests see a device build again (cheats off).
+    public abstract class CheatsBuildScene : AppScene, IDisposable
+    {
+        protected CheatsBuildScene()
+        {
+            Program.PlayCheatsBuild();
+        }
+
+        void IDisposable.Dispose()
+        {
+            typeof(DefineReader).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new DefineReader());
+            Dispose();
+        }
+    }
+
+    // A PvE battle of the shipped automated node as the launcher's automated game starts it, in a
+    // build with cheats on: the minimal scene's own start, the match asked for by the debug menu's
+    // "Play automated game" entry and shown by ShowGameSignal, the game context that GameRoot
     // starts when the game screen puts the game prefab in the scene, the match started by the game
     // screen once shown, both heroes played by the computer through the rules until one dies, then
     // the game over flow.
     [Collection("EngineLoop")]
-    public class PveBattleTests : AppScene
+    public class PveBattleTests : CheatsBuildScene
     {
         [Fact]
         public void TheComputerPlaysBothHeroesUntilOneHeroDies()

@@ -12,9 +12,10 @@ namespace BravoNor.Tests.Battle.Client
     // The win-game cheat (the automation client's WinGame, the debug menu's win) in a PvE match as
     // the program starts it: once the match has started, the cheat, sent on a frame to the match's
     // context found in the scene as the automation handler finds it, has the opponent concede
-    // through the match's local service, which ends the match for the player.
+    // through the match's local service, which ends the match for the player. The match is the
+    // automated game of a build with cheats on.
     [Collection("EngineLoop")]
-    public class WinGameCheatTests : AppScene
+    public class WinGameCheatTests : CheatsBuildScene
     {
         [Fact]
         public void TheWinGameCheatWinsAPveMatchForThePlayer()

@@ -2,6 +2,8 @@ using System;
 using BravoNor.Application;
 using BravoNor.AutomationServer;
 using BravoNor.Common;
+using BravoNor.Core.Data;
+using BravoNor.Core.Services;
 using BravoNor.Game;
 using BravoNor.PVE;
 using BravoNor.Progression;
@@ -9,9 +11,10 @@ using BravoNor.Progression;
 namespace BravoNor.Cheats.Automation
 {
     /// <summary>
-    /// Plays the requested progression node with the local player handed to the AI. With the hero
-    /// select screen skipped the node's own selection is used and the game is shown at once;
-    /// otherwise the node goes through the usual selection flow.
+    /// Plays the requested node of the requested progression, as the shipped progression config
+    /// places it, with the local player handed to the AI. With the hero select screen skipped the
+    /// node's own selection is used and the game is shown at once; otherwise the node goes through
+    /// the usual selection flow.
     /// </summary>
     public class PlayAutomatedGameCommand : HeroesCommand
     {
@@ -19,7 +22,7 @@ namespace BravoNor.Cheats.Automation
         public AutomationStartGameRequest Request { private get; set; }
 
         [Inject]
-        public ProgressionUtility ProgressionUtility { private get; set; }
+        public ProgressionDataService ProgressionDataService { private get; set; }
 
         [Inject]
         public GameConfig GameConfig { private get; set; }
@@ -35,12 +38,14 @@ namespace BravoNor.Cheats.Automation
 
         public override void Execute()
         {
-            ProgressionNode node = ProgressionUtility.GetProgressionNodesForProgressionName(Request.ProgressionId)
-                .Find(candidate => candidate.NodeId == Request.NodeId);
-            if (node == null)
+            ProgressionConfig progression = ProgressionDataService.GetProgressionConfig(Request.ProgressionId);
+            int nodeIndex = progression == null ? -1 : progression.NodeIds.IndexOf(Request.NodeId);
+            if (nodeIndex < 0)
             {
                 throw new InvalidOperationException("No node " + Request.NodeId + " in progression " + Request.ProgressionId);
             }
+            // The last node of a progression is its boss node, as ProgressionUtilityImpl reads it.
+            ProgressionNode node = new ProgressionNode(Request.ProgressionId, progression.Id, Request.NodeId, nodeIndex, nodeIndex == progression.NodeIds.Count - 1);
             MatchType.SetToPveMatch(PveMode.Test);
             GameConfig.ProgressionNode = node;
             GameConfig.CheatPlayAsAI = true;

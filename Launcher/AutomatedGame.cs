@@ -10,7 +10,6 @@ using BravoNor.Engine.Effects;
 using BravoNor.Core.Utilities;
 using BravoNor.Game;
 using BravoNor.Inventory;
-using BravoNor.Progression;
 using strange.extensions.context.impl;
 using UnityEngine;
 using AppContext = BravoNor.Application.AppContext;

@@ -41,6 +41,7 @@ namespace BravoNor.Tests.Game
         {
             var game = AutomatedGame.ShowGame(AutomatedGame.StartApp(), typeof(GameRoot));
             Assert.IsType<LocalPveGameContext>(game);
+            Assert.Equal(GameConfig.AUTOMATED_GAME_PROGRESSION_NAME, game.injectionBinder.GetInstance<GameConfig>().ProgressionNode.ProgressionName);
 
             var end = AutomatedGame.Play(game, AutomatedGame.MaxFrames);
 

@@ -41,12 +41,13 @@ namespace BravoNor.Tests.Quests
             BravoNor.Launcher.Program.MakeMainCamera();
             var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
             strange.extensions.context.impl.Context.firstContext = null;
-            bool booted = false;
+            bool booted = false, ageGate = false;
             Context = new AppContext(view, true);
             Context.OnMapBindings = c =>
             {
                 c.injectionBinder.Bind<DateTimeFactory>().ToValue(Clock).CrossContext();
                 if (serverUrl != null) PointRemoteSettingsAt(c, serverUrl);
+                c.injectionBinder.GetInstance<BravoNor.SettingsScreen.ShowScreenSignal>().AddListener(screen => ageGate |= screen == "Prefabs/Startup/AgeGateScreen");
                 c.injectionBinder.Bind<LocalBootStepsSignal>().ToSingleton();
                 // In the boot's order.
                 c.commandBinder.Bind<LocalBootStepsSignal>()
@@ -71,6 +72,9 @@ namespace BravoNor.Tests.Quests
             if (!booted) throw new InvalidOperationException("the boot's local steps did not finish");
             // The first frame: the scene's components start.
             EngineLoop.Step();
+            // With the game's servers, the boot loads and syncs the player's data and waits at the
+            // age gate: the test's steps come after it.
+            if (serverUrl != null) RunFramesUntil(() => ageGate);
             // The test framework's own work goes on in its context between the test's steps.
             System.Threading.SynchronizationContext.SetSynchronizationContext(Previous);
         }

@@ -99,8 +99,6 @@ namespace BravoNor.Tests.Quests
         // for it once the boot has loaded the player's quest progress; its won-game event.
         private QuestEventConfig HandOutTheQuest()
         {
-            var loaded = App.Get<QuestProgressHolder>().GetProgress();
-            App.RunFramesUntil(() => App.Get<QuestProgressHolder>().GetProgress() != loaded);
             // Quests come to a player past the first run, once the Plant HQ unlock narrative is seen.
             App.Get<UserService>().Tag(UserTag.PlantHqUnlocked);
             bool synced = false;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using BravoNor.Core.Utilities;
 using UnityEngine;
 
 namespace BravoNor.Launcher
@@ -71,8 +72,57 @@ namespace BravoNor.Launcher
             // The prefabs' part: the age gate prefab holds its view, with the field the player enters an age in.
             EngineLoop.PrefabContents["Prefabs/Startup/AgeGateScreen"] = prefab =>
                 prefab.AddComponent<BravoNor.AgeGate.AgeGateScreenView>().AgeInput = prefab.AddComponent<UnityEngine.UI.InputField>();
+            if (rootView == typeof(BravoNor.Application.AppTestRoot)) HoldTestScene();
             rootObject.SetActive(true);
             return view;
+        }
+
+        // AppTestRoot's scene: the "GameConfig" object with its TestGameConfig, whose Inspector values
+        // give each side's simple deck a few shipped cards (heroes and boards are the data's fallbacks);
+        // the test game screen's prefab (not shipped) holds the game's test root, and under it the game UI.
+        public static void HoldTestScene()
+        {
+            var data = new BravoNor.Game.TestGameConfigData();
+            for (int card = 1; card <= 6; card++)
+            {
+                data.PlantDeckSimple.CardEntries.Add(new BravoNor.Game.CardEntry { CardGuid = card });
+                data.ZombieDeckSimple.CardEntries.Add(new BravoNor.Game.CardEntry { CardGuid = card + 6, Faction = BravoNor.Engine.FactionType.Zombies });
+            }
+            new GameObject("GameConfig").AddComponent<BravoNor.Game.TestGameConfig>().GameConfig = data;
+            EngineLoop.PrefabContents["Prefabs/UI/Game/PVEGameTest"] = prefab =>
+            {
+                prefab.AddComponent<BravoNor.Game.GameTestRoot>();
+                var ui = new GameObject("GameUI");
+                ui.transform.SetParent(prefab.transform, false);
+                AutomatedGame.HoldBoard(ui);
+            };
+        }
+
+        // AppTestRoot's run: the frames run until the game context that the test game prefab's root
+        // starts has begun its match (StartGameSignal, sent by the game screen once shown) and dealt
+        // both hands. That context, or null if not within the frames.
+        public static BravoNor.Game.GameContext RunToTestMatch(int frames)
+        {
+            BravoNor.Game.GameContext game = null;
+            bool begun = false;
+            for (int frame = 0; frame < frames && !EngineLoop.QuitRequested && !(begun && HandSizes(game).All(cards => cards > 0)); frame++)
+            {
+                EngineLoop.Step();
+                var root = game == null ? UnityEngine.Object.FindObjectOfType<BravoNor.Game.GameTestRoot>() : null;
+                if (root == null || root.context == null) continue;
+                game = (BravoNor.Game.GameContext)root.context;
+                game.GetStartGameSignal().AddOnce(() => begun = true);
+            }
+            return begun && HandSizes(game).All(cards => cards > 0) ? game : null;
+        }
+
+        // The number of cards in the local player's hand and in the opponent's.
+        public static int[] HandSizes(BravoNor.Game.GameContext game)
+        {
+            var model = game.injectionBinder.GetInstance<GameModel>();
+            var entities = game.injectionBinder.GetInstance<BravoNor.Engine.EntityModel>();
+            return new[] { model.LocalPlayerId, model.OpponentPlayerId }.Select(player => entities.GetEntityById(player) == null ? 0
+                : entities.GetEntityById(player).GetHandEntityFromPlayer(entities)?.GetComponent<BravoNor.Engine.Components.Hand>().CardIds.Count ?? 0).ToArray();
         }
 
         // A build with cheats on: the build's define symbols, which the program reads through
@@ -135,7 +185,13 @@ namespace BravoNor.Launcher
             EngineLoop.PlaceholderLoaded += path => Console.WriteLine("A blank stands in for prefab " + path);
             MakeMainCamera();
             OpenFirstScene(rootView.Name, rootView, rootView.Namespace == "BravoNor.Application"); // AppRoot's and the test roots' scenes
-            int run = EngineLoop.RunFrames(frames);
+            if (rootView == typeof(BravoNor.Application.AppTestRoot))
+            {
+                BravoNor.Game.GameContext match = RunToTestMatch(frames);
+                Console.WriteLine(match == null ? "The test match did not begin within " + frames + " frames."
+                    : "The test match begins (StartGameSignal); hands dealt: " + string.Join(", ", HandSizes(match)) + " cards (local player, opponent).");
+            }
+            int run = Time.frameCount + EngineLoop.RunFrames(frames - Time.frameCount);
             bool quit = EngineLoop.QuitRequested;
             EngineLoop.Shutdown();
             server.Dispose();

@@ -7,12 +7,13 @@ using Xunit;
 
 namespace BravoNor.Tests.Game
 {
-    // The board's replay of a PvE battle, as the launcher's automated game plays it: a fighter's
-    // attack on the board (its avatar has no attack of its own, so the default attack component's
-    // plays) runs to its end without a fault. The board, behind the rules, replays the history as
-    // far as the engine stand-in's animators let it; battles are played until one had an attack there.
+    // The board's replay of a PvE battle, as the launcher's automated game plays it in a build with
+    // cheats on: a fighter's attack on the board (its avatar has no attack of its own, so the default
+    // attack component's plays) runs to its end without a fault. The board, behind the rules, replays
+    // the history as far as the engine stand-in's animators let it; battles are played until one had
+    // an attack there.
     [Collection("EngineLoop")]
-    public class BoardAnimationTests : AppScene
+    public class BoardAnimationTests : CheatsBuildScene
     {
         [Fact]
         public void AFightersAttackOnTheBoardPlaysWithoutAFault()

@@ -60,6 +60,8 @@ namespace BravoNor.Tests.Decks
             RunUntil(() => ready && ageGate);
             if (!ready) throw new TimeoutException("the boot's data steps did not finish");
             RunFrames(5);
+            // An inventory sync the boot began lands before the test's steps (it replaces the inventory).
+            RunUntil(() => !Get<BravoNor.Inventory.LocalPlayerInventorySyncPersister>().FileExists());
         }
 
         // The device's remote config file, as the boot copies it from the shipped default, with the

@@ -52,7 +52,13 @@ namespace BravoNor.Tests.Decks
 
                 client.Get<InitializePackOpeningSceneFromPlayerInventorySignal>().Dispatch(new InitializePackOpeningSceneFromPlayerInventoryConfig());
                 client.Get<MarkAllUnopenedPacksAsOpenedSignal>().Dispatch();
-                client.SyncInventory();
+                // The packs are cleared on the server by a request of their own: a sync answered
+                // before it lands still holds the pack, the next one does not.
+                client.RunUntil(() =>
+                {
+                    client.SyncInventory();
+                    return client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().UnopenedBoosterPacks.Count == 0;
+                });
 
                 Assert.Equal(cards.Select(card => card.ToString()), shown.Value.Packs.Single().Rewards.Select(reward => reward.AssetId));
                 Assert.Equal(new[] { pack }, opened);

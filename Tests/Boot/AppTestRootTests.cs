@@ -1,4 +1,3 @@
-using System.Reflection;
 using BravoNor.Application;
 using BravoNor.Game;
 using BravoNor.Launcher;
@@ -11,28 +10,20 @@ namespace BravoNor.Tests.Boot
     // test match that its last command shows puts the test game's root in the scene, and the game
     // screen begins the match.
     [Collection("EngineLoop")]
-    public class AppTestRootTests : BravoNor.Tests.Game.AppScene
+    public class AppTestRootTests : BravoNor.Tests.Game.CheatsBuildScene
     {
         [Fact]
         public void TheTestSceneStartReachesItsTestMatch()
         {
-            Program.PlayCheatsBuild();
-            try
-            {
-                System.Threading.SynchronizationContext.SetSynchronizationContext(null);
-                Program.MakeMainCamera();
-                Program.OpenFirstScene("AppTestRoot", typeof(AppTestRoot), true);
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            Program.MakeMainCamera();
+            Program.OpenFirstScene("AppTestRoot", typeof(AppTestRoot), true);
 
-                GameContext game = Program.RunToTestMatch(3000);
+            GameContext game = Program.RunToTestMatch(3000);
 
-                Assert.IsType<LocalPveGameTestContext>(game);
-                // Each side drew the opening hand of the test data's player parameters from its simple deck.
-                Assert.Equal(new[] { 4, 4 }, Program.HandSizes(game));
-            }
-            finally
-            {
-                typeof(DefineReader).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new DefineReader());
-            }
+            Assert.IsType<LocalPveGameTestContext>(game);
+            // Each side drew the opening hand of the test data's player parameters from its simple deck.
+            Assert.Equal(new[] { 4, 4 }, Program.HandSizes(game));
         }
     }
 }

@@ -49,6 +49,7 @@ namespace BravoNor.Launcher
             var rootObject = new GameObject(name);
             rootObject.SetActive(false);
             Component view = rootObject.AddComponent(rootView);
+            Prefabs.Declare();
             // The test roots' sound engine prefab (not shipped) holds the sound manager with its bank and music managers.
             EngineLoop.PrefabContents["Prefabs/Audio/SoundEngine"] = prefab => { prefab.AddComponent<SoundBankManager>(); prefab.AddComponent<MusicManager>(); prefab.AddComponent<SoundManager>(); };
             rootView.GetField("SoundEnginePrefab")?.SetValue(view, Resources.Load<GameObject>("Prefabs/Audio/SoundEngine"));

@@ -5,9 +5,6 @@ using BravoNor.GameOver;
 using BravoNor.Inventory;
 using BravoNor.Supersonic;
 using BravoNor.Tests.Decks;
-using BravoNor.UI;
-using TMPro;
-using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.Ads
@@ -30,30 +27,6 @@ namespace BravoNor.Tests.Ads
             AppClient.DeleteFolder(Folder);
         }
 
-        private static T Part<T>(GameObject screen) where T : Component
-        {
-            var part = new GameObject(typeof(T).Name);
-            part.transform.SetParent(screen.transform);
-            return part.AddComponent<T>();
-        }
-
-        // The overview screen's view with its panels, as its prefab holds them.
-        private static AdOverviewScreenView OverviewView()
-        {
-            var screen = new GameObject(AdOverviewScreenView.SCREEN_NAME);
-            screen.SetActive(false);
-            var view = screen.AddComponent<AdOverviewScreenView>();
-            view.RewardPreviewScreen = Part<AdRewardPreviewScreenView>(screen);
-            view.RewardPreviewScreen.RewardPreviewLabel = Part<TextMeshProUGUI>(screen);
-            view.RewardPreviewScreen.WatchAdButton = Part<HeroesButton>(screen);
-            view.RewardScreen = Part<AdRewardScreenView>(screen);
-            view.RewardScreen.WatchAdButton = Part<HeroesButton>(screen);
-            view.CloseButton = Part<Transform>(screen).gameObject;
-            view.TryAgainLocString = "TRY_AGAIN";
-            screen.SetActive(true);
-            return view;
-        }
-
         // The ad overview screen asked for, with rewarded ads on in the device's remote settings, the
         // boot's ad step run and a video on offer; its watch button pressed and the video watched to
         // the end.
@@ -67,11 +40,16 @@ namespace BravoNor.Tests.Ads
             start.Execute();
 
             global::Supersonic.Agent.OfferVideo();
-            client.Get<ShowAdOverviewScreenSignal>().Dispatch();
-            client.RunFrames(3);
-            Assert.Equal(AdOverviewScreenView.SCREEN_NAME, client.Get<ScreenLoader>().GetTopScreen().Name);
-            AdOverviewScreenView view = OverviewView();
-            client.RunFrames(1);
+            var screens = client.Get<ScreenLoader>();
+            var queue = client.Get<ScreenTransitionQueue>();
+            AdOverviewScreenView view = null;
+            var faults = Quests.App.ExceptionsLogged(() =>
+            {
+                client.Get<ShowAdOverviewScreenSignal>().Dispatch();
+                client.RunUntil(() => (view = Common.ScreenOpened.View<AdOverviewScreenView>(screens, queue, AdOverviewScreenView.SCREEN_NAME)) != null);
+            });
+            Assert.NotNull(view);
+            Assert.Empty(faults);
             Assert.Equal("5-25", view.RewardPreviewScreen.RewardPreviewLabel.text);
             Assert.True(view.RewardPreviewScreen.WatchAdButton.interactable);
             view.OnWatchAdButtonPressed();

@@ -121,6 +121,23 @@ namespace BravoNor.Tests.Quests
             return Context.injectionBinder.GetInstance<T>();
         }
 
+        // The exceptions the engine logs while the steps run.
+        public static System.Collections.Generic.List<string> ExceptionsLogged(Action steps)
+        {
+            var faults = new System.Collections.Generic.List<string>();
+            UnityEngine.Application.LogCallback onLog = (message, trace, type) => { if (type == LogType.Exception) faults.Add(message); };
+            UnityEngine.Application.logMessageReceived += onLog;
+            try
+            {
+                steps();
+            }
+            finally
+            {
+                UnityEngine.Application.logMessageReceived -= onLog;
+            }
+            return faults;
+        }
+
         public void Dispose()
         {
             NimbleBridge_NexusService.GetComponent().SignIn(new NimbleBridge_NexusPersona(), null);

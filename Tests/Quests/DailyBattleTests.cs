@@ -24,6 +24,24 @@ namespace BravoNor.Tests.Quests
             App.Dispose();
         }
 
+        // The daily battle's signal (the landing screen's daily battle button sends it) opens the
+        // daily battle screen on the cycle's battles: none of its three won yet.
+        [Fact]
+        public void TheDailyBattleSignalOpensTheScreenOnTheCyclesBattles()
+        {
+            var screens = App.Get<ScreenLoader>();
+            var queue = App.Get<ScreenTransitionQueue>();
+            var faults = App.ExceptionsLogged(() =>
+            {
+                App.Get<ShowDailyBattleScreenSignal>().Dispatch();
+                App.RunFramesUntil(() => Tests.Common.ScreenOpened.View<DailyBattleScreenView>(screens, queue, "DailyBattle") != null);
+            });
+            DailyBattleScreenView view = Tests.Common.ScreenOpened.View<DailyBattleScreenView>(screens, queue, "DailyBattle");
+            Assert.NotNull(view);
+            Assert.Empty(faults);
+            Assert.Equal("0 / 3", view.WinsCounterLabel.text);
+        }
+
         [Fact]
         public void RetryTimerRunsOutAfterTheRetryDelay()
         {

@@ -82,16 +82,22 @@ namespace BravoNor.Tests.Quests
             });
         }
 
-        // The first scene has quests on: the quest button's signal opens the quest screen.
+        // The first scene has quests on: the quest button's signal opens the quest screen, its
+        // view in the scene with its mediator, with no fault on the way.
         [Fact]
         public void TheQuestButtonOpensTheQuestScreen()
         {
             App.OnMainThread(() =>
             {
                 var screens = App.Get<BravoNor.Common.ScreenLoader>();
-                App.Get<BravoNor.Common.ShowQuestScreenSignal>().Dispatch();
-                App.RunFramesUntil(() => screens.GetTopScreen() != null);
-                Assert.Equal("QuestScreen", screens.GetTopScreen().Name);
+                var queue = App.Get<BravoNor.Common.ScreenTransitionQueue>();
+                var faults = App.ExceptionsLogged(() =>
+                {
+                    App.Get<BravoNor.Common.ShowQuestScreenSignal>().Dispatch();
+                    App.RunFramesUntil(() => Common.ScreenOpened.View<QuestScreenView>(screens, queue, "QuestScreen") != null);
+                });
+                Assert.NotNull(Common.ScreenOpened.View<QuestScreenView>(screens, queue, "QuestScreen"));
+                Assert.Empty(faults);
             });
         }
 

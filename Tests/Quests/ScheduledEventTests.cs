@@ -37,6 +37,22 @@ namespace BravoNor.Tests.Quests
             Assert.Equal(0, PointsForAWonBattle());
         }
 
+        // The event hub's signal, with the event's id, opens the event hub screen while the event runs.
+        [Fact]
+        public void TheEventHubSignalOpensTheEventsHubScreen()
+        {
+            var screens = App.Get<BravoNor.Common.ScreenLoader>();
+            var queue = App.Get<BravoNor.Common.ScreenTransitionQueue>();
+            App.Clock.Now = new DateTime(2026, 1, 2, 0, 0, 0, DateTimeKind.Utc);
+            var faults = App.ExceptionsLogged(() =>
+            {
+                App.Get<ShowScheduledEventHubSignal>().Dispatch(1);
+                App.RunFramesUntil(() => Tests.Common.ScreenOpened.View<ScheduledEventHubScreenView>(screens, queue, "ScheduledEventHub") != null);
+            });
+            Assert.NotNull(Tests.Common.ScreenOpened.View<ScheduledEventHubScreenView>(screens, queue, "ScheduledEventHub"));
+            Assert.Empty(faults);
+        }
+
         // As the battle's start locks the event and the boosts, and the game over flow asks for
         // the rewards of the won battle.
         private int PointsForAWonBattle()

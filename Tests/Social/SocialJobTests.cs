@@ -26,10 +26,7 @@ namespace BravoNor.Tests.Social
                 bool chosen = false;
                 var nameValid = new strange.extensions.signal.impl.Signal();
                 nameValid.AddListener(() => chosen = true);
-                // The name entry prefab holds the game's view over the social layer's one; both
-                // take their mediators in the social context without a fault.
-                UnityEngine.EngineLoop.PrefabContents["Social/Prefabs/NameEntryPrefab"] = prefab =>
-                    prefab.AddComponent<HeroesNameEntryView>().NameEntryView = prefab.AddComponent<NameEntryView>();
+                // The name entry prefab's views take their mediators in the social context without a fault.
                 var faults = new System.Collections.Generic.List<string>();
                 UnityEngine.Application.LogCallback onLog = (message, trace, type) => { if (type == UnityEngine.LogType.Exception) faults.Add(message); };
                 UnityEngine.Application.logMessageReceived += onLog;

@@ -37,7 +37,8 @@ namespace BravoNor.Tests.Quests
             Assert.Equal(0, PointsForAWonBattle());
         }
 
-        // The event hub's signal, with the event's id, opens the event hub screen while the event runs.
+        // The event hub's signal, with the event's id, opens the event's hub screen while the event
+        // runs, under the events' header.
         [Fact]
         public void TheEventHubSignalOpensTheEventsHubScreen()
         {
@@ -49,8 +50,10 @@ namespace BravoNor.Tests.Quests
                 App.Get<ShowScheduledEventHubSignal>().Dispatch(1);
                 App.RunFramesUntil(() => Tests.Common.ScreenOpened.View<ScheduledEventHubScreenView>(screens, queue, "ScheduledEventHub") != null);
             });
-            Assert.NotNull(Tests.Common.ScreenOpened.View<ScheduledEventHubScreenView>(screens, queue, "ScheduledEventHub"));
+            ScheduledEventHubScreenView view = Tests.Common.ScreenOpened.View<ScheduledEventHubScreenView>(screens, queue, "ScheduledEventHub");
+            Assert.NotNull(view);
             Assert.Empty(faults);
+            Assert.Equal("SCHEDULED_EVENTS_HEADER", view.EventHeaderLabel.Key);
         }
 
         // As the battle's start locks the event and the boosts, and the game over flow asks for

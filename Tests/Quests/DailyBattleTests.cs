@@ -11,17 +11,25 @@ namespace BravoNor.Tests.Quests
     // The daily battle of the shipped cycle (DataAssets/DailyBattle/DailyBattles: three battles a
     // day apart from 2026-01-01 00:00 UTC) follows the clock: the retry timer a loss starts runs out
     // after the default delay, and the day change detector tells of the next day's battle, which
-    // the battle's start signal then sets up for play.
+    // the battle's start signal then sets up for play. The program is booted against the game's
+    // servers' stand-in.
     [Collection("EngineLoop")]
     public class DailyBattleTests : IDisposable
     {
         private static readonly DateTime CycleStart = new DateTime(2026, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
-        private readonly App App = new App();
+        private readonly global::GameServer.GameServer Server = global::GameServer.GameServer.Start();
+        private readonly App App;
+
+        public DailyBattleTests()
+        {
+            App = new App("1001", Server.BaseUrl);
+        }
 
         public void Dispose()
         {
             App.Dispose();
+            Server.Dispose();
         }
 
         // The daily battle's signal (the landing screen's daily battle button sends it) opens the
@@ -31,11 +39,11 @@ namespace BravoNor.Tests.Quests
         {
             var screens = App.Get<ScreenLoader>();
             var queue = App.Get<ScreenTransitionQueue>();
-            var faults = App.ExceptionsLogged(() =>
+            var faults = App.ExceptionsLogged(() => App.OnMainThread(() =>
             {
                 App.Get<ShowDailyBattleScreenSignal>().Dispatch();
                 App.RunFramesUntil(() => Tests.Common.ScreenOpened.View<DailyBattleScreenView>(screens, queue, "DailyBattle") != null);
-            });
+            }));
             DailyBattleScreenView view = Tests.Common.ScreenOpened.View<DailyBattleScreenView>(screens, queue, "DailyBattle");
             Assert.NotNull(view);
             Assert.Empty(faults);

@@ -11,15 +11,23 @@ namespace BravoNor.Tests.Quests
     // The shipped event (DataAssets/EventsConfig: event 1, 2026-01-01 to 2026-01-08 UTC) locked
     // when a campaign battle starts gives the won battle its event points at game over: five, twice
     // that while a boost is left when the player's bonus colour for the event (player 1033: Kabloom)
-    // is one of the hero's (Penelopea: Kabloom and Guardian), which uses up the boost.
+    // is one of the hero's (Penelopea: Kabloom and Guardian), which uses up the boost. The program
+    // is booted against the game's servers' stand-in.
     [Collection("EngineLoop")]
     public class ScheduledEventTests : IDisposable
     {
-        private readonly App App = new App("1033");
+        private readonly global::GameServer.GameServer Server = global::GameServer.GameServer.Start();
+        private readonly App App;
+
+        public ScheduledEventTests()
+        {
+            App = new App("1033", Server.BaseUrl);
+        }
 
         public void Dispose()
         {
             App.Dispose();
+            Server.Dispose();
         }
 
         [Fact]
@@ -45,11 +53,11 @@ namespace BravoNor.Tests.Quests
             var screens = App.Get<BravoNor.Common.ScreenLoader>();
             var queue = App.Get<BravoNor.Common.ScreenTransitionQueue>();
             App.Clock.Now = new DateTime(2026, 1, 2, 0, 0, 0, DateTimeKind.Utc);
-            var faults = App.ExceptionsLogged(() =>
+            var faults = App.ExceptionsLogged(() => App.OnMainThread(() =>
             {
                 App.Get<ShowScheduledEventHubSignal>().Dispatch(1);
                 App.RunFramesUntil(() => Tests.Common.ScreenOpened.View<ScheduledEventHubScreenView>(screens, queue, "ScheduledEventHub") != null);
-            });
+            }));
             ScheduledEventHubScreenView view = Tests.Common.ScreenOpened.View<ScheduledEventHubScreenView>(screens, queue, "ScheduledEventHub");
             Assert.NotNull(view);
             Assert.Empty(faults);

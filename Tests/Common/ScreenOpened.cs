@@ -1,3 +1,4 @@
+using System.Linq;
 using BravoNor.Common;
 using strange.extensions.mediation.impl;
 using UnityEngine;
@@ -13,8 +14,9 @@ namespace BravoNor.Tests.Common
         {
             ScreenRequest top = loader.GetTopScreen();
             if (queue.IsTransitionActive() || top == null || top.Name != name || top.RootGameObject == null) return null;
-            T view = top.RootGameObject.GetComponentInChildren<T>(true);
-            return view != null && (!mediated || view.GetComponent<Mediator>() != null) ? view : null;
+            T view = top.RootGameObject.GetComponentsInChildren<T>(true).FirstOrDefault();
+            // GetComponents: a lookup on a blank prefab's object would put a blank mediator there.
+            return view != null && (!mediated || view.GetComponents<Mediator>().Length > 0) ? view : null;
         }
     }
 }

@@ -16,6 +16,7 @@ namespace BravoNor.Launcher
             DeclareStartScreens();
             DeclareEventScreens();
             DeclarePvp();
+            DeclareLogs();
         }
 
         static partial void DeclareCampaign();
@@ -23,6 +24,7 @@ namespace BravoNor.Launcher
         static partial void DeclareStartScreens();
         static partial void DeclareEventScreens();
         static partial void DeclarePvp();
+        static partial void DeclareLogs();
 
         // A child object of the prefab, holding the given component.
         public static T Child<T>(GameObject parent, string name) where T : Component

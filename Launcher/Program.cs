@@ -157,6 +157,8 @@ namespace BravoNor.Launcher
             var server = GameServer.GameServer.Start(Path.Combine(root, "001_BravoNor", "Resources", "DataAssets", "Quests", "QuestDefinitions"), SettingsPort(root));
             PlayerPrefs.SetString("pvpUrlKey", server.BaseUrl);
             PlayerPrefs.Save();
+            // The log server's host (the uploader's fixed address) points at the stand-in too.
+            BestHTTP.HTTPManager.HostAddresses[new Uri(BravoNor.Common.LogUploader.BASE_URL).Host] = new Uri(server.BaseUrl);
 
             Assembly game = Assembly.Load("BravoNor");
             Type rootView = game.GetType(rootViewName) ?? game.GetTypes().FirstOrDefault(t => t.Name == rootViewName);

@@ -46,6 +46,8 @@ namespace BravoNor.Tests.GameServer
         public StandIn()
         {
             Server = global::GameServer.GameServer.Start(Path.Combine(DataPath(), "Resources", "DataAssets", "Quests", "QuestDefinitions"));
+            // The log server's host points at the stand-in, as the launcher points it.
+            BestHTTP.HTTPManager.HostAddresses[new Uri(LogUploader.BASE_URL).Host] = new Uri(Server.BaseUrl);
             // The client runs inside the engine's frame loop, whose context delivers the answers.
             SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.Reset();

@@ -1,6 +1,7 @@
 // Stands in for BestHTTP's HTTPManager: keeps the HTTP clients the requests share, and runs each
 // request's callbacks in the synchronization context the request was sent from (the game's main
-// thread); those of a request sent with no context wait for OnUpdate.
+// thread); those of a request sent with no context wait for OnUpdate. HostAddresses points a host
+// name at another address, as a hosts file would.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -44,6 +45,20 @@ namespace BestHTTP
 		private static readonly Dictionary<HTTPRequest, Client> running = new Dictionary<HTTPRequest, Client>();
 		private static readonly ConcurrentQueue<Delivery> deliveries = new ConcurrentQueue<Delivery>();
 		private static int posted;
+
+		// Where the requests to a host go instead, by host name: a request to a host named here is
+		// sent to the scheme, host and port of the address given, its path and query as they are.
+		public static readonly ConcurrentDictionary<string, Uri> HostAddresses = new ConcurrentDictionary<string, Uri>(StringComparer.OrdinalIgnoreCase);
+
+		internal static Uri AddressFor(Uri uri)
+		{
+			Uri address;
+			if (!HostAddresses.TryGetValue(uri.Host, out address))
+			{
+				return uri;
+			}
+			return new UriBuilder(uri) { Scheme = address.Scheme, Host = address.Host, Port = address.Port }.Uri;
+		}
 
 		// Runs the callbacks of the requests sent with no context that ended or streamed since the last call.
 		public static void OnUpdate()

@@ -1,5 +1,5 @@
 // Stands in for BestHTTP's HTTPRequest: one HTTP request sent for real through System.Net.Http
-// (a file:// address is read from the disk).
+// (a file:// address is read from the disk), to the address HTTPManager.HostAddresses gives its host, if any.
 // Send() runs it on a worker thread; HTTPManager runs the callback in the synchronization context of
 // the thread that called Send (the engine's frame loop), or from OnUpdate, called by the host, where
 // there is none.
@@ -166,7 +166,7 @@ namespace BestHTTP
 				return;
 			}
 			HttpClient client = HTTPManager.ClientFor(CustomCertificateVerifyer, ConnectTimeout);
-			using (var message = new HttpRequestMessage(MethodType == HTTPMethods.Post ? HttpMethod.Post : HttpMethod.Get, Uri))
+			using (var message = new HttpRequestMessage(MethodType == HTTPMethods.Post ? HttpMethod.Post : HttpMethod.Get, HTTPManager.AddressFor(Uri)))
 			{
 				if (RawData != null)
 				{

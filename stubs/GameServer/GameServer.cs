@@ -129,7 +129,7 @@ namespace GameServer
 
         private void Serve(HttpListenerContext context)
         {
-            if (ServeContent(context)) return;
+            if (ServeContent(context) || ServeLog(context)) return;
             string body;
             using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
             {

@@ -8,6 +8,7 @@ using BravoNor.Common;
 using BravoNor.DeckEditor;
 using BravoNor.Engine.Data;
 using BravoNor.Inventory;
+using BravoNor.Tests.Common;
 using BravoNor.UI;
 using UnityEngine;
 using Xunit;
@@ -36,31 +37,12 @@ namespace BravoNor.Tests.Decks
         {
             using (AppClient client = AppClient.Start(Folder, Server))
             {
-                // The screen's prefab holds the deck editor's view, and the deck editor prefab it
-                // names holds the collection's view and its panel: the columns its cards lie in,
-                // the parts it makes its rows of, and groups that show the cards a search finds.
-                EngineLoop.PrefabContents["Prefabs/UI/CollectionDeckEditor"] = editor =>
-                {
-                    var panel = editor.AddComponent<CollectionScreenCollectionPanelView>();
-                    panel.Columns = 4;
-                    panel.HeaderPrefab = Part<CardCollectionHeaderView>(editor, "Header");
-                    panel.SubHeaderPrefab = Part<CardCollectionHeaderView>(editor, "SubHeader");
-                    panel.HeroSelectionPanelPrefab = panel.HeroSelectionWithLevelPanelPrefab = Part<DeckHeaderHeroSelectionPanelView>(editor, "HeroSelectionPanel");
-                    panel.SellAllExcessCardsWidgetHolder = Part<CollectionScreenSellAllExcessCardsWidgetView>(editor, "SellAllExcessCards");
-                    panel.HeroShardGroupPrefab = Part<CardCollectionHeroShardGroupView>(editor, "HeroShardGroup");
-                    panel.HeroShardGroupPrefab.GetComponent<FancyPanelView>().Columns = 3;
-                    var view = editor.AddComponent<CollectionScreenView>();
-                    view.CardScreenPanelManager = panel;
-                    view.CollectionGroupConfig = new CardScreenView.DeckEditorGroupConfig { ShowOnlyFilteredCards = true };
-                    view.UnownedGroupConfig = new CardScreenView.DeckEditorGroupConfig { ShowOnlyFilteredCards = true };
-                };
-                EngineLoop.PrefabContents["Prefabs/UI/CollectionScreen"] = prefab =>
-                    prefab.AddComponent<DeckEditorInstantiatingView>().DeckEditorPrefab = Resources.Load<GameObject>("Prefabs/UI/CollectionDeckEditor").GetComponent<CollectionScreenView>();
                 client.Get<ShowCollectionScreenSignal>().Dispatch();
-                client.RunFrames(30);
+                DeckEditorInstantiatingView opened = null;
+                client.RunUntil(() => (opened = ScreenOpened.View<DeckEditorInstantiatingView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "CollectionScreen")) != null);
 
+                Assert.NotNull(opened);
                 ScreenRequest screen = client.Get<ScreenLoader>().GetTopScreen();
-                Assert.Equal("CollectionScreen", screen.Name);
                 // The plants, the faction it opens on: the three the new player owns and the three to find.
                 Func<string> shown = () => string.Join(" ", screen.RootGameObject.GetComponentsInChildren<CardGroupView>()
                     .SelectMany(group => Enumerable.Range(0, group.GetCardCount()).Select(i => group.GetViewConfiguration(group.GetCardHandleByIndex(i)).AutomationFindableId))
@@ -85,14 +67,6 @@ namespace BravoNor.Tests.Decks
             }
         }
 
-        // A part of a UI prefab: an object with a rect, holding the component.
-        private static T Part<T>(GameObject prefab, string name) where T : Component
-        {
-            var part = new GameObject(name, typeof(RectTransform));
-            part.transform.SetParent(prefab.transform);
-            return part.AddComponent<T>();
-        }
-
         // The collection's "recycle extra cards": the copies past the deck's four are sold on the
         // game's server for their sparks, and the inventory sync brings the result.
         [Fact]
@@ -107,14 +81,11 @@ namespace BravoNor.Tests.Decks
                 int sparks = holder.GetLocalPlayerInventory().Sparks;
                 bool sold = false;
                 client.Get<SellAllCardsSucceededSignal>().AddListener(() => sold = true);
-                // The screen's prefab holds its view.
-                EngineLoop.PrefabContents["Prefabs/UI/RecycleExtraCardsScreen"] = prefab => prefab.AddComponent<RecycleExtraCardsScreenView>();
                 client.Get<ShowRecycleExtraCardsScreenSignal>().Dispatch();
-                client.RunFrames(5);
-
-                ScreenRequest screen = client.Get<ScreenLoader>().GetTopScreen();
-                Assert.Equal("RecycleExtraCardsPrompt", screen.Name);
-                screen.RootGameObject.GetComponentInChildren<RecycleExtraCardsScreenView>().RecycleExtrasButton.TapSignal.Dispatch();
+                RecycleExtraCardsScreenView screen = null;
+                client.RunUntil(() => (screen = ScreenOpened.View<RecycleExtraCardsScreenView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "RecycleExtraCardsPrompt")) != null);
+                Assert.NotNull(screen);
+                screen.RecycleExtrasButton.TapSignal.Dispatch();
                 client.RunUntil(() => sold);
 
                 Assert.True(sold);

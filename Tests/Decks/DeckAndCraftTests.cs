@@ -13,6 +13,7 @@ using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Inventory;
+using BravoNor.Tests.Common;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
@@ -65,8 +66,10 @@ namespace BravoNor.Tests.Decks
                 // The deck editor opens on the player's most recent deck of the faction.
                 next.ShowLandingScreen();
                 next.Get<ShowDeckEditorForActiveDeckSignal>().Dispatch();
-                next.RunUntil(() => next.Get<ScreenLoader>().GetTopScreen().Name == "DeckEditor");
-                var editor = (DeckEditorConfig)((DeckEditorLoadableScreen)next.Get<ScreenLoader>().GetTopScreen().Request).CardScreenConfig;
+                DeckEditorInstantiatingView opened = null;
+                next.RunUntil(() => (opened = ScreenOpened.View<DeckEditorInstantiatingView>(next.Get<ScreenLoader>(), next.Get<ScreenTransitionQueue>(), "DeckEditor")) != null);
+                Assert.NotNull(opened);
+                var editor = (DeckEditorConfig)opened.CardScreenConfig;
                 Assert.Equal(id, editor.DeckId);
                 Assert.Equal("Penelopea", editor.HeroId);
             }
@@ -117,14 +120,15 @@ namespace BravoNor.Tests.Decks
                 inventory.Sparks = 600;
                 var inspected = new CardInspectionOverlayConfig { ShowCrafting = true, ItemsToBeViewed = new List<InspectionItem> { new InspectionItem(PodVolley) } };
                 client.Get<ShowCardInspectionOverlaySignal>().Dispatch(inspected);
+                CardInspectionOverlayView view = null;
+                client.RunUntil(() => (view = ScreenOpened.View<CardInspectionOverlayView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "CardInspectionOverlay")) != null);
+                Assert.NotNull(view);
                 ScreenRequest overlay = client.Get<ScreenLoader>().GetTopScreen();
-                Assert.Equal("CardInspectionOverlay", overlay.Name);
                 Assert.Same(inspected, ((CardInspectionOverlayLoadableScreenRequest)overlay.Request).Config);
                 // Once the card's panel is up in the centre, the player taps the overlay's Buy button twice, then
                 // taps the card, which commits the craft before the overlay is dismissed.
                 CardInspectionPanelView card = null;
                 client.RunUntil(() => (card = overlay.RootGameObject.GetComponentInChildren<CardInspectionPanelView>()) != null);
-                var view = overlay.RootGameObject.GetComponentInChildren<CardInspectionOverlayView>();
                 Assert.Same(view.SnapScroller.CenterPanelAttachPoint.transform, card.transform.parent);
                 view.BuyButton.TapSignal.Dispatch();
                 view.BuyButton.TapSignal.Dispatch();

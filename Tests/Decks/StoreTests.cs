@@ -6,6 +6,7 @@ using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Purchasing;
 using BravoNor.Store;
+using BravoNor.Tests.Common;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
@@ -80,13 +81,6 @@ namespace BravoNor.Tests.Decks
             }
         }
 
-        private static UnityEngine.UI.Button Tab(UnityEngine.GameObject prefab, string name)
-        {
-            var tab = new UnityEngine.GameObject(name).AddComponent<UnityEngine.UI.Button>();
-            tab.transform.SetParent(prefab.transform, false);
-            return tab;
-        }
-
         // The store lists the offer the ad server puts up for the persistent store's placement (the
         // store's offers throttle is on in the shipped remote settings), and the offer, tapped,
         // goes through the store's own purchase path: paid in gems, its pack lands unopened.
@@ -98,20 +92,13 @@ namespace BravoNor.Tests.Decks
                 client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 100;
                 client.SyncInventory();
                 client.ShowLandingScreen();
-                // The store prefab's view with its three tab buttons, as its Inspector holds them.
-                UnityEngine.EngineLoop.PrefabContents["Prefabs/UI/Store/PersistentStore"] = prefab =>
-                {
-                    var view = prefab.AddComponent<PersistentStoreView>();
-                    view.PacksTab = Tab(prefab, "PacksTab");
-                    view.GemsTab = Tab(prefab, "GemsTab");
-                    view.FeaturedTab = Tab(prefab, "FeaturedTab");
-                };
                 LanroNix.DraperClient.DraperBase.OfferPlacement("persistentStore", "{\"packs\":[{\"type\":\"sku\",\"skuId\":\"StarterPack_gems\",\"descriptionKey\":\"STARTER_PACK_DESCRIPTION\"}]}");
                 StoreOffers listed = null;
                 client.Get<OnOffersLoadedSignal>().AddListener(offers => listed = offers);
 
                 client.Get<ShowStoreSignal>().Dispatch(StoreTab.Packs);
-                client.RunUntil(() => listed != null);
+                client.RunUntil(() => listed != null && ScreenOpened.View<PersistentStoreView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "PersistentStore") != null);
+                Assert.NotNull(ScreenOpened.View<PersistentStoreView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "PersistentStore"));
                 var offer = (SingleSkuStoreOfferData)Assert.Single(listed.OffersByPlacement[StoreOffers.PACKS_PLACEMENT]);
                 bool bought = false;
                 // As the store view sends a tapped offer.

@@ -1,0 +1,70 @@
+using BravoNor.CollectionScreen;
+using BravoNor.DeckEditor;
+using BravoNor.Store;
+using BravoNor.UI;
+using UnityEngine;
+
+namespace BravoNor.Launcher
+{
+    // The collection screen, the deck editor, the recycle-extra-cards screen and the store.
+    public static partial class Prefabs
+    {
+        static partial void DeclareCollection()
+        {
+            // The collection's deck editor (the collection screen's Inspector names it): the
+            // collection's view and its panel, with the columns its cards lie in, the parts it
+            // makes its rows of, and groups that show the cards a search finds.
+            EngineLoop.PrefabContents["Prefabs/UI/CollectionDeckEditor"] = editor =>
+            {
+                var panel = editor.AddComponent<CollectionScreenCollectionPanelView>();
+                panel.Columns = 4;
+                panel.HeaderPrefab = CollectionPart<CardCollectionHeaderView>(editor, "Header");
+                panel.SubHeaderPrefab = CollectionPart<CardCollectionHeaderView>(editor, "SubHeader");
+                panel.HeroSelectionPanelPrefab = panel.HeroSelectionWithLevelPanelPrefab = CollectionPart<DeckHeaderHeroSelectionPanelView>(editor, "HeroSelectionPanel");
+                panel.SellAllExcessCardsWidgetHolder = CollectionPart<CollectionScreenSellAllExcessCardsWidgetView>(editor, "SellAllExcessCards");
+                panel.HeroShardGroupPrefab = CollectionPart<CardCollectionHeroShardGroupView>(editor, "HeroShardGroup");
+                panel.HeroShardGroupPrefab.GetComponent<FancyPanelView>().Columns = 3;
+                var view = editor.AddComponent<CollectionScreenView>();
+                view.CardScreenPanelManager = panel;
+                view.CollectionGroupConfig = new CardScreenView.DeckEditorGroupConfig { ShowOnlyFilteredCards = true };
+                view.UnownedGroupConfig = new CardScreenView.DeckEditorGroupConfig { ShowOnlyFilteredCards = true };
+            };
+            // The collection screen: the deck editor's view, naming the collection's deck editor.
+            EngineLoop.PrefabContents["Prefabs/UI/CollectionScreen"] = prefab =>
+                prefab.AddComponent<DeckEditorInstantiatingView>().DeckEditorPrefab = Resources.Load<GameObject>("Prefabs/UI/CollectionDeckEditor").GetComponent<CollectionScreenView>();
+            // The deck editor for a player's deck: its view and its panel, the deck above the
+            // collection, with the columns its cards lie in, the header it makes its rows of, and
+            // the deck panel's empty-deck message and finish-for-me button.
+            EngineLoop.PrefabContents["Prefabs/UI/DeckEditor"] = editor =>
+            {
+                var panel = editor.AddComponent<DeckAndCollectionView>();
+                panel.Columns = 4;
+                panel.HeaderPrefab = CollectionPart<CardCollectionHeaderView>(editor, "Header");
+                panel.EmptyDeckMessageHolder = CollectionPart<RectTransform>(editor, "EmptyDeckMessage").gameObject;
+                panel.FinishForMeButtonHolder = CollectionPart<RectTransform>(editor, "FinishForMe").gameObject;
+                editor.AddComponent<DeckEditorView>().CardScreenPanelManager = panel;
+            };
+            // The deck editor screen: the deck editor's view, naming the player's deck editor.
+            EngineLoop.PrefabContents["Prefabs/UI/DeckEditorScreen"] = prefab =>
+                prefab.AddComponent<DeckEditorInstantiatingView>().DeckEditorPrefab = Resources.Load<GameObject>("Prefabs/UI/DeckEditor").GetComponent<DeckEditorView>();
+            // The recycle-extra-cards screen holds its view.
+            EngineLoop.PrefabContents["Prefabs/UI/RecycleExtraCardsScreen"] = prefab => prefab.AddComponent<RecycleExtraCardsScreenView>();
+            // The store: its view with its three tab buttons.
+            EngineLoop.PrefabContents["Prefabs/UI/Store/PersistentStore"] = prefab =>
+            {
+                var view = prefab.AddComponent<PersistentStoreView>();
+                view.PacksTab = Child<UnityEngine.UI.Button>(prefab, "PacksTab");
+                view.GemsTab = Child<UnityEngine.UI.Button>(prefab, "GemsTab");
+                view.FeaturedTab = Child<UnityEngine.UI.Button>(prefab, "FeaturedTab");
+            };
+        }
+
+        // A part of a UI prefab: a child object with a rect, holding the component.
+        private static T CollectionPart<T>(GameObject prefab, string name) where T : Component
+        {
+            T part = Child<T>(prefab, name);
+            part.gameObject.AddComponent<RectTransform>();
+            return part;
+        }
+    }
+}

@@ -10,7 +10,6 @@ using BravoNor.Engine.Data;
 using BravoNor.Inventory;
 using BravoNor.Tests.Common;
 using BravoNor.UI;
-using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.Decks

@@ -39,7 +39,8 @@ namespace BravoNor.Tests.Quests
         }
 
         // A node played from the map: with a valid deck selected, its pre-game narrative (none, in
-        // the shipped node) is passed and the node goes on to the versus screen.
+        // the shipped node) is passed and the node goes on to the versus screen, with the hero and
+        // deck the player picked.
         [Fact]
         public void ANodeChosenWithAValidDeckGoesOnToTheVersusScreen()
         {
@@ -58,6 +59,7 @@ namespace BravoNor.Tests.Quests
             App.Get<ShowWhatsAfterProgressionScreenSignal>().Dispatch(App.Get<GameConfig>().ProgressionNode);
 
             Assert.True(versus);
+            Assert.Equal(App.Get<PreGamePlayerSelectionModel>().DeckId, App.Get<GameConfig>().PlayerSelectionData.DeckId);
             Assert.Equal("Penelopea", App.Get<GameConfig>().PlayerSelectionData.HeroId);
         }
     }

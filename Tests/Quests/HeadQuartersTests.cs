@@ -3,6 +3,12 @@ using System.Collections.Generic;
 using BravoNor.AgeGate;
 using BravoNor.Application;
 using BravoNor.Common;
+using BravoNor.DeckRecipes;
+using BravoNor.Engine.Data;
+using BravoNor.Engine.Utilities;
+using BravoNor.Game;
+using BravoNor.Identity;
+using BravoNor.Inventory;
 using BravoNor.ProgressionScreen;
 using BravoNor.Tests.Common;
 using BravoNor.Tests.GameServer;
@@ -61,6 +67,41 @@ namespace BravoNor.Tests.Quests
                 StandIn.RunFramesUntil(() => ScreenOpened.View<ProgressionScreenView>(loader, queue, name) != null);
 
                 Assert.NotNull(ScreenOpened.View<ProgressionScreenView>(loader, queue, name));
+                Assert.Empty(Exceptions);
+            }
+        }
+
+        // A player who owns the plant recipe's cards and hero has its recipe deck picked on Plant HQ:
+        // the screen opens with it, and the map's node played goes on past the HQ to the game.
+        [Fact]
+        public void PlantHeadQuartersOpensWithARecipeDeckPickedAndItsNodeGoesOnToTheGame()
+        {
+            using (var player = new GameServer.Program(StandIn, "alice"))
+            {
+                Land(player);
+                PlayerInventory delta = player.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();
+                foreach (int card in new[] { 1, 2, 3, 6 }) delta.Cards[card] = 4;
+                delta.Heroes["Penelopea"] = 1;
+                bool? synced = null;
+                player.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(success => synced = success) { LevelRequired = SyncLevelRequired.AlwaysTry });
+                StandIn.RunFramesUntil(() => synced.HasValue);
+                var loader = player.Get<ScreenLoader>();
+                var queue = player.Get<ScreenTransitionQueue>();
+
+                player.Get<NavigateToScreenSignal>().Dispatch(NavigationType.PlantHq);
+                StandIn.RunFramesUntil(() => ScreenOpened.View<ProgressionScreenView>(loader, queue, "PlantProgression") != null);
+
+                Assert.NotNull(ScreenOpened.View<ProgressionScreenView>(loader, queue, "PlantProgression"));
+                Assert.NotNull(player.Get<RecipeDeckAssociator>().GetRecipeAssociatedWithDeck(player.Get<PreGamePlayerSelectionModel>().DeckId));
+
+                // The game screen's transition, next in the queue, loads its prefab.
+                bool gameLoaded = false;
+                EngineLoop.PlaceholderLoaded += path => gameLoaded |= path == "Prefabs/UI/Game/PVEGame";
+                player.Get<ShowWhatsAfterProgressionScreenSignal>().Dispatch(player.Get<GameConfig>().ProgressionNode);
+                StandIn.RunFramesUntil(() => gameLoaded);
+
+                Assert.True(gameLoaded);
+                Assert.Equal("Game", loader.GetTopScreen().Name);
                 Assert.Empty(Exceptions);
             }
         }

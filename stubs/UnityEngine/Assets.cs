@@ -127,11 +127,12 @@ namespace UnityEngine
     }
 
     // What the engine's serializer gives a script's serialized fields that hold no value: a string is "",
-    // a list is empty, a serializable class is made (Serialized). What a prefab that is not shipped holds
-    // once it is in the scene: a component looked up on one of its objects is there, blank, and what a
-    // component on it reads from the prefab is blank too (Fill): a reference to an object is a blank
-    // child object holding it (or the placeholder's own component of that type above it, as a prefab's
-    // parts point at its view) and art is a blank. Blanks end MaxDepth levels below the placeholder's root.
+    // a list is empty, a serializable class is made, in a serializable struct as elsewhere (Serialized).
+    // What a prefab that is not shipped holds once it is in the scene: a component looked up on one of
+    // its objects is there, blank, and what a component on it reads from the prefab is blank too (Fill):
+    // a reference to an object is a blank child object holding it (or the placeholder's own component of
+    // that type above it, as a prefab's parts point at its view) and art is a blank. Blanks end MaxDepth
+    // levels below the placeholder's root.
     internal static class Blanks
     {
         private const int MaxDepth = 6;
@@ -178,6 +179,11 @@ namespace UnityEngine
                         value = Blank(f.FieldType, owner, f.Name, nesting);
                         if (value != null) f.SetValue(target, value);
                     }
+                    else if (IsSerializableStruct(f.FieldType) && nesting < MaxDepth)
+                    {
+                        FillFields(value, owner, nesting + 1);
+                        f.SetValue(target, value);
+                    }
                     else if (owner != null && !(value is Object) && IsSerializableClass(value.GetType()) && nesting < MaxDepth) FillFields(value, owner, nesting + 1);
                 }
         }
@@ -199,6 +205,12 @@ namespace UnityEngine
         {
             return !type.IsValueType && !type.IsGenericType && !type.IsAbstract && !typeof(Delegate).IsAssignableFrom(type) && type.IsDefined(typeof(SerializableAttribute), false)
                 && type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+        }
+
+        // A struct is held in place: its strings and lists start as in a class (the boxed copy is filled and put back).
+        private static bool IsSerializableStruct(Type type)
+        {
+            return type.IsValueType && !type.IsPrimitive && !type.IsEnum && !type.IsGenericType && type.IsDefined(typeof(SerializableAttribute), false);
         }
 
         private static object Reference(Type type, GameObject owner, string name)

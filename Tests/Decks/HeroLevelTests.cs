@@ -9,6 +9,7 @@ using BravoNor.HeroReward;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Quests;
+using BravoNor.Tests.Common;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
@@ -80,9 +81,11 @@ namespace BravoNor.Tests.Decks
                 builder.FixHeroUnlockUserTags();
                 HeroRewardChoiceConfig config = builder.BuildChoiceConfigForCurrentState();
                 client.Get<HeroRewardChoiceUnlockedSignal>().Dispatch(config, "LandingScreen");
-                client.RunUntil(() => client.Get<ScreenLoader>().GetTopScreen().Name == "HeroRewardChoiceScreen");
-                var screen = (HeroRewardChoiceLoadableScreen)client.Get<ScreenLoader>().GetTopScreen().Request;
-                Assert.Equal(new[] { "Sunflower", "Spudow" }, screen.HeroRewardChoiceConfig.HeroIds);
+                var loader = client.Get<ScreenLoader>();
+                var queue = client.Get<ScreenTransitionQueue>();
+                client.RunUntil(() => ScreenOpened.View<HeroRewardChoiceView>(loader, queue, "HeroRewardChoiceScreen") != null);
+                HeroRewardChoiceView screen = ScreenOpened.View<HeroRewardChoiceView>(loader, queue, "HeroRewardChoiceScreen");
+                Assert.Equal(new[] { "Sunflower", "Spudow" }, screen.RewardOptionsHeroIds);
 
                 // Picked as the choice screen claims it: Sunflower is Solar and MegaGro, and of
                 // the starter cards the player lacks only SunflowerScout (Solar).

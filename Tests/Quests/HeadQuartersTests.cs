@@ -9,6 +9,7 @@ using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Inventory;
+using BravoNor.Progression;
 using BravoNor.ProgressionScreen;
 using BravoNor.Tests.Common;
 using BravoNor.Tests.GameServer;
@@ -27,6 +28,8 @@ namespace BravoNor.Tests.Quests
 
         public HeadQuartersTests()
         {
+            // The player has seen the login offer on an earlier start.
+            PlayerPrefs.SetInt("SeenLoginPrompt", 1);
             UnityEngine.Application.logMessageReceived += RecordException;
         }
 
@@ -41,15 +44,24 @@ namespace BravoNor.Tests.Quests
             if (type == LogType.Exception) Exceptions.Add(condition + "\n" + stackTrace);
         }
 
-        // The boot's age gate answered as a player would, and the boot run on to the landing screen.
-        internal static void Land(GameServer.Program program)
+        // A player through the first run (the prologue seen, the FTUE battles won and their deck
+        // builder tutorials done) answers the boot's age gate, and the boot runs on to the landing
+        // screen.
+        private static void Land(GameServer.Program program)
         {
+            var user = program.Get<UserService>();
+            foreach (UserTag tag in new[] { UserTag.ViewedPrologueNarrativeSequence, UserTag.HasCompletedDeckbuilderFtue1, UserTag.HasCompletedDeckbuilderFtue2, UserTag.HasCompletedDeckbuilderFtue3 })
+                user.Tag(tag);
+            var wins = program.Get<PvEProgressTracker>();
+            for (int node = 0; node < 3; node++) wins.RecordWin(1, node);
             var ageGate = UnityEngine.Object.FindObjectOfType<AgeGateScreenView>();
             ageGate.AgeInput.text = "30";
             ageGate.HandleConfirmClicked();
             var loader = program.Get<ScreenLoader>();
             var queue = program.Get<ScreenTransitionQueue>();
-            StandIn.RunFramesUntil(() => !queue.IsTransitionActive() && loader.GetTopScreen()?.Name == "LandingScreen");
+            // The landing screen's own events (a first tutorial) may open over it.
+            StandIn.RunFramesUntil(() => !queue.IsTransitionActive() && loader.GetScreenGrid().FindScreen("LandingScreen") != null);
+            Assert.NotNull(loader.GetScreenGrid().FindScreen("LandingScreen"));
         }
 
         [Theory]

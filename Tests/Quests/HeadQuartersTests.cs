@@ -97,6 +97,7 @@ namespace BravoNor.Tests.Quests
                 bool? synced = null;
                 player.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(success => synced = success) { LevelRequired = SyncLevelRequired.AlwaysTry });
                 StandIn.RunFramesUntil(() => synced.HasValue);
+                Assert.True(synced);
                 var loader = player.Get<ScreenLoader>();
                 var queue = player.Get<ScreenTransitionQueue>();
 

@@ -1,14 +1,8 @@
-using System.Collections.Generic;
-using BravoNor.Common;
 using BravoNor.LandingScreen;
-using BravoNor.Quests;
+using BravoNor.PackOpening;
 using BravoNor.SettingsScreen;
-using BravoNor.Social;
-using BravoNor.Store;
 using BravoNor.UI;
-using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace BravoNor.Launcher
 {
@@ -19,62 +13,71 @@ namespace BravoNor.Launcher
         // The settings prefab that the top HUD's settings button loads.
         public const string SettingsScreenPath = "Prefabs/UI/SettingsScreen";
 
+        // The summary screen prefab that the pack opening screen instantiates once its packs are shown.
+        private const string PackOpeningSummaryScreenPath = "Prefabs/UI/PackOpeningSummaryScreen";
+
         static partial void DeclareStartScreens()
         {
-            EngineLoop.PrefabContents["Prefabs/UI/TopHUD"] = HoldTopHud;
-            EngineLoop.PrefabContents[LandingScreenPrefabListLoadableScreen.LANDING_SCREEN_PREFAB_PATH] = HoldLandingScreen;
-            EngineLoop.PrefabContents[LandingScreenPrefabListLoadableScreen.LANDING_SCREEN_LOWER_HUD_PREFAB_PATH] = HoldLowerHud;
-            EngineLoop.PrefabContents[LandingScreenPrefabListLoadableScreen.LANDING_SCREEN_BUILD_VERSION_PREFAB_PATH] = prefab =>
-                prefab.AddComponent<BuildView>().VersionText = Child<TextMeshProUGUI>(prefab, "VersionText");
-            EngineLoop.PrefabContents[SettingsScreenPath] = HoldSettingsScreen;
+            // The top HUD, with the settings button that opens the settings prefab.
+            EngineLoop.PrefabContents["Prefabs/UI/TopHUD"] = prefab =>
+            {
+                var hud = prefab.AddComponent<HudView>();
+                hud.SettingsButton = Child<ShowSettingsButtonView>(prefab, "SettingsButton");
+                hud.SettingsButton.PrefabLocation = SettingsScreenPath;
+            };
+            EngineLoop.PrefabContents[LandingScreenPrefabListLoadableScreen.LANDING_SCREEN_PREFAB_PATH] = prefab =>
+            {
+                Child<LandingScreenPlantHqView>(prefab, "PlantHq");
+                Child<LandingScreenZombiesHqView>(prefab, "ZombieHq");
+                Child<LandingScreenArenaView>(prefab, "Arena").gameObject.AddComponent<Animator>();
+                Child<AlmanacCounterView>(prefab, "AlmanacCounter");
+            };
+            EngineLoop.PrefabContents[LandingScreenPrefabListLoadableScreen.LANDING_SCREEN_LOWER_HUD_PREFAB_PATH] = prefab => prefab.AddComponent<BottomHudView>();
+            EngineLoop.PrefabContents[LandingScreenPrefabListLoadableScreen.LANDING_SCREEN_BUILD_VERSION_PREFAB_PATH] = prefab => prefab.AddComponent<BuildView>();
+            EngineLoop.PrefabContents[SettingsScreenPath] = prefab => prefab.AddComponent<SettingsScreenView>();
+            // The pack opening screen, and the summary screen it instantiates, whose panel is the pack opening's own.
+            EngineLoop.PrefabContents[PackOpeningSummaryScreenPath] = HoldPackOpeningSummaryScreen;
+            EngineLoop.PrefabContents["Prefabs/UI/PackOpeningFatStacksScreen"] = prefab =>
+                prefab.AddComponent<PackOpeningFatStacksScreenView>().PackOpeningSummaryScreenPrefab =
+                    Resources.Load<GameObject>(PackOpeningSummaryScreenPath).GetComponent<PackOpeningSummaryScreenView>();
         }
 
-        // The top HUD: its widgets, and the settings button that opens the settings prefab.
-        private static void HoldTopHud(GameObject prefab)
+        // The rarities' keys, in the order of the summary's rarity groups (common, the four gold
+        // rarities, event).
+        private static readonly string[] RarityLocKeys = { "RARITY_SILVER", "RARITY_R1", "RARITY_R2", "RARITY_R3", "RARITY_R4", "RARITY_EVENT" };
+
+        // The pack opening summary: its view with its presentation for each rarity, and its panel
+        // with the columns its cards lie in, a group of cards for each rarity, and the parts it
+        // makes its rows of.
+        private static void HoldPackOpeningSummaryScreen(GameObject prefab)
         {
-            var hud = prefab.AddComponent<HudView>();
-            hud.ChatIconView = Child<ChatHudIconView>(prefab, "ChatIcon");
-            hud.GemCounterView = Child<GemCounterView>(prefab, "GemCounter");
-            hud.QuestButtonView = Child<QuestButtonView>(prefab, "QuestButton");
-            hud.FreeGemsButtonView = Child<FreeGemsButtonView>(prefab, "FreeGemsButton");
-            hud.HudCollectionIconView = Child<HudCollectionIconView>(prefab, "CollectionIcon");
-            Image button = Child<Image>(prefab, "SettingsButton");
-            hud.SettingsButton = button.gameObject.AddComponent<ShowSettingsButtonView>();
-            hud.SettingsButton.PrefabLocation = SettingsScreenPath;
+            var summary = prefab.AddComponent<PackOpeningSummaryScreenView>();
+            summary.PresentationConfig = prefab.AddComponent<PackOpeningSummaryPresentationConfig>();
+            var panel = UiPart<PackOpeningSummaryPanelView>(prefab, "Panel");
+            panel.Columns = 4;
+            panel.HeaderPrefab = UiPart<CardCollectionHeaderWithIntroView>(prefab, "Header");
+            summary.CardFramePrefab = UiPart<CollectionCardFrameView>(prefab, "CardFrame");
+            panel.CardHolderOverridePrefab = UiPart<PackOpeningSummaryCardHolderView>(prefab, "CardHolder");
+            panel.ContinueButtonHolder = UiPart<RectTransform>(prefab, "ContinueButton").gameObject;
+            panel.HeroGroupPrefab = UiPart<CardCollectionHeroGroupView>(prefab, "HeroGroup");
+            panel.HeroShardGroupPrefab = UiPart<CardCollectionHeroShardGroupView>(prefab, "HeroShardGroup");
+            panel.HeroShardGroupPrefab.GetComponent<FancyPanelView>().Columns = 3;
+            panel.DeckRecipeGroupPrefab = UiPart<CardCollectionDeckRecipeGroupView>(prefab, "DeckRecipeGroup");
+            panel.DeckRecipeGroupPrefab.GetComponent<FancyPanelView>().Columns = 1;
+            foreach (string key in RarityLocKeys)
+            {
+                panel.RarityConfigs.Add(new PackOpeningSummaryPanelRarityConfig { HeaderLocKey = key });
+                summary.PresentationConfig.RarityPresentationConfigs.Add(new PackOpeningRarityPresentationConfig());
+            }
+            summary.CardScreenPanelManager = panel;
         }
 
-        private static void HoldLandingScreen(GameObject prefab)
+        // A part of a UI prefab: a child object with a rect, holding the component.
+        private static T UiPart<T>(GameObject prefab, string name) where T : Component
         {
-            var plantHq = Child<LandingScreenPlantHqView>(prefab, "PlantHq");
-            plantHq.Button = plantHq.gameObject;
-            plantHq.Animator = plantHq.gameObject.AddComponent<Animator>();
-            plantHq.UnlockPoofObject = Child<Transform>(plantHq.gameObject, "UnlockPoof").gameObject;
-            plantHq.PlantHqImageSpriteRenderer = Child<SpriteRenderer>(plantHq.gameObject, "Image");
-            var zombieHq = Child<LandingScreenZombiesHqView>(prefab, "ZombieHq");
-            zombieHq.Button = zombieHq.gameObject;
-            zombieHq.Animator = zombieHq.gameObject.AddComponent<Animator>();
-            zombieHq.UnlockText = Child<TextMeshPro>(zombieHq.gameObject, "UnlockText");
-            zombieHq.UnlockPoofObject = Child<Transform>(zombieHq.gameObject, "UnlockPoof").gameObject;
-            var arena = Child<LandingScreenArenaView>(prefab, "Arena");
-            arena.gameObject.AddComponent<Animator>();
-            arena.UnlockText = Child<TextMeshProUGUI>(arena.gameObject, "UnlockText");
-            Child<AlmanacCounterView>(prefab, "AlmanacCounter").Text = Child<TextMeshProUGUI>(prefab, "AlmanacCounterText");
-        }
-
-        private static void HoldLowerHud(GameObject prefab)
-        {
-            var hud = prefab.AddComponent<BottomHudView>();
-        }
-
-        private static void HoldSettingsScreen(GameObject prefab)
-        {
-            var settings = prefab.AddComponent<SettingsScreenView>();
-            settings.SettingsTab = Child<Transform>(prefab, "SettingsTab").gameObject;
-            settings.HelpTab = Child<Transform>(prefab, "HelpTab").gameObject;
-            settings.NotSettingsTabButtons = new List<GameObject>();
-            settings.ConcedeButton = Child<Transform>(prefab, "ConcedeButton").gameObject;
-            settings.PlayerIdText = Child<TextMeshProUGUI>(prefab, "PlayerId");
-            settings.BuildVersionText = Child<TextMeshProUGUI>(prefab, "BuildVersion");
+            T part = Child<T>(prefab, name);
+            part.gameObject.AddComponent<RectTransform>();
+            return part;
         }
     }
 }

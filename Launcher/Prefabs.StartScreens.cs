@@ -1,3 +1,4 @@
+using BravoNor.DeckRecipes;
 using BravoNor.LandingScreen;
 using BravoNor.PackOpening;
 using BravoNor.SettingsScreen;
@@ -35,6 +36,7 @@ namespace BravoNor.Launcher
             EngineLoop.PrefabContents[LandingScreenPrefabListLoadableScreen.LANDING_SCREEN_LOWER_HUD_PREFAB_PATH] = prefab => prefab.AddComponent<BottomHudView>();
             EngineLoop.PrefabContents[LandingScreenPrefabListLoadableScreen.LANDING_SCREEN_BUILD_VERSION_PREFAB_PATH] = prefab => prefab.AddComponent<BuildView>();
             EngineLoop.PrefabContents[SettingsScreenPath] = prefab => prefab.AddComponent<SettingsScreenView>();
+            EngineLoop.PrefabContents["Prefabs/UI/RecipeInfoScreen"] = HoldRecipeInfoScreen;
             // The pack opening screen, and the summary screen it instantiates, whose panel is the pack opening's own.
             EngineLoop.PrefabContents[PackOpeningSummaryScreenPath] = HoldPackOpeningSummaryScreen;
             EngineLoop.PrefabContents["Prefabs/UI/PackOpeningFatStacksScreen"] = prefab =>
@@ -70,6 +72,16 @@ namespace BravoNor.Launcher
                 summary.PresentationConfig.RarityPresentationConfigs.Add(new PackOpeningRarityPresentationConfig());
             }
             summary.CardScreenPanelManager = panel;
+        }
+
+        // The recipe info screen: its view, with the columns the recipe's cards lie in and the
+        // recipe widget's assets (their styles blank).
+        private static void HoldRecipeInfoScreen(GameObject prefab)
+        {
+            var view = prefab.AddComponent<DeckRecipeInfoScreenView>();
+            view.CardColumns = 4;
+            view.FancyDeckWidgetAssets = ScriptableObject.CreateInstance<FancyDeckWidgetAssets>();
+            view.FancyDeckWidgetAssets.Styles = ScriptableObject.CreateInstance<FancyDeckWidgetStyles>();
         }
 
         // A part of a UI prefab: a child object with a rect, holding the component.

@@ -15,12 +15,13 @@ using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Purchasing;
 using BravoNor.PVP;
+using BravoNor.Tests.Common;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Job 18 (deck recipes), through the program's context: the recipe screen is put up for a
-    // shipped recipe; buying the recipe out buys the copies the player lacks with gems, priced
+    // Job 18 (deck recipes), through the program's context: the recipe screen opens for a shipped
+    // recipe; buying the recipe out buys the copies the player lacks with gems, priced
     // from their crafting cost, and the server adds them; the recipe's deck is then built from the
     // owned cards for the game it is picked for.
     [Collection("EngineLoop")]
@@ -28,9 +29,21 @@ namespace BravoNor.Tests.Decks
     {
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
         private readonly global::GameServer.GameServer Server = AppClient.StartServer();
+        private readonly List<string> Exceptions = new List<string>();
+
+        public DeckRecipeTests()
+        {
+            UnityEngine.Application.logMessageReceived += RecordException;
+        }
+
+        private void RecordException(string condition, string stackTrace, UnityEngine.LogType type)
+        {
+            if (type == UnityEngine.LogType.Exception) Exceptions.Add(condition + "\n" + stackTrace);
+        }
 
         public void Dispose()
         {
+            UnityEngine.Application.logMessageReceived -= RecordException;
             Server.Dispose();
             AppClient.DeleteFolder(Folder);
         }
@@ -46,8 +59,10 @@ namespace BravoNor.Tests.Decks
                 CopernicusUIBehaviorEvent shown = null;
                 client.Get<ReportUIBehaviorTelemetrySignal>().AddListener(e => shown = e);
                 client.Get<ShowDeckRecipeInfoScreenSignal>().Dispatch(new DeckRecipeInfoScreenContext { DeckRecipeId = "PlantRecipe" });
-                client.RunUntil(() => client.Get<ScreenLoader>().GetTopScreen().Name == "RecipeInfoScreen");
-                Assert.Equal("RecipeInfoScreen", client.Get<ScreenLoader>().GetTopScreen().Name);
+                Func<DeckRecipeInfoScreenView> screen = () => ScreenOpened.View<DeckRecipeInfoScreenView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "RecipeInfoScreen");
+                client.RunUntil(() => screen() != null);
+                Assert.NotNull(screen());
+                Assert.Empty(Exceptions);
                 Assert.Equal("Plants", shown.Subtype);
                 // As the recipe screen works it out: of the shipped plant recipe the player lacks
                 // one BrambleWall (100 sparks) and two PodVolley (250): 600 sparks, at the shipped

@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using BravoNor.Common;
 using BravoNor.Engine.Data;
 using BravoNor.Inventory;
 using BravoNor.PackOpening;
 using BravoNor.Purchasing;
 using BravoNor.Store;
+using BravoNor.Tests.Common;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
@@ -19,9 +21,21 @@ namespace BravoNor.Tests.Decks
     {
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
         private readonly global::GameServer.GameServer Server = AppClient.StartServer();
+        private readonly List<string> Exceptions = new List<string>();
+
+        public PackOpeningTests()
+        {
+            UnityEngine.Application.logMessageReceived += RecordException;
+        }
+
+        private void RecordException(string condition, string stackTrace, UnityEngine.LogType type)
+        {
+            if (type == UnityEngine.LogType.Exception) Exceptions.Add(condition + "\n" + stackTrace);
+        }
 
         public void Dispose()
         {
+            UnityEngine.Application.logMessageReceived -= RecordException;
             Server.Dispose();
             AppClient.DeleteFolder(Folder);
         }
@@ -51,9 +65,13 @@ namespace BravoNor.Tests.Decks
                 client.Get<PackOpenedSignal>().AddListener(opened.Add);
 
                 client.Get<InitializePackOpeningSceneFromPlayerInventorySignal>().Dispatch(new InitializePackOpeningSceneFromPlayerInventoryConfig());
-                client.Get<MarkAllUnopenedPacksAsOpenedSignal>().Dispatch();
-                // The packs are cleared on the server by a request of their own: a sync answered
-                // before it lands still holds the pack, the next one does not.
+                Func<PackOpeningFatStacksScreenView> screen = () => ScreenOpened.View<PackOpeningFatStacksScreenView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "PackOpeningScreen");
+                client.RunUntil(() => screen() != null);
+                Assert.Empty(Exceptions);
+                Assert.NotNull(screen());
+                // The screen's command marks the packs opened; they are cleared on the server by a
+                // request of their own: a sync answered before it lands still holds the pack, the
+                // next one does not.
                 client.RunUntil(() =>
                 {
                     client.SyncInventory();
@@ -64,6 +82,7 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal(new[] { pack }, opened);
                 Assert.Empty(client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().UnopenedBoosterPacks);
                 Assert.Equal(before.GetValueOrDefault(cards[0]) + 1, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards[cards[0]]);
+                Assert.Empty(Exceptions);
             }
         }
     }

@@ -150,11 +150,11 @@ namespace BravoNor.DeckRecipes
 
         private void CreateCardPanelArea()
         {
-            OwnedCardHeaderItem = new FancyPanelDeckRecipeHeaderItem(new DeckRecipeListHeaderData(), HeaderPooler);
+            OwnedCardHeaderItem = new FancyPanelDeckRecipeHeaderItem(new DeckRecipeListHeaderData { HeaderText = string.Empty, RightAlignedText = string.Empty }, HeaderPooler);
             View.CardScrollRect.AddItem(OwnedCardHeaderItem);
             OwnedCardPanel = CreateAndAddCardPanel();
 
-            UnownedCardHeaderItem = new FancyPanelDeckRecipeHeaderItem(new DeckRecipeListHeaderData(), HeaderPooler);
+            UnownedCardHeaderItem = new FancyPanelDeckRecipeHeaderItem(new DeckRecipeListHeaderData { HeaderText = string.Empty, RightAlignedText = string.Empty }, HeaderPooler);
             View.CardScrollRect.AddItem(UnownedCardHeaderItem);
             UnownedCardPanel = CreateAndAddCardPanel();
         }

@@ -1,0 +1,117 @@
+using BravoNor.Common;
+using BravoNor.Matchmaking;
+using BravoNor.PVP;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace BravoNor.Launcher
+{
+    // The online PvP screens' prefabs: the mode select screen (its modes, its rank widget, its
+    // faction choice with the deck panel), the matchmaking screen with its dialogs.
+    public static partial class Prefabs
+    {
+        static partial void DeclarePvp()
+        {
+            EngineLoop.PrefabContents[ShowPvpCommand.MODE_SELECT_PREFAB_PATH] = HoldModeSelect;
+            EngineLoop.PrefabContents[ShowMatchmakingCommand.MATCHMAKING_PREFAB_PATH] = HoldMatchmaking;
+            // The rank widget's profile prefab: the rank's star, frame and icon.
+            EngineLoop.PrefabContents[RankProfilePrefab] = prefab =>
+            {
+                var profile = prefab.AddComponent<PvpProfileView>();
+                profile.StarView = RankStar(prefab, "Star");
+                profile.Frame = Child<Image>(prefab, "Frame");
+                profile.Icon = Child<Image>(prefab, "Icon");
+            };
+        }
+
+        private const string RankProfilePrefab = "Prefabs/UI/Pvp/PvpProfile";
+
+        // The mode select screen (PvpModeSelectScreen sets up its PvpModeSelectView): the mode
+        // buttons and hint, the casual and ranked panels with their play buttons, the rank widget
+        // and the faction choice, each with the animator the views drive.
+        public static void HoldModeSelect(GameObject prefab)
+        {
+            var select = prefab.AddComponent<PvpModeSelectView>();
+            select.NavigationView = Child<PvpModeNavigationView>(prefab, "Navigation");
+            select.NavigationView.CasualButton = AnimatedButton(prefab, "CasualButton");
+            select.NavigationView.RankedButton = AnimatedButton(prefab, "RankedButton");
+            select.NavigationView.ChooseModeHint = Animated<ChooseModeHint>(prefab, "ChooseModeHint");
+            select.CasualView = ModeView(prefab, "Casual", BravoNor.Engine.PvpMode.Casual);
+            select.RankedView = ModeView(prefab, "Ranked", BravoNor.Engine.PvpMode.Ranked);
+            select.RankWidget = HoldRankWidget(prefab);
+            var factions = Animated<PvpFactionSelectView>(prefab, "FactionSelect");
+            factions.PlantButton = AnimatedButton(prefab, "PlantButton");
+            factions.ZombieButton = AnimatedButton(prefab, "ZombieButton");
+            select.FactionSelectView = factions;
+        }
+
+        // A rank widget: the profile prefab it instantiates, and its progress and top tier views.
+        public static PvpRankWidgetView HoldRankWidget(GameObject parent)
+        {
+            var widget = Child<PvpRankWidgetView>(parent, "RankWidget");
+            GameObject holder = widget.gameObject;
+            widget.ProfileViewPrefab = Resources.Load<GameObject>(RankProfilePrefab);
+            widget.ProfileViewParent = Child<RectTransform>(holder, "Profile");
+            var progress = Child<PvpRankProgressView>(holder, "Progress");
+            progress.StarView = RankStar(progress.gameObject, "Star");
+            progress.TierNameText = Child<TextMeshProUGUI>(progress.gameObject, "TierName");
+            progress.StarProgressText = Child<TextMeshProUGUI>(progress.gameObject, "StarProgress");
+            progress.BarMask = Child<RectTransform>(progress.gameObject, "Bar");
+            progress.StarBarMask = Child<RectTransform>(progress.gameObject, "StarBar");
+            progress.LossBarMask = Child<RectTransform>(progress.gameObject, "LossBar");
+            widget.ProgressView = progress;
+            var top = Child<PvpMaxTierView>(holder, "MaxTier");
+            top.Star = RankStar(top.gameObject, "Star");
+            top.TierText = Child<TextMeshProUGUI>(top.gameObject, "Tier");
+            widget.MaxTierView = top;
+            return widget;
+        }
+
+        private static PvpRankStarView RankStar(GameObject parent, string name)
+        {
+            var star = Child<PvpRankStarView>(parent, name);
+            star.RankText = Child<TextMeshProUGUI>(star.gameObject, "Rank");
+            star.Star = Child<Image>(star.gameObject, "Star");
+            return star;
+        }
+
+        private static PvpModeView ModeView(GameObject parent, string name, BravoNor.Engine.PvpMode mode)
+        {
+            var view = Animated<PvpModeView>(parent, name);
+            view.Mode = mode;
+            view.PlayButton = Child<Button>(view.gameObject, "PlayButton");
+            return view;
+        }
+
+        private static Button AnimatedButton(GameObject parent, string name)
+        {
+            return Animated<Button>(parent, name);
+        }
+
+        // A child holding the component and the animator it drives.
+        private static T Animated<T>(GameObject parent, string name) where T : Component
+        {
+            var animator = Child<Animator>(parent, name);
+            return animator.gameObject.AddComponent<T>();
+        }
+
+        // The matchmaking screen: its view, the background and the searching, error and join
+        // dialogs, each with its animator and the listener of its animator's states.
+        public static void HoldMatchmaking(GameObject prefab)
+        {
+            var matchmaking = prefab.AddComponent<MatchmakingView>();
+            matchmaking.Background = Animated<MatchmakingBackground>(prefab, "Background");
+            matchmaking.SearchingDialog = Dialog(prefab, "SearchingDialog");
+            matchmaking.ErrorDialog = Dialog(prefab, "ErrorDialog");
+            matchmaking.JoinMatchDialog = Dialog(prefab, "JoinMatchDialog");
+        }
+
+        private static GameDialogView Dialog(GameObject parent, string name)
+        {
+            var dialog = Animated<StateMachineBehaviourListener>(parent, name).gameObject.AddComponent<GameDialogView>();
+            dialog.Label = Child<TextMeshProUGUI>(dialog.gameObject, "Label");
+            return dialog;
+        }
+    }
+}

@@ -74,7 +74,6 @@ namespace BravoNor.Launcher
             foreach (string deck in new[] { node.PlayerConfig.DeckId, node.OpponentConfig.DeckId })
                 ((ConfigurableDeckDataService)app.injectionBinder.GetInstance<DeckDataService>()).SetDeck(deck, shippedDecks.GetDeck(deck));
             EngineLoop.PrefabContents[GamePrefab] = prefab => prefab.AddComponent(gameRoot);
-            EngineLoop.PrefabContents[InitializeGameViewCommand.GAME_UI_PREFAB_PATH] = HoldBoard;
             // The quest rollup screen's view, with no quest panels.
             EngineLoop.PrefabContents["Prefabs/UI/QuestRollupScreen"] = prefab =>
             {

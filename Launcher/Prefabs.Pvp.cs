@@ -15,6 +15,10 @@ namespace BravoNor.Launcher
         {
             EngineLoop.PrefabContents[ShowPvpCommand.MODE_SELECT_PREFAB_PATH] = HoldModeSelect;
             EngineLoop.PrefabContents[ShowMatchmakingCommand.MATCHMAKING_PREFAB_PATH] = HoldMatchmaking;
+            // The PvP game screen's prefab (PVPScreenBuilder) holds the game's root, whose context plays
+            // the match through the multiplayer client; the game UI prefab the game view and board.
+            EngineLoop.PrefabContents[PvpGamePrefab] = prefab => prefab.AddComponent<BravoNor.Game.PvPGameRoot>();
+            EngineLoop.PrefabContents[BravoNor.Game.InitializeGameViewCommand.GAME_UI_PREFAB_PATH] = AutomatedGame.HoldBoard;
             // The rank widget's profile prefab: the rank's star, frame and icon.
             EngineLoop.PrefabContents[RankProfilePrefab] = prefab =>
             {
@@ -24,6 +28,8 @@ namespace BravoNor.Launcher
                 profile.Icon = Child<Image>(prefab, "Icon");
             };
         }
+
+        public const string PvpGamePrefab = "Prefabs/UI/Game/PVPGame";
 
         private const string RankProfilePrefab = "Prefabs/UI/Pvp/PvpProfile";
 
@@ -110,8 +116,30 @@ namespace BravoNor.Launcher
         private static GameDialogView Dialog(GameObject parent, string name)
         {
             var dialog = Animated<StateMachineBehaviourListener>(parent, name).gameObject.AddComponent<GameDialogView>();
+            dialog.gameObject.AddComponent<DialogAnimation>();
             dialog.Label = Child<TextMeshProUGUI>(dialog.gameObject, "Label");
             return dialog;
+        }
+    }
+
+    // A dialog's animator controller, an asset of the prefab that the engine stand-in's animators do
+    // not play: once the dialog is shown and then told to close (its IsActive bool off), its outro
+    // plays and leaves through the exit state, which the controller's state behaviour reports to the
+    // dialog's state listener.
+    public class DialogAnimation : MonoBehaviour
+    {
+        private bool Shown;
+
+        public void Update()
+        {
+            var animator = GetComponent<Animator>();
+            bool active = animator.GetBool(AnimatorParameters.IsActiveBool.Id);
+            if (Shown && !active)
+            {
+                animator.Play(AnimatorStates.ExitState.Id);
+                GetComponent<StateMachineBehaviourListener>().OnExitState(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            }
+            Shown = active;
         }
     }
 }

@@ -48,7 +48,7 @@ namespace BravoNor.Tests.GameServer
 
         // The match's local services, standing for the game's rules: they take each play handed
         // to them.
-        private class Taken : BaseService, StartGameService, PlayCardService, EndTurnService, SelectTargetService,
+        internal class Taken : BaseService, StartGameService, PlayCardService, EndTurnService, SelectTargetService,
             EndSuperblockService, PlaySuperblockCardService, MulliganService, EndMulliganService, ConcedeService,
             ForceEndTurnService, HorribleFailureService
         {
@@ -56,7 +56,7 @@ namespace BravoNor.Tests.GameServer
             public override void Process(Play play) { Plays.Add(play); DispatchSuccessDelegate(); }
         }
 
-        private static Taken TakePlays(IInjectionBinder binder)
+        internal static Taken TakePlays(IInjectionBinder binder)
         {
             var taken = new Taken();
             foreach (Type service in new[] { typeof(StartGameService), typeof(PlayCardService), typeof(EndTurnService),

@@ -35,6 +35,7 @@ namespace BravoNor.Game
 		{
 			base.MapInjectionBindings(injectionBinder);
 			injectionBinder.Bind<InactiveTimeThresholdDecider>().To<InactiveTimeThresholdDecider>();
+			injectionBinder.Bind<PvpGameInitializer>().To<PvpGameInitializer>();
 			injectionBinder.Bind<Multiplayer.Networking.PvpCheaterMetrics>().To<CopernicusPvpCheaterMetrics>();
 		}
 

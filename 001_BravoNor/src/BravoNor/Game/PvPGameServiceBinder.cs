@@ -14,6 +14,7 @@ namespace BravoNor.Game
 		public static void AddBindings(IInjectionBinder binder)
 		{
 			PvpClientBinder.BindServices(binder.injector);
+			binder.Bind<GameInitializerService>().To<LocalGameInitializerService>().ToSingleton();
 			// Dynamic difficulty is bound to a null implementation in PvP matches.
 			binder.Bind<DynamicDifficultyService>().To<NullDynamicDifficultyService>().ToSingleton();
 			binder.Bind<PlayerDataService>().To<UnityHardCodedPlayerDataService>().ToSingleton();

@@ -15,6 +15,15 @@ namespace BravoNor.Launcher
         {
             EngineLoop.PrefabContents[ShowPvpCommand.MODE_SELECT_PREFAB_PATH] = HoldModeSelect;
             EngineLoop.PrefabContents[ShowMatchmakingCommand.MATCHMAKING_PREFAB_PATH] = HoldMatchmaking;
+            // The first-time PvP intro over the mode select screen: its view, with the animator it drives.
+            EngineLoop.PrefabContents[PvpIntroScreenLauncher.PREFAB_PATH] = prefab =>
+            {
+                var intro = prefab.AddComponent<PvpIntroScreenView>();
+                intro.Animator = prefab.AddComponent<Animator>();
+                intro.EnterTrigger = "EnterTrigger";
+                intro.ExitTrigger = "ExitTrigger";
+                intro.PlayIntroAnimationKey = "PlayIntroAnimation";
+            };
             // The PvP game screen's prefab (PVPScreenBuilder) holds the game's root, whose context plays
             // the match through the multiplayer client; the game UI prefab the game view and board.
             EngineLoop.PrefabContents[PvpGamePrefab] = prefab => prefab.AddComponent<BravoNor.Game.PvPGameRoot>();
@@ -49,6 +58,7 @@ namespace BravoNor.Launcher
             var factions = Animated<PvpFactionSelectView>(prefab, "FactionSelect");
             factions.PlantButton = AnimatedButton(prefab, "PlantButton");
             factions.ZombieButton = AnimatedButton(prefab, "ZombieButton");
+            factions.DeckSelectionPanel = HoldDeckSelectionPanel(factions.gameObject);
             select.FactionSelectView = factions;
         }
 

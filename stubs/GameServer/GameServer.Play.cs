@@ -206,6 +206,25 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A win reported by a player of the match its ticket names adds a star to the player's kept
+        /// standing, answered as the game's end data; a ticket of no match of theirs is refused.
+        /// </summary>
+        private Reply WinGame(string player, string gameId)
+        {
+            lock (Lock)
+            {
+                Seeker seeker;
+                if (!Seekers.TryGetValue(player, out seeker) || seeker.Opponent == null || seeker.GameId != gameId)
+                {
+                    return Error(INVALID_PARAMETER, "the player is in no match " + gameId);
+                }
+                JsonObject standing = Record(player).Pvp;
+                standing["stars"] = Number(standing, "stars") + 1;
+                return Ok(new JsonObject { ["pvpData"] = standing.DeepClone() });
+            }
+        }
+
+        /// <summary>
         /// The kept rank of each persona asked for ("PersonaIds"); a persona the server never saw is
         /// left out.
         /// </summary>

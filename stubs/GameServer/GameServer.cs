@@ -236,6 +236,10 @@ namespace GameServer
                 case "/quests/v1/getActiveQuests": return Ok(GetActiveQuests(player, ReadNode(body)));
                 case "/quests/v1/progressQuests": return Ok(ProgressQuests(player, ReadNode(body)));
             }
+            if (path.StartsWith("/pvp/v1/winGame/"))
+            {
+                return WinGame(player, Uri.UnescapeDataString(path.Substring("/pvp/v1/winGame/".Length)));
+            }
             if (path.StartsWith("/quests/v1/quest/") && path.EndsWith("/refresh"))
             {
                 return RefreshQuest(player, Uri.UnescapeDataString(path.Substring("/quests/v1/quest/".Length, path.Length - "/quests/v1/quest/".Length - "/refresh".Length)));

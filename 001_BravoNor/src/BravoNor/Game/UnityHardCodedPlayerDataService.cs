@@ -10,7 +10,7 @@ namespace BravoNor.Game
 	public class UnityHardCodedPlayerDataService : PlayerDataService
 	{
 		[Inject]
-		public DeckDataService DeckDataService { private get; set; }
+		public ConfigurableDeckDataService DeckDataService { private get; set; }
 
 		public DeckData GetDeckData(string playerId, string deckId)
 		{

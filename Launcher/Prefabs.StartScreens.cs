@@ -3,6 +3,7 @@ using BravoNor.LandingScreen;
 using BravoNor.PackOpening;
 using BravoNor.SettingsScreen;
 using BravoNor.UI;
+using BravoNor.UI.FancyDeckSelector;
 using UnityEngine;
 
 namespace BravoNor.Launcher
@@ -37,6 +38,7 @@ namespace BravoNor.Launcher
             EngineLoop.PrefabContents[LandingScreenPrefabListLoadableScreen.LANDING_SCREEN_BUILD_VERSION_PREFAB_PATH] = prefab => prefab.AddComponent<BuildView>();
             EngineLoop.PrefabContents[SettingsScreenPath] = prefab => prefab.AddComponent<SettingsScreenView>();
             EngineLoop.PrefabContents["Prefabs/UI/RecipeInfoScreen"] = HoldRecipeInfoScreen;
+            EngineLoop.PrefabContents["Prefabs/UI/FancyDeckSelectorScreen"] = HoldDeckSelectorScreen;
             // The pack opening screen, and the summary screen it instantiates, whose panel is the pack opening's own.
             EngineLoop.PrefabContents[PackOpeningSummaryScreenPath] = HoldPackOpeningSummaryScreen;
             EngineLoop.PrefabContents["Prefabs/UI/PackOpeningFatStacksScreen"] = prefab =>
@@ -80,8 +82,32 @@ namespace BravoNor.Launcher
         {
             var view = prefab.AddComponent<DeckRecipeInfoScreenView>();
             view.CardColumns = 4;
-            view.FancyDeckWidgetAssets = ScriptableObject.CreateInstance<FancyDeckWidgetAssets>();
-            view.FancyDeckWidgetAssets.Styles = ScriptableObject.CreateInstance<FancyDeckWidgetStyles>();
+            view.FancyDeckWidgetAssets = DeckWidgetAssets();
+        }
+
+        private static void HoldDeckSelectorScreen(GameObject prefab)
+        {
+            var view = prefab.AddComponent<FancyDeckSelectorScreenView>();
+            view.DeckSelectorPrefab = UiPart<FancyDeckSelectorView>(prefab, "DeckSelector");
+            view.DeckSelectorPrefab.DeckWidgetColumns = 2;
+            view.DeckSelectorPrefab.DeckWidgetPrefab = UiPart<FancyDeckWidgetView>(prefab, "DeckWidget");
+            view.DeckSelectorPrefab.HeaderPrefab = UiPart<FancyDeckSelectorHeaderView>(prefab, "Header");
+            view.DeckWidgetAssets = DeckWidgetAssets();
+        }
+
+        // The deck widgets' assets, as the HQ's deck selection panel holds them: the styles asset
+        // (blank), the keys of the invalid-deck texts and of the new-deck button's name, and a
+        // default deck entry for each hero.
+        private static FancyDeckWidgetAssets DeckWidgetAssets()
+        {
+            var assets = ScriptableObject.CreateInstance<FancyDeckWidgetAssets>();
+            assets.Styles = ScriptableObject.CreateInstance<FancyDeckWidgetStyles>();
+            assets.Styles.CreateNewDeckButtonStyle.DeckNameString = "DECK_SELECT_CREATE_NEW_DECK";
+            assets.TooFewCardsLocKey = "DECK_SELECT_TOO_FEW_CARDS";
+            assets.TooManyCardsLocKey = "DECK_SELECT_TOO_MANY_CARDS";
+            foreach (string heroId in DeckHeroIds)
+                assets.DefaultDeckSprites.Add(new HeroAndDeckSprite { HeroId = heroId });
+            return assets;
         }
 
         // A part of a UI prefab: a child object with a rect, holding the component.

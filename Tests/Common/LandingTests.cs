@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using BravoNor.AgeGate;
 using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
@@ -5,48 +7,86 @@ using BravoNor.Decks;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
+using BravoNor.Identity;
 using BravoNor.LandingScreen;
 using BravoNor.Progression;
+using BravoNor.Tests.GameServer;
+using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.Common
 {
-    // Job 8, landing and navigation, in the client's own context: the signal the program sends
-    // after the splash screen runs the landing chain; for a player whose content is downloaded it
-    // clears the screen stack, shows the landing screen (its prefabs are blanks) and records the
-    // first landing as the funnel's step. The landing screen's headquarters button then takes the
-    // player to the plant campaign with the last deck played.
+    // Job 8, landing and navigation, after the real boot against the servers' stand-in: for a
+    // player through the first run, the boot goes on past the age gate to the landing screen, which
+    // replaces the boot's screens, opens with its views and records the first landing as the
+    // funnel's step. Its headquarters button then takes the player to the plant campaign with the
+    // last deck played.
     [Collection("EngineLoop")]
-    public class LandingTests
+    public class LandingTests : System.IDisposable
     {
-        [Fact]
-        public void AfterTheSplashTheLandingScreenReplacesTheStackAndLeadsToThePlantHeadquarters()
+        private readonly StandIn StandIn = new StandIn();
+        private readonly List<string> Exceptions = new List<string>();
+
+        public LandingTests()
         {
-            using (var app = new AppRun())
+            UnityEngine.Application.logMessageReceived += RecordException;
+        }
+
+        public void Dispose()
+        {
+            UnityEngine.Application.logMessageReceived -= RecordException;
+            StandIn.Dispose();
+        }
+
+        private void RecordException(string condition, string stackTrace, LogType type)
+        {
+            if (type == LogType.Exception) Exceptions.Add(condition + "\n" + stackTrace);
+        }
+
+        // A player through the first run (the prologue, the FTUE battles and their deck builder
+        // tutorials, the login offer and the landing screen's quest tutorials seen) answers the
+        // boot's age gate, and the boot runs on to the landing screen; its plant HQ view once the
+        // screen has opened and started (its events fired).
+        internal static LandingScreenPlantHqView Land(GameServer.Program program)
+        {
+            PlayerPrefs.SetInt("SeenLoginPrompt", 1);
+            var user = program.Get<UserService>();
+            foreach (UserTag tag in new[] { UserTag.ViewedPrologueNarrativeSequence, UserTag.HasCompletedDeckbuilderFtue1, UserTag.HasCompletedDeckbuilderFtue2,
+                UserTag.HasCompletedDeckbuilderFtue3, UserTag.TimedQuestsUsed, UserTag.HasSeenQuestsTutorial2, UserTag.SeenQuestUnlockTutorial3 })
+                user.Tag(tag);
+            for (int node = 0; node < 3; node++) program.Get<PvEProgressTracker>().RecordWin(1, node);
+            bool started = false;
+            program.Get<LandingScreenStartSignal>().AddListener(() => started = true);
+            var ageGate = Object.FindObjectOfType<AgeGateScreenView>();
+            ageGate.AgeInput.text = "30";
+            ageGate.HandleConfirmClicked();
+            var loader = program.Get<ScreenLoader>();
+            var queue = program.Get<ScreenTransitionQueue>();
+            StandIn.RunFramesUntil(() => started && ScreenOpened.View<LandingScreenPlantHqView>(loader, queue, "LandingScreen") != null);
+            return !started ? null : ScreenOpened.View<LandingScreenPlantHqView>(loader, queue, "LandingScreen");
+        }
+
+        [Fact]
+        public void AfterTheBootTheLandingScreenReplacesItsScreensAndLeadsToThePlantHeadquarters()
+        {
+            using (var player = new GameServer.Program(StandIn, "alice"))
             {
-                app.Booted();
-                app.Get<BravoNor.Utilities.PlayerPrefsProvider>().SetBool("PassedDownloadAllBundlesMark", true);
-                PlayerDeck deck = app.Get<PlayerDeckProvider>().CreateNewCustomDeck("Penelopea");
-                app.Get<RecentDeckHelper>().SaveRecentDeck(FactionType.Plants, "Penelopea", deck.Id);
-                var loader = app.Get<ScreenLoader>();
-                var store = app.Get<PrefabListLoadableScreen>();
-                store.Name = "PersistentStore";
-                loader.OverlayScreenAsync(store);
+                PlayerDeck deck = player.Get<PlayerDeckProvider>().CreateNewCustomDeck("Penelopea");
+                player.Get<RecentDeckHelper>().SaveRecentDeck(FactionType.Plants, "Penelopea", deck.Id);
+                var loader = player.Get<ScreenLoader>();
 
-                app.Get<LoadAssetsAndShowLandingScreenSignal>().Dispatch();
-                app.Frames(30);
+                Assert.NotNull(Land(player));
 
-                // The landing screen's own events (a first tutorial) may open over it.
-                Assert.Equal("LandingScreen", loader.GetScreenGrid().GetVisibleScreenOnLayer(0).Name);
-                Assert.Null(loader.GetScreenGrid().FindScreen("PersistentStore"));
-                Assert.Equal((int)CopernicusFunnelEventsVersionThree.LandingScreenAppears, app.Get<FunnelProgressPersister>().LoadOrCreate().LastCompletedFunnelEvent);
+                Assert.Empty(Exceptions);
+                Assert.Equal(1, loader.GetScreenGrid().GetNumberOfActiveLayers());
+                Assert.Equal((int)CopernicusFunnelEventsVersionThree.LandingScreenAppears, player.Get<FunnelProgressPersister>().LoadOrCreate().LastCompletedFunnelEvent);
 
-                app.Get<NavigateToScreenSignal>().Dispatch(NavigationType.PlantHq);
+                player.Get<NavigateToScreenSignal>().Dispatch(NavigationType.PlantHq);
 
                 Assert.Equal("PlantProgression", loader.GetTopScreen().Name);
                 Assert.NotNull(loader.GetScreenGrid().FindScreen("LandingScreen"));
-                Assert.Equal(FactionType.Plants, app.Get<GameConfig>().PlayerSelectionData.Faction);
-                Assert.Equal(deck.Id, app.Get<PreGamePlayerSelectionModel>().DeckId);
+                Assert.Equal(FactionType.Plants, player.Get<GameConfig>().PlayerSelectionData.Faction);
+                Assert.Equal(deck.Id, player.Get<PreGamePlayerSelectionModel>().DeckId);
             }
         }
     }

@@ -1,11 +1,18 @@
+using System.Collections.Generic;
 using BravoNor.Common;
+using BravoNor.DeckEditor.Selector;
+using BravoNor.Engine;
+using BravoNor.Tests.GameServer;
+using BravoNor.UI.FancyDeckSelector;
+using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.Common
 {
     // Job 9, screens and dialogs, in the client's own context: a dialog's signal reaches its
     // command, which overlays the dialog on the shared screen loader; its prefab is not shipped,
-    // and the blank standing in for it holds the dialog's view.
+    // and the blank standing in for it holds the dialog's view. A screen's signal overlays it the
+    // same way.
     [Collection("EngineLoop")]
     public class ScreensAndDialogsTests
     {
@@ -67,6 +74,30 @@ namespace BravoNor.Tests.Common
                 app.Get<HideGenericErrorMessageSignal>().Dispatch(parameters);
 
                 Assert.Equal("GenericMessageBox", topWhenDismissed);
+            }
+        }
+
+        // After the real boot, the deck selector's signal opens it over the landing screen.
+        [Fact]
+        public void TheDeckSelectorOpensOverTheLandingScreen()
+        {
+            var exceptions = new List<string>();
+            UnityEngine.Application.LogCallback record = (condition, stackTrace, type) => { if (type == LogType.Exception) exceptions.Add(condition + "\n" + stackTrace); };
+            UnityEngine.Application.logMessageReceived += record;
+            using (var standIn = new StandIn())
+            using (var player = new GameServer.Program(standIn, "alice"))
+            {
+                LandingTests.Land(player);
+                var loader = player.Get<ScreenLoader>();
+                var queue = player.Get<ScreenTransitionQueue>();
+
+                player.Get<ShowDeckSelectorScreenSignal>().Dispatch(new FancyDeckSelectorScreenContext { StartingFaction = FactionType.Plants, EnableCreateNewDeck = true });
+                StandIn.RunFramesUntil(() => ScreenOpened.View<FancyDeckSelectorScreenView>(loader, queue, "DeckSelectorScreen") != null);
+
+                Assert.NotNull(ScreenOpened.View<FancyDeckSelectorScreenView>(loader, queue, "DeckSelectorScreen"));
+                Assert.NotNull(loader.GetScreenGrid().FindScreen("LandingScreen"));
+                UnityEngine.Application.logMessageReceived -= record;
+                Assert.Empty(exceptions);
             }
         }
     }

@@ -1,49 +1,56 @@
+using System.Collections.Generic;
 using BravoNor.Common;
 using BravoNor.LocalDataStore;
 using BravoNor.SettingsScreen;
+using BravoNor.Tests.GameServer;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 namespace BravoNor.Tests.Common
 {
-    // Job 27, settings, in the client's own context.
+    // Job 27, settings: after the real boot against the servers' stand-in, the top HUD's settings
+    // button opens the settings screen over the landing screen.
     [Collection("EngineLoop")]
     public class SettingsTests
     {
         [Fact]
         public void TheSettingsMenuOpensOnceOverTheLandingScreenUntilShownAndItsPagesOpenOverIt()
         {
-            using (var app = new AppRun())
+            var exceptions = new List<string>();
+            UnityEngine.Application.LogCallback record = (condition, stackTrace, type) => { if (type == LogType.Exception) exceptions.Add(condition + "\n" + stackTrace); };
+            UnityEngine.Application.logMessageReceived += record;
+            using (var standIn = new StandIn())
+            using (var player = new GameServer.Program(standIn, "alice"))
             {
-                app.Booted();
-                var loader = app.Get<ScreenLoader>();
+                LandingTests.Land(player);
+                var loader = player.Get<ScreenLoader>();
+                var queue = player.Get<ScreenTransitionQueue>();
                 int below = loader.GetScreenGrid().GetNumberOfActiveLayers();
-                var landing = app.Get<PrefabListLoadableScreen>();
-                landing.Name = "LandingScreen";
-                loader.OverlayScreenAsync(landing);
-                // The settings button as the top HUD holds it.
-                var button = new GameObject("SettingsButton");
-                button.transform.SetParent(app.Root.transform);
-                button.AddComponent<Image>();
-                button.AddComponent<ShowSettingsButtonView>().PrefabLocation = "Prefabs/UI/SettingsScreen";
-                app.Frames(1);
-
-                app.Get<ShowSettingsMenuSignal>().Dispatch();
-                app.Get<ShowSettingsMenuSignal>().Dispatch();
-                Assert.Equal("SettingsScreen", loader.GetTopScreen().Name);
-                Assert.Equal(below + 2, loader.GetScreenGrid().GetNumberOfActiveLayers());
-                Assert.True(app.Get<SettingsScreenModel>().ShowIdentitySettingsButton);
                 bool visible = false;
-                app.Get<ScreenIsVisibleSignal>().AddListener(() => visible = true);
-                app.Frames(30);
-                Assert.True(visible);
+                player.Get<ScreenIsVisibleSignal>().AddListener(() => visible = true);
 
-                app.Get<ShowScreenSignal>().Dispatch("Prefabs/UI/Settings/HelpScreen");
-                app.Frames(3);
+                // The button listens once it has started on the HUD: the player taps until the
+                // screen is asked for, and once more while it opens.
+                StandIn.RunFramesUntil(() =>
+                {
+                    player.Get<ShowSettingsMenuSignal>().Dispatch();
+                    return loader.GetTopScreen().Name == "SettingsScreen";
+                });
+                player.Get<ShowSettingsMenuSignal>().Dispatch();
+                StandIn.RunFramesUntil(() => visible && ScreenOpened.View<SettingsScreenView>(loader, queue, "SettingsScreen") != null);
+
+                Assert.NotNull(ScreenOpened.View<SettingsScreenView>(loader, queue, "SettingsScreen"));
+                Assert.Equal(below + 1, loader.GetScreenGrid().GetNumberOfActiveLayers());
+                Assert.True(player.Get<SettingsScreenModel>().ShowIdentitySettingsButton);
+                UnityEngine.Application.logMessageReceived -= record;
+                Assert.Empty(exceptions);
+
+                player.Get<ShowScreenSignal>().Dispatch("Prefabs/UI/Settings/HelpScreen");
+                StandIn.RunFramesUntil(() => loader.GetTopScreen().Name == "HelpScreen");
                 Assert.Equal("HelpScreen", loader.GetTopScreen().Name);
                 Assert.True(loader.GetTopScreen().Request.ScreenConfig.UseFade);
-                Assert.Equal(below + 3, loader.GetScreenGrid().GetNumberOfActiveLayers());
+                Assert.Equal(below + 2, loader.GetScreenGrid().GetNumberOfActiveLayers());
             }
         }
 

@@ -24,6 +24,7 @@ namespace BravoNor.Engine.Data
         private const string PVE_PROGRESS_WINS_FORMAT = "PW-{0}";
         private const string PVE_PROGRESS_LOSSES_FORMAT = "PL-{0}";
         private const string LINEAR_QUEST_COMPLETION_FORMAT = "LQ-{0}";
+        private const string ZOMBIE_HQ_TRANSITION_SECONDS_FORMAT = "ZHT-{0}";
         /// <summary>
         /// Unlike the others, this format wraps the id, so tagId "X" becomes "TotXUsed".
         /// </summary>
@@ -139,6 +140,9 @@ namespace BravoNor.Engine.Data
                     break;
                 case DynamicTagType.TotalHeroUsages:
                     format = TOTAL_HERO_USAGES_FORMAT;
+                    break;
+                case DynamicTagType.ZombieHqTransitionSeconds:
+                    format = ZOMBIE_HQ_TRANSITION_SECONDS_FORMAT;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -27,10 +27,14 @@ namespace BravoNor.Launcher
                 hud.SettingsButton = Child<ShowSettingsButtonView>(prefab, "SettingsButton");
                 hud.SettingsButton.PrefabLocation = SettingsScreenPath;
             };
+            // The landing screen: the two HQs with their overlays, the arena (its animator beside
+            // it) and the almanac counter; below it the lower HUD and the build version.
             EngineLoop.PrefabContents[LandingScreenPrefabListLoadableScreen.LANDING_SCREEN_PREFAB_PATH] = prefab =>
             {
                 Child<LandingScreenPlantHqView>(prefab, "PlantHq");
+                Child<LandingScreenHqOverlay>(prefab, "PlantHqOverlay").Faction = BravoNor.Engine.FactionType.Plants;
                 Child<LandingScreenZombiesHqView>(prefab, "ZombieHq");
+                Child<LandingScreenHqOverlay>(prefab, "ZombieHqOverlay").Faction = BravoNor.Engine.FactionType.Zombies;
                 Child<LandingScreenArenaView>(prefab, "Arena").gameObject.AddComponent<Animator>();
                 Child<AlmanacCounterView>(prefab, "AlmanacCounter");
             };
@@ -85,6 +89,8 @@ namespace BravoNor.Launcher
             view.FancyDeckWidgetAssets = DeckWidgetAssets();
         }
 
+        // The deck selector screen: its view, with the selector it attaches (its columns of deck
+        // widgets and the parts it makes them of) and the deck widgets' assets.
         private static void HoldDeckSelectorScreen(GameObject prefab)
         {
             var view = prefab.AddComponent<FancyDeckSelectorScreenView>();

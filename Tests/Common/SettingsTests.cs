@@ -41,6 +41,7 @@ namespace BravoNor.Tests.Common
                 StandIn.RunFramesUntil(() => visible && ScreenOpened.View<SettingsScreenView>(loader, queue, "SettingsScreen") != null);
 
                 Assert.NotNull(ScreenOpened.View<SettingsScreenView>(loader, queue, "SettingsScreen"));
+                Assert.Equal(new[] { BravoNor.Launcher.Prefabs.SettingsScreenPath }, player.Get<SettingsLoadableScreen>().PrefabPaths);
                 Assert.Equal(below + 1, loader.GetScreenGrid().GetNumberOfActiveLayers());
                 Assert.True(player.Get<SettingsScreenModel>().ShowIdentitySettingsButton);
                 UnityEngine.Application.logMessageReceived -= record;

@@ -24,20 +24,11 @@ namespace BravoNor.Launcher
         }
 
         // The deck selection panel under a screen's prefab (the HQ screens', the PvP mode select's): its
-        // view, with the widget assets the panel's mediator reads: the styles asset (blank), the keys
-        // of the invalid-deck texts and of the new-deck button's name, and a default deck entry for
-        // each hero.
+        // view, with the deck widgets' assets that the panel's mediator reads.
         public static FancyDeckSelectionPanelView HoldDeckSelectionPanel(GameObject prefab)
         {
             var panel = Child<FancyDeckSelectionPanelView>(prefab, "DeckSelectionPanel");
-            var assets = ScriptableObject.CreateInstance<FancyDeckWidgetAssets>();
-            assets.Styles = ScriptableObject.CreateInstance<FancyDeckWidgetStyles>();
-            assets.Styles.CreateNewDeckButtonStyle.DeckNameString = "DECK_SELECT_CREATE_NEW_DECK";
-            assets.TooFewCardsLocKey = "DECK_SELECT_TOO_FEW_CARDS";
-            assets.TooManyCardsLocKey = "DECK_SELECT_TOO_MANY_CARDS";
-            foreach (string heroId in DeckHeroIds)
-                assets.DefaultDeckSprites.Add(new HeroAndDeckSprite { HeroId = heroId });
-            panel.DeckWidgetAssets = assets;
+            panel.DeckWidgetAssets = DeckWidgetAssets();
             return panel;
         }
     }

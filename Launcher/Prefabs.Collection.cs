@@ -18,11 +18,11 @@ namespace BravoNor.Launcher
             {
                 var panel = editor.AddComponent<CollectionScreenCollectionPanelView>();
                 panel.Columns = 4;
-                panel.HeaderPrefab = CollectionPart<CardCollectionHeaderView>(editor, "Header");
-                panel.SubHeaderPrefab = CollectionPart<CardCollectionHeaderView>(editor, "SubHeader");
-                panel.HeroSelectionPanelPrefab = panel.HeroSelectionWithLevelPanelPrefab = CollectionPart<DeckHeaderHeroSelectionPanelView>(editor, "HeroSelectionPanel");
-                panel.SellAllExcessCardsWidgetHolder = CollectionPart<CollectionScreenSellAllExcessCardsWidgetView>(editor, "SellAllExcessCards");
-                panel.HeroShardGroupPrefab = CollectionPart<CardCollectionHeroShardGroupView>(editor, "HeroShardGroup");
+                panel.HeaderPrefab = UiPart<CardCollectionHeaderView>(editor, "Header");
+                panel.SubHeaderPrefab = UiPart<CardCollectionHeaderView>(editor, "SubHeader");
+                panel.HeroSelectionPanelPrefab = panel.HeroSelectionWithLevelPanelPrefab = UiPart<DeckHeaderHeroSelectionPanelView>(editor, "HeroSelectionPanel");
+                panel.SellAllExcessCardsWidgetHolder = UiPart<CollectionScreenSellAllExcessCardsWidgetView>(editor, "SellAllExcessCards");
+                panel.HeroShardGroupPrefab = UiPart<CardCollectionHeroShardGroupView>(editor, "HeroShardGroup");
                 panel.HeroShardGroupPrefab.GetComponent<FancyPanelView>().Columns = 3;
                 var view = editor.AddComponent<CollectionScreenView>();
                 view.CardScreenPanelManager = panel;
@@ -39,9 +39,9 @@ namespace BravoNor.Launcher
             {
                 var panel = editor.AddComponent<DeckAndCollectionView>();
                 panel.Columns = 4;
-                panel.HeaderPrefab = CollectionPart<CardCollectionHeaderView>(editor, "Header");
-                panel.EmptyDeckMessageHolder = CollectionPart<RectTransform>(editor, "EmptyDeckMessage").gameObject;
-                panel.FinishForMeButtonHolder = CollectionPart<RectTransform>(editor, "FinishForMe").gameObject;
+                panel.HeaderPrefab = UiPart<CardCollectionHeaderView>(editor, "Header");
+                panel.EmptyDeckMessageHolder = UiPart<RectTransform>(editor, "EmptyDeckMessage").gameObject;
+                panel.FinishForMeButtonHolder = UiPart<RectTransform>(editor, "FinishForMe").gameObject;
                 editor.AddComponent<DeckEditorView>().CardScreenPanelManager = panel;
             };
             // The deck editor screen: the deck editor's view, naming the player's deck editor.
@@ -57,14 +57,6 @@ namespace BravoNor.Launcher
                 view.GemsTab = Child<UnityEngine.UI.Button>(prefab, "GemsTab");
                 view.FeaturedTab = Child<UnityEngine.UI.Button>(prefab, "FeaturedTab");
             };
-        }
-
-        // A part of a UI prefab: a child object with a rect, holding the component.
-        private static T CollectionPart<T>(GameObject prefab, string name) where T : Component
-        {
-            T part = Child<T>(prefab, name);
-            part.gameObject.AddComponent<RectTransform>();
-            return part;
         }
     }
 }

@@ -115,13 +115,5 @@ namespace BravoNor.Launcher
                 assets.DefaultDeckSprites.Add(new HeroAndDeckSprite { HeroId = heroId });
             return assets;
         }
-
-        // A part of a UI prefab: a child object with a rect, holding the component.
-        private static T UiPart<T>(GameObject prefab, string name) where T : Component
-        {
-            T part = Child<T>(prefab, name);
-            part.gameObject.AddComponent<RectTransform>();
-            return part;
-        }
     }
 }

@@ -33,5 +33,13 @@ namespace BravoNor.Launcher
             child.transform.SetParent(parent.transform, false);
             return child.AddComponent<T>();
         }
+
+        // A part of a UI prefab: a child object with a rect, holding the component.
+        private static T UiPart<T>(GameObject prefab, string name) where T : Component
+        {
+            T part = Child<T>(prefab, name);
+            part.gameObject.AddComponent<RectTransform>();
+            return part;
+        }
     }
 }

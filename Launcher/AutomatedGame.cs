@@ -74,13 +74,6 @@ namespace BravoNor.Launcher
             foreach (string deck in new[] { node.PlayerConfig.DeckId, node.OpponentConfig.DeckId })
                 ((ConfigurableDeckDataService)app.injectionBinder.GetInstance<DeckDataService>()).SetDeck(deck, shippedDecks.GetDeck(deck));
             EngineLoop.PrefabContents[GamePrefab] = prefab => prefab.AddComponent(gameRoot);
-            // The quest rollup screen's view, with no quest panels.
-            EngineLoop.PrefabContents["Prefabs/UI/QuestRollupScreen"] = prefab =>
-            {
-                var rollup = prefab.AddComponent<BravoNor.Quests.QuestRollupScreenView>();
-                rollup.Panels = new List<BravoNor.Quests.QuestRollupPanelHolderView>();
-                prefab.AddComponent<BravoNor.Quests.QuestRollupScreenStrangeView>().View = rollup;
-            };
             // The heroes' portraits for the won and lost screens.
             foreach (string hero in new[] { node.PlayerConfig.HeroId, node.OpponentConfig.HeroId })
                 EngineLoop.PrefabContents["Prefabs/VersusHeroes/" + hero] = prefab => prefab.AddComponent<SpriteRenderer>();

@@ -24,6 +24,15 @@ namespace BravoNor.Launcher
                 intro.ExitTrigger = "ExitTrigger";
                 intro.PlayIntroAnimationKey = "PlayIntroAnimation";
             };
+            // The ranked game over's star rewards screen: its view, which shows the stars won or lost.
+            EngineLoop.PrefabContents["Prefabs/UI/" + ScreenName.STAR_REWARDS] = prefab => prefab.AddComponent<BravoNor.GameOver.StarRewardsScreenView>();
+            // The game over flow's quest rollup screen (PvE and PvP): its view, with no quest panels.
+            EngineLoop.PrefabContents["Prefabs/UI/QuestRollupScreen"] = prefab =>
+            {
+                var rollup = prefab.AddComponent<BravoNor.Quests.QuestRollupScreenView>();
+                rollup.Panels = new System.Collections.Generic.List<BravoNor.Quests.QuestRollupPanelHolderView>();
+                prefab.AddComponent<BravoNor.Quests.QuestRollupScreenStrangeView>().View = rollup;
+            };
             // The PvP game screen's prefab (PVPScreenBuilder) holds the game's root, whose context plays
             // the match through the multiplayer client; the game UI prefab the game view and board.
             EngineLoop.PrefabContents[PvpGamePrefab] = prefab => prefab.AddComponent<BravoNor.Game.PvPGameRoot>();

@@ -1,0 +1,119 @@
+using System;
+using System.Reflection;
+using BravoNor.Application;
+using BravoNor.Common;
+using BravoNor.Core.Services;
+using BravoNor.Core.Utilities;
+using BravoNor.Engine;
+using BravoNor.Engine.Dtos;
+using BravoNor.Engine.Effects;
+using BravoNor.Engine.Utilities;
+using BravoNor.Game;
+using BravoNor.GameOver;
+using BravoNor.Identity;
+using BravoNor.Matchmaking;
+using BravoNor.Multiplayer.Networking;
+using BravoNor.PVP;
+using BravoNor.Tests.Common;
+using BravoNor.Tests.Quests;
+using strange.extensions.injector.api;
+using UnityEngine;
+using Xunit;
+
+namespace BravoNor.Tests.GameServer
+{
+    // A ranked PvP match through the program's own flow after the real boot, against the servers'
+    // stand-in: the arena button's signal, the mode select screen, matchmaking asked for by the
+    // matchmaking screen's mediator, the match with a second player (a bare client that concedes),
+    // the local side played by the computer as the debug menu's "PVP/AI Enabled" sets it, then the
+    // game over flow with the ranked stars synced with the server.
+    [Collection("EngineLoop")]
+    public class PvpMatchTests : IDisposable
+    {
+        private readonly StandIn StandIn = new StandIn();
+
+        public void Dispose()
+        {
+            typeof(DefineReader).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new DefineReader());
+            StandIn.Dispose();
+        }
+
+        [Fact]
+        public void ARankedMatchWonByTheOpponentsConcessionEndsWithAStarKeptByTheServer()
+        {
+            BravoNor.Launcher.Program.PlayCheatsBuild();
+            var bob = new MatchmakingTests.Recorder();
+            IInjectionBinder bobClient = MatchmakingTests.CreateClient(StandIn, "bob", bob);
+            // The other player plays the match node's zombie hero and deck.
+            bobClient.GetInstance<PvpModel>().PlayerSelectionData = new PlayerSelectionData { PlayerId = "bob", PlayerName = "bob", Faction = FactionType.Zombies };
+            bobClient.GetInstance<IMatchmakingClient>().FindMatchAsync();
+            StandIn.RunFramesUntil(() => bob.Calls.Contains("Waiting"));
+            using (var alice = new Program(StandIn, "alice"))
+            {
+                // A player who owns the plant recipe's cards and hero, its deck picked for PvP.
+                HeadQuartersTests.Land(alice);
+                var delta = alice.Get<BravoNor.Inventory.PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();
+                foreach (int card in new[] { 1, 2, 3, 6 }) delta.Cards[card] = 4;
+                delta.Heroes["Penelopea"] = 1;
+                bool? synced = null;
+                alice.Get<SyncPlayerInventorySignal>().Dispatch(new SyncRequest(success => synced = success) { LevelRequired = SyncLevelRequired.AlwaysTry });
+                StandIn.RunFramesUntil(() => synced.HasValue);
+                BravoNor.Launcher.AutomatedGame.TapDebugEntry(alice.Context, "PVP/AI Enabled");
+                var loader = alice.Get<ScreenLoader>();
+                var queue = alice.Get<ScreenTransitionQueue>();
+
+                // The arena button; the first-time intro over the mode select screen, closed.
+                alice.Get<ShowPVPSignal>().Dispatch();
+                PvpIntroScreenView intro = null;
+                StandIn.RunFramesUntil(() => (intro = ScreenOpened.View<PvpIntroScreenView>(loader, queue, "PvpIntro")) != null);
+                intro.CloseScreen();
+                PvpModeSelectView select = null;
+                StandIn.RunFramesUntil(() => (select = ScreenOpened.View<PvpModeSelectView>(loader, queue, "PvpModeSelect")) != null);
+                select.SendSelectModeNotification("Ranked");
+                select.SendPlayNotification();
+                StandIn.RunFramesUntil(() => bob.Calls.Contains("Started"));
+                BaseGameRoot root = null;
+                StandIn.RunFramesUntil(() => (root = UnityEngine.Object.FindObjectOfType<PvPGameRoot>()) != null);
+                var game = (GameContext)root.context;
+                bool begun = false;
+                game.GetStartGameSignal().AddOnce(() => begun = true);
+                StandIn.RunFramesUntil(() => begun);
+
+                // The other player's client, bound as the PvP game context binds it, concedes.
+                PvpClientBinder.BindDependencies(bobClient.injector);
+                PvpClientBinder.BindServices(bobClient.injector);
+                MatchmakingTests.TakePlays(bobClient);
+                var model = game.injectionBinder.GetInstance<GameModel>();
+                bobClient.GetInstance<ConcedeService>().Process(new Play { Type = PlayType.Concede, PlayerId = model.OpponentPlayerId });
+                var facade = game.injectionBinder.GetInstance<GameFacade>();
+                StandIn.RunFramesUntil(() => facade.GetCurrentBlockingEffect() is ConcedeEffect);
+                // The board's game over animation reports the concession; where its replay does
+                // not get there (the engine stand-in's animators play no controller), its report
+                // is sent here, as the automated battle's host does.
+                bool reported = false;
+                game.injectionBinder.GetInstance<OpponentConcededSignal>().AddOnce(result => reported = true);
+                for (int frame = 0; frame < 300 && !reported; frame++) EngineLoop.Step();
+                if (!reported) game.injectionBinder.GetInstance<OpponentConcededSignal>().Dispatch(MatchResult.Win);
+                StandIn.RunFramesUntil(() => !queue.IsTransitionActive() && loader.GetTopScreen()?.Name == ScreenName.PVE_YOU_WON && loader.GetTopScreen().RootGameObject != null);
+                string result = loader.GetTopScreen()?.Name;
+
+                // The won screen's end; the ranked stars screen is next.
+                alice.Get<YouWonLostScreenDismissedSignal>().Dispatch();
+                StarRewardsScreenView stars = null;
+                StandIn.RunFramesUntil(() => (stars = ScreenOpened.View<StarRewardsScreenView>(loader, queue, ScreenName.STAR_REWARDS)) != null);
+                // The next start's sync reads the standing the server kept.
+                alice.Get<PvpDataService>().UpdatePvpData(new PvpData());
+                bool? pvpSynced = null;
+                alice.Get<SyncPvPSignal>().Dispatch(new SyncRequest(success => pvpSynced = success));
+                StandIn.RunFramesUntil(() => pvpSynced.HasValue);
+
+                Assert.IsType<ConcedeEffect>(facade.GetCurrentBlockingEffect());
+                Assert.Equal(ScreenName.PVE_YOU_WON, result);
+                Assert.Equal("1", stars.StarChangeText);
+                Assert.True(pvpSynced);
+                PvpData standing = alice.Get<PvpDataService>().GetPvpData();
+                Assert.Equal(new[] { 1, 1 }, new[] { standing.Rank, standing.Stars });
+            }
+        }
+    }
+}

@@ -15,6 +15,21 @@ namespace BravoNor.Launcher
         {
             EngineLoop.PrefabContents[ShowPvpCommand.MODE_SELECT_PREFAB_PATH] = HoldModeSelect;
             EngineLoop.PrefabContents[ShowMatchmakingCommand.MATCHMAKING_PREFAB_PATH] = HoldMatchmaking;
+            // The versus screen, the transition from the mode select (and the campaign screens) to the
+            // game: its view, with the points the heroes and the players' rank profiles attach to and
+            // the heroes' and players' names.
+            EngineLoop.PrefabContents["Prefabs/UI/VersusScreen"] = prefab =>
+            {
+                var versus = prefab.AddComponent<BravoNor.VersusScreen.VersusScreenView>();
+                versus.PlantHeroAttachPoint = Point(prefab, "PlantHero");
+                versus.ZombieHeroAttachPoint = Point(prefab, "ZombieHero");
+                versus.PlantProfileAttachPoint = Point(prefab, "PlantProfile");
+                versus.ZombieProfileAttachPoint = Point(prefab, "ZombieProfile");
+                versus.PlantHeroName = Child<Text>(prefab, "PlantHeroName");
+                versus.ZombieHeroName = Child<Text>(prefab, "ZombieHeroName");
+                versus.PlantPlayerName = Child<Text>(prefab, "PlantPlayerName");
+                versus.ZombiePlayerName = Child<Text>(prefab, "ZombiePlayerName");
+            };
             // The first-time PvP intro over the mode select screen: its view, with the animator it drives.
             EngineLoop.PrefabContents[PvpIntroScreenLauncher.PREFAB_PATH] = prefab =>
             {
@@ -49,7 +64,8 @@ namespace BravoNor.Launcher
 
         public const string PvpGamePrefab = "Prefabs/UI/Game/PVPGame";
 
-        private const string RankProfilePrefab = "Prefabs/UI/Pvp/PvpProfile";
+        // The rank profile prefab (the rank widgets' and the versus screen's).
+        private const string RankProfilePrefab = BravoNor.VersusScreen.VersusScreenViewMediator.PROFILE_WIDGET_PREFAB;
 
         // The mode select screen (PvpModeSelectScreen sets up its PvpModeSelectView): the mode
         // buttons and hint, the casual and ranked panels with their play buttons, the rank widget
@@ -91,6 +107,14 @@ namespace BravoNor.Launcher
             top.TierText = Child<TextMeshProUGUI>(top.gameObject, "Tier");
             widget.MaxTierView = top;
             return widget;
+        }
+
+        // An empty child object, a point others attach to.
+        private static GameObject Point(GameObject parent, string name)
+        {
+            var point = new GameObject(name);
+            point.transform.SetParent(parent.transform, false);
+            return point;
         }
 
         private static PvpRankStarView RankStar(GameObject parent, string name)

@@ -72,6 +72,8 @@ namespace BravoNor.Tests.GameServer
                 select.SendSelectModeNotification("Ranked");
                 select.SendPlayNotification();
                 StandIn.RunFramesUntil(() => bob.Calls.Contains("Started"));
+                BravoNor.VersusScreen.VersusScreenView versus = null;
+                StandIn.RunFramesUntil(() => (versus = UnityEngine.Object.FindObjectOfType<BravoNor.VersusScreen.VersusScreenView>()) != null && versus.ZombieProfileAttachPoint.GetComponentInChildren<PvpProfileView>() != null);
                 BaseGameRoot root = null;
                 StandIn.RunFramesUntil(() => (root = UnityEngine.Object.FindObjectOfType<PvPGameRoot>()) != null);
                 var game = (GameContext)root.context;
@@ -107,6 +109,9 @@ namespace BravoNor.Tests.GameServer
                 alice.Get<SyncPvPSignal>().Dispatch(new SyncRequest(success => pvpSynced = success));
                 StandIn.RunFramesUntil(() => pvpSynced.HasValue);
 
+                // The versus screen showed the players with their ranked profiles.
+                Assert.Equal("alice", versus.PlantPlayerName.text);
+                Assert.NotNull(versus.PlantProfileAttachPoint.GetComponentInChildren<PvpProfileView>());
                 Assert.IsType<ConcedeEffect>(facade.GetCurrentBlockingEffect());
                 Assert.Equal(ScreenName.PVE_YOU_WON, result);
                 Assert.Equal("1", stars.StarChangeText);

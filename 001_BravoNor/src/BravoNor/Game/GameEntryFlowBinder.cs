@@ -37,6 +37,7 @@ namespace BravoNor.Game
             // Unlike the other bindings this one has no ToSingleton, so each injection gets its
             // own BoardNameDecider.
             injectionBinder.Bind<BoardNameDecider>().To<BoardNameDecider>().CrossContext();
+            injectionBinder.Bind<PlayerSelectionSoundEffectSender>().ToSingleton();
         }
 
         /// <summary>

@@ -7,8 +7,10 @@ using UnityEngine.UI;
 
 namespace BravoNor.Launcher
 {
-    // The online PvP screens' prefabs: the mode select screen (its modes, its rank widget, its
-    // faction choice with the deck panel), the matchmaking screen with its dialogs.
+    // The online PvP flow's prefabs: the first-time intro, the mode select screen (its modes, its
+    // rank widget, its faction choice with the deck panel), the matchmaking screen with its dialogs,
+    // the versus screen, the PvP game screen and the game UI, and the game over flow's star rewards
+    // and quest rollup screens.
     public static partial class Prefabs
     {
         static partial void DeclarePvp()

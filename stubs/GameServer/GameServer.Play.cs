@@ -1,6 +1,6 @@
 // The game's quest and PvP servers, stood in for: quests handed out from the quest definitions
 // the server is given and turned in by id; a match's plays passed from one matched player to the
-// other; each player's PvP standing.
+// other; each player's PvP standing, a star more for each ranked win reported.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -24,9 +24,10 @@ namespace BravoNor.Tests.GameServer
 {
     // A ranked PvP match through the program's own flow after the real boot, against the servers'
     // stand-in: the arena button's signal, the mode select screen, matchmaking asked for by the
-    // matchmaking screen's mediator, the match with a second player (a bare client that concedes),
-    // the local side played by the computer as the debug menu's "PVP/AI Enabled" sets it, then the
-    // game over flow with the ranked stars synced with the server.
+    // matchmaking screen's mediator, the versus screen, the match with a second player (a bare client
+    // that ends its first turn, takes the local side's plays and concedes), the local side played by
+    // the computer as the debug menu's "PVP/AI Enabled" sets it, then the game over flow with the
+    // ranked stars synced with the server.
     [Collection("EngineLoop")]
     public class PvpMatchTests : IDisposable
     {
@@ -81,12 +82,17 @@ namespace BravoNor.Tests.GameServer
                 game.GetStartGameSignal().AddOnce(() => begun = true);
                 StandIn.RunFramesUntil(() => begun);
 
-                // The other player's client, bound as the PvP game context binds it, concedes.
+                // The other player's client, bound as the PvP game context binds it, ends its
+                // mulligan and its zombie turn, takes the local side's plays, then concedes.
                 PvpClientBinder.BindDependencies(bobClient.injector);
                 PvpClientBinder.BindServices(bobClient.injector);
-                MatchmakingTests.TakePlays(bobClient);
-                var model = game.injectionBinder.GetInstance<GameModel>();
-                bobClient.GetInstance<ConcedeService>().Process(new Play { Type = PlayType.Concede, PlayerId = model.OpponentPlayerId });
+                MatchmakingTests.Taken bobRules = MatchmakingTests.TakePlays(bobClient);
+                bobClient.GetInstance<PvpMessagePoller>().PollForMessages();
+                int bobPlayer = game.injectionBinder.GetInstance<GameModel>().OpponentPlayerId;
+                bobClient.GetInstance<EndMulliganService>().Process(new Play { Type = PlayType.EndMulligan, PlayerId = bobPlayer });
+                bobClient.GetInstance<EndTurnService>().Process(new Play { Type = PlayType.EndMainPhase, PlayerId = bobPlayer });
+                StandIn.RunFramesUntil(() => bobRules.Plays.Exists(play => play.Type == PlayType.PlayCard));
+                bobClient.GetInstance<ConcedeService>().Process(new Play { Type = PlayType.Concede, PlayerId = bobPlayer });
                 var facade = game.injectionBinder.GetInstance<GameFacade>();
                 StandIn.RunFramesUntil(() => facade.GetCurrentBlockingEffect() is ConcedeEffect);
                 // The board's game over animation reports the concession; where its replay does
@@ -112,6 +118,7 @@ namespace BravoNor.Tests.GameServer
                 // The versus screen showed the players with their ranked profiles.
                 Assert.Equal("alice", versus.PlantPlayerName.text);
                 Assert.NotNull(versus.PlantProfileAttachPoint.GetComponentInChildren<PvpProfileView>());
+                Assert.Contains(bobRules.Plays, play => play.Type == PlayType.PlayCard && play.PlayerId != bobPlayer);
                 Assert.IsType<ConcedeEffect>(facade.GetCurrentBlockingEffect());
                 Assert.Equal(ScreenName.PVE_YOU_WON, result);
                 Assert.Equal("1", stars.StarChangeText);

@@ -7,14 +7,31 @@ using UnityEngine.UI;
 
 namespace BravoNor.Launcher
 {
-    // The online PvP screens' prefabs: the mode select screen (its modes, its rank widget, its
-    // faction choice with the deck panel), the matchmaking screen with its dialogs.
+    // The online PvP flow's prefabs: the first-time intro, the mode select screen (its modes, its
+    // rank widget, its faction choice with the deck panel), the matchmaking screen with its dialogs,
+    // the versus screen, the PvP game screen and the game UI, and the game over flow's star rewards
+    // and quest rollup screens.
     public static partial class Prefabs
     {
         static partial void DeclarePvp()
         {
             EngineLoop.PrefabContents[ShowPvpCommand.MODE_SELECT_PREFAB_PATH] = HoldModeSelect;
             EngineLoop.PrefabContents[ShowMatchmakingCommand.MATCHMAKING_PREFAB_PATH] = HoldMatchmaking;
+            // The versus screen, the transition from the mode select (and the campaign screens) to the
+            // game: its view, with the points the heroes and the players' rank profiles attach to and
+            // the heroes' and players' names.
+            EngineLoop.PrefabContents["Prefabs/UI/VersusScreen"] = prefab =>
+            {
+                var versus = prefab.AddComponent<BravoNor.VersusScreen.VersusScreenView>();
+                versus.PlantHeroAttachPoint = Point(prefab, "PlantHero");
+                versus.ZombieHeroAttachPoint = Point(prefab, "ZombieHero");
+                versus.PlantProfileAttachPoint = Point(prefab, "PlantProfile");
+                versus.ZombieProfileAttachPoint = Point(prefab, "ZombieProfile");
+                versus.PlantHeroName = Child<Text>(prefab, "PlantHeroName");
+                versus.ZombieHeroName = Child<Text>(prefab, "ZombieHeroName");
+                versus.PlantPlayerName = Child<Text>(prefab, "PlantPlayerName");
+                versus.ZombiePlayerName = Child<Text>(prefab, "ZombiePlayerName");
+            };
             // The first-time PvP intro over the mode select screen: its view, with the animator it drives.
             EngineLoop.PrefabContents[PvpIntroScreenLauncher.PREFAB_PATH] = prefab =>
             {
@@ -23,6 +40,15 @@ namespace BravoNor.Launcher
                 intro.EnterTrigger = "EnterTrigger";
                 intro.ExitTrigger = "ExitTrigger";
                 intro.PlayIntroAnimationKey = "PlayIntroAnimation";
+            };
+            // The ranked game over's star rewards screen: its view, which shows the stars won or lost.
+            EngineLoop.PrefabContents["Prefabs/UI/" + ScreenName.STAR_REWARDS] = prefab => prefab.AddComponent<BravoNor.GameOver.StarRewardsScreenView>();
+            // The game over flow's quest rollup screen (PvE and PvP): its view, with no quest panels.
+            EngineLoop.PrefabContents["Prefabs/UI/QuestRollupScreen"] = prefab =>
+            {
+                var rollup = prefab.AddComponent<BravoNor.Quests.QuestRollupScreenView>();
+                rollup.Panels = new System.Collections.Generic.List<BravoNor.Quests.QuestRollupPanelHolderView>();
+                prefab.AddComponent<BravoNor.Quests.QuestRollupScreenStrangeView>().View = rollup;
             };
             // The PvP game screen's prefab (PVPScreenBuilder) holds the game's root, whose context plays
             // the match through the multiplayer client; the game UI prefab the game view and board.
@@ -40,7 +66,8 @@ namespace BravoNor.Launcher
 
         public const string PvpGamePrefab = "Prefabs/UI/Game/PVPGame";
 
-        private const string RankProfilePrefab = "Prefabs/UI/Pvp/PvpProfile";
+        // The rank profile prefab (the rank widgets' and the versus screen's).
+        private const string RankProfilePrefab = BravoNor.VersusScreen.VersusScreenViewMediator.PROFILE_WIDGET_PREFAB;
 
         // The mode select screen (PvpModeSelectScreen sets up its PvpModeSelectView): the mode
         // buttons and hint, the casual and ranked panels with their play buttons, the rank widget
@@ -82,6 +109,14 @@ namespace BravoNor.Launcher
             top.TierText = Child<TextMeshProUGUI>(top.gameObject, "Tier");
             widget.MaxTierView = top;
             return widget;
+        }
+
+        // An empty child object, a point others attach to.
+        private static GameObject Point(GameObject parent, string name)
+        {
+            var point = new GameObject(name);
+            point.transform.SetParent(parent.transform, false);
+            return point;
         }
 
         private static PvpRankStarView RankStar(GameObject parent, string name)

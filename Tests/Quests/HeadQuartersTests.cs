@@ -28,8 +28,6 @@ namespace BravoNor.Tests.Quests
 
         public HeadQuartersTests()
         {
-            // The player has seen the login offer on an earlier start.
-            PlayerPrefs.SetInt("SeenLoginPrompt", 1);
             UnityEngine.Application.logMessageReceived += RecordException;
         }
 
@@ -44,11 +42,12 @@ namespace BravoNor.Tests.Quests
             if (type == LogType.Exception) Exceptions.Add(condition + "\n" + stackTrace);
         }
 
-        // A player through the first run (the prologue seen, the FTUE battles won and their deck
-        // builder tutorials done) answers the boot's age gate, and the boot runs on to the landing
-        // screen.
-        private static void Land(GameServer.Program program)
+        // A player through the first run (the login offer and the prologue seen, the FTUE battles won
+        // and their deck builder tutorials done) answers the boot's age gate, and the boot runs on to
+        // the landing screen.
+        internal static void Land(GameServer.Program program)
         {
+            PlayerPrefs.SetInt("SeenLoginPrompt", 1);
             var user = program.Get<UserService>();
             foreach (UserTag tag in new[] { UserTag.ViewedPrologueNarrativeSequence, UserTag.HasCompletedDeckbuilderFtue1, UserTag.HasCompletedDeckbuilderFtue2, UserTag.HasCompletedDeckbuilderFtue3 })
                 user.Tag(tag);

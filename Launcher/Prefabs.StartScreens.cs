@@ -56,7 +56,7 @@ namespace BravoNor.Launcher
 
         // The pack opening summary: its view with its presentation for each rarity, and its panel
         // with the columns its cards lie in, a group of cards for each rarity, and the parts it
-        // makes its rows of.
+        // makes its rows of (the recipes' group with the deck widgets' assets).
         private static void HoldPackOpeningSummaryScreen(GameObject prefab)
         {
             var summary = prefab.AddComponent<PackOpeningSummaryScreenView>();
@@ -72,6 +72,7 @@ namespace BravoNor.Launcher
             panel.HeroShardGroupPrefab.GetComponent<FancyPanelView>().Columns = 3;
             panel.DeckRecipeGroupPrefab = UiPart<CardCollectionDeckRecipeGroupView>(prefab, "DeckRecipeGroup");
             panel.DeckRecipeGroupPrefab.GetComponent<FancyPanelView>().Columns = 1;
+            panel.DeckRecipeGroupPrefab.DeckWidgetAssets = DeckWidgetAssets();
             foreach (string key in RarityLocKeys)
             {
                 panel.RarityConfigs.Add(new PackOpeningSummaryPanelRarityConfig { HeaderLocKey = key });

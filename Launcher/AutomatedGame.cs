@@ -65,7 +65,7 @@ namespace BravoNor.Launcher
         // its decks, as a test configures them. The game prefab's placeholder holds the game's root
         // view, the game UI prefab's the game view and the board (HoldBoard); the frames run until
         // the game's root is in the scene.
-        public static MVCSContext ShowGame(AppContext app, Type gameRoot)
+        public static MVCSContext ShowGame(AppContext app)
         {
             var shippedNodes = (JsonNodeDataService)app.injectionBinder.injector.Inject(new JsonNodeDataService());
             var shippedDecks = (JsonDeckDataService)app.injectionBinder.injector.Inject(new JsonDeckDataService());
@@ -73,10 +73,6 @@ namespace BravoNor.Launcher
             ((ConfigurableNodeDataService)app.injectionBinder.GetInstance<NodeDataService>()).SetNode(node.Id, node);
             foreach (string deck in new[] { node.PlayerConfig.DeckId, node.OpponentConfig.DeckId })
                 ((ConfigurableDeckDataService)app.injectionBinder.GetInstance<DeckDataService>()).SetDeck(deck, shippedDecks.GetDeck(deck));
-            EngineLoop.PrefabContents[GamePrefab] = prefab => prefab.AddComponent(gameRoot);
-            // The heroes' portraits for the won and lost screens.
-            foreach (string hero in new[] { node.PlayerConfig.HeroId, node.OpponentConfig.HeroId })
-                EngineLoop.PrefabContents["Prefabs/VersusHeroes/" + hero] = prefab => prefab.AddComponent<SpriteRenderer>();
             TapDebugEntry(app, "Performance/Play automated game");
             BaseGameRoot root = null;
             for (int frame = 0; frame < 600 && root == null; frame++)
@@ -206,7 +202,7 @@ namespace BravoNor.Launcher
             EngineLoop.Paced = false;
             Program.PlayCheatsBuild();
             var app = StartApp();
-            var game = ShowGame(app, typeof(GameRoot));
+            var game = ShowGame(app);
             if (game == null)
             {
                 Console.WriteLine("The game screen put no game in the scene.");

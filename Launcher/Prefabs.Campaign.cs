@@ -6,16 +6,21 @@ using UnityEngine;
 namespace BravoNor.Launcher
 {
     // The campaign's prefabs: the Plant and Zombie HQ screens (the progression screen with its deck
-    // selection panel).
+    // selection panel), and the PvE game.
     public static partial class Prefabs
     {
-        // The heroes whose decks the deck panel shows, each with its default deck art (blank).
+        // The heroes: each with its default deck art (blank) in the deck panel, and its portrait.
         private static readonly string[] DeckHeroIds = { "Chomper", "CptBrainz", "Cyborg", "Disco", "Gargantuar", "Impfinity", "Penelopea", "Spudow", "Sunflower", "WallKnight" };
 
         static partial void DeclareCampaign()
         {
             EngineLoop.PrefabContents["Prefabs/UI/PlantInHeadquartersScreen"] = HoldProgressionScreen;
             EngineLoop.PrefabContents["Prefabs/UI/ZombieInHeadquartersScreen"] = HoldProgressionScreen;
+            // The PvE game screen's prefab (PVEGameLoadableScreenBuilder) holds the game's root; each
+            // hero's portrait for the won and lost screens a sprite.
+            EngineLoop.PrefabContents[AutomatedGame.GamePrefab] = prefab => prefab.AddComponent<BravoNor.Game.GameRoot>();
+            foreach (string hero in DeckHeroIds)
+                EngineLoop.PrefabContents["Prefabs/VersusHeroes/" + hero] = prefab => prefab.AddComponent<SpriteRenderer>();
         }
 
         private static void HoldProgressionScreen(GameObject prefab)

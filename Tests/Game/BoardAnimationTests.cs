@@ -31,7 +31,7 @@ namespace BravoNor.Tests.Game
                 UnityEngine.Application.logMessageReceived += collect;
                 try
                 {
-                    Assert.NotNull(AutomatedGame.Play(AutomatedGame.ShowGame(app, typeof(GameRoot)), AutomatedGame.MaxFrames));
+                    Assert.NotNull(AutomatedGame.Play(AutomatedGame.ShowGame(app), AutomatedGame.MaxFrames));
                     for (int frame = 0; frame < 2000; frame++) EngineLoop.Step();
                 }
                 finally

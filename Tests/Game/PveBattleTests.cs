@@ -39,7 +39,7 @@ namespace BravoNor.Tests.Game
         [Fact]
         public void TheComputerPlaysBothHeroesUntilOneHeroDies()
         {
-            var game = AutomatedGame.ShowGame(AutomatedGame.StartApp(), typeof(GameRoot));
+            var game = AutomatedGame.ShowGame(AutomatedGame.StartApp());
             Assert.IsType<LocalPveGameContext>(game);
             Assert.Equal(GameConfig.AUTOMATED_GAME_PROGRESSION_NAME, game.injectionBinder.GetInstance<GameConfig>().ProgressionNode.ProgressionName);
 
@@ -81,7 +81,7 @@ namespace BravoNor.Tests.Game
                     Open();
                 }
                 var app = AutomatedGame.StartApp();
-                var game = AutomatedGame.ShowGame(app, typeof(GameRoot));
+                var game = AutomatedGame.ShowGame(app);
                 var end = AutomatedGame.Play(game, AutomatedGame.MaxFrames);
                 if ((end.PlayerId != game.injectionBinder.GetInstance<GameModel>().LocalPlayerId) != won) continue;
 

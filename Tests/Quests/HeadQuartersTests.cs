@@ -83,9 +83,9 @@ namespace BravoNor.Tests.Quests
         }
 
         // A player who owns the plant recipe's cards and hero has its recipe deck picked on Plant HQ:
-        // the screen opens with it, and the map's node played goes on past the HQ to the game.
+        // the screen opens with it, and the map's node played opens the game screen.
         [Fact]
-        public void PlantHeadQuartersOpensWithARecipeDeckPickedAndItsNodeGoesOnToTheGame()
+        public void PlantHeadQuartersOpensWithARecipeDeckPickedAndItsNodeOpensTheGame()
         {
             using (var player = new GameServer.Program(StandIn, "alice"))
             {
@@ -106,14 +106,11 @@ namespace BravoNor.Tests.Quests
                 Assert.NotNull(ScreenOpened.View<ProgressionScreenView>(loader, queue, "PlantProgression"));
                 Assert.NotNull(player.Get<RecipeDeckAssociator>().GetRecipeAssociatedWithDeck(player.Get<PreGamePlayerSelectionModel>().DeckId));
 
-                // The game screen's transition, next in the queue, loads its prefab.
-                bool gameLoaded = false;
-                EngineLoop.PlaceholderLoaded += path => gameLoaded |= path == "Prefabs/UI/Game/PVEGame";
+                // The game screen, next in the queue, opens with the game's root.
                 player.Get<ShowWhatsAfterProgressionScreenSignal>().Dispatch(player.Get<GameConfig>().ProgressionNode);
-                StandIn.RunFramesUntil(() => gameLoaded);
+                StandIn.RunFramesUntil(() => ScreenOpened.View<GameRoot>(loader, queue, "Game", false) != null);
 
-                Assert.True(gameLoaded);
-                Assert.Equal("Game", loader.GetTopScreen().Name);
+                Assert.NotNull(ScreenOpened.View<GameRoot>(loader, queue, "Game", false));
                 Assert.Empty(Exceptions);
             }
         }

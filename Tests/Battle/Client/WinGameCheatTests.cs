@@ -20,7 +20,7 @@ namespace BravoNor.Tests.Battle.Client
         [Fact]
         public void TheWinGameCheatWinsAPveMatchForThePlayer()
         {
-            var game = AutomatedGame.ShowGame(AutomatedGame.StartApp(), typeof(GameRoot));
+            var game = AutomatedGame.ShowGame(AutomatedGame.StartApp());
             Assert.IsType<LocalPveGameContext>(game);
             bool sent = false;
             game.injectionBinder.GetInstance<GameStateUpdatedSignal>().AddListener(() =>

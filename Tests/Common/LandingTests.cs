@@ -25,22 +25,12 @@ namespace BravoNor.Tests.Common
     public class LandingTests : System.IDisposable
     {
         private readonly StandIn StandIn = new StandIn();
-        private readonly List<string> Exceptions = new List<string>();
-
-        public LandingTests()
-        {
-            UnityEngine.Application.logMessageReceived += RecordException;
-        }
+        private readonly LoggedExceptions Exceptions = new LoggedExceptions();
 
         public void Dispose()
         {
-            UnityEngine.Application.logMessageReceived -= RecordException;
+            Exceptions.Dispose();
             StandIn.Dispose();
-        }
-
-        private void RecordException(string condition, string stackTrace, LogType type)
-        {
-            if (type == LogType.Exception) Exceptions.Add(condition + "\n" + stackTrace);
         }
 
         // A player through the first run (the prologue, the FTUE battles and their deck builder
@@ -77,7 +67,7 @@ namespace BravoNor.Tests.Common
 
                 Assert.NotNull(Land(player));
 
-                Assert.Empty(Exceptions);
+                Assert.Empty(Exceptions.All);
                 Assert.Equal(1, loader.GetScreenGrid().GetNumberOfActiveLayers());
                 Assert.Equal((int)CopernicusFunnelEventsVersionThree.LandingScreenAppears, player.Get<FunnelProgressPersister>().LoadOrCreate().LastCompletedFunnelEvent);
 

@@ -81,9 +81,7 @@ namespace BravoNor.Tests.Common
         [Fact]
         public void TheDeckSelectorOpensOverTheLandingScreen()
         {
-            var exceptions = new List<string>();
-            UnityEngine.Application.LogCallback record = (condition, stackTrace, type) => { if (type == LogType.Exception) exceptions.Add(condition + "\n" + stackTrace); };
-            UnityEngine.Application.logMessageReceived += record;
+            using (var exceptions = new LoggedExceptions())
             using (var standIn = new StandIn())
             using (var player = new GameServer.Program(standIn, "alice"))
             {
@@ -96,8 +94,7 @@ namespace BravoNor.Tests.Common
 
                 Assert.NotNull(ScreenOpened.View<FancyDeckSelectorScreenView>(loader, queue, "DeckSelectorScreen"));
                 Assert.NotNull(loader.GetScreenGrid().FindScreen("LandingScreen"));
-                UnityEngine.Application.logMessageReceived -= record;
-                Assert.Empty(exceptions);
+                Assert.Empty(exceptions.All);
             }
         }
     }

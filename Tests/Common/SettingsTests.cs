@@ -17,9 +17,7 @@ namespace BravoNor.Tests.Common
         [Fact]
         public void TheSettingsMenuOpensOnceOverTheLandingScreenUntilShownAndItsPagesOpenOverIt()
         {
-            var exceptions = new List<string>();
-            UnityEngine.Application.LogCallback record = (condition, stackTrace, type) => { if (type == LogType.Exception) exceptions.Add(condition + "\n" + stackTrace); };
-            UnityEngine.Application.logMessageReceived += record;
+            using (var exceptions = new LoggedExceptions())
             using (var standIn = new StandIn())
             using (var player = new GameServer.Program(standIn, "alice"))
             {
@@ -44,8 +42,7 @@ namespace BravoNor.Tests.Common
                 Assert.Equal(new[] { BravoNor.Launcher.Prefabs.SettingsScreenPath }, player.Get<SettingsLoadableScreen>().PrefabPaths);
                 Assert.Equal(below + 1, loader.GetScreenGrid().GetNumberOfActiveLayers());
                 Assert.True(player.Get<SettingsScreenModel>().ShowIdentitySettingsButton);
-                UnityEngine.Application.logMessageReceived -= record;
-                Assert.Empty(exceptions);
+                Assert.Empty(exceptions.All);
 
                 player.Get<ShowScreenSignal>().Dispatch("Prefabs/UI/Settings/HelpScreen");
                 StandIn.RunFramesUntil(() => loader.GetTopScreen().Name == "HelpScreen");

@@ -29,21 +29,11 @@ namespace BravoNor.Tests.Decks
     {
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
         private readonly global::GameServer.GameServer Server = AppClient.StartServer();
-        private readonly List<string> Exceptions = new List<string>();
-
-        public DeckRecipeTests()
-        {
-            UnityEngine.Application.logMessageReceived += RecordException;
-        }
-
-        private void RecordException(string condition, string stackTrace, UnityEngine.LogType type)
-        {
-            if (type == UnityEngine.LogType.Exception) Exceptions.Add(condition + "\n" + stackTrace);
-        }
+        private readonly LoggedExceptions Exceptions = new LoggedExceptions();
 
         public void Dispose()
         {
-            UnityEngine.Application.logMessageReceived -= RecordException;
+            Exceptions.Dispose();
             Server.Dispose();
             AppClient.DeleteFolder(Folder);
         }
@@ -62,7 +52,7 @@ namespace BravoNor.Tests.Decks
                 Func<DeckRecipeInfoScreenView> screen = () => ScreenOpened.View<DeckRecipeInfoScreenView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "RecipeInfoScreen");
                 client.RunUntil(() => screen() != null);
                 Assert.NotNull(screen());
-                Assert.Empty(Exceptions);
+                Assert.Empty(Exceptions.All);
                 Assert.Equal("Plants", shown.Subtype);
                 // As the recipe screen works it out: of the shipped plant recipe the player lacks
                 // one BrambleWall (100 sparks) and two PodVolley (250): 600 sparks, at the shipped

@@ -21,21 +21,11 @@ namespace BravoNor.Tests.Decks
     {
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
         private readonly global::GameServer.GameServer Server = AppClient.StartServer();
-        private readonly List<string> Exceptions = new List<string>();
-
-        public PackOpeningTests()
-        {
-            UnityEngine.Application.logMessageReceived += RecordException;
-        }
-
-        private void RecordException(string condition, string stackTrace, UnityEngine.LogType type)
-        {
-            if (type == UnityEngine.LogType.Exception) Exceptions.Add(condition + "\n" + stackTrace);
-        }
+        private readonly LoggedExceptions Exceptions = new LoggedExceptions();
 
         public void Dispose()
         {
-            UnityEngine.Application.logMessageReceived -= RecordException;
+            Exceptions.Dispose();
             Server.Dispose();
             AppClient.DeleteFolder(Folder);
         }
@@ -67,7 +57,7 @@ namespace BravoNor.Tests.Decks
                 client.Get<InitializePackOpeningSceneFromPlayerInventorySignal>().Dispatch(new InitializePackOpeningSceneFromPlayerInventoryConfig());
                 Func<PackOpeningFatStacksScreenView> screen = () => ScreenOpened.View<PackOpeningFatStacksScreenView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "PackOpeningScreen");
                 client.RunUntil(() => screen() != null);
-                Assert.Empty(Exceptions);
+                Assert.Empty(Exceptions.All);
                 Assert.NotNull(screen());
                 // The screen's command marks the packs opened; they are cleared on the server by a
                 // request of their own: a sync answered before it lands still holds the pack, the
@@ -82,7 +72,7 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal(new[] { pack }, opened);
                 Assert.Empty(client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().UnopenedBoosterPacks);
                 Assert.Equal(before.GetValueOrDefault(cards[0]) + 1, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards[cards[0]]);
-                Assert.Empty(Exceptions);
+                Assert.Empty(Exceptions.All);
             }
         }
     }

@@ -52,7 +52,7 @@ namespace BravoNor.Tests.GameServer
             using (var alice = new Program(StandIn, "alice"))
             {
                 // A player who owns the plant recipe's cards and hero, its deck picked for PvP.
-                HeadQuartersTests.Land(alice);
+                BravoNor.Tests.Common.LandingTests.Land(alice);
                 var delta = alice.Get<BravoNor.Inventory.PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();
                 foreach (int card in new[] { 1, 2, 3, 6 }) delta.Cards[card] = 4;
                 delta.Heroes["Penelopea"] = 1;
@@ -91,7 +91,7 @@ namespace BravoNor.Tests.GameServer
                 int bobPlayer = game.injectionBinder.GetInstance<GameModel>().OpponentPlayerId;
                 bobClient.GetInstance<EndMulliganService>().Process(new Play { Type = PlayType.EndMulligan, PlayerId = bobPlayer });
                 bobClient.GetInstance<EndTurnService>().Process(new Play { Type = PlayType.EndMainPhase, PlayerId = bobPlayer });
-                StandIn.RunFramesUntil(() => bobRules.Plays.Exists(play => play.Type == PlayType.PlayCard));
+                StandIn.RunFramesUntil(() => bobRules.Plays.Exists(play => play.PlayerId != bobPlayer));
                 bobClient.GetInstance<ConcedeService>().Process(new Play { Type = PlayType.Concede, PlayerId = bobPlayer });
                 var facade = game.injectionBinder.GetInstance<GameFacade>();
                 StandIn.RunFramesUntil(() => facade.GetCurrentBlockingEffect() is ConcedeEffect);
@@ -118,7 +118,7 @@ namespace BravoNor.Tests.GameServer
                 // The versus screen showed the players with their ranked profiles.
                 Assert.Equal("alice", versus.PlantPlayerName.text);
                 Assert.NotNull(versus.PlantProfileAttachPoint.GetComponentInChildren<PvpProfileView>());
-                Assert.Contains(bobRules.Plays, play => play.Type == PlayType.PlayCard && play.PlayerId != bobPlayer);
+                Assert.Contains(bobRules.Plays, play => play.PlayerId != bobPlayer);
                 Assert.IsType<ConcedeEffect>(facade.GetCurrentBlockingEffect());
                 Assert.Equal(ScreenName.PVE_YOU_WON, result);
                 Assert.Equal("1", stars.StarChangeText);

@@ -124,18 +124,11 @@ namespace BravoNor.Tests.Quests
         // The exceptions the engine logs while the steps run.
         public static System.Collections.Generic.List<string> ExceptionsLogged(Action steps)
         {
-            var faults = new System.Collections.Generic.List<string>();
-            UnityEngine.Application.LogCallback onLog = (message, trace, type) => { if (type == LogType.Exception) faults.Add(message); };
-            UnityEngine.Application.logMessageReceived += onLog;
-            try
+            using (var exceptions = new BravoNor.Tests.Common.LoggedExceptions())
             {
                 steps();
+                return exceptions.All;
             }
-            finally
-            {
-                UnityEngine.Application.logMessageReceived -= onLog;
-            }
-            return faults;
         }
 
         public void Dispose()

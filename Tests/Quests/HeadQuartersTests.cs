@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using BravoNor.AgeGate;
 using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.DeckRecipes;
@@ -9,11 +7,9 @@ using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Inventory;
-using BravoNor.Progression;
 using BravoNor.ProgressionScreen;
 using BravoNor.Tests.Common;
 using BravoNor.Tests.GameServer;
-using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.Quests
@@ -24,43 +20,12 @@ namespace BravoNor.Tests.Quests
     public class HeadQuartersTests : IDisposable
     {
         private readonly StandIn StandIn = new StandIn();
-        private readonly List<string> Exceptions = new List<string>();
-
-        public HeadQuartersTests()
-        {
-            UnityEngine.Application.logMessageReceived += RecordException;
-        }
+        private readonly LoggedExceptions Exceptions = new LoggedExceptions();
 
         public void Dispose()
         {
-            UnityEngine.Application.logMessageReceived -= RecordException;
+            Exceptions.Dispose();
             StandIn.Dispose();
-        }
-
-        private void RecordException(string condition, string stackTrace, LogType type)
-        {
-            if (type == LogType.Exception) Exceptions.Add(condition + "\n" + stackTrace);
-        }
-
-        // A player through the first run (the login offer and the prologue seen, the FTUE battles won
-        // and their deck builder tutorials done) answers the boot's age gate, and the boot runs on to
-        // the landing screen.
-        internal static void Land(GameServer.Program program)
-        {
-            PlayerPrefs.SetInt("SeenLoginPrompt", 1);
-            var user = program.Get<UserService>();
-            foreach (UserTag tag in new[] { UserTag.ViewedPrologueNarrativeSequence, UserTag.HasCompletedDeckbuilderFtue1, UserTag.HasCompletedDeckbuilderFtue2, UserTag.HasCompletedDeckbuilderFtue3 })
-                user.Tag(tag);
-            var wins = program.Get<PvEProgressTracker>();
-            for (int node = 0; node < 3; node++) wins.RecordWin(1, node);
-            var ageGate = UnityEngine.Object.FindObjectOfType<AgeGateScreenView>();
-            ageGate.AgeInput.text = "30";
-            ageGate.HandleConfirmClicked();
-            var loader = program.Get<ScreenLoader>();
-            var queue = program.Get<ScreenTransitionQueue>();
-            // The landing screen's own events (a first tutorial) may open over it.
-            StandIn.RunFramesUntil(() => !queue.IsTransitionActive() && loader.GetScreenGrid().FindScreen("LandingScreen") != null);
-            Assert.NotNull(loader.GetScreenGrid().FindScreen("LandingScreen"));
         }
 
         [Theory]
@@ -70,7 +35,7 @@ namespace BravoNor.Tests.Quests
         {
             using (var player = new GameServer.Program(StandIn, "alice"))
             {
-                Land(player);
+                LandingTests.Land(player);
                 var loader = player.Get<ScreenLoader>();
                 var queue = player.Get<ScreenTransitionQueue>();
 
@@ -78,7 +43,7 @@ namespace BravoNor.Tests.Quests
                 StandIn.RunFramesUntil(() => ScreenOpened.View<ProgressionScreenView>(loader, queue, name) != null);
 
                 Assert.NotNull(ScreenOpened.View<ProgressionScreenView>(loader, queue, name));
-                Assert.Empty(Exceptions);
+                Assert.Empty(Exceptions.All);
             }
         }
 
@@ -89,7 +54,7 @@ namespace BravoNor.Tests.Quests
         {
             using (var player = new GameServer.Program(StandIn, "alice"))
             {
-                Land(player);
+                LandingTests.Land(player);
                 PlayerInventory delta = player.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory();
                 foreach (int card in new[] { 1, 2, 3, 6 }) delta.Cards[card] = 4;
                 delta.Heroes["Penelopea"] = 1;
@@ -111,7 +76,7 @@ namespace BravoNor.Tests.Quests
                 StandIn.RunFramesUntil(() => ScreenOpened.View<GameRoot>(loader, queue, "Game", false) != null);
 
                 Assert.NotNull(ScreenOpened.View<GameRoot>(loader, queue, "Game", false));
-                Assert.Empty(Exceptions);
+                Assert.Empty(Exceptions.All);
             }
         }
     }

@@ -27,9 +27,7 @@ namespace BravoNor.Tests.Social
                 var nameValid = new strange.extensions.signal.impl.Signal();
                 nameValid.AddListener(() => chosen = true);
                 // The name entry prefab's views take their mediators in the social context without a fault.
-                var faults = new System.Collections.Generic.List<string>();
-                UnityEngine.Application.LogCallback onLog = (message, trace, type) => { if (type == UnityEngine.LogType.Exception) faults.Add(message); };
-                UnityEngine.Application.logMessageReceived += onLog;
+                var faults = new BravoNor.Tests.Common.LoggedExceptions();
                 app.Get<ShowPersonaNameSelectorSignal>().Dispatch(nameValid);
                 NameEntryView entry = null;
                 bool shown = app.RunUntil(() => (entry = UnityEngine.Object.FindObjectOfType<NameEntryView>()) != null, 30);
@@ -37,9 +35,9 @@ namespace BravoNor.Tests.Social
                 // types into the field, which hands each edit to the view as the prefab wires it,
                 // and submits.
                 app.RunUntil(() => false, 3);
-                UnityEngine.Application.logMessageReceived -= onLog;
+                faults.Dispose();
                 Assert.True(shown);
-                Assert.Empty(faults);
+                Assert.Empty(faults.All);
                 entry.NameEntryInput.text = "Tester";
                 entry.OnNameValueChange(entry.NameEntryInput.text);
                 entry.SubmitButton.OnSubmit(null);

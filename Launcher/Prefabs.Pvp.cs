@@ -9,8 +9,8 @@ namespace BravoNor.Launcher
 {
     // The online PvP flow's prefabs: the first-time intro, the mode select screen (its modes, its
     // rank widget, its faction choice with the deck panel), the matchmaking screen with its dialogs,
-    // the versus screen, the PvP game screen and the game UI, and the game over flow's star rewards
-    // and quest rollup screens.
+    // the versus screen, the PvP game screen and the game UI, and the game over flow's won and lost,
+    // star rewards and quest rollup screens.
     public static partial class Prefabs
     {
         static partial void DeclarePvp()
@@ -41,6 +41,19 @@ namespace BravoNor.Launcher
                 intro.ExitTrigger = "ExitTrigger";
                 intro.PlayIntroAnimationKey = "PlayIntroAnimation";
             };
+            // The game over flow's won and lost screens of each faction (PvE and PvP,
+            // ShowGameWonLossScreenCommand): the view of the winning hero's portrait, which
+            // GameOverLoadableScreen sets, and the view that reports the screen's end once its animation
+            // finishes, with its animator and the listener of the animator's states.
+            foreach (string screen in new[] { ScreenName.PVE_YOU_WON, ScreenName.PVE_YOU_LOST })
+                foreach (BravoNor.Engine.FactionType faction in new[] { BravoNor.Engine.FactionType.Plants, BravoNor.Engine.FactionType.Zombies })
+                    EngineLoop.PrefabContents["Prefabs/UI/GameOver/" + screen + faction] = prefab =>
+                    {
+                        prefab.AddComponent<BravoNor.GameOver.GameOverScreenView>().HeroSprite = Child<SpriteRenderer>(prefab, "Hero");
+                        var result = prefab.AddComponent<BravoNor.GameOver.YouWonScreenView>();
+                        result.Animator = prefab.AddComponent<Animator>();
+                        result.StateMachineBehaviourListener = prefab.AddComponent<StateMachineBehaviourListener>();
+                    };
             // The ranked game over's star rewards screen: its view, which shows the stars won or lost.
             EngineLoop.PrefabContents["Prefabs/UI/" + ScreenName.STAR_REWARDS] = prefab => prefab.AddComponent<BravoNor.GameOver.StarRewardsScreenView>();
             // The game over flow's quest rollup screen (PvE and PvP): its view, with no quest panels.

@@ -102,11 +102,16 @@ namespace BravoNor.Tests.GameServer
                 game.injectionBinder.GetInstance<OpponentConcededSignal>().AddOnce(result => reported = true);
                 for (int frame = 0; frame < 300 && !reported; frame++) EngineLoop.Step();
                 if (!reported) game.injectionBinder.GetInstance<OpponentConcededSignal>().Dispatch(MatchResult.Win);
-                StandIn.RunFramesUntil(() => !queue.IsTransitionActive() && loader.GetTopScreen()?.Name == ScreenName.PVE_YOU_WON && loader.GetTopScreen().RootGameObject != null);
+                YouWonScreenView won = null;
+                StandIn.RunFramesUntil(() => (won = ScreenOpened.View<YouWonScreenView>(loader, queue, ScreenName.PVE_YOU_WON, false)) != null);
                 string result = loader.GetTopScreen()?.Name;
 
-                // The won screen's end; the ranked stars screen is next.
-                alice.Get<YouWonLostScreenDismissedSignal>().Dispatch();
+                // The won screen's animation ends in its AnimFinished state, which the animator
+                // controller's state behaviour reports to the view's listener (the engine stand-in's
+                // animators play no controller); the view sends the screen's end, and the ranked
+                // stars screen is next.
+                won.Animator.Play("AnimFinished");
+                won.StateMachineBehaviourListener.OnEnterState(won.Animator, won.Animator.GetCurrentAnimatorStateInfo(0), 0);
                 StarRewardsScreenView stars = null;
                 StandIn.RunFramesUntil(() => (stars = ScreenOpened.View<StarRewardsScreenView>(loader, queue, ScreenName.STAR_REWARDS)) != null);
                 // The next start's sync reads the standing the server kept.

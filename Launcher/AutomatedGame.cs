@@ -167,6 +167,15 @@ namespace BravoNor.Launcher
             return screens.GetTopScreen() == null ? null : screens.GetTopScreen().Name;
         }
 
+        // The won or lost screen's animation reaching its AnimFinished state, which the animator
+        // controller's state behaviour reports to the view's listener (the engine stand-in's
+        // animators play no controller): the view then ends the screen.
+        public static void FinishWonLostAnimation(BravoNor.GameOver.YouWonScreenView view)
+        {
+            view.Animator.Play("AnimFinished");
+            view.StateMachineBehaviourListener.OnEnterState(view.Animator, view.Animator.GetCurrentAnimatorStateInfo(0), 0);
+        }
+
         // The game over flow after the won or lost screen, to its end: the won or lost screen's
         // view reports the end of its animation, the player taps the quest rollup's continue
         // button, and the flow ends with the next battle after a win (PlayNextBattleSignal) or the
@@ -180,7 +189,10 @@ namespace BravoNor.Launcher
             app.injectionBinder.GetInstance<PlayPveBattleAgainSignal>().AddOnce(() => end = end ?? "PlayPveBattleAgainSignal");
             var shown = new List<string>();
             var screens = app.injectionBinder.GetInstance<ScreenLoader>();
-            app.injectionBinder.GetInstance<YouWonLostScreenDismissedSignal>().Dispatch();
+            BravoNor.GameOver.YouWonScreenView result = null;
+            var transitions = app.injectionBinder.GetInstance<ScreenTransitionQueue>();
+            for (int frame = 0; frame < frames && ((result = UnityEngine.Object.FindObjectOfType<BravoNor.GameOver.YouWonScreenView>()) == null || transitions.IsTransitionActive()); frame++) EngineLoop.Step();
+            if (result != null) FinishWonLostAnimation(result);
             for (int frame = 0; frame < frames && end == null; frame++)
             {
                 EngineLoop.Step();

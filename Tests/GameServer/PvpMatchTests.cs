@@ -106,12 +106,8 @@ namespace BravoNor.Tests.GameServer
                 StandIn.RunFramesUntil(() => (won = ScreenOpened.View<YouWonScreenView>(loader, queue, ScreenName.PVE_YOU_WON, false)) != null);
                 string result = loader.GetTopScreen()?.Name;
 
-                // The won screen's animation ends in its AnimFinished state, which the animator
-                // controller's state behaviour reports to the view's listener (the engine stand-in's
-                // animators play no controller); the view sends the screen's end, and the ranked
-                // stars screen is next.
-                won.Animator.Play("AnimFinished");
-                won.StateMachineBehaviourListener.OnEnterState(won.Animator, won.Animator.GetCurrentAnimatorStateInfo(0), 0);
+                // The won screen's animation ends: the view ends the screen, and the ranked stars screen is next.
+                BravoNor.Launcher.AutomatedGame.FinishWonLostAnimation(won);
                 StarRewardsScreenView stars = null;
                 StandIn.RunFramesUntil(() => (stars = ScreenOpened.View<StarRewardsScreenView>(loader, queue, ScreenName.STAR_REWARDS)) != null);
                 // The next start's sync reads the standing the server kept.

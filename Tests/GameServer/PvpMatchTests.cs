@@ -63,8 +63,8 @@ namespace BravoNor.Tests.GameServer
                 var loader = alice.Get<ScreenLoader>();
                 var queue = alice.Get<ScreenTransitionQueue>();
 
-                // The arena button; the first-time intro over the mode select screen, closed.
-                alice.Get<ShowPVPSignal>().Dispatch();
+                // The landing screen's arena button tapped; the first-time intro over the mode select screen, closed.
+                UnityEngine.Object.FindObjectOfType<BravoNor.LandingScreen.LandingScreenArenaView>().HandleButtonClicked();
                 PvpIntroScreenView intro = null;
                 StandIn.RunFramesUntil(() => (intro = ScreenOpened.View<PvpIntroScreenView>(loader, queue, "PvpIntro")) != null);
                 intro.CloseScreen();

@@ -30,7 +30,7 @@ namespace BravoNor.Launcher
 
         // The deck selection panel under a screen's prefab (the HQ screens', the PvP mode select's): its
         // view, with the deck widgets' assets that the panel's mediator reads.
-        public static FancyDeckSelectionPanelView HoldDeckSelectionPanel(GameObject prefab)
+        private static FancyDeckSelectionPanelView HoldDeckSelectionPanel(GameObject prefab)
         {
             var panel = Child<FancyDeckSelectionPanelView>(prefab, "DeckSelectionPanel");
             panel.DeckWidgetAssets = DeckWidgetAssets();

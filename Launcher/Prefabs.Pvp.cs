@@ -23,10 +23,10 @@ namespace BravoNor.Launcher
             EngineLoop.PrefabContents["Prefabs/UI/VersusScreen"] = prefab =>
             {
                 var versus = prefab.AddComponent<BravoNor.VersusScreen.VersusScreenView>();
-                versus.PlantHeroAttachPoint = Point(prefab, "PlantHero");
-                versus.ZombieHeroAttachPoint = Point(prefab, "ZombieHero");
-                versus.PlantProfileAttachPoint = Point(prefab, "PlantProfile");
-                versus.ZombieProfileAttachPoint = Point(prefab, "ZombieProfile");
+                versus.PlantHeroAttachPoint = Child<RectTransform>(prefab, "PlantHero").gameObject;
+                versus.ZombieHeroAttachPoint = Child<RectTransform>(prefab, "ZombieHero").gameObject;
+                versus.PlantProfileAttachPoint = Child<RectTransform>(prefab, "PlantProfile").gameObject;
+                versus.ZombieProfileAttachPoint = Child<RectTransform>(prefab, "ZombieProfile").gameObject;
                 versus.PlantHeroName = Child<Text>(prefab, "PlantHeroName");
                 versus.ZombieHeroName = Child<Text>(prefab, "ZombieHeroName");
                 versus.PlantPlayerName = Child<Text>(prefab, "PlantPlayerName");
@@ -77,7 +77,7 @@ namespace BravoNor.Launcher
             };
         }
 
-        public const string PvpGamePrefab = "Prefabs/UI/Game/PVPGame";
+        private const string PvpGamePrefab = "Prefabs/UI/Game/PVPGame";
 
         // The rank profile prefab (the rank widgets' and the versus screen's).
         private const string RankProfilePrefab = BravoNor.VersusScreen.VersusScreenViewMediator.PROFILE_WIDGET_PREFAB;
@@ -85,25 +85,25 @@ namespace BravoNor.Launcher
         // The mode select screen (PvpModeSelectScreen sets up its PvpModeSelectView): the mode
         // buttons and hint, the casual and ranked panels with their play buttons, the rank widget
         // and the faction choice, each with the animator the views drive.
-        public static void HoldModeSelect(GameObject prefab)
+        private static void HoldModeSelect(GameObject prefab)
         {
             var select = prefab.AddComponent<PvpModeSelectView>();
             select.NavigationView = Child<PvpModeNavigationView>(prefab, "Navigation");
-            select.NavigationView.CasualButton = AnimatedButton(prefab, "CasualButton");
-            select.NavigationView.RankedButton = AnimatedButton(prefab, "RankedButton");
+            select.NavigationView.CasualButton = Animated<Button>(prefab, "CasualButton");
+            select.NavigationView.RankedButton = Animated<Button>(prefab, "RankedButton");
             select.NavigationView.ChooseModeHint = Animated<ChooseModeHint>(prefab, "ChooseModeHint");
             select.CasualView = ModeView(prefab, "Casual", BravoNor.Engine.PvpMode.Casual);
             select.RankedView = ModeView(prefab, "Ranked", BravoNor.Engine.PvpMode.Ranked);
             select.RankWidget = HoldRankWidget(prefab);
             var factions = Animated<PvpFactionSelectView>(prefab, "FactionSelect");
-            factions.PlantButton = AnimatedButton(prefab, "PlantButton");
-            factions.ZombieButton = AnimatedButton(prefab, "ZombieButton");
+            factions.PlantButton = Animated<Button>(prefab, "PlantButton");
+            factions.ZombieButton = Animated<Button>(prefab, "ZombieButton");
             factions.DeckSelectionPanel = HoldDeckSelectionPanel(factions.gameObject);
             select.FactionSelectView = factions;
         }
 
         // A rank widget: the profile prefab it instantiates, and its progress and top tier views.
-        public static PvpRankWidgetView HoldRankWidget(GameObject parent)
+        private static PvpRankWidgetView HoldRankWidget(GameObject parent)
         {
             var widget = Child<PvpRankWidgetView>(parent, "RankWidget");
             GameObject holder = widget.gameObject;
@@ -124,14 +124,6 @@ namespace BravoNor.Launcher
             return widget;
         }
 
-        // An empty child object, a point others attach to.
-        private static GameObject Point(GameObject parent, string name)
-        {
-            var point = new GameObject(name);
-            point.transform.SetParent(parent.transform, false);
-            return point;
-        }
-
         private static PvpRankStarView RankStar(GameObject parent, string name)
         {
             var star = Child<PvpRankStarView>(parent, name);
@@ -148,11 +140,6 @@ namespace BravoNor.Launcher
             return view;
         }
 
-        private static Button AnimatedButton(GameObject parent, string name)
-        {
-            return Animated<Button>(parent, name);
-        }
-
         // A child holding the component and the animator it drives.
         private static T Animated<T>(GameObject parent, string name) where T : Component
         {
@@ -162,7 +149,7 @@ namespace BravoNor.Launcher
 
         // The matchmaking screen: its view, the background and the searching, error and join
         // dialogs, each with its animator and the listener of its animator's states.
-        public static void HoldMatchmaking(GameObject prefab)
+        private static void HoldMatchmaking(GameObject prefab)
         {
             var matchmaking = prefab.AddComponent<MatchmakingView>();
             matchmaking.Background = Animated<MatchmakingBackground>(prefab, "Background");

@@ -4,13 +4,11 @@ namespace BravoNor.Launcher
 {
     public static partial class Prefabs
     {
-        // The quest, daily battle, event hub and ad overview screens' prefabs hold the view that
-        // their mediator binding expects; what those views read is left to the blanks (the quest
-        // screen holds no panel slots). The name entry prefab holds the game's view over the
+        // The daily battle, event hub and ad overview screens' prefabs hold the view that their
+        // mediator binding expects; what those views read is left to the blanks. The name entry prefab holds the game's view over the
         // social layer's one, which it hands the name the player types.
         static partial void DeclareEventScreens()
         {
-            EngineLoop.PrefabContents["Prefabs/UI/QuestScreen"] = prefab => prefab.AddComponent<BravoNor.Quests.QuestScreenView>();
             EngineLoop.PrefabContents["Prefabs/UI/DailyBattle/DailyBattleScreen"] = prefab => prefab.AddComponent<BravoNor.DailyBattle.DailyBattleScreenView>();
             EngineLoop.PrefabContents["Prefabs/UI/ScheduledEventHubScreen"] = prefab => prefab.AddComponent<BravoNor.ScheduledEvents.ScheduledEventHubScreenView>();
             EngineLoop.PrefabContents["Prefabs/UI/Ads/AdOverviewScreen"] = prefab => prefab.AddComponent<BravoNor.Supersonic.AdOverviewScreenView>();

@@ -9,8 +9,8 @@ namespace BravoNor.Launcher
 {
     // The online PvP flow's prefabs: the first-time intro, the mode select screen (its modes, its
     // rank widget, its faction choice with the deck panel), the matchmaking screen with its dialogs,
-    // the versus screen, the PvP game screen and the game UI, and the game over flow's won and lost,
-    // star rewards and quest rollup screens.
+    // the versus screen, the PvP game screen and the game UI, and the game over flow's won and lost
+    // and star rewards screens.
     public static partial class Prefabs
     {
         static partial void DeclarePvp()
@@ -56,13 +56,6 @@ namespace BravoNor.Launcher
                     };
             // The ranked game over's star rewards screen: its view, which shows the stars won or lost.
             EngineLoop.PrefabContents["Prefabs/UI/" + ScreenName.STAR_REWARDS] = prefab => prefab.AddComponent<BravoNor.GameOver.StarRewardsScreenView>();
-            // The game over flow's quest rollup screen (PvE and PvP): its view, with no quest panels.
-            EngineLoop.PrefabContents["Prefabs/UI/QuestRollupScreen"] = prefab =>
-            {
-                var rollup = prefab.AddComponent<BravoNor.Quests.QuestRollupScreenView>();
-                rollup.Panels = new System.Collections.Generic.List<BravoNor.Quests.QuestRollupPanelHolderView>();
-                prefab.AddComponent<BravoNor.Quests.QuestRollupScreenStrangeView>().View = rollup;
-            };
             // The PvP game screen's prefab (PVPScreenBuilder) holds the game's root, whose context plays
             // the match through the multiplayer client; the game UI prefab the game view and board.
             EngineLoop.PrefabContents[PvpGamePrefab] = prefab => prefab.AddComponent<BravoNor.Game.PvPGameRoot>();

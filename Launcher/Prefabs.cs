@@ -17,6 +17,10 @@ namespace BravoNor.Launcher
             DeclareEventScreens();
             DeclarePvp();
             DeclareLogs();
+            DeclareSocial();
+            DeclareQuests();
+            DeclareGameOver();
+            DeclareDecks();
         }
 
         static partial void DeclareCampaign();
@@ -25,6 +29,10 @@ namespace BravoNor.Launcher
         static partial void DeclareEventScreens();
         static partial void DeclarePvp();
         static partial void DeclareLogs();
+        static partial void DeclareSocial();
+        static partial void DeclareQuests();
+        static partial void DeclareGameOver();
+        static partial void DeclareDecks();
 
         // A child object of the prefab, holding the given component.
         public static T Child<T>(GameObject parent, string name) where T : Component

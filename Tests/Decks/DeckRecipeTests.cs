@@ -21,9 +21,10 @@ using Xunit;
 namespace BravoNor.Tests.Decks
 {
     // Job 18 (deck recipes), through the program's context: the recipe screen opens for a shipped
-    // recipe; buying the recipe out buys the copies the player lacks with gems, priced
-    // from their crafting cost, and the server adds them; the recipe's deck is then built from the
-    // owned cards for the game it is picked for.
+    // recipe; its deck played before it is all owned passes the recipe warning; buying the recipe
+    // out buys the copies the player lacks with gems, priced from their crafting cost, and the
+    // server adds them; the recipe's deck is then built from the owned cards for the game it is
+    // picked for.
     [Collection("EngineLoop")]
     public class DeckRecipeTests : IDisposable
     {
@@ -60,6 +61,18 @@ namespace BravoNor.Tests.Decks
                 DeckRecipeDefinition recipe = client.Get<DeckRecipeProvider>().TryFindDeckRecipe("PlantRecipe");
                 DeckRecipeOwnershipData ownership = DeckRecipeOwnershipCalculator.CalculateRecipeOwnership(client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards, recipe);
                 Assert.Equal(new Dictionary<int, int> { { 3, 1 }, { 6, 2 } }, ownership.UnownedCards);
+
+                // Played before all of it is owned: the recipe screen's Play Now picks the recipe's
+                // deck, and the game's start (a map node, PvP's Play) shows the recipe warning
+                // first, whose OK goes on to the game.
+                screen().SignalPlayNowTapped();
+                bool wentOn = false;
+                client.Get<ShowDeckRecipeWarningScreenSignal>().Dispatch(new ShowDeckRecipeWarningScreenConfig { OnComplete = () => wentOn = true });
+                Func<DeckRecipeWarningScreenView> warning = () => ScreenOpened.View<DeckRecipeWarningScreenView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "RecipeWarningScreen");
+                client.RunUntil(() => warning() != null);
+                Assert.NotNull(warning());
+                warning().SignalOkButtonTapped();
+                Assert.True(wentOn);
                 PurchaseRequest completed = null;
                 client.Get<PurchaseRequestCompletedSignal>().AddListener(done => completed = done);
 

@@ -17,16 +17,18 @@ namespace BravoNor.Tests.Decks
     // Job 22 (hero unlock and level-up), through the program's context: the hero choice the
     // unlock quest earns is offered and the picked hero joins the inventory with its starter
     // cards; the next level's cost is worked out from the shipped hero levels and the player's
-    // currencies, LevelUpHeroSignal buys it on the game's server and the synced inventory holds
-    // the hero one level up with the cost paid.
+    // currencies, the hero inspection screen's upgrade button buys it on the game's server and the
+    // synced inventory holds the hero one level up with the cost paid.
     [Collection("EngineLoop")]
     public class HeroLevelTests : IDisposable
     {
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
         private readonly global::GameServer.GameServer Server = AppClient.StartServer();
+        private readonly LoggedExceptions Exceptions = new LoggedExceptions();
 
         public void Dispose()
         {
+            Exceptions.Dispose();
             Server.Dispose();
             AppClient.DeleteFolder(Folder);
         }
@@ -57,7 +59,14 @@ namespace BravoNor.Tests.Decks
                 HeroLevelInfo info = client.Get<HeroLevelCostsService>().GetCostsForNextLevelUpgrade("CptBrainz");
                 Assert.Empty(info.NextLevelCosts.Shortages);
 
-                Assert.True(LevelUp(client, info));
+                // The hero inspection screen, as the collection's hero icon opens it when hero
+                // levels are on; the player taps its upgrade button.
+                client.Get<ShowHeroInspectionScreenSignal>().Dispatch("CptBrainz");
+                HeroInspectionView screen = null;
+                client.RunUntil(() => (screen = ScreenOpened.View<HeroInspectionView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "HeroInspection")) != null);
+                Assert.NotNull(screen);
+                screen.RequestUpgrade();
+                client.RunUntil(() => client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Heroes["CptBrainz"] == 2);
                 Assert.False(LevelUp(client, info));
 
                 PlayerInventory held = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
@@ -65,6 +74,7 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal(new Dictionary<string, int> { { "CptBrainzShard", 10 }, { "gold", 50 } }, held.Currencies);
                 HeroLevelInfo next = client.Get<HeroLevelCostsService>().GetCostsForNextLevelUpgrade("CptBrainz");
                 Assert.Equal(new Dictionary<string, int> { { "CptBrainzShard", 30 }, { "gold", 150 } }, next.NextLevelCosts.Shortages);
+                Assert.Empty(Exceptions.All);
             }
         }
 

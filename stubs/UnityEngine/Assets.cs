@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's asset loading: Resources reads the shipped data folder
 // ({Application.dataPath}/Resources/{path}.*); art that is not shipped loads as a blank placeholder;
 // a prefab that is not shipped loads as a blank placeholder that holds, blank, each component looked
-// up on it, whose serialized references are blanks too (Blanks); asset bundles are not shipped and
+// up on it, whose serialized references are blanks too (Blanks); a scriptable object asset that is not
+// shipped loads as the host declares it (EngineLoop.AssetContents); asset bundles are not shipped and
 // load as the engine does for a missing file.
 using System;
 using System.Collections.Generic;
@@ -77,6 +78,7 @@ namespace UnityEngine
         {
             string file = FindFile(path);
             Object result = null;
+            Action<ScriptableObject, GameObject> declared;
             if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)) && file != null) result = new TextAsset(File.ReadAllBytes(file));
             else if (typeof(ScriptableObject).IsAssignableFrom(systemTypeInstance) && file != null && !systemTypeInstance.IsAbstract)
             {
@@ -84,6 +86,8 @@ namespace UnityEngine
                 JsonUtility.FromJsonOverwrite(File.ReadAllText(file), so);
                 result = so;
             }
+            else if (typeof(ScriptableObject).IsAssignableFrom(systemTypeInstance) && EngineLoop.AssetContents.TryGetValue(path.Replace('\\', '/'), out declared))
+                result = EngineLoop.DeclaredAsset(systemTypeInstance, declared);
             else result = Placeholder(systemTypeInstance);
             if (result != null) result.name = Path.GetFileName(path);
             if (result is GameObject) EngineLoop.Placeholder(path.Replace('\\', '/'), (GameObject)result);
@@ -164,6 +168,12 @@ namespace UnityEngine
         internal static void Fill(Component c)
         {
             if (!(c is Transform)) FillFields(c, c.gameObject, 0);
+        }
+
+        // An asset that is not shipped, as the host declares it: what it refers to is blank, under the holder.
+        internal static void Fill(ScriptableObject asset, GameObject holder)
+        {
+            FillFields(asset, holder, 0);
         }
 
         // Without an owner, references to objects stay empty.

@@ -115,6 +115,7 @@ namespace UnityEngine
             Coroutines.Clear();
             Invokes.Clear();
             PrefabContents.Clear();
+            AssetContents.Clear();
             PlaceholderLoaded = null;
             QuitRequested = false;
             shutDown = false;
@@ -133,6 +134,27 @@ namespace UnityEngine
         /// Resources path. Each is run on the blank placeholder loaded for that path (an asset: its
         /// components wake only in its instances).</summary>
         public static readonly Dictionary<string, Action<GameObject>> PrefabContents = new Dictionary<string, Action<GameObject>>();
+
+        /// <summary>The assets' part, played by the host: what a scriptable object asset that is not shipped
+        /// holds, by its Resources path. Each is run on a blank asset of the type loaded and on the blank
+        /// prefab that holds the objects it refers to; what it refers to that the host leaves unset is
+        /// blank, as in a prefab that is not shipped.</summary>
+        public static readonly Dictionary<string, Action<ScriptableObject, GameObject>> AssetContents = new Dictionary<string, Action<ScriptableObject, GameObject>>();
+
+        internal static ScriptableObject DeclaredAsset(Type type, Action<ScriptableObject, GameObject> contents)
+        {
+            var asset = ScriptableObject.CreateInstance(type);
+            var holder = Asset(new GameObject(type.Name) { isPlaceholder = true });
+            contents(asset, holder);
+            Blanks.Fill(asset, holder);
+            // What the host and the blanks put under the holder is part of it, an asset too.
+            foreach (var t in holder.GetComponentsInChildren<Transform>(true))
+            {
+                t.gameObject.isPlaceholder = true;
+                gameObjects.Remove(t.gameObject);
+            }
+            return asset;
+        }
 
         /// <summary>Told the path of each prefab that is not shipped when its blank placeholder loads.</summary>
         public static event Action<string> PlaceholderLoaded;

@@ -57,7 +57,7 @@ namespace UnityEngine.UI
         public virtual Color color { get { return colorField; } set { colorField = value; } }
         protected Material m_Material;
 
-        public virtual Material material { get { return m_Material; } set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); } }
+        public virtual Material material { get { return m_Material ?? defaultMaterial; } set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); } }
         public virtual Material materialForRendering { get { return material ?? defaultMaterial; } }
         public virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
         public virtual Texture mainTexture { get { return null; } }

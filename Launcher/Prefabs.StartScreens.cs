@@ -20,12 +20,14 @@ namespace BravoNor.Launcher
 
         static partial void DeclareStartScreens()
         {
-            // The top HUD, with the settings button that opens the settings prefab.
+            // The top HUD, with the settings button that opens the settings prefab, and the gem
+            // counter that collected gems fly to, a part of the UI.
             EngineLoop.PrefabContents["Prefabs/UI/TopHUD"] = prefab =>
             {
                 var hud = prefab.AddComponent<HudView>();
                 hud.SettingsButton = Child<ShowSettingsButtonView>(prefab, "SettingsButton");
                 hud.SettingsButton.PrefabLocation = SettingsScreenPath;
+                hud.GemCounterView = UiPart<BravoNor.Common.GemCounterView>(prefab, "GemCounter");
             };
             // The landing screen: the two HQs with their overlays, the arena (its animator beside
             // it) and the almanac counter; below it the lower HUD and the build version.

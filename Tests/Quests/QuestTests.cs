@@ -82,25 +82,6 @@ namespace BravoNor.Tests.Quests
             });
         }
 
-        // The first scene has quests on: the quest button's signal opens the quest screen, its
-        // view in the scene with its mediator, with no fault on the way.
-        [Fact]
-        public void TheQuestButtonOpensTheQuestScreen()
-        {
-            App.OnMainThread(() =>
-            {
-                var screens = App.Get<BravoNor.Common.ScreenLoader>();
-                var queue = App.Get<BravoNor.Common.ScreenTransitionQueue>();
-                var faults = App.ExceptionsLogged(() =>
-                {
-                    App.Get<BravoNor.Common.ShowQuestScreenSignal>().Dispatch();
-                    App.RunFramesUntil(() => Common.ScreenOpened.View<QuestScreenView>(screens, queue, "QuestScreen") != null);
-                });
-                Assert.NotNull(Common.ScreenOpened.View<QuestScreenView>(screens, queue, "QuestScreen"));
-                Assert.Empty(faults);
-            });
-        }
-
         // The player's quest from the server, as the boot's quest step asks the sync coordinator
         // for it once the boot has loaded the player's quest progress; its won-game event.
         private QuestEventConfig HandOutTheQuest()

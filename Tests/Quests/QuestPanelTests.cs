@@ -40,7 +40,9 @@ namespace BravoNor.Tests.Quests
             }
         }
 
-        // The won games recorded as the game's quest processor records each won game; the collect
+        // The won games recorded as the game's quest processor records each won game, between the
+        // snapshots of the quest progress that the game's setup and end take; the game over flow's
+        // server step turns the quest in, and its rewards reach the inventory. The collect
         // button shows once the panel's progress has run to the goal, and its rewards fly to the top
         // HUD's gem counter.
         [Fact]
@@ -49,11 +51,19 @@ namespace BravoNor.Tests.Quests
             using (var player = Landed())
             {
                 QuestEventConfig won = player.Get<QuestDataService>().GetQuest("Quest_WinTwoGames").QuestEvents[0];
+                Execute(player, new SnapshotInitialQuestProgressCommand());
                 player.Get<RecordQuestProgressSignal>().Dispatch(won, 1);
                 player.Get<RecordQuestProgressSignal>().Dispatch(won, 1);
+                Execute(player, new SnapshotFinalQuestProgressCommand());
                 int gems = 0;
                 player.Get<AnimateGemIncreaseSignal>().AddListener(amount => gems += amount);
-
+                var inventory = player.Get<BravoNor.Inventory.PlayerInventoryHolder>();
+                int held = inventory.GetLocalPlayerInventory().GetTotalGems();
+                // The game over flow's server step turns the completed quest in and syncs, then its
+                // quest rollup comes.
+                bool synced = false;
+                player.Get<BravoNor.GameOver.RunPostGameServerInteractionsSignal>().Dispatch(() => synced = true);
+                StandIn.RunFramesUntil(() => synced);
                 player.Get<DoGameOverQuestRollupFlowSignal>().Dispatch();
                 QuestRollupScreenStrangeView opened = null;
                 StandIn.RunFramesUntil(() => (opened = ScreenOpened.View<QuestRollupScreenStrangeView>(player.Get<ScreenLoader>(), player.Get<ScreenTransitionQueue>(), "QuestRollupScreen")) != null);
@@ -65,9 +75,17 @@ namespace BravoNor.Tests.Quests
                 StandIn.RunFramesUntil(() => rollup.ContinueButton.gameObject.activeSelf);
 
                 Assert.Equal(25, gems);
+                Assert.Equal(held + 25, inventory.GetLocalPlayerInventory().GetTotalGems());
                 Assert.True(rollup.ContinueButton.gameObject.activeSelf);
                 Assert.Empty(Exceptions.All);
             }
+        }
+
+        // A command of the game context's setup and game end chains, on the quest progress they snapshot.
+        private static void Execute(GameServer.Program player, strange.extensions.command.impl.Command command)
+        {
+            player.Context.injectionBinder.injector.Inject(command);
+            command.Execute();
         }
 
         private GameServer.Program Landed()

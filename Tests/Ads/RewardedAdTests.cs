@@ -12,8 +12,8 @@ namespace BravoNor.Tests.Ads
     // Job 24, rewarded video ads, in the program's context, once the remote settings turn them on:
     // the ad overview screen asked for, its watch button plays a video through the ad SDK; the
     // video watched to the end tells the game's server, the client's poll brings the reward the
-    // server drew from the shipped reward table, and closing the screen syncs it into the player's
-    // gems.
+    // server drew from the shipped reward table, the rewards screen shows it and ends through its
+    // own mediator, and closing the ad overview screen syncs it into the player's gems.
     [Collection("EngineLoop")]
     public class RewardedAdTests : IDisposable
     {
@@ -65,14 +65,23 @@ namespace BravoNor.Tests.Ads
             {
                 int gems = client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems();
                 RewardPresentation shown = null;
-                Action collected = null;
-                client.Get<ShowGameOverRewardsScreenSignal>().AddListener((presentation, next, type) => { shown = presentation; collected = next; });
+                client.Get<ShowGameOverRewardsScreenSignal>().AddListener((presentation, next, type) => shown = presentation);
+                var screens = client.Get<ScreenLoader>();
+                var queue = client.Get<ScreenTransitionQueue>();
 
                 AdOverviewScreenView view = WatchAnAd(client);
-                client.RunUntil(() => shown != null);
+                // The rewards screen opens with its view and mediator; once its animations have
+                // played, it ends and its callback shows the reward on the ad overview screen.
+                using (var exceptions = new Common.LoggedExceptions())
+                {
+                    client.RunUntil(() => Common.ScreenOpened.View<GameOverRewardsView>(screens, queue, "GameOverRewards") != null);
+                    Assert.NotNull(Common.ScreenOpened.View<GameOverRewardsView>(screens, queue, "GameOverRewards"));
+                    client.RunUntil(() => view.RewardScreen.gameObject.activeSelf);
+                    Assert.Equal(AdOverviewScreenView.SCREEN_NAME, screens.GetTopScreen().Name);
+                    Assert.Empty(exceptions.All);
+                }
                 Assert.Contains(shown.Gems, new[] { 5, 10, 25 });
-                // The reward collected on its overlay: no video is left, so none can be watched again.
-                collected();
+                // No video is left, so none can be watched again.
                 Assert.False(view.RewardScreen.WatchAdButton.interactable);
                 view.OnCloseButtonPressed();
                 client.RunUntil(() => client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems() != gems);

@@ -10,6 +10,9 @@ using BravoNor.Identity;
 using BravoNor.Inventory;
 using AppContext = BravoNor.Application.AppContext;
 using BravoNor.Core.Utilities;
+using BravoNor.Common;
+using BravoNor.Social;
+using BravoNor.Tests.Common;
 using strange.extensions.context.impl;
 using ShowScreenSignal = BravoNor.SettingsScreen.ShowScreenSignal;
 using UnityEngine;
@@ -24,6 +27,7 @@ namespace BravoNor.Tests.Boot
     {
         private global::GameServer.GameServer Server;
         private readonly System.Threading.SynchronizationContext MainThread, Runner;
+        private bool LoginOffered;
         private readonly string Work = Path.Combine(Path.GetTempPath(), "BravoNorBoot" + Guid.NewGuid().ToString("N"));
 
         public BootChainTests()
@@ -77,8 +81,6 @@ namespace BravoNor.Tests.Boot
             BravoNor.Launcher.Program.MakeMainCamera();
             var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
 
-            // The player has seen the login offer on an earlier start.
-            PlayerPrefs.SetInt("SeenLoginPrompt", 1);
             bool initScreenHidden = false;
             Context.firstContext = null;
             var context = new AppContext(view, true);
@@ -110,6 +112,13 @@ namespace BravoNor.Tests.Boot
                     ageGate.HandleConfirmClicked();
                 }
                 ageGateUp = ageGate;
+                // The player taps Play on the login offer the boot shows a player who has not seen it.
+                var offer = ScreenOpened.View<InitialLoginPromptView>(Get<ScreenLoader>(context), Get<ScreenTransitionQueue>(context), "InitialLoginPrompt");
+                if (offer != null)
+                {
+                    LoginOffered = true;
+                    offer.DoPlay();
+                }
                 EngineLoop.Step();
             }
             Assert.True(initScreenHidden, "the boot chain did not reach HideInitScreenCommand");
@@ -152,7 +161,14 @@ namespace BravoNor.Tests.Boot
             // The platform's sign-in stand-in signs nobody in of its own accord: the test signs a
             // persona in, as a player would have.
             SignIn("1001");
+            var exceptions = new LoggedExceptions();
             var context = Boot();
+            exceptions.Dispose();
+
+            // The new player was offered the login and played on; the offer is remembered.
+            Assert.True(LoginOffered);
+            Assert.Equal(1, PlayerPrefs.GetInt("SeenLoginPrompt"));
+            Assert.Empty(exceptions.All);
 
             // Every card the shipped card list holds, by its id.
             var cards = new List<CardData>();

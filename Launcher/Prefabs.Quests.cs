@@ -5,7 +5,8 @@ using UnityEngine;
 
 namespace BravoNor.Launcher
 {
-    // The quests' prefabs: the quest screen with its panel slots, the quest panel and its config,
+    // The quests' prefabs: the quest screen with its panel slots and its featured offer, the quest
+    // panel and its config,
     // and the game over flow's quest rollup screen.
     public static partial class Prefabs
     {
@@ -26,6 +27,9 @@ namespace BravoNor.Launcher
                 for (int slot = 0; slot < QuestScreenPanelSlots; slot++)
                     screen.PanelViews.Add(UiPart<QuestPanelQuestScreenController>(prefab, "PanelSlot" + slot));
             };
+            // The featured offer that the quest screen's sku button overlays: its view, whose collapse
+            // button closes it.
+            EngineLoop.PrefabContents["Prefabs/UI/QuestFeaturedSkuScreen"] = prefab => prefab.AddComponent<QuestFeaturedSkuScreenView>();
             // The quest panel (QuestPanelFactory, the rollup): its view, with the animator and the
             // listener of the animator's states it looks up beside it, and the path of its animator
             // controller (not shipped: it loads as nothing).

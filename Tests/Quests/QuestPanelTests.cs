@@ -11,9 +11,9 @@ namespace BravoNor.Tests.Quests
 {
     // The player's quest in its panel, after the real boot against the servers' stand-in: a player
     // past the first run (the Plant HQ unlocked, so quests come to them) lands, and the boot's quest
-    // step has brought the quest the server hands out, Quest_WinTwoGames. The quest screen shows it;
-    // after two won games the game over flow's quest rollup shows it, and its collect button collects
-    // its rewards.
+    // step has brought the quest the server hands out, Quest_WinTwoGames. The quest screen shows it
+    // and overlays its featured offer; after two won games the game over flow's quest rollup shows
+    // it, and its collect button collects its rewards.
     [Collection("EngineLoop")]
     public class QuestPanelTests : System.IDisposable
     {
@@ -36,6 +36,14 @@ namespace BravoNor.Tests.Quests
                 StandIn.RunFramesUntil(() => (screen = ScreenOpened.View<QuestScreenView>(player.Get<ScreenLoader>(), player.Get<ScreenTransitionQueue>(), "QuestScreen")) != null);
 
                 Assert.Equal("Win Two Games", screen.ActivePanels[0].TitleText.text);
+
+                // Its sku button overlays the featured offer, whose collapse button closes it.
+                screen.OnSkuButtonPressed();
+                QuestFeaturedSkuScreenView offer = null;
+                StandIn.RunFramesUntil(() => (offer = ScreenOpened.View<QuestFeaturedSkuScreenView>(player.Get<ScreenLoader>(), player.Get<ScreenTransitionQueue>(), "QuestFeaturedSkuScreen")) != null);
+                offer.OnCollapseButtonPressed();
+                StandIn.RunFramesUntil(() => ScreenOpened.View<QuestScreenView>(player.Get<ScreenLoader>(), player.Get<ScreenTransitionQueue>(), "QuestScreen") != null);
+                Assert.Equal("QuestScreen", player.Get<ScreenLoader>().GetTopScreen().Name);
                 Assert.Empty(Exceptions.All);
             }
         }

@@ -1,4 +1,5 @@
 using BravoNor.CollectionScreen;
+using BravoNor.Common;
 using BravoNor.DeckEditor;
 using BravoNor.Store;
 using BravoNor.UI;
@@ -6,7 +7,8 @@ using UnityEngine;
 
 namespace BravoNor.Launcher
 {
-    // The collection screen, the deck editor, the recycle-extra-cards screen and the store.
+    // The collection screen, the deck editor, the recycle-extra-cards screen, the store and its
+    // pack preview.
     public static partial class Prefabs
     {
         static partial void DeclareCollection()
@@ -49,6 +51,29 @@ namespace BravoNor.Launcher
                 prefab.AddComponent<DeckEditorInstantiatingView>().DeckEditorPrefab = Resources.Load<GameObject>("Prefabs/UI/DeckEditor").GetComponent<DeckEditorView>();
             // The recycle-extra-cards screen holds its view.
             EngineLoop.PrefabContents["Prefabs/UI/RecycleExtraCardsScreen"] = prefab => prefab.AddComponent<RecycleExtraCardsScreenView>();
+            // The pack preview (the pack preview screen's Inspector names it): its view and its
+            // panel, with the columns its cards lie in and the header and hero group it makes each
+            // group's rows of.
+            EngineLoop.PrefabContents["Prefabs/UI/PackPreview"] = preview =>
+            {
+                var panel = preview.AddComponent<PackPreviewPanelView>();
+                panel.Columns = 4;
+                panel.PackPreviewHeaderPrefab = UiPart<PackPreviewHeaderView>(preview, "PackPreviewHeader");
+                panel.HeroGroupPrefab = UiPart<CardCollectionHeroGroupView>(preview, "HeroGroup");
+                preview.AddComponent<PackPreviewScreenView>().CardScreenPanelManager = panel;
+            };
+            // The pack preview screen: its view, naming the pack preview and the point it is put
+            // under, and its slide-in and slide-out animation.
+            EngineLoop.PrefabContents["Prefabs/UI/PackPreviewScreen"] = prefab =>
+            {
+                var view = prefab.AddComponent<PackPreviewScreen>();
+                view.PackPreviewScreenPrefab = Resources.Load<GameObject>("Prefabs/UI/PackPreview").GetComponent<PackPreviewScreenView>();
+                view.PackPreviewAttachPoint = UiPart<RectTransform>(prefab, "PackPreviewAttachPoint");
+                view.EntranceAnimation = prefab.AddComponent<GenericAnimatedScreenView>();
+                view.EntranceAnimation.Animator = prefab.AddComponent<Animator>();
+                view.EntranceAnimation.StateMachineBehaviourListener = prefab.AddComponent<StateMachineBehaviourListener>();
+                prefab.AddComponent<SlideOutAnimation>();
+            };
             // The store: its view with its three tab buttons.
             EngineLoop.PrefabContents["Prefabs/UI/Store/PersistentStore"] = prefab =>
             {
@@ -57,6 +82,21 @@ namespace BravoNor.Launcher
                 view.GemsTab = Child<UnityEngine.UI.Button>(prefab, "GemsTab");
                 view.FeaturedTab = Child<UnityEngine.UI.Button>(prefab, "FeaturedTab");
             };
+        }
+    }
+
+    // An animated screen's animator controller, an asset of the prefab that the engine stand-in's
+    // animators do not play: once its slide-out trigger is set, the slide-out plays and leaves its
+    // state, which the controller's state behaviour reports to the screen's state listener.
+    public class SlideOutAnimation : MonoBehaviour
+    {
+        public void Update()
+        {
+            var screen = GetComponent<GenericAnimatedScreenView>();
+            if (!screen.Animator.GetBool(screen.SlideOutAnimTrigger)) return;
+            screen.Animator.ResetTrigger(screen.SlideOutAnimTrigger);
+            screen.Animator.Play(screen.SlideOutStateName);
+            screen.StateMachineBehaviourListener.OnExitState(screen.Animator, screen.Animator.GetCurrentAnimatorStateInfo(0), 0);
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using BravoNor.Common;
+using BravoNor.DeckEditor;
 using BravoNor.Engine.Utilities;
 using BravoNor.Identity;
 using BravoNor.Inventory;
@@ -100,6 +102,19 @@ namespace BravoNor.Tests.Decks
                 client.RunUntil(() => listed != null && ScreenOpened.View<PersistentStoreView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "PersistentStore") != null);
                 Assert.NotNull(ScreenOpened.View<PersistentStoreView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "PersistentStore"));
                 var offer = (SingleSkuStoreOfferData)Assert.Single(listed.OffersByPlacement[StoreOffers.PACKS_PLACEMENT]);
+                // The offer's more-info tap opens the pack's preview over the store, showing the
+                // pack's cards; its close slides it out and the store is back.
+                using (var faults = new LoggedExceptions())
+                {
+                    UnityEngine.Object.FindObjectOfType<SingleSkuStoreOfferView>().MoreInfoButtonTapped();
+                    Func<PackPreviewScreen> preview = () => ScreenOpened.View<PackPreviewScreen>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "PackPreviewScreen");
+                    client.RunUntil(() => preview() != null && preview().GetComponentInChildren<PackPreviewPanelView>().GetCardGroupViews(CardLocation.Unowned).Sum(group => group.GetCardCount()) > 0);
+                    Assert.NotNull(preview());
+                    preview().Dismiss();
+                    client.RunUntil(() => ScreenOpened.View<PersistentStoreView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "PersistentStore") != null);
+                    Assert.NotNull(ScreenOpened.View<PersistentStoreView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "PersistentStore"));
+                    Assert.Empty(faults.All);
+                }
                 bool bought = false;
                 // As the store view sends a tapped offer.
                 client.Get<HandlePurchaseOrPopGemStoreSignal>().Dispatch(new PurchaseRequest { PlatformSkuId = offer.SkuId, PurchaseRequestCompleteCallback = () => bought = true });

@@ -46,7 +46,7 @@ namespace BravoNor.Tests.Quests
         }
 
         // The event hub's signal, with the event's id, opens the event's hub screen while the event
-        // runs, under the events' header.
+        // runs, under the events' header; its info button opens the event's info screen.
         [Fact]
         public void TheEventHubSignalOpensTheEventsHubScreen()
         {
@@ -62,6 +62,19 @@ namespace BravoNor.Tests.Quests
             Assert.NotNull(view);
             Assert.Empty(faults);
             Assert.Equal("SCHEDULED_EVENTS_HEADER", view.EventHeaderLabel.Key);
+
+            // The hub's info button opens the event's info screen over it, which its close ends.
+            ScheduledEventInfoScreenView info = null;
+            faults = App.ExceptionsLogged(() => App.OnMainThread(() =>
+            {
+                view.OnInfoButtonTapped();
+                App.RunFramesUntil(() => (info = Tests.Common.ScreenOpened.View<ScheduledEventInfoScreenView>(screens, queue, "ScheduledEventInfo")) != null);
+                info?.OnDismiss();
+                App.RunFramesUntil(() => Tests.Common.ScreenOpened.View<ScheduledEventHubScreenView>(screens, queue, "ScheduledEventHub") != null);
+            }));
+            Assert.NotNull(info);
+            Assert.NotNull(Tests.Common.ScreenOpened.View<ScheduledEventHubScreenView>(screens, queue, "ScheduledEventHub"));
+            Assert.Empty(faults);
         }
 
         // As the battle's start locks the event and the boosts, and the game over flow asks for

@@ -5,23 +5,14 @@ namespace BravoNor.Launcher
     public static partial class Prefabs
     {
         // The daily battle, event hub, event info and ad overview screens' prefabs hold the view that
-        // their mediator binding expects; what those views read is left to the blanks but for the
-        // event info screen's text keys. The name entry prefab holds the game's view over the
-        // social layer's one, which it hands the name the player types.
+        // their mediator binding expects; what those views read is left to the blanks. The name
+        // entry prefab holds the game's view over the social layer's one, which it hands the name
+        // the player types.
         static partial void DeclareEventScreens()
         {
             EngineLoop.PrefabContents["Prefabs/UI/DailyBattle/DailyBattleScreen"] = prefab => prefab.AddComponent<BravoNor.DailyBattle.DailyBattleScreenView>();
             EngineLoop.PrefabContents["Prefabs/UI/ScheduledEventHubScreen"] = prefab => prefab.AddComponent<BravoNor.ScheduledEvents.ScheduledEventHubScreenView>();
-            // The event's info screen: its view, with the keys of the texts its mediator fills in
-            // (the points a game pays and the player's lifetime points).
-            EngineLoop.PrefabContents["Prefabs/UI/ScheduledEventInfoScreen"] = prefab =>
-            {
-                var view = prefab.AddComponent<BravoNor.ScheduledEvents.ScheduledEventInfoScreenView>();
-                view.TicketPayoutText = Child<BravoNor.Utilities.LocalizedTextSetter>(prefab, "TicketPayout");
-                view.TicketPayoutText.Key = "SCHEDULED_EVENTS_INFO_TICKET_PAYOUT";
-                view.LifetimeTicketsText = Child<BravoNor.Utilities.LocalizedTextSetter>(prefab, "LifetimeTickets");
-                view.LifetimeTicketsText.Key = "SCHEDULED_EVENTS_INFO_LIFETIME_TICKETS";
-            };
+            EngineLoop.PrefabContents["Prefabs/UI/ScheduledEventInfoScreen"] = prefab => prefab.AddComponent<BravoNor.ScheduledEvents.ScheduledEventInfoScreenView>();
             EngineLoop.PrefabContents["Prefabs/UI/Ads/AdOverviewScreen"] = prefab => prefab.AddComponent<BravoNor.Supersonic.AdOverviewScreenView>();
             EngineLoop.PrefabContents["Social/Prefabs/NameEntryPrefab"] = prefab =>
                 prefab.AddComponent<BravoNor.Social.HeroesNameEntryView>().NameEntryView = prefab.AddComponent<IxlaRia.NameEntryView>();

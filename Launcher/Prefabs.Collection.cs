@@ -69,10 +69,7 @@ namespace BravoNor.Launcher
                 var view = prefab.AddComponent<PackPreviewScreen>();
                 view.PackPreviewScreenPrefab = Resources.Load<GameObject>("Prefabs/UI/PackPreview").GetComponent<PackPreviewScreenView>();
                 view.PackPreviewAttachPoint = UiPart<RectTransform>(prefab, "PackPreviewAttachPoint");
-                view.EntranceAnimation = prefab.AddComponent<GenericAnimatedScreenView>();
-                view.EntranceAnimation.Animator = prefab.AddComponent<Animator>();
-                view.EntranceAnimation.StateMachineBehaviourListener = prefab.AddComponent<StateMachineBehaviourListener>();
-                prefab.AddComponent<SlideOutAnimation>();
+                view.EntranceAnimation = SlidingScreen(prefab);
             };
             // The store: its view with its three tab buttons.
             EngineLoop.PrefabContents["Prefabs/UI/Store/PersistentStore"] = prefab =>
@@ -82,6 +79,20 @@ namespace BravoNor.Launcher
                 view.GemsTab = Child<UnityEngine.UI.Button>(prefab, "GemsTab");
                 view.FeaturedTab = Child<UnityEngine.UI.Button>(prefab, "FeaturedTab");
             };
+        }
+    }
+
+    public static partial class Prefabs
+    {
+        // An animated screen's slide-in and slide-out: its animator, the listener of its states, and
+        // the component that plays its slide-out.
+        private static GenericAnimatedScreenView SlidingScreen(GameObject prefab)
+        {
+            var animation = prefab.AddComponent<GenericAnimatedScreenView>();
+            animation.Animator = prefab.AddComponent<Animator>();
+            animation.StateMachineBehaviourListener = prefab.AddComponent<StateMachineBehaviourListener>();
+            prefab.AddComponent<SlideOutAnimation>();
+            return animation;
         }
     }
 

@@ -11,7 +11,9 @@ namespace BravoNor.Launcher
         static partial void DeclareEventScreens()
         {
             EngineLoop.PrefabContents["Prefabs/UI/DailyBattle/DailyBattleScreen"] = prefab => prefab.AddComponent<BravoNor.DailyBattle.DailyBattleScreenView>();
-            EngineLoop.PrefabContents["Prefabs/UI/ScheduledEventHubScreen"] = prefab => prefab.AddComponent<BravoNor.ScheduledEvents.ScheduledEventHubScreenView>();
+            // The event hub, with its slide-in and slide-out, which its close waits on.
+            EngineLoop.PrefabContents["Prefabs/UI/ScheduledEventHubScreen"] = prefab =>
+                prefab.AddComponent<BravoNor.ScheduledEvents.ScheduledEventHubScreenView>().EntranceAnimation = SlidingScreen(prefab);
             EngineLoop.PrefabContents["Prefabs/UI/ScheduledEventInfoScreen"] = prefab => prefab.AddComponent<BravoNor.ScheduledEvents.ScheduledEventInfoScreenView>();
             EngineLoop.PrefabContents["Prefabs/UI/Ads/AdOverviewScreen"] = prefab => prefab.AddComponent<BravoNor.Supersonic.AdOverviewScreenView>();
             EngineLoop.PrefabContents["Social/Prefabs/NameEntryPrefab"] = prefab =>

@@ -46,7 +46,8 @@ namespace BravoNor.Tests.Quests
         }
 
         // The event hub's signal, with the event's id, opens the event's hub screen while the event
-        // runs, under the events' header; its info button opens the event's info screen.
+        // runs, under the events' header; its info button opens the event's info screen, and its
+        // close ends it.
         [Fact]
         public void TheEventHubSignalOpensTheEventsHubScreen()
         {
@@ -75,6 +76,14 @@ namespace BravoNor.Tests.Quests
             Assert.NotNull(info);
             Assert.NotNull(Tests.Common.ScreenOpened.View<ScheduledEventHubScreenView>(screens, queue, "ScheduledEventHub"));
             Assert.Empty(faults);
+
+            // Its close slides the hub out and ends it.
+            App.OnMainThread(() =>
+            {
+                view.Dismiss();
+                App.RunFramesUntil(() => screens.GetScreenGrid().FindScreen("ScheduledEventHub") == null);
+            });
+            Assert.Null(screens.GetScreenGrid().FindScreen("ScheduledEventHub"));
         }
 
         // As the battle's start locks the event and the boosts, and the game over flow asks for

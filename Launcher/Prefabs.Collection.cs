@@ -80,34 +80,16 @@ namespace BravoNor.Launcher
                 view.FeaturedTab = Child<UnityEngine.UI.Button>(prefab, "FeaturedTab");
             };
         }
-    }
 
-    public static partial class Prefabs
-    {
         // An animated screen's slide-in and slide-out: its animator, the listener of its states, and
-        // the component that plays its slide-out.
+        // its controller's part: the slide-out, once triggered, leaves its state.
         private static GenericAnimatedScreenView SlidingScreen(GameObject prefab)
         {
             var animation = prefab.AddComponent<GenericAnimatedScreenView>();
             animation.Animator = prefab.AddComponent<Animator>();
             animation.StateMachineBehaviourListener = prefab.AddComponent<StateMachineBehaviourListener>();
-            prefab.AddComponent<SlideOutAnimation>();
+            prefab.AddComponent<TriggeredAnimation>().Leaving(animation.SlideOutAnimTrigger, animation.SlideOutStateName);
             return animation;
-        }
-    }
-
-    // An animated screen's animator controller, an asset of the prefab that the engine stand-in's
-    // animators do not play: once its slide-out trigger is set, the slide-out plays and leaves its
-    // state, which the controller's state behaviour reports to the screen's state listener.
-    public class SlideOutAnimation : MonoBehaviour
-    {
-        public void Update()
-        {
-            var screen = GetComponent<GenericAnimatedScreenView>();
-            if (!screen.Animator.GetBool(screen.SlideOutAnimTrigger)) return;
-            screen.Animator.ResetTrigger(screen.SlideOutAnimTrigger);
-            screen.Animator.Play(screen.SlideOutStateName);
-            screen.StateMachineBehaviourListener.OnExitState(screen.Animator, screen.Animator.GetCurrentAnimatorStateInfo(0), 0);
         }
     }
 }

@@ -40,10 +40,10 @@ public class AnimationRepeater : MonoBehaviour
             return;
         }
 
-        // A negative count clears the start and plays on without a replay. A count of 2 gives
-        // replays at 1, 0 and -1, then stops.
+        // A count of 0 clears the start and plays on without a replay. A negative count replays
+        // without end; a count of 2 gives two replays, then stops.
         int repeatCount = TargetAnimator.GetInteger(LoopParamId);
-        if (repeatCount < 0)
+        if (repeatCount == 0)
         {
             RepeatStartNormTime = null;
             return;
@@ -52,7 +52,10 @@ public class AnimationRepeater : MonoBehaviour
         AnimatorStateInfo animState = TargetAnimator.GetCurrentAnimatorStateInfo(0);
 
         TargetAnimator.Play(animState.shortNameHash, 0, RepeatStartNormTime.Value);
-        TargetAnimator.SetInteger(LoopParamId, repeatCount - 1);
+        if (repeatCount > 0)
+        {
+            TargetAnimator.SetInteger(LoopParamId, repeatCount - 1);
+        }
     }
     
     /// <summary>

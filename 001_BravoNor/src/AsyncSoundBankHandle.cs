@@ -55,6 +55,18 @@ public class AsyncSoundBankHandle : SoundBankHandle
     {
         Asset = asset;
 
+        // The handle was unloaded before the asset arrived, so the asset is released without
+        // loading the bank.
+        if (IsUnloaded)
+        {
+            if (null != Asset)
+            {
+                UnloadAsset();
+            }
+
+            return;
+        }
+
         // A null asset means the resource failed to load; no bank is loaded and nothing is left to
         // unload later.
         if (null != Asset)

@@ -99,7 +99,9 @@ namespace BravoNor.Application
 				Vector3[] worldCorners = new Vector3[4];
 				exclusion.GetWorldCorners(worldCorners);
 
-				Rect exclusionRect = new Rect(Camera.main.WorldToScreenPoint(worldCorners[0]), Camera.main.WorldToScreenPoint(worldCorners[2] - worldCorners[0]));
+				Vector3 screenMin = Camera.main.WorldToScreenPoint(worldCorners[0]);
+				Vector3 screenMax = Camera.main.WorldToScreenPoint(worldCorners[2]);
+				Rect exclusionRect = new Rect(screenMin, screenMax - screenMin);
 
 				if (exclusionRect.Contains(point))
 				{

@@ -85,9 +85,9 @@ namespace BravoNor.Application
 
         protected void NotifyListeners(T newStatus)
         {
-            // A listener that adds or removes listeners during a notification changes the HashSet
-            // while it is being enumerated, which throws.
-            foreach (Action<T> listener in Listeners)
+            // A listener may add or remove listeners during a notification, since a copy of the
+            // HashSet is enumerated.
+            foreach (Action<T> listener in new List<Action<T>>(Listeners))
             {
                 listener.Invoke(newStatus);
             }

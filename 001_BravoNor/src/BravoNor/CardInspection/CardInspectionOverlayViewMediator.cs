@@ -757,7 +757,7 @@ namespace BravoNor.CardInspection
 
         private void CreateUiForItem(InspectionItem item)
         {
-            if(item.IsHero())
+            if(item != null && item.IsHero())
             {
                 // A buyable hero gets a store offer. An unowned hero that can't be bought gets the
                 // first available unlock quest instead. Owned heroes get neither.

@@ -27,6 +27,8 @@ namespace BravoNor.Cheats
 
 		private System.DateTime CpuLastUpdate = System.DateTime.Now;
 
+		private double CpuElapsedMilliseconds;
+
 		// This is the dictionary for the ProcessInfo of the all the processes
 		private readonly Dictionary<int, ProcessInfo> ProcessInfoDictionary = new Dictionary<int, ProcessInfo>();
 
@@ -41,6 +43,7 @@ namespace BravoNor.Cheats
 			// Throttled to roughly one refresh per second because enumerating processes is costly.
 			if (now.Subtract(CpuLastUpdate).TotalSeconds > UPDATE_INTERVAL_IN_SECONDS)
 			{
+				CpuElapsedMilliseconds = now.Subtract(CpuLastUpdate).TotalMilliseconds;
 				CpuLastUpdate = now;
 				UpdateCpuUsage();
 			}
@@ -70,9 +73,8 @@ namespace BravoNor.Cheats
 					}
 					else
 					{
-						// Adds time since the value stored two samples back, because OldCpuUsage
-						// takes the previous CpuUsage only after this subtraction.
-						cpuUsageTotals += (proc.TotalProcessorTime.TotalMilliseconds - processInfo.OldCpuUsage);
+						// Adds time since the previous sample, before CpuUsage takes the new value.
+						cpuUsageTotals += (proc.TotalProcessorTime.TotalMilliseconds - processInfo.CpuUsage);
 						processInfo.OldCpuUsage = processInfo.CpuUsage;
 						processInfo.CpuUsage = proc.TotalProcessorTime.TotalMilliseconds;
 					}
@@ -80,12 +82,12 @@ namespace BravoNor.Cheats
 				catch (System.Exception)
 				{
 					// catch the exception to eat it due to the process exited or access denied problem
-					cpuUsageTotals += proc.TotalProcessorTime.TotalMilliseconds;
+					continue;
 				}
 			}
 
-			// Computing percentage, '/ 100' to express this value as a percentage
-			double percentageCpuUsage = cpuUsageTotals / 100;
+			// Computing percentage of the elapsed time across all logical cores
+			double percentageCpuUsage = cpuUsageTotals / (CpuElapsedMilliseconds * System.Environment.ProcessorCount) * 100;
 
 			// Sanity checking here, avoiding infinity values as an example
 			CpuUsage = (percentageCpuUsage > 1000 || percentageCpuUsage < 0) ? string.Empty : percentageCpuUsage.ToString("f" + UnityEngine.Mathf.Clamp(NB_DECIMAL, 0, 10));

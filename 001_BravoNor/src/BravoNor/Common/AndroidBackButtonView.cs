@@ -28,7 +28,7 @@ namespace BravoNor.Common
 
         /// <summary>
         /// Marking the press handled stops later frames of the same press from dispatching again. A
-        /// negative counter (extra up events) is pulled back to 1.
+        /// negative counter (extra up events) is pulled back to 0.
         /// </summary>
         private void ResetState()
         {
@@ -36,7 +36,7 @@ namespace BravoNor.Common
             
             if (EscapeKeyDownCounter < 0)
             {
-                EscapeKeyDownCounter = 1;
+                EscapeKeyDownCounter = 0;
             }
         }
 

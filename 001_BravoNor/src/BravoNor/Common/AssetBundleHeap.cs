@@ -187,8 +187,14 @@ namespace BravoNor.Common
 				var errorMessage = $"Failed to load {bundleName} from {bundlePath}";
 				Logger.LogError("RESOURCE_LOADING", errorMessage);
 				CacheInterface.FullCacheAudit("all_bundles");
-				// PendingLoads keeps this name after the throw, so later loads of the same bundle
-				// are treated as already in progress.
+				// The pending name, recorded dependencies and their counts are given back before
+				// the throw, so a later load of the same bundle can try again.
+				PendingLoads.Remove(bundleName);
+				BundleDependencies.Remove(bundleName);
+				foreach (var depName in dependencies)
+				{
+					ReleaseBundle(depName);
+				}
 				throw new System.ArgumentNullException(errorMessage);
 			}
 			

@@ -80,7 +80,10 @@ namespace BravoNor.Common.AssetBundles
 			LoadingText.text = string.Empty;
 
 			CurrentText = newText;
-			CurrentText.text = CurrentTextString;
+			if (CurrentText != null)
+			{
+				CurrentText.text = CurrentTextString;
+			}
 		}
 
 		private void SetProgressBarActive(bool active)
@@ -133,7 +136,10 @@ namespace BravoNor.Common.AssetBundles
 		{
 			// Cleared while IsDownloading is false, so Update stops adding dots and
 			// SetFillPercentage does nothing until HideRetryButton.
-			CurrentText.text = string.Empty;
+			if (CurrentText != null)
+			{
+				CurrentText.text = string.Empty;
+			}
 			IsDownloading = false;
 
 			SetProgressBarActive(false);

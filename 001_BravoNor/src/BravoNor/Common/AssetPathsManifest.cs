@@ -65,7 +65,7 @@ namespace BravoNor.Common {
       while (reader.Read()) {
         switch (reader.TokenType) {
           case JsonToken.PropertyName: {
-            var propertyName = ((string)reader.Value).ToUpper();
+            var propertyName = ((string)reader.Value).ToUpperInvariant();
 
             if (!this.DeserializeProperty(propertyName, reader, converters))
               reader.Skip();

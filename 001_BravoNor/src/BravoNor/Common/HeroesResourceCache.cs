@@ -64,7 +64,7 @@ namespace BravoNor.Common
                 if (!Canceled)
                 {
                     Canceled = true;
-                    CachedResourceState.OnCachedSignal.RemoveListener(OnCachedCallback);
+                    CachedResourceState.OnCachedSignal?.RemoveListener(OnCachedCallback);
                 }
             }
 

@@ -74,9 +74,9 @@ namespace BravoNor.Common
         private void MainThreadCallback(string name, Dictionary<string, Object> userData)
         {
             List<Action<Dictionary<string, Object>>> listeners = GetListenerListForevent(name);
-            // A listener that registers or unregisters during this loop changes the list being
-            // enumerated, which throws.
-            foreach (var listener in listeners)
+            // A listener may register or unregister during this loop, so a snapshot of the list
+            // is enumerated.
+            foreach (var listener in listeners.ToArray())
             {
                 listener.Invoke(userData);
             }

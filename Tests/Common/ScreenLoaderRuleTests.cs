@@ -66,5 +66,21 @@ namespace BravoNor.Tests.Common
                 Assert.Equal(below + 1, loader.GetScreenGrid().GetNumberOfActiveLayers());
             }
         }
+
+        [Fact]
+        public void PoppingToTheScreenOnTopKeepsTheStack()
+        {
+            using (var app = new AppRun())
+            {
+                var loader = app.Get<ScreenLoader>();
+                int below = loader.GetScreenGrid().GetNumberOfActiveLayers();
+                loader.OverlayScreenAsync(Screen(app, "Landing"));
+                loader.OverlayScreenAsync(Screen(app, "Settings"));
+
+                loader.PopToScreen("Settings");
+                Assert.Equal("Settings", loader.GetTopScreen().Name);
+                Assert.Equal(below + 2, loader.GetScreenGrid().GetNumberOfActiveLayers());
+            }
+        }
     }
 }

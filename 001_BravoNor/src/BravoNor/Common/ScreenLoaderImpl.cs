@@ -323,7 +323,13 @@ namespace BravoNor.Common
             var currentLayerIndex = GetTopLayerIndex();
             var currentScreen = GetTopScreen();
 
-            // The top screen is always popped first, so the loop below animates only the screens
+            // The target is already on top, so there is nothing to pop.
+            if(currentScreen.Name == screenName)
+            {
+                return;
+            }
+
+            // Otherwise the top screen is popped first, so the loop below animates only the screens
             // beneath it.
             var popSingleResult = PopTopScreen();
             var multiplePopResult = PopAndUnloadAllScreensToScreen(screenName);

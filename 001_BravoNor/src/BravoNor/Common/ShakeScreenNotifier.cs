@@ -33,7 +33,7 @@ namespace BravoNor.Common
 		/// <summary>
 		/// An unrecognised type leaves both Time and Magnitude at zero.
 		/// </summary>
-		[HideInInspector] private ShakeData GetShakeData(ShakeScreenType type)
+		private ShakeData GetShakeData(ShakeScreenType type)
 		{
 			ShakeData data = new ShakeData();
 			switch (type)

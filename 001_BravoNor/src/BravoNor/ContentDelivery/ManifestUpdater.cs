@@ -89,9 +89,19 @@ namespace BravoNor.ContentDelivery
             }
 
             // The local version is read before the new one is parsed. A text that cannot be parsed
-            // throws here, not through Fail.
+            // is reported through Fail.
             int? currentVersion = GetCurrentManifestVersion();
-            int receivedVersion = ManifestVersion.Parse(versionText);
+            int receivedVersion;
+            try
+            {
+                receivedVersion = ManifestVersion.Parse(versionText);
+            }
+            catch (Exception e)
+            {
+                Logger.LogWarning("DOWNLOADS", $"Manifest version file from {versionUri} could not be parsed: {e.Message}");
+                Fail(versionUri, e.Message);
+                return;
+            }
 
             // SomeManifestExistsLocally returns true only when a version was read, so
             // currentVersion.Value cannot be null inside this check.

@@ -30,8 +30,8 @@ namespace BravoNor.CopernicusEvents
         {
             UIBehaviorPersistence = UIBehaviorProgressPersister.LoadOrCreate();
 
-            // IsTracking is never true before StartTracking, so on a fresh start this check is
-            // false and saved progress is discarded by the reset below.
+            // IsTracking is never true before StartTracking, so this check relies on the saved
+            // record alone.
             if (HasPendingDataToReport() && UIBehaviorPersistence.UIBehaviorType != (int)UIBehaviorType.InvalidType)
             {
                 SendCopernicusEvent(
@@ -157,7 +157,7 @@ namespace BravoNor.CopernicusEvents
         private bool HasPendingDataToReport()
         {
             // Zero banked time means nothing was interrupted, so nothing is resent.
-            return IsTracking
+            return HasUIBehaviorProgressData()
                    && UIBehaviorPersistence.TimeSpentSoFarOnCurrentEvent > 0;
         }
     }

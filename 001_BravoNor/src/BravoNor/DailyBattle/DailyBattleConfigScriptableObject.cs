@@ -28,6 +28,7 @@ namespace BravoNor.DailyBattle
       {
         var cycleConfig = Cycles[index];
         var cumulativeRewards = CumulativeRewardSets[index];
+        cycleConfig.CumulativeRewards.Clear();
         foreach (var entry in cumulativeRewards.Entries)
         {
           cycleConfig.CumulativeRewards[entry.CompletionCount.ToString()] = entry.Rewards;

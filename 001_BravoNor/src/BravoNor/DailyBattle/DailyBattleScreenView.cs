@@ -312,7 +312,7 @@ namespace BravoNor.DailyBattle
         {
             if (InstantiatedShowcaseCard != null)
             {
-                Destroy(InstantiatedShowcaseCard);
+                Destroy(InstantiatedShowcaseCard.gameObject);
                 InstantiatedShowcaseCard = null;
             }
         }
@@ -340,7 +340,7 @@ namespace BravoNor.DailyBattle
         {
             if (InstantiatedShowcaseDeck != null)
             {
-                Destroy(InstantiatedShowcaseDeck);
+                Destroy(InstantiatedShowcaseDeck.gameObject);
                 InstantiatedShowcaseDeck = null;
             }
         }
@@ -365,7 +365,7 @@ namespace BravoNor.DailyBattle
                 var numToRemove = InstantiatedDayMarkerViews.Count - dayMarkerCount;
                 for (var i = 0; i < numToRemove; ++i)
                 {
-                    Destroy(InstantiatedDayMarkerViews[i]);
+                    Destroy(InstantiatedDayMarkerViews[i].gameObject);
                 }
                 InstantiatedDayMarkerViews.RemoveRange(0, numToRemove);
             }
@@ -426,7 +426,7 @@ namespace BravoNor.DailyBattle
                 var numToRemove = InstantiatedCumulativeRewardsComponents.Count - cumulativeRewardCount;
                 for (var i = 0; i < numToRemove; ++i)
                 {
-                    Destroy(InstantiatedCumulativeRewardsComponents[i]);
+                    Destroy(InstantiatedCumulativeRewardsComponents[i].gameObject);
                 }
                 InstantiatedCumulativeRewardsComponents.RemoveRange(0, numToRemove);
             }

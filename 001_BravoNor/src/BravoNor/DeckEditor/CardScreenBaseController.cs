@@ -576,7 +576,7 @@ namespace BravoNor.DeckEditor
                 int change = cardCountDiff.GetCardCount(cardId, location);
                 int oldCount = cardCounts.GetCardCount(cardId, location);
                 int newCount = oldCount + change;
-                bool existedBefore = oldCount > 0;
+                bool existedBefore = oldCount > 0 || (allowZeroCards && cardCounts.GetCardCounts(location).ContainsKey(cardId));
                 bool existsAfter = newCount > 0 || (oldCount > 0 && allowZeroCards);
                 // Counts are updated even for cards the filter hides, so they stay correct when
                 // the filter changes.

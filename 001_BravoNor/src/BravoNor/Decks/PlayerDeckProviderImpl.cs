@@ -94,6 +94,7 @@ namespace BravoNor.Decks
 				recipeDeck = new PlayerDeck()
 				{
 					Id = deckId,
+					HeroId = heroId,
 					
 					// No default theme.  The player can choose one later.
 					Theme = String.Empty

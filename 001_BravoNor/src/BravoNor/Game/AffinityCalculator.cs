@@ -27,7 +27,9 @@ namespace BravoNor.Game
             }
 
             int targetValue = targetCounts[costIndex];
-            int existingCardValue = GetExistingCardCountForCost(cardIds, costIndex);
+            int existingCardValue = costIndex == targetCounts.Length - 1
+                ? cardIds.FindAll(id => CardDataProvider.GetCardData(id).DisplaySunCost >= costIndex).Count
+                : GetExistingCardCountForCost(cardIds, costIndex);
             // Example: target 4 with 3 cards already counted gives 1 slot times the affinity. Once
             // the target is met or passed, the score is 0.
             int remainingSlotsForThisCost = Math.Max(targetValue - existingCardValue, 0);

@@ -10,7 +10,7 @@ namespace BravoNor.Game {
 		/// </summary>
 		public virtual void SaveData( string id, T data ) {
 			string filePath = $"{GetRelativePath()}{id}";
-			FastBinarySerializer.Serialize(filePath, data, FileMode.OpenOrCreate, FileAccess.Write);
+			FastBinarySerializer.Serialize(filePath, data, FileMode.Create, FileAccess.Write);
 		}
 
 		protected override T Deserialize( byte[] fileBytes ) {

@@ -91,17 +91,18 @@ namespace BravoNor.Game
         {
             Card = ViewMap.GetViewObject<CardView>(CardId);
 
-            // Each early return logs and leaves IsComplete false, so this animation never reports
-            // completion.
+            // Each early return logs and completes at once, so waiters are still released.
             if (Card == null)
             {
                 ChannelLogger.LogError("GAME", "Card object is null");
+                HandleComplete();
                 return;
             }
 
             if(Card.GetFrame() == null)
             {
                 ChannelLogger.LogError("GAME", "Card.GetFrame() object is null");
+                HandleComplete();
                 return;
             }
 
@@ -114,6 +115,7 @@ namespace BravoNor.Game
             if(Card.GetGameObject() == null)
             {
                 ChannelLogger.LogError("GAME", "Card.GetGameObject() object is null");
+                HandleComplete();
                 return;
             }
                 

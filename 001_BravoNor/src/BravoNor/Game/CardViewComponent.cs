@@ -538,9 +538,8 @@ namespace BravoNor.Game
         public bool HandleCardHover(Vector2 cardPosition)
         {
             bool hoverOver = Overlaps(cardPosition);
-            // The distance is measured from the collider's local offset, not from the card's world
-            // position.
-            float distance = Vector2.Distance(Collider.offset, cardPosition);
+            // The distance is measured from the collider's centre in world space.
+            float distance = Vector2.Distance(Collider.bounds.center, cardPosition);
 
             CardHoverStateChanged(this, new CardHoverStateChangedEventArgs(distance, hoverOver));
 

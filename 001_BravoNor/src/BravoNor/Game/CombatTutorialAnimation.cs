@@ -26,6 +26,7 @@ namespace BravoNor.Game
         const string COMBAT_TUTORIAL_PATH = "Prefabs/FTUE/InGame/CombatTutorial";
 
         bool IsComplete;
+        bool IsCombatAnimationPlaying;
         TutorialView View;
 
         public virtual void AddCombatAnimation(EffectAnimation animation)
@@ -56,8 +57,8 @@ namespace BravoNor.Game
         }
 
         /// <summary>
-        /// Takes animations in the order they were added; with none left this does nothing, so
-        /// Complete never runs from here.
+        /// Takes animations in the order they were added; with none left and none playing, the
+        /// tutorial completes.
         /// </summary>
         void ShowNextCombatAnimation()
         {
@@ -69,7 +70,12 @@ namespace BravoNor.Game
                 // The listener must be attached before queueing, or a completion that fires at
                 // once would be missed.
                 animation.CompleteSignal.AddListener(HandleCombatAnimationComplete);
+                IsCombatAnimationPlaying = true;
                 AnimationQueue.AddAnimationToFrontOfQueue(animation);
+            }
+            else if (!IsCombatAnimationPlaying && !IsComplete)
+            {
+                Complete();
             }
         }
 
@@ -92,6 +98,7 @@ namespace BravoNor.Game
         void HandleCombatAnimationComplete(EffectAnimation animation)
         {
             animation.CompleteSignal.RemoveListener(HandleCombatAnimationComplete);
+            IsCombatAnimationPlaying = false;
             if (CombatAnimations.Count == 0)
             {
                 Complete();

@@ -120,7 +120,13 @@ namespace BravoNor.Game
         /// </summary>
         protected override void OnCanceled()
         {
+            Dismisser.DismissSignal.RemoveListener(HandleDismissal);
             Dismisser.StopWaitingForDismissal();
+            CancelDelay();
+            if(View != null)
+            {
+                HideView();
+            }
             Dismisser = new NullGameEventDismisser();
         }
     }

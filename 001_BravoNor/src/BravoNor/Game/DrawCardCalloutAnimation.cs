@@ -37,6 +37,7 @@ namespace BravoNor.Game
         private GameEventDismisser Dismisser;
 
         private bool IsComplete;
+        private bool IsMessageShowing;
 
         public void AddDrawCardAnimation(RegularDrawCardAnimation animation, CardView card, HandView hand)
         {
@@ -87,6 +88,7 @@ namespace BravoNor.Game
             Dismisser.StartWaitingForDismissal();
             MessageView.GetCompleteSignal().AddListener(HandleMessageViewComplete);
             MessageView.Show();
+            IsMessageShowing = true;
             MessageView.CreateCardTween(Card.GetGameObject(), TweenFactory);
             // Input stays blocked until the draw completes.
             EnableScreenInputBlockerSignal.Dispatch(true);
@@ -95,6 +97,7 @@ namespace BravoNor.Game
         private void HandleDismissed()
         {
             Dismisser.StopWaitingForDismissal();
+            IsMessageShowing = false;
             MessageView.Hide();
         }
 
@@ -122,6 +125,12 @@ namespace BravoNor.Game
         {
             Dismisser.StopWaitingForDismissal();
             Dismisser = new NullGameEventDismisser();
+            EnableScreenInputBlockerSignal.Dispatch(false);
+            if (IsMessageShowing)
+            {
+                IsMessageShowing = false;
+                MessageView.Hide();
+            }
         }
     }
 }

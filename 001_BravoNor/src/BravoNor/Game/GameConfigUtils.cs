@@ -32,7 +32,7 @@ namespace BravoNor.Game
         public virtual string GetOpponentHeroId()
         {
             var levelData = GameConfig.OpponentSelectionData;
-            var configData = CurrentNodeConfigGrabber.GrabCurrentConfig().OpponentConfig;
+            var configData = CurrentNodeConfigGrabber.GrabCurrentConfig()?.OpponentConfig;
             return FindHeroId(levelData, configData);
         }
 

@@ -74,7 +74,10 @@ namespace BravoNor.Game
 			base.OnDestroy();
 
             // The removed signal is sent before levels and cached resources are released.
-            GameRoot.SendGameRemovedSignal();
+            if (null != GameRoot)
+            {
+                GameRoot.SendGameRemovedSignal();
+            }
 
             LevelLoader.UnloadAllLevels();
 

@@ -77,6 +77,10 @@ namespace BravoNor.Game
 			if (!CardInteractionActive)
 			{
 				LongPressGestureOnLongPressed (null, null);
+				if (!CardInteractionActive)
+				{
+					return;
+				}
 				CardStickied = true;
 				LocalHandleInteractableChangedSignal.Dispatch(false);
 				// This listener removes itself the first time it fires, so each sticky pick-up

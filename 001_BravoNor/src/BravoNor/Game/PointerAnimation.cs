@@ -222,7 +222,12 @@ namespace BravoNor.Game
         /// </summary>
         protected override void OnCanceled()
         {
+            Dismisser.DismissSignal.RemoveListener(HandleDismissal);
             Dismisser.StopWaitingForDismissal();
+            foreach (var pointer in Pointers)
+            {
+                ObjectLifecycleManager.Destroy(pointer.PointerObject);
+            }
             Dismisser = new NullGameEventDismisser();
         }
 

@@ -38,7 +38,7 @@ namespace BravoNor.Game
             // they are walked in below.
             relevantAbilityRecords.AddRange(relevantEffectRecords);
 
-            AddAbilityAnimation(abilityGroupId, redirectEntity, relevantAbilityRecords);
+            AddAbilityAnimation(redirectEntity, abilityGroupId, relevantAbilityRecords);
         }
 
         /// <summary>

@@ -30,6 +30,9 @@ namespace BravoNor.Game
 
         private void RemoveIfNeeded(ExcludeFromProject excludeComponent)
         {
+            if (excludeComponent == null)
+                return;
+
             bool shouldExclude = excludeComponent.ShouldExclude(Defines);
 
             if (shouldExclude == false)

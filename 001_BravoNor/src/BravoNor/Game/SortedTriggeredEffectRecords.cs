@@ -33,8 +33,8 @@ namespace BravoNor.Game
 		{
 			foreach (var record in records)
 			{
-				// Choice records are never placed in either effect list.
-				if (record.RecordType == RecordType.ShowChoice)
+				// Choice and draw records are never placed in either effect list.
+				if (record.RecordType == RecordType.ShowChoice || record is DrawCardRecord)
 				{
 					continue;
 				}

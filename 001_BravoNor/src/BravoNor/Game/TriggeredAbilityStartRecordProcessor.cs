@@ -43,6 +43,8 @@ namespace BravoNor.Game
 		[Inject]
 		public LoadCardsTaskFactory LoadCardsTaskFactory { private get; set; }
 
+		private int pendingLoadCount;
+
 		public void ProcessRecord(TriggeredAbilityStartRecord record)
 		{
 			int cardEntityId = record.GetInt(RecordKey.SourceId);
@@ -99,12 +101,13 @@ namespace BravoNor.Game
 			{
 				HistoryProcessorModel.Pause();
 				animation.SetWaitForLoad();
+				pendingLoadCount = (cardsToLoad.Count > 0 ? 1 : 0) + (replacedCardsToPreload.Count > 0 ? 1 : 0);
 			}
 
 			if (cardsToLoad.Count > 0)
 			{
-				// Each task calls PostProcessRecord on finish, which resumes history; with both
-				// tasks running, Resume is called twice.
+				// Each task calls PostProcessRecord on finish; history resumes only after the last
+				// running task finishes.
 				LoadCardsTask task = LoadCardsTaskFactory.CreateLoadCardsTask(cardsToLoad, PostProcessRecord, animation);
 				task.Start();
 			}
@@ -122,6 +125,11 @@ namespace BravoNor.Game
 			// data is the animation passed to the load task and must be a
 			// TriggeredAbilityEffectAnimation.
 			var animation = (TriggeredAbilityEffectAnimation)data;
+			if (--pendingLoadCount > 0)
+			{
+				return;
+			}
+
 			animation.HandleCommandLoadComplete();
 			HistoryProcessorModel.Resume();
 		}

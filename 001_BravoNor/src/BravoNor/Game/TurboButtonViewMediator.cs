@@ -55,6 +55,11 @@ namespace BravoNor.Game
 			FullScreenStoppedSignal.RemoveListener(ShowView);
 
 			View.Button.TapSignal.RemoveListener(ToggleSpeed);
+
+			if (View.IsTurboOn)
+			{
+				Time.timeScale = 1;
+			}
 		}
 
 		private void HandleGameOver()

@@ -44,5 +44,23 @@ namespace BravoNor.Tests.Game
             }
             Assert.Fail("No battle of 10 had an attack on the board.");
         }
+
+        // A turn timer that was ended (stopped) does not run out again when the timer above it on
+        // the stack is taken off and it is resumed.
+        [Fact]
+        public void AStoppedTurnTimerDoesNotRunOutWhenTheTimerAboveItIsTakenOff()
+        {
+            var timers = new TurnTimerStack();
+            var below = new GameObject("TurnTimer").AddComponent<TurnTimerComponent>();
+            int ranOut = 0;
+            below.OnComplete.AddListener(parameters => ranOut++);
+            timers.Push(below);
+            below.Stop();
+            timers.Push(new GameObject("TurnTimer").AddComponent<TurnTimerComponent>());
+
+            timers.Pop();
+
+            Assert.Equal(0, ranOut);
+        }
     }
 }

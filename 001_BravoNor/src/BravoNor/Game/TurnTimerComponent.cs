@@ -61,8 +61,8 @@ namespace BravoNor.Game
 				EndTime += timeElapsedPaused;
 			}
 
-			// If the timer ran out while paused, resuming completes it right away.
-			if (!IsRunning)
+			// If a running timer's end has already passed, resuming completes it right away.
+			if (IsRunning && !IsPaused && GetTimeRemaining() <= 0)
 			{
 				CompleteTimer();
 			}

@@ -18,16 +18,16 @@ namespace BravoNor.GameOver
 		/// </summary>
 		public void InstantiateAndAttachCardFrames()
 		{
-			// Object.Destroy on the component removes only the component, not the frame's
-			// GameObject, so a repeat call leaves the old frame in place.
+			// Object.Destroy on the frame's GameObject removes the whole frame, so a repeat
+			// call replaces the old frame.
 			if (CardFrame != null)
-				Object.Destroy(CardFrame);
+				Object.Destroy(CardFrame.gameObject);
 			
 			CardFrame = Object.Instantiate(CardFramePrefab);
 			CardFrame.gameObject.transform.SetParent(CardFrameAttachPoint, false);
 			
 			if (OverlayCardFrame != null)
-				Object.Destroy(OverlayCardFrame);
+				Object.Destroy(OverlayCardFrame.gameObject);
 
 			OverlayCardFrame = Object.Instantiate(CardFramePrefab);
 			OverlayCardFrame.gameObject.transform.SetParent(OverlayCardFrameAttachPoint, false);

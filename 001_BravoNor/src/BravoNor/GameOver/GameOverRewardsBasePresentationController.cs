@@ -66,6 +66,7 @@ namespace BravoNor.GameOver
         protected void HandleCollectAnimFinished(object sender,
             StateMachineBehaviourListener.AnimatorEventArgs e)
         {
+            View.OnStartRewardTweenSignal.RemoveListener(StartRewardTween);
             OnCollectAnimFinished();
         }
 

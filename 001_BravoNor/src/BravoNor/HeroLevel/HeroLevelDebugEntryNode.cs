@@ -56,7 +56,7 @@ namespace BravoNor.HeroLevel
             node.Name = "Level Up";
             node.Label = new LabelProvider(() => { return "Level Up"; });
             node.Depth = Depth + 1;
-            Parent = this;
+            node.Parent = this;
             return node;
         }
         

@@ -256,9 +256,11 @@ namespace BravoNor.HeroLevel
             var currenciesInCostGroups = new HashSet<Currency>();
             foreach (var cost in costs)
             {
-                // The indexer throws if a cost names a group missing from the configuration,
-                // unlike the TryGetValue lookup used while consuming.
-                var costGroup = groups[cost.group];
+                // A cost naming a group missing from the configuration is skipped, as while consuming.
+                if (!groups.TryGetValue(cost.group, out var costGroup))
+                {
+                    continue;
+                }
                 foreach (var currency in costGroup)
                 {
                     if (currency != Currency.gold)
@@ -277,7 +279,10 @@ namespace BravoNor.HeroLevel
         {
             foreach (var cost in costs)
             {
-                var costGroup = groups[cost.group];
+                if (!groups.TryGetValue(cost.group, out var costGroup))
+                {
+                    continue;
+                }
                 foreach (var currency in costGroup)
                 {
                     if (currency == Currency.WildShard)

@@ -118,7 +118,7 @@ namespace BravoNor.HeroReward
 		public override void OnRemove()
 		{
 			RemoveListeners();
-			foreach(var request in ActiveLoadRequests)
+			foreach(var request in ActiveLoadRequests ?? new List<ResourceLoadRequest>())
 			{
 				if(request != null)
 				{

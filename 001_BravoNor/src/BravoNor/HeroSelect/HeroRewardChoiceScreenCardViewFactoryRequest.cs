@@ -62,7 +62,7 @@ namespace BravoNor.HeroSelect
 			OutstandingLoadRequests--;
 			if (OutstandingLoadRequests == 0)
 			{
-				OnFinished(CardViews);
+				OnFinished(new Dictionary<int, CardView>(CardViews));
 			}
 		}
 

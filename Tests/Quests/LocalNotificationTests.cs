@@ -46,6 +46,29 @@ namespace BravoNor.Tests.Quests
             Assert.Equal(scheduled.Select(s => s.Category).Distinct().Count(), notes.GetLocalNotificationCount());
         }
 
+        // Of the notes in one cooldown window the preferred category's earliest is kept: of two
+        // pack notes the earlier, and of notes all of other categories the earliest.
+        [Fact]
+        public void OfTheNotesInOneWindowTheEarliestOfThePreferredCategoryIsKept()
+        {
+            App.Clock.Now = DateTime.Today.AddHours(10).ToUniversalTime();
+            DateTime noon = DateTime.Today.AddDays(1).AddHours(12);
+            var packs = new List<LocalNoteDetails>
+            {
+                new LocalNoteDetails { TimeToFire = noon, Category = LocalNotificationManager.NotificationCategory.PackAvailable },
+                new LocalNoteDetails { TimeToFire = noon.AddHours(1), Category = LocalNotificationManager.NotificationCategory.PackExpiring }
+            };
+            App.Get<LocalNotificationOrganizer>().OrganizeList(packs);
+            Assert.Equal(noon, Assert.Single(packs).TimeToFire);
+
+            var others = new List<LocalNoteDetails>();
+            foreach (var category in new[] { LocalNotificationManager.NotificationCategory.EventBoostAvailable, LocalNotificationManager.NotificationCategory.InitialInstall,
+                LocalNotificationManager.NotificationCategory.Reactivation, LocalNotificationManager.NotificationCategory.ReactivationFollowUp })
+                others.Add(new LocalNoteDetails { TimeToFire = noon.AddHours(others.Count), Category = category });
+            App.Get<LocalNotificationOrganizer>().OrganizeList(others);
+            Assert.Equal(noon, Assert.Single(others).TimeToFire);
+        }
+
         private void NextQuestAt(DateTime local)
         {
             App.Get<QuestRefreshTimeKeeper>().SetRefreshTime(new DateTimeOffset(local).ToUnixTimeMilliseconds());

@@ -146,6 +146,12 @@ namespace BravoNor.LocalNotifications
             if (note2.Category == LocalNotificationManager.NotificationCategory.PackExpiring
                 || note2.Category == LocalNotificationManager.NotificationCategory.PackAvailable)
             {
+                if (note1.Category == LocalNotificationManager.NotificationCategory.PackExpiring
+                    || note1.Category == LocalNotificationManager.NotificationCategory.PackAvailable)
+                {
+                    return note1.TimeToFire.CompareTo(note2.TimeToFire);
+                }
+
                 return 1;
             }
 
@@ -154,6 +160,13 @@ namespace BravoNor.LocalNotifications
                 && note2.Category == LocalNotificationManager.NotificationCategory.QuestAvailable)
             {
                 return 1;
+            }
+
+            if (note1.Category != LocalNotificationManager.NotificationCategory.PackExpiring
+                && note1.Category != LocalNotificationManager.NotificationCategory.PackAvailable
+                && note1.Category != LocalNotificationManager.NotificationCategory.QuestAvailable)
+            {
+                return note1.TimeToFire.CompareTo(note2.TimeToFire);
             }
 
             return -1;

@@ -44,8 +44,8 @@ namespace BravoNor.Matchmaking
 
 		public void AdditionalStats(string key, object value)
 		{
-			// Hashtable.Add throws if the key is already queued before the next completed ping.
-			AddedStats.Add(key, value);
+			// A key already queued before the next completed ping takes the newer value.
+			AddedStats[key] = value;
 		}
 
 		#endregion Pinger

@@ -123,6 +123,7 @@ namespace BravoNor.Matchmaking
         {
             // Cancel inputs are unhooked first so a second press cannot dismiss twice.
             BbSignal.RemoveListener(MatchmakingSearchDialogCancelClicked);
+            AppPauseChangedSignal.RemoveListener (AppPaused);
             MatchmakingDismissedSignal.Dispatch ();
             View.OnSearchDialogCloseClicked.RemoveListener(MatchmakingSearchDialogCancelClicked);
             View.OutroCompleteSignal.AddListener (HandleOutroCompleteOnDismiss);

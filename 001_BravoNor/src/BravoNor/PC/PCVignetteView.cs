@@ -140,6 +140,12 @@ namespace BravoNor.PC
 
         private void PlayPlantTile(float time)
         {
+            if (PlantIndices.Count >= MaxIconsX * MaxIconsY)
+            {
+                StartCoroutine(InvokeIn(RandomTileInterval, PlayPlantTile));
+                return;
+            }
+
             var tile = GetOrCreateTile();
 
             tile.Bg.sprite = RandomTileBgPlants;
@@ -147,8 +153,8 @@ namespace BravoNor.PC
             tile.Icon.SetNativeSize();
 
             int x, y, index;
-            // Retries until it finds a cell that this faction is not already using. If there are
-            // no more cells than running chains, this loop never ends.
+            // Retries until it finds a cell that this faction is not already using. If every cell
+            // is taken, the chain waits an interval above instead of entering this loop.
             do
             {
                 x = UnityEngine.Random.Range(0, MaxIconsX);
@@ -179,6 +185,12 @@ namespace BravoNor.PC
 
         private void PlayZombieTile(float time)
         {
+            if (ZombieIndices.Count >= MaxIconsX * MaxIconsY)
+            {
+                StartCoroutine(InvokeIn(RandomTileInterval, PlayZombieTile));
+                return;
+            }
+
             var tile = GetOrCreateTile();
 
             tile.Bg.sprite = RandomTileBgZombies;

@@ -207,7 +207,11 @@ namespace BravoNor.PackOpening
 		{
 			// An existing Dimmer is reused rather than stacking a second one. A DimTime of 0
 			// applies the 0.1 target immediately, so unrevealed avatars start dimmed.
-			var dimmer = attachedObj.GetComponent<Dimmer>() ?? attachedObj.AddComponent<Dimmer>();
+			var dimmer = attachedObj.GetComponent<Dimmer>();
+			if (dimmer == null)
+			{
+				dimmer = attachedObj.AddComponent<Dimmer>();
+			}
 			dimmer.ScrapeRenderers();
 			dimmer.DimTime = 0;
 			dimmer.SetTarget(.1f);

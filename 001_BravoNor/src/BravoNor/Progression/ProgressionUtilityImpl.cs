@@ -108,10 +108,11 @@ namespace BravoNor.Progression
         private void AddProgressionNodesForProgressionName(ICollection<ProgressionNode> progressionNodes, string progressionName)
         {
             ProgressionConfig progressionConfig = ProgressionDataService.GetProgressionConfig(progressionName);
-            // A missing config is only logged; the next call still reads its NodeIds.
+            // A missing config is logged and no nodes are added.
             if (progressionConfig == null)
             {
                 Logger.LogWarning("PVE", $"No progression by name: {progressionName} found");
+                return;
             }
 
             AddProgressionNodesForProgression(progressionNodes, progressionName, progressionConfig);

@@ -43,7 +43,11 @@ public class UnityInputKeyboardDismissWorkaround : MonoBehaviour
 
 		// Reuses an existing component on the same object, so callbacks are replaced rather than
 		// duplicated.
-		UnityInputKeyboardDismissWorkaround workaround = gameObject.GetComponent<UnityInputKeyboardDismissWorkaround>() ?? gameObject.AddComponent<UnityInputKeyboardDismissWorkaround>();
+		UnityInputKeyboardDismissWorkaround workaround = gameObject.GetComponent<UnityInputKeyboardDismissWorkaround>();
+		if (workaround == null)
+		{
+			workaround = gameObject.AddComponent<UnityInputKeyboardDismissWorkaround>();
+		}
 
 		workaround.Input = inputField;
 		workaround.OnValueChanged = onValueChanged;

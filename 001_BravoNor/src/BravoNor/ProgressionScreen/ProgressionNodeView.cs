@@ -160,7 +160,11 @@ namespace BravoNor.ProgressionScreen
         private void DimGameObject(GameObject view, float dimAmount)
         {
             // Reuses an existing Dimmer so repeated calls do not stack components.
-            var dimmer = (view.GetComponent<Dimmer>() ?? view.AddComponent<Dimmer>());
+            var dimmer = view.GetComponent<Dimmer>();
+            if (dimmer == null)
+            {
+                dimmer = view.AddComponent<Dimmer>();
+            }
             dimmer.ScrapeRenderers();
             // A zero dim time applies the target at once, so nodes appear already dimmed.
             dimmer.DimTime = 0;

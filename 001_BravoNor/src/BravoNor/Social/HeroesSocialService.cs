@@ -756,7 +756,11 @@ namespace BravoNor.Social
 			{
 				// The interface prefab carries the game's interface component; where the prefab's
 				// art is not shipped, the component is added to its blank copy.
-				IxlaRiaInterface = IxlaRiaInterfaceObject.GetComponent<HeroesIxlaRiaInterface>() ?? IxlaRiaInterfaceObject.AddComponent<HeroesIxlaRiaInterface>();
+				IxlaRiaInterface = IxlaRiaInterfaceObject.GetComponent<HeroesIxlaRiaInterface>();
+				if (IxlaRiaInterface == null)
+				{
+					IxlaRiaInterface = IxlaRiaInterfaceObject.AddComponent<HeroesIxlaRiaInterface>();
+				}
 			}
 		}
 

@@ -12,7 +12,7 @@ namespace BravoNor.Utilities
 			where D : MonoBehaviour, T
 		{
 			T found = behaviour.GetComponent<T>();
-			return found ?? (T)(object)behaviour.gameObject.AddComponent<D>();
+			return found as Object != null ? found : (T)(object)behaviour.gameObject.AddComponent<D>();
 		}
 
 		public static T GetComponentOrDefault<T>( this MonoBehaviour behaviour ) 

@@ -145,7 +145,7 @@ namespace BravoNor.Quests
             var args = QuestPanelViewArgFactory.CreateArgs(
                 questPopupConfig.QuestId, 
                 isNew, 
-                questPopupConfig.FinalProgress, 
+                questPopupConfig.InitialProgress, 
                 questPopupConfig.GoalProgress, 
                 questPopupConfig.Reward);
             popupView.Panel.PopulateData(args);

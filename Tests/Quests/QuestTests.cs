@@ -82,6 +82,23 @@ namespace BravoNor.Tests.Quests
             });
         }
 
+        // The server's progress reply lists every quest it holds for the player, also one the
+        // device does not hold yet; the held quest still takes the server's progress.
+        [Fact]
+        public void TheServersProgressReachesTheHeldQuestAlsoWhenTheReplyListsOneNotHeld()
+        {
+            App.OnMainThread(() =>
+            {
+                HandOutTheQuest();
+                var reply = new AwardedQuests();
+                reply.Quests.Add(new IndividualQuest { Id = "Quest_NotHeld", Progress = { 1 } });
+                reply.Quests.Add(new IndividualQuest { Id = "Quest_WinTwoGames", Progress = { 1 } });
+
+                App.Get<QuestProgressDtoTranslator>().FromDto(reply, App.Get<QuestProgressHolder>().GetProgress());
+                Assert.Equal(1, App.Get<QuestProgressUtils>().GetTotalQuestProgress("Quest_WinTwoGames"));
+            });
+        }
+
         // The player's quest from the server, as the boot's quest step asks the sync coordinator
         // for it once the boot has loaded the player's quest progress; its won-game event.
         private QuestEventConfig HandOutTheQuest()

@@ -85,6 +85,10 @@ namespace BravoNor.Quests
         private void UpdateProgress(QuestProgress currentQuestProgress, IndividualQuest updatedQuest)
         {
             QuestProgression individualProgress = QuestProgressProvider.GetQuestProgression(updatedQuest.Id, currentQuestProgress);
+            if (individualProgress == null)
+            {
+                return;
+            }
             for (int e = 0; e < updatedQuest.Progress.Count; e++)
             {
                 // Missing event slots are appended with the event id from the quest config, by

@@ -145,7 +145,7 @@ namespace BravoNor.Quests
         {
             // A panel config is required for the audio event names, so with none set the sound is
             // skipped silently.
-            if (!args.PlaySoundOnRewardCollected || args.QuestPanelConfig == null)
+            if (!args.PlaySoundOnRewardCollected || args.QuestPanelConfig == null || rewardType == QuestRewardType.None)
             {
                 return;
             }

@@ -86,9 +86,9 @@ namespace BravoNor.Quests
                             // first entry throws ArgumentOutOfRangeException.
                             var previousUnlockQuestMapping = FeatureUnlockQuestProgression.Quests[index - 1];
 
-                            // The dependent quest is added only while its previous entry is still
-                            // not completed.
-                            if (!IsFeatureUnlockQuestCompleted(previousUnlockQuestMapping.QuestId))
+                            // The dependent quest is added only once its previous entry is
+                            // completed.
+                            if (IsFeatureUnlockQuestCompleted(previousUnlockQuestMapping.QuestId))
                             {
                                 quests.Add(featureUnlockMapping.QuestId);
                             }

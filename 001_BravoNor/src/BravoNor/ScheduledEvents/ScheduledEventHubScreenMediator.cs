@@ -426,6 +426,7 @@ namespace BravoNor.ScheduledEvents
 
         private void UpdateCurrentPoints()
         {
+            if (EventConfig == null) return;
             CurrentEventPoints = ScheduledEventsUtility.GetEarnedEventPointsForEvent(EventConfig.EventId);
         }
         
@@ -477,7 +478,7 @@ namespace BravoNor.ScheduledEvents
                     EmitNewCardRecordForEventCard(EventConfig.Card);
                 }
                 animationProcess.Continue();
-            }, true);
+            }, showNextCard);
         }
 
 		/// <summary>

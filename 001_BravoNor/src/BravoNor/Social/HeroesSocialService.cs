@@ -800,7 +800,10 @@ namespace BravoNor.Social
 
 		void SetupLocalizer()
 		{
-			IxlaRiaInterface.ViewSetLocalizer(HeroesSocialLocalizer);
+			if (IxlaRiaInterface != null)
+			{
+				IxlaRiaInterface.ViewSetLocalizer(HeroesSocialLocalizer);
+			}
 		}
 
 		public void InitiateSocialComponents()

@@ -28,6 +28,7 @@ namespace BravoNor.Store
 
         private IDictionary<string, IList<Offer>> Offers;
         private bool CurrentRequestInvalidated;
+        private int InvalidationCount;
 
         public void GetOffers(Action<bool, IDictionary<string, IList<Offer>>> onCompletion)
         {
@@ -58,6 +59,7 @@ namespace BravoNor.Store
         public void Invalidate()
         {
             CurrentRequestInvalidated = true;
+            InvalidationCount++;
             Offers = null;
         }
 
@@ -73,12 +75,13 @@ namespace BravoNor.Store
             }
 
             var installDate = PlayerInventoryHolder.GetLocalPlayerInventory().GetInstallDateTime();
+            var invalidationCountAtStart = InvalidationCount;
 
             var loaderOnLoaded = new Action<bool, IDictionary<string, IList<Offer>>>((isSuccess, offers) =>
             {
                 // The caller still gets the loaded offers, but they are not cached, so the next
                 // GetOffers call loads again.
-                if (CurrentRequestInvalidated)
+                if (CurrentRequestInvalidated || InvalidationCount != invalidationCountAtStart)
                 {
                     Offers = null;
                     CurrentRequestInvalidated = false;

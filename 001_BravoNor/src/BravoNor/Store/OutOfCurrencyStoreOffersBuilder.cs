@@ -50,9 +50,12 @@ namespace BravoNor.Store
 					int key = number - gemsNeeded;
 					if (key >= 0)
 					{
-						// Two packs with the same surplus have the same key, and
-						// SortedDictionary.Add throws on a duplicate key.
-						sortedDictionary.Add(key, item);
+						// Two packs with the same surplus have the same key;
+						// only the first such pack is kept.
+						if (!sortedDictionary.ContainsKey(key))
+						{
+							sortedDictionary.Add(key, item);
+						}
 					}
 				}
 			}

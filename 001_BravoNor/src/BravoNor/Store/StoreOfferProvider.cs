@@ -255,6 +255,10 @@ namespace BravoNor.Store
 			}
 
 			var fulfillments = sku.FulfillmentItems;
+			if (fulfillments.Count < 1)
+			{
+				throw new StoreOffersServiceException (string.Format("No fulfillment items for sku in catalog: {0}", skuOffer.SkuId));
+			}
 
 			// Gem bundles show their quantity as the description instead of the offer text.
 			return fulfillments[0].FulfillmentType == "gems" ? fulfillments[0].Quantity.ToString() : skuOffer.Description;
@@ -375,7 +379,7 @@ namespace BravoNor.Store
 			{
 				var storeOffer = StoreOfferForTargetedOffer(targetedOffer, catalog, storeDataDictionary);
 
-				if (IsEligibleOffer(storeOffer, catalog))
+				if (storeOffer != null && IsEligibleOffer(storeOffer, catalog))
 				{
 					return storeOffer;
 				}

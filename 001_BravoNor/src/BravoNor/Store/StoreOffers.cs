@@ -51,8 +51,13 @@ namespace BravoNor.Store
 						continue;
 					}
 
-					// SortedList.Add throws on a key the comparer calls equal, so the same
-					// Promotion instance on two offers would throw here.
+					// SortedList.Add throws on a key the comparer calls equal, so when the same
+					// Promotion instance is on two offers only the first offer found is kept.
+					if (promotionOfferMap.ContainsKey(storeOffer.Promotion))
+					{
+						continue;
+					}
+
 					promotionOfferMap.Add(storeOffer.Promotion, storeOffer);
 				}
 			}

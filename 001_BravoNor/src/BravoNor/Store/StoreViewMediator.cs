@@ -200,6 +200,7 @@ namespace BravoNor.Store
             BuyButtonClickedForSkuSignal.AddListener(HandleBuyButtonClicked);
             MoreInfoClickedForSkuSignal.AddListener(HandleMoreInfoButtonClicked);
             PlayerInventoryModifiedSignal.AddListener(HandlePlayerInventoryUpdated);
+            PackOpeningFinishedSignal.AddListener(HandlePackOpeningFinished);
             View.CloseButtonPressedSignal.AddListener(OnCloseButtonPressed);
             View.GetOffersRetryButtonPressedSignal.AddListener(OnGetOffersRetryButtonPressed);
         }
@@ -213,6 +214,7 @@ namespace BravoNor.Store
             BuyButtonClickedForSkuSignal.RemoveListener(HandleBuyButtonClicked);
             MoreInfoClickedForSkuSignal.RemoveListener(HandleMoreInfoButtonClicked);
             PlayerInventoryModifiedSignal.RemoveListener(HandlePlayerInventoryUpdated);
+            PackOpeningFinishedSignal.RemoveListener(HandlePackOpeningFinished);
             View.CloseButtonPressedSignal.RemoveListener(OnCloseButtonPressed);
             View.GetOffersRetryButtonPressedSignal.RemoveListener(OnGetOffersRetryButtonPressed);
         }
@@ -288,8 +290,8 @@ namespace BravoNor.Store
                     View.SetVisible(false);
                 }
 
-                // Store interaction stays disabled on this path; nothing here re-enables it after
-                // packs are opened.
+                // Store interaction stays disabled on this path; HandlePackOpeningFinished re-enables
+                // it after packs are opened.
                 InitializePackOpeningSceneFromPlayerInventorySignal.Dispatch(GetPackOpeningConfig());
             }
             else
@@ -308,6 +310,7 @@ namespace BravoNor.Store
         {
             Logger.LogDebug("MTX", "[StoreViewMediator] HandlePackOpeningFinished");
             View.SetVisible(true);
+            SetStoreInteractionEnabled(true);
         }
 
         protected void OnUnfulfilledReceiptRegistered(PurchaseReceipt receipt)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using BravoNor.Common;
@@ -125,6 +126,68 @@ namespace BravoNor.Tests.Decks
                 Assert.Equal("Two common cards and an uncommon", offer.Description);
                 Assert.Equal(0, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
                 Assert.Single(client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().UnopenedBoosterPacks);
+            }
+        }
+
+        // The store's offers are invalidated (a purchase changes what the player may buy) while the
+        // running load's offers are still being priced: that load's offers are dropped, and the
+        // store's next request gets the offers loaded after the invalidation.
+        [Fact]
+        public void OffersInvalidatedWhileTheyArePricedAreNotKept()
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                var generator = new HeldGenerator();
+                var loadedSignal = new OnOffersLoadedSignal();
+                var loaded = new List<string>();
+                loadedSignal.AddListener(offers => loaded.Add(offers.GetOffersByPlacement(StoreOffers.GEMS_PLACEMENT)[0].Description));
+                client.Get<StoreOffersHolder>().Invalidate();
+                var service = new UnityStoreOffersService
+                {
+                    OnOffersLoadedSignal = loadedSignal,
+                    OnOffersNotAvailableSignal = new OnOffersNotAvailableSignal(),
+                    TargetedOffersService = new NoTargetedOffers(),
+                    Logger = client.Get<BravoNor.Engine.ChannelLogger>(),
+                    StoreOffersHolder = client.Get<StoreOffersHolder>(),
+                    StoreOfferGenerator = generator
+                };
+
+                service.LoadPersistentStoreOffersAsync();
+                service.Invalidate();
+                service.LoadPersistentStoreOffersAsync();
+                generator.Pending[0]("500");
+                Assert.Equal(2, generator.Pending.Count);
+                generator.Pending[1]("1200");
+
+                Assert.Equal(new[] { "1200" }, loaded);
+                Assert.Equal("1200", client.Get<StoreOffersHolder>().GetStoreOffers().GetOffersByPlacement(StoreOffers.GEMS_PLACEMENT)[0].Description);
+            }
+        }
+
+        private sealed class NoTargetedOffers : TargetedOffersService
+        {
+            public void GetOffers(Action<bool, IDictionary<string, IList<Offer>>> onCompletion)
+            {
+                onCompletion(true, new Dictionary<string, IList<Offer>>());
+            }
+        }
+
+        // Prices the offers when the test says the catalog has answered; as the real generator, it
+        // never calls back once its own tracker is cancelled.
+        private sealed class HeldGenerator : StoreOfferGenerator
+        {
+            public readonly List<Action<string>> Pending = new List<Action<string>>();
+
+            public override SimpleCancelTracker GenerateFromTargetedOffers(IDictionary<string, IList<Offer>> targetedOffers, Action<bool, Dictionary<string, IList<StoreOffer>>> done)
+            {
+                var tracker = new SimpleCancelTracker();
+                Pending.Add(gems =>
+                {
+                    if (tracker.IsCanceled) return;
+                    var offer = new SingleSkuStoreOfferData { SkuId = "Gems_" + gems, Description = gems, FulfillmentType = "gems" };
+                    done(true, new Dictionary<string, IList<StoreOffer>> { { StoreOffers.GEMS_PLACEMENT, new List<StoreOffer> { offer } } });
+                });
+                return tracker;
             }
         }
     }

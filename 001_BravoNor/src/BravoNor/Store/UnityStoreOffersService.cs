@@ -87,8 +87,8 @@ namespace BravoNor.Store
 
         private bool IsLoadingOffers()
         {
-            // A non-null tracker means a load is running; it is reset to null when the fetch
-            // callback ends.
+            // A non-null tracker means a load is running; it is reset to null when the load
+            // ends.
             return CancelTracker != null;
         }
 
@@ -109,6 +109,7 @@ namespace BravoNor.Store
             CancelTracker = new SimpleCancelTracker();
             TargetedOffersService.GetOffers((success, targetedOffers) =>
             {
+                bool completionDeferred = false;
                 try
                 {
                     // Invalidate cancelled this load, so its result is dropped.
@@ -125,8 +126,10 @@ namespace BravoNor.Store
                     }
 
                     //Trigger the transformation of the List<Offer>, into a List<StoreOffer>
-                    SimpleCancelTracker newCancelTracker = StoreOfferGenerator.GenerateFromTargetedOffers(targetedOffers, (generateSuccess, storeOffersAsDictionary) =>
+                    StoreOfferGenerator.GenerateFromTargetedOffers(targetedOffers, (generateSuccess, storeOffersAsDictionary) =>
                     {
+                        try
+                        {
                         if (IsCancelled())
                         {
                             return;
@@ -146,17 +149,25 @@ namespace BravoNor.Store
                         };
                         StoreOffersHolder.SetStoreOffers(newOffers);
                         NotifyListenersOffersLoaded(newOffers);
+                        }
+                        finally
+                        {
+                            HandleLoadOffersComplete();
+                        }
                     });
-
-                    // The generator's own tracker replaces this one so a later Invalidate cancels
-                    // the conversion, though the finally block clears it straight after.
-                    CancelTracker = newCancelTracker;
+                    // This load's tracker stays set until the conversion ends, so a later
+                    // Invalidate cancels it. The generator's own tracker is not taken: a cancelled
+                    // conversion never calls back, and its callback is what ends the load.
+                    completionDeferred = true;
                 }
                 finally
                 {
                     // Runs on every path, including early returns and exceptions, so waiting
-                    // callers are always released.
-                    HandleLoadOffersComplete();
+                    // callers are always released; a started conversion releases them itself.
+                    if (!completionDeferred)
+                    {
+                        HandleLoadOffersComplete();
+                    }
                 }
             });
         }

@@ -91,9 +91,8 @@ namespace BravoNor.UI
                     MoveToRight(parentRect, RightObjectRectTransform);
                     break;
                 case PositionTarget.Right:
-                    // Right mode reads LeftObjectRectTransform; RightObjectRectTransform is used
-                    // only in Middle mode.
-                    MoveToRight(parentRect, LeftObjectRectTransform);
+                    // Right mode reads RightObjectRectTransform.
+                    MoveToRight(parentRect, RightObjectRectTransform);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -72,14 +72,18 @@ namespace BravoNor.UI {
     }
 
     /// <summary>
-    /// Cards.Remove does nothing if the card is absent. GetOpenPage adds a new empty page when
-    /// there are none or the last one is full.
+    /// Cards.Remove does nothing if the card is absent. The card is taken off the page that holds
+    /// it.
     /// </summary>
     public void RemoveCard(CardView card) {
       Cards.Remove(card);
 
-      CardPageLayout getFromPage = GetOpenPage();
-      getFromPage.RemoveCard(card);
+      foreach (CardPageLayout getFromPage in Pages) {
+        if (getFromPage.HasCard(card)) {
+          getFromPage.RemoveCard(card);
+          break;
+        }
+      }
     }
 
     public int GetPageCount() {

@@ -31,20 +31,20 @@ namespace BravoNor.UI {
     }
 
     private void OnPagesRebuilt() {
-      // This pulls the index back when a rebuild produces fewer pages. With zero pages it becomes
-      // -1, which SetActivePage accepts because it returns early.
-      ActivePageIndex = Math.Min(View.GetPageCount() - 1, ActivePageIndex);
+      // This pulls the index back when a rebuild produces fewer pages, and never below the first
+      // page; with zero pages SetActivePage returns early.
+      ActivePageIndex = Math.Max(0, Math.Min(View.GetPageCount() - 1, ActivePageIndex));
       View.SetActivePage(ActivePageIndex);
     }
 
     private void OnPageRight() {
-      // The view clamps the page it shows, but the stored index is not clamped here.
-      ActivePageIndex++;
+      // The view clamps the page it shows, and the stored index is clamped here as well.
+      ActivePageIndex = Math.Min(ActivePageIndex + 1, View.GetPageCount() - 1);
       View.SetActivePage(ActivePageIndex);
     }
 
     private void OnPageLeft() {
-      ActivePageIndex--;
+      ActivePageIndex = Math.Max(ActivePageIndex - 1, 0);
       View.SetActivePage(ActivePageIndex);
     }
 

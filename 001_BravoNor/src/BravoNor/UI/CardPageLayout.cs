@@ -45,7 +45,7 @@ namespace BravoNor.UI
             PageHeight = PageBounds.rect.height;
             ElementWidth = PageWidth / Columns;
             ElementHeight = PageHeight / Rows;
-            ElementStartOffset = PageBounds.anchoredPosition3D + new Vector3(-ElementWidth / 2f, ElementHeight / 2f, 0);
+            ElementStartOffset = new Vector3(-ElementWidth / 2f, ElementHeight / 2f, 0);
         }
 
         public CardView GetOverlappingCard(Vector2 position)

@@ -53,6 +53,10 @@ namespace BravoNor.UI
 
 			// Initialize the Panel
 			MainContentPanel.SetContentPanel(ScrollRect.content);
+			MainContentPanel.SetLayoutProvider(new FancyPanelVerticalLayoutProvider
+			{
+				TopPadding = TopPadding, BetweenItemPadding = BetweenPadding, BottomPadding = BottomPadding
+			});
 			// This is null when the ScrollRect isn't a HeroesScrollRect, and interaction toggling
 			// is then skipped.
 			HeroesScrollRect = ScrollRect as HeroesScrollRect;

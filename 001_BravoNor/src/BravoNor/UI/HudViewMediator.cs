@@ -185,9 +185,8 @@ namespace BravoNor.UI
 
 		private void OnVideoAdsAvailabilityChanged(bool isAvailable)
 		{
-			// Uses CurrentConfig even while an override is showing, so the free gems button can
-			// follow the base config here.
-			this.SetFreeGemsButtonVisibility(isAvailable, this.CurrentConfig);
+			// Uses the override config while one is showing, otherwise CurrentConfig.
+			this.SetFreeGemsButtonVisibility(isAvailable, this.OverrideConfig ?? this.CurrentConfig);
 		}
 
         private bool IsStoreTutorialCompleted()

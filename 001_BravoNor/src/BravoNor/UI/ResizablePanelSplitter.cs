@@ -7,7 +7,7 @@ namespace BravoNor.UI
 	/// Splits a container between top and bottom panels by height, either by user drag or by a
 	/// timed lerp.
 	/// </summary>
-	public class ResizablePanelSplitter : MonoBehaviour, IDragHandler, IPointerDownHandler
+	public class ResizablePanelSplitter : MonoBehaviour, IDragHandler, IPointerDownHandler, IPointerUpHandler
     {
         private enum SplitterMovementState
         {
@@ -156,6 +156,14 @@ namespace BravoNor.UI
             this.InitialTopHeight = this.GetTopHeight();
             this.InitialBottomHeight = this.GetBottomHeight();
             this.MovementState = SplitterMovementState.ManualDrag;
+        }
+
+        public void OnPointerUp(PointerEventData eventData)
+        {
+            if (this.MovementState == SplitterMovementState.ManualDrag)
+            {
+                this.MovementState = SplitterMovementState.Idle;
+            }
         }
 
         public void OnDrag(PointerEventData eventData)

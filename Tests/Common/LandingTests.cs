@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using BravoNor.AgeGate;
 using BravoNor.Application;
 using BravoNor.Common;
@@ -11,6 +12,7 @@ using BravoNor.Identity;
 using BravoNor.LandingScreen;
 using BravoNor.Progression;
 using BravoNor.Tests.GameServer;
+using BravoNor.UI;
 using UnityEngine;
 using Xunit;
 
@@ -78,6 +80,28 @@ namespace BravoNor.Tests.Common
                 Assert.Equal(FactionType.Plants, player.Get<GameConfig>().PlayerSelectionData.Faction);
                 Assert.Equal(deck.Id, player.Get<PreGamePlayerSelectionModel>().DeckId);
             }
+        }
+
+        // The top HUD's collection icon bumps through a looping scale animator whose curve holds one
+        // key (a constant scale): the animator's next frame ends, at that scale. Its Update runs on a
+        // worker, so a frame that never ends fails the case.
+        [Fact]
+        public void TheHudCollectionIconsLoopingBumpOnAOneKeyCurveEndsItsFrame()
+        {
+            var icon = new GameObject("HudCollectionIcon");
+            icon.SetActive(false);
+            var animator = icon.AddComponent<ScalePropertyAnimator>();
+            animator.Animation = new AnimationCurve(new Keyframe(0f, 2f));
+            animator.OnEnd = SimplePropertyAnimator.EndBehaviour.Loop;
+            animator.enabled = false;
+            icon.AddComponent<HudCollectionIconView>().Animator = animator;
+            icon.SetActive(true);
+
+            icon.GetComponent<HudCollectionIconView>().Bump();
+            EngineLoop.Step();
+
+            Assert.True(Task.Run(() => animator.Update()).Wait(System.TimeSpan.FromSeconds(10)));
+            Assert.Equal(new Vector3(2f, 2f, 2f), icon.transform.localScale);
         }
     }
 }

@@ -116,7 +116,7 @@ namespace BravoNor.UI
                     // StartTime also advances so that later frames keep the remainder. For
                     // example, with a length of 2 and an elapsed time of 5.5, the sample time is
                     // 1.5 and StartTime moves forward by 4.
-                    while (elapsedtime > AnimationLength)
+                    while (AnimationLength > 0f && elapsedtime > AnimationLength)
                     {
                         elapsedtime -= AnimationLength;
                         StartTime += AnimationLength;

@@ -41,13 +41,13 @@ namespace BravoNor.UI
     }
 
     /// <summary>
-    /// Uses the content's world x even when the view uses rect transforms. A positive x (dragged
-    /// right) requests a right scroll.
+    /// Uses the content's x in the space the view moves it in: anchored x with rect transforms,
+    /// world x otherwise. A positive x (dragged right) requests a right scroll.
     /// </summary>
     private void HandleScrollEnd(PointerEventData eventData)
     {
-      var contentPosition = this.View.Scroller.content.transform.position;
-      var scrollDistance = contentPosition.x;
+      var content = this.View.Scroller.content;
+      var scrollDistance = this.View.UseRectTransforms ? content.anchoredPosition.x : content.transform.position.x;
       if (Mathf.Abs(scrollDistance) > this.View.PanelSwapThreshold)
       {
         if (scrollDistance > 0f)

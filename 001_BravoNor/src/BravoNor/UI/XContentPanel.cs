@@ -123,6 +123,10 @@ namespace BravoNor.UI {
             item.OnRemovedFromPanel();
             item.SetContentChangeListener(null);
             Database.RemoveItem(itemHandle);
+            if(HandleIdToSubContentPanel.ContainsKey(itemHandle.Id)) {
+                SubContentPanels.Remove(HandleIdToSubContentPanel[itemHandle.Id]);
+                HandleIdToSubContentPanel.Remove(itemHandle.Id);
+            }
             ContentPanelState.LayoutStateDirty = true;
             ContentPanelState.VisibilityDirty = true;
         }
@@ -323,6 +327,8 @@ namespace BravoNor.UI {
 
             // We can have to do a unity layout from our cause
             ContentPanelState.UnityLayoutDirty = ContentPanelState.UnityLayoutDirty || layoutResult.LayoutChanged;
+            // Offsets or child heights may have moved, so visibility must be recomputed
+            ContentPanelState.VisibilityDirty = true;
             // And update our height for our parents, if needed
             if(Math.Abs(oldHeight - layoutResult.MinimumPanelHeight) > 0.0001f) {
                 ContentChangeListener.SizeChanged(this);

@@ -51,6 +51,10 @@ namespace BravoNor
 			// Only the root object is searched for T. AddView then hands it to the context for
 			// injection and mediation.
 			T view = newObject.GetComponent<T>();
+			if (view == null) {
+				UnityEngine.Object.Destroy(newObject);
+				return null;
+			}
 			Context.AddView(view);
             
 			float addViewTime = Time.realtimeSinceStartup - startAddTime;

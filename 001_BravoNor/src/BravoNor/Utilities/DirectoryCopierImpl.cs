@@ -79,9 +79,9 @@ namespace BravoNor.Utilities
                 ChannelLogger.LogDebug("PERSISTENCE", $"Current file name to copy: '{fileName}'");
                 var toFilePath = Path.Combine(toPath, fileName);
                 ChannelLogger.LogDebug("PERSISTENCE", $"Copying file: '{filePath}' to '{toFilePath}'");
-                // Overwrite is false, so a file already present at the destination makes the copy
-                // throw.
-                fileSystem.CopyFile(filePath, toFilePath, false);
+                // Overwrite is true, so a file left at the destination by an earlier unfinished copy
+                // is replaced.
+                fileSystem.CopyFile(filePath, toFilePath, true);
             }
         }
 

@@ -11,6 +11,7 @@ namespace BravoNor.Utilities.Graphics
 		public TextMeshPro Text;
 		public int StencilId = 0;
 		private Material StencilMaterial;
+		private Material BaseMaterial;
 
 		/// <summary>
 		/// Swaps in a TMP stencil material on enable and releases it on disable, so that the shared
@@ -18,12 +19,14 @@ namespace BravoNor.Utilities.Graphics
 		/// </summary>
 		void OnEnable()
 		{
-			StencilMaterial = TMPro.MaterialManager.GetStencilMaterial(Text.fontMaterial, StencilId);
+			BaseMaterial = Text.fontMaterial;
+			StencilMaterial = TMPro.MaterialManager.GetStencilMaterial(BaseMaterial, StencilId);
 			Text.fontMaterial = StencilMaterial;
 		}
 
 		void OnDisable()
 		{
+			Text.fontMaterial = BaseMaterial;
 			TMPro.MaterialManager.ReleaseStencilMaterial(StencilMaterial);
 		}
 	}

@@ -18,12 +18,21 @@ namespace BravoNor.Utilities
         {
             string sourceFilePath = PathForTextFile();
 
-            // Listeners are added on every call and never removed here, so a shared loader used
-            // twice can invoke earlier callbacks again.
-            TextFileLoader.GetSuccessSignal().AddListener(() => HandleTextFileLoadSuccess(onCompletion));
-            TextFileLoader.GetFailureSignal().AddListener(failureReason => HandleTextFileLoadFailure(sourceFilePath, failureReason, onCompletion));
+            // Each call's listeners remove themselves on the first result they receive.
+            Action onSuccess = null;
+            Action<string> onFailure = null;
+            onSuccess = () => { RemoveListeners(onSuccess, onFailure); HandleTextFileLoadSuccess(onCompletion); };
+            onFailure = failureReason => { RemoveListeners(onSuccess, onFailure); HandleTextFileLoadFailure(sourceFilePath, failureReason, onCompletion); };
+            TextFileLoader.GetSuccessSignal().AddListener(onSuccess);
+            TextFileLoader.GetFailureSignal().AddListener(onFailure);
 
             TextFileLoader.LoadFile(sourceFilePath);
+        }
+
+        private void RemoveListeners(Action onSuccess, Action<string> onFailure)
+        {
+            TextFileLoader.GetSuccessSignal().RemoveListener(onSuccess);
+            TextFileLoader.GetFailureSignal().RemoveListener(onFailure);
         }
 
         private void HandleTextFileLoadFailure(string sourceFilePath, string failureReason, Action<bool, string> onCompletion)

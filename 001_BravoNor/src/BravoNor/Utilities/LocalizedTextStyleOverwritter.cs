@@ -204,7 +204,7 @@ namespace BravoNor.Utilities
 			}
 
 			var text =  GetComponent<UnityEngine.UI.Text>();
-			if ( text && textStyle.FontSize > 0 )
+			if ( text && ( textStyle.LineSpacing > 0 || textStyle.LineSpacing < 0 ) )
 			{
 				text.lineSpacing = textStyle.LineSpacing ;
 			}

@@ -182,8 +182,8 @@ namespace Carrot
 
         /// <summary>
         /// Sorts ascending by LastUpdateTime so index 0 is the stalest, then removes from the
-        /// front. With 10 allowed and 11 present, one is removed. A removed response is never
-        /// detached, so it stays attached to the log system.
+        /// front. With 10 allowed and 11 present, one is removed. A removed response is
+        /// detached from the log system first.
         /// </summary>
         private void ConstrainResponseCount()
         {
@@ -192,6 +192,7 @@ namespace Carrot
                 Responses.Sort((resp1, resp2) => { return resp1.LastUpdateTime.CompareTo(resp2.LastUpdateTime); } );
                 while (Responses.Count > MaxResponses)
                 {
+                    Responses[0].Detach();
                     Responses.RemoveAt(0);
                 }
             }

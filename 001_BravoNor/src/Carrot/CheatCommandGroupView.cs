@@ -70,6 +70,7 @@ namespace Carrot
                 PathChanged = false;
 
                 PopulateCommandGroups(SelectedGroup);
+                UpdateCommands(SingletonMonoBehaviour<CarrotCheatManager>.Instance.SelectedCommandPath);
                 Dirty = false;
             }
             else if (PathChanged)
@@ -155,8 +156,8 @@ namespace Carrot
                 pathLength = CommandGroupDataAdaptorLayers.Length;
             }
 
-            // Nothing is refreshed unless CarrotMultiLogSystem exists.
-            if (SingletonMonoBehaviour<CarrotMultiLogSystem>.Exists && pathLength > 0)
+            // Nothing is refreshed unless CarrotCheatManager exists.
+            if (SingletonMonoBehaviour<CarrotCheatManager>.Exists && pathLength > 0)
             {
                 string tempPath = string.Empty;
                 for (int index = 0; index < pathLength; index++)

@@ -46,11 +46,11 @@ public class CarrotPrefabStateAutoInputBlocker : CarrotPrefabStepHandler
     }
 
     /// <summary>
-    /// Each call spawns a new blocker without removing the previous one.
+    /// Spawns a blocker unless one is already present.
     /// </summary>
     private void Block()
     {
-        if (InputBlockerPrefab != null)
+        if (InputBlockerPrefab != null && SpawnedBlocker == null)
         {
             if (SpawnedBlocker = Instantiate(InputBlockerPrefab))
             {

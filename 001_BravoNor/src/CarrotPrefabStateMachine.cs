@@ -24,7 +24,7 @@ public class CarrotPrefabStateMachine : MonoBehaviour, ICarrotActionHandler
     private int blockingStepHandlerCount = 0;
 
     /// <summary>
-    /// Asking for the current key while not stopping clears NextKey. Asking again for the pending
+    /// Asking for the current key while not stopping cancels any pending change. Asking again for the pending
     /// key does nothing.
     /// </summary>
     public void Change(string key)
@@ -35,7 +35,7 @@ public class CarrotPrefabStateMachine : MonoBehaviour, ICarrotActionHandler
         {
             if (Step != PrefabStateMachineStep.Stop)
             {
-                NextKey = string.Empty;
+                NextKey = key;
             }
         }
         else if (NextKey != key)
@@ -102,7 +102,7 @@ public class CarrotPrefabStateMachine : MonoBehaviour, ICarrotActionHandler
                     if (blockingStepHandlerCount == 0)
                     {
                         DoSpawnNext();
-                        ready = true;
+                        ready = Step != PrefabStateMachineStep.Stop;
                     }
                     break;
             }

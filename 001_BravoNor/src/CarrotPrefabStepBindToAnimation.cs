@@ -74,9 +74,9 @@ public class CarrotPrefabStepBindToAnimation : CarrotPrefabStepHandler
             {
                 AnimatorStateInfo info = animatorComponent.GetCurrentAnimatorStateInfo(0);
 
-                // Compares normalizedTime, measured in loops, with length, measured in seconds.
-                // For example, with length 2 the step ends after 2 full loops.
-                if (info.IsName(AnimationPlaying) && info.normalizedTime >= info.length)
+                // normalizedTime is measured in loops, so 1 means one full play of the clip.
+                // For example, a 2 second clip ends the step after 2 seconds.
+                if (info.IsName(AnimationPlaying) && info.normalizedTime >= 1f)
                 {
                     OnAnimationEnd();
                 }

@@ -12,7 +12,7 @@ public class DataCoreAdaptorBase : DatabaseAdaptorBase<object>
 	{
 		// Does nothing when the data core does not exist yet or no key is set, so population
 		// depends on CarrotDataCore waking before this Start.
-		if( SingletonMonoBehaviour<CarrotDataCore>.Exists && !string.IsNullOrEmpty( DatabaseKey ) )
+		if( AutoPopulateOnStart && SingletonMonoBehaviour<CarrotDataCore>.Exists && !string.IsNullOrEmpty( DatabaseKey ) )
 		{
 			ICarrotDatabase db = SingletonMonoBehaviour< CarrotDataCore >.Instance.Find( DatabaseKey );
 			

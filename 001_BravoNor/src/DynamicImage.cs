@@ -65,7 +65,8 @@ public class DynamicImage : MonoBehaviour
             mImage.sprite = null;
         }
 
-        DynamicImageCache.Instance.ReleaseTexture(mCurrentImage, ContentType);
+        if (mServerContent == null)
+            DynamicImageCache.Instance.ReleaseTexture(mCurrentImage, ContentType);
 
         if (mTexture != null)
 		{
@@ -106,7 +107,8 @@ public class DynamicImage : MonoBehaviour
 		
 		// The old image's cache reference is released before switching, which keeps reference
 		// counts balanced.
-		DynamicImageCache.Instance.ReleaseTexture(mCurrentImage, ContentType);
+		if (mServerContent == null)
+			DynamicImageCache.Instance.ReleaseTexture(mCurrentImage, ContentType);
         
 		mCurrentImage = name;
 
@@ -147,8 +149,6 @@ public class DynamicImage : MonoBehaviour
 
 	protected void OnDownloadError(ServerContent sender, UnityEngine.WWW request)
 	{
-		OnServerContentComplete();
-
 		// Retries while under ServerContent.RETRY_COUNT; mCurrentImage is cleared first so the
 		// same-name check in SetDynamicImage does not stop the retry.
 		if ((request != null) && (mRetryCount < ServerContent.RETRY_COUNT))
@@ -179,7 +179,8 @@ public class DynamicImage : MonoBehaviour
             return;
         }
 
-        DynamicImageCache.Instance.ReleaseTexture(mCurrentImage, ContentType);
+        if (mServerContent == null)
+            DynamicImageCache.Instance.ReleaseTexture(mCurrentImage, ContentType);
 
         mCurrentImage = url;
 

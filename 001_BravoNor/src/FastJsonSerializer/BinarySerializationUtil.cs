@@ -91,7 +91,7 @@ namespace FastJsonSerializer {
         // Strings carry a second null flag from WriteString, but a null string never reaches here
         // because the outer flag already returned null; ReadString is used so the inner flag is
         // consumed.
-        case (int) TypeCode.String: return reader.ReadString();
+        case (int) TypeCode.String: return ReadString(reader);
         default:
           throw new ArgumentException(
             $"ReadObject: type code {typeCode} is not supported");

@@ -54,6 +54,15 @@ public class InputField_Director : DirectorBase
 			// even if the user never edits it.
 			HandleTextChange( TextInputField.text );
 
+			if( PersistOnlyWhenDone )
+			{
+				TextInputField.onEndEdit.AddListener( HandleTextChange );
+			}
+			else
+			{
+				TextInputField.onValueChanged.AddListener( HandleTextChange );
+			}
+
 			PostInitialization();
 		}
 		else

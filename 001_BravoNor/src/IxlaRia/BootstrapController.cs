@@ -189,6 +189,7 @@ namespace IxlaRia
 			// The delay is read from waitTime when the retry is scheduled, so later changes do not
 			// affect a retry that is already pending.
 			RoutineRunner.StartCoroutine (DispatchSignalAfterDelay (waitTime, StartIdentityFlowSignal));
+			CalculateRetryWaitTime ();
 		}
 
 		/// <summary>
@@ -197,6 +198,7 @@ namespace IxlaRia
 		public void RetrySetupMessagingService()
 		{
 			RoutineRunner.StartCoroutine (DispatchSignalAfterDelay (waitTime, RetrySetupMessagingServiceSignal));
+			CalculateRetryWaitTime ();
 		}
 		/// <summary>
 		///	Triggers the retry for setup presence service.
@@ -204,6 +206,7 @@ namespace IxlaRia
 		public void RetrySetupPresenceService()
 		{
 			RoutineRunner.StartCoroutine (DispatchSignalAfterDelay (waitTime, RetrySetupPresenceServiceSignal));
+			CalculateRetryWaitTime ();
 		}
 
 		/// <summary>
@@ -212,6 +215,7 @@ namespace IxlaRia
 		public void RetrySetupFriendsNotificationService()
 		{
 			RoutineRunner.StartCoroutine (DispatchSignalAfterDelay (waitTime, RetrySetupFriendNotificationsSignal));
+			CalculateRetryWaitTime ();
 		}
 
 		/// <summary>
@@ -220,6 +224,7 @@ namespace IxlaRia
 		public void RetrySetupInboxNotificationService()
 		{
 			RoutineRunner.StartCoroutine (DispatchSignalAfterDelay (waitTime, RetrySetupInboxNotificationsSignal));
+			CalculateRetryWaitTime ();
 		}
 	}
 }

@@ -56,7 +56,7 @@ namespace IxlaRia
 
 			for (int i = 0; i < messagesList.Count; i++)
 			{
-				if (messagesList[i].GetMessageType() == NimbleBridge_MessageType.UNKOWN_MESSAGE && !HasMessageBeenLogged((NimbleBridge_ChatMessage)messagesList[i]))
+				if (messagesList[i] is NimbleBridge_ChatMessage && !HasMessageBeenLogged((NimbleBridge_ChatMessage)messagesList[i]))
 				{
 					ChatService.DispatchChatMessageReceived((NimbleBridge_ChatMessage)messagesList[i], FriendRecord, true);
 				}

@@ -47,5 +47,31 @@ namespace BravoNor.Tests.Social
             Assert.Equal("friend-1", reported.PersonaId);
             Assert.Equal(0, reported.CountUnread);
         }
+
+        // A chat message arriving on a friend's channel is handed on as a received message.
+        [Fact]
+        public void AChatMessageOnAFriendsChannelIsHandedOnAsReceived()
+        {
+            new GameObject("social").AddComponent<IxlaRiaInterface>();
+            var context = (IxlaRiaInterfaceContext)Context.firstContext;
+            ChatEventRecord received = null;
+            context.GetInstance<OnChatMessageReceivedSignal>().AddListener((record, old) => received = record);
+            bool compliant = IxlaRiaUser.StaticIsCoppaCompliant;
+            string player = IxlaRiaUser.StaticPersonaID;
+            IxlaRiaUser.StaticIsCoppaCompliant = true;
+            IxlaRiaUser.StaticPersonaID = "player-1";
+            try
+            {
+                var listener = new ChatChannelListener { FriendRecord = new FriendRecord("friend-1", "Friend"), ChatService = context.GetInstance<NimbleChatService>() };
+                listener.OnMessageReceived(null, new NimbleBridge_ChatMessage("hi"));
+            }
+            finally
+            {
+                IxlaRiaUser.StaticIsCoppaCompliant = compliant;
+                IxlaRiaUser.StaticPersonaID = player;
+            }
+
+            Assert.Equal("hi", received?.Message);
+        }
     }
 }

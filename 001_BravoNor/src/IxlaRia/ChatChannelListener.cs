@@ -31,7 +31,7 @@ namespace IxlaRia
 					FriendRecord.IsConnectedToChatChannel = true;
 				}
 			}
-			else if (message.GetMessageType() == NimbleBridge_MessageType.UNKOWN_MESSAGE)
+			else if (message is NimbleBridge_ChatMessage)
 			{
 				// Live messages pass false here. ChannelHistoryFetchCommand makes the same call
 				// with true for fetched history.

@@ -161,10 +161,13 @@ namespace IxlaRia
 			AddViewUpdateListeners();
 
 			// Fill in all of our invitations and friends
-			View.BeginBulkChange();
-			PopulateInvitationsFromDatabase();
-			PopulateFriendsFromDatabase();
-			View.EndBulkChange();
+			if (View != null)
+			{
+				View.BeginBulkChange();
+				PopulateInvitationsFromDatabase();
+				PopulateFriendsFromDatabase();
+				View.EndBulkChange();
+			}
 		}
 
 		private void PopulateInvitationsFromDatabase()

@@ -136,9 +136,12 @@ namespace IxlaRia
 			bool needToAutoSelect = CheckIfNeedToAutoSelect();
 			if (needToAutoSelect)
 			{
-				// Entries may be empty here, so SelectDefaultEntry can leave SelectedIdentity
-				// unset.
+				// Entries may be empty here, so a single valid profile is selected directly.
 				SelectDefaultEntry();
+				if (IdentityData.Count == 1)
+				{
+					SelectedIdentity = IdentityData[0].Clone();
+				}
 				LoadSelectedProfile();
 				return true;
 			}
@@ -246,7 +249,10 @@ namespace IxlaRia
 			AddEntriesForConflictingIds();
 			SelectDefaultEntry();
 			
-			SocialViewStatusEventSignal.Dispatch(new SocialViewStatusParams(View.gameObject, SocialViewLayer.IdentityConflictResolver, SocialViewAction.Visible));
+			if (View != null)
+			{
+				SocialViewStatusEventSignal.Dispatch(new SocialViewStatusParams(View.gameObject, SocialViewLayer.IdentityConflictResolver, SocialViewAction.Visible));
+			}
 		}
 
 		protected virtual void AddEntriesForConflictingIds()
@@ -394,7 +400,10 @@ namespace IxlaRia
 				UseLocalProfile();
 			}
 			
-			ConfirmationView.Close();
+			if (ConfirmationView != null)
+			{
+				ConfirmationView.Close();
+			}
 		}
 
 		protected void UseRemoteProfile()

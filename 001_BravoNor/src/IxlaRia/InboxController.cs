@@ -63,6 +63,7 @@ namespace IxlaRia
                 inboxDatabase.MessageAddedSignal.RemoveListener(OnMessageAdded);
                 inboxDatabase.MessageRemovedSignal.RemoveListener(OnMessageRemoved);
             }
+            MessageViews.Clear();
             InboxListView = null;
         }
 
@@ -89,11 +90,17 @@ namespace IxlaRia
         /// </summary>
         private void OnMessageRemoved(InboxRecord message)
         {
-            foreach(InboxMessageViewBase messageView in MessageViews)
+            for (int i = MessageViews.Count - 1; i >= 0; i--)
             {
-                if (messageView.IsRecord(message))
+                InboxMessageViewBase messageView = MessageViews[i];
+                if (messageView == null)
+                {
+                    MessageViews.RemoveAt(i);
+                }
+                else if (messageView.IsRecord(message))
                 {
                     UnityEngine.Object.Destroy(messageView.gameObject);
+                    MessageViews.RemoveAt(i);
                 }
             }
         }

@@ -26,7 +26,7 @@ namespace IxlaRia
         public override void SetData(InboxRecord record)
         {
             // Only the first action is shown; a message with no actions hides the button.
-            if (record.Content.Actions.GetLength(0) > 0)
+            if (record.Content.Actions != null && record.Content.Actions.GetLength(0) > 0)
             {
                 InboxAction action = record.Content.Actions[0];
 

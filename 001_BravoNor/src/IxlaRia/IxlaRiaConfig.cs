@@ -56,6 +56,7 @@ namespace IxlaRia
 			// The soft-restart flag is read back from storage so it survives the restart. It is
 			// false when nothing is stored.
 			appSoftRestarting = AntPlayerPrefsHelper.GetBool(IS_APP_SOFT_RESTARTING, false);
+			appMigrated = AntPlayerPrefsHelper.GetBool(HAS_APP_MIGRATED, false);
 		}
 
 		/// <summary>

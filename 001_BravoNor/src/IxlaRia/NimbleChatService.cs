@@ -146,14 +146,14 @@ namespace IxlaRia
 		}
 		/// <summary>
 		/// Entries are set to null inside the loop and removed only afterwards, so indices stay
-		/// valid while iterating. A channel with no matching friend is left; an unassigned friend
+		/// valid while iterating. A named channel with no matching friend is left; an unassigned friend
 		/// gets the channel.
 		/// </summary>
 		public void FriendsListUpdated()
 		{
 			for (int i = 0; i < this.OpenChannels.Count; i++)
 			{
-				if (this.OpenChannels[i] != null)
+				if (this.OpenChannels[i] != null && !string.IsNullOrEmpty(this.OpenChannels[i].Name))
 				{
 					string personaIdFromChannelName = this.GetPersonaIdFromChannelName(this.OpenChannels[i].Name);
 					if (this.FriendsDatabase != null)

@@ -42,7 +42,7 @@ namespace IxlaRia
 				}
 			}
 
-			CheatCommandGroup rootGroup = CarrotCheatManager.Instance.OpenPath ("ConflictManager", "Identity");
+			CheatCommandGroup rootGroup = (Debug.isDebugBuild && CarrotCheatManager.Exists) ? CarrotCheatManager.Instance.OpenPath ("ConflictManager", "Identity") : null;
 
 			foreach (string id in conflictedIDs)
 			{

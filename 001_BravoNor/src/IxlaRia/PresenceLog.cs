@@ -30,7 +30,7 @@ namespace IxlaRia
 		{
 			// If this needs to show up in production for non-dev-menu purposes,
 			// the other callers should log to their own respective logs instead.
-			if ( Debug.isDebugBuild )
+			if ( UnityEngine.Debug.isDebugBuild )
 			{
 				Data.Add( text, CarrotLogVerbosity.Info );
 			}

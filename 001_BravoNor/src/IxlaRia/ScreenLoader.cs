@@ -177,7 +177,7 @@ namespace IxlaRia
 
             for (int i = 0; i < screenViews.Count; i++)
             {
-                var go = screenViews[i].gameObject;
+                var go = screenViews[i] != null ? screenViews[i].gameObject : null;
                 // Views that are hidden or destroyed are left out.
                 if (go != null && go.activeSelf == true)
                 {

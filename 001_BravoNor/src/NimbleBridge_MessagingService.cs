@@ -18,6 +18,10 @@ public class NimbleBridge_MessagingService
     {
     }
 
+    // Held statically so the native side can call these for the whole life of the process.
+    private static readonly BridgeOnConnectionErrorCallback connectionErrorDelegate = new BridgeOnConnectionErrorCallback(NimbleBridge_MessagingService.OnConnectionErrorCallback);
+    private static readonly BridgeOnDisconnectedCallback disconnectedDelegate = new BridgeOnDisconnectedCallback(NimbleBridge_MessagingService.OnDisconnectedCallback);
+
     /// <summary>
     /// Laid out to be passed by value to native connect; field order must match the native struct,
     /// so reordering these fields breaks the call.
@@ -34,10 +38,10 @@ public class NimbleBridge_MessagingService
         /// </summary>
         public BridgeMessagingNotificationListener(IntPtr cbPtr)
         {
-            // The delegate instances made here are referenced only by the returned pointer, so
-            // nothing on the managed side keeps them reachable after this constructor ends.
-            this.onConnectionError = Marshal.GetFunctionPointerForDelegate(new BridgeOnConnectionErrorCallback(NimbleBridge_MessagingService.OnConnectionErrorCallback));
-            this.onDisconnected = Marshal.GetFunctionPointerForDelegate(new BridgeOnDisconnectedCallback(NimbleBridge_MessagingService.OnDisconnectedCallback));
+            // The delegate instances used here are held in static fields, so they stay reachable
+            // after this constructor ends.
+            this.onConnectionError = Marshal.GetFunctionPointerForDelegate(connectionErrorDelegate);
+            this.onDisconnected = Marshal.GetFunctionPointerForDelegate(disconnectedDelegate);
             this.data = cbPtr;
         }
     }

@@ -134,7 +134,7 @@ namespace NimbleCommands
 			
             var paging = data["paging"].AsObject;
             // An empty or absent "next" link marks the last page.
-            if (!String.IsNullOrEmpty(paging["next"].Value))
+            if (paging != null && !String.IsNullOrEmpty(paging["next"].Value))
             {
                 RequestFriendsInfo(currentPageOffset);
             }

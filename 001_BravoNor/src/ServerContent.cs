@@ -164,6 +164,7 @@ public class ServerContent
     private void BeginDownload(string url, ThreadPriority priority = ThreadPriority.Normal)
     {
         mInProgress = true;
+        mLocalLoad = null;
         mDownload = new WWW(url);
         mDownload.threadPriority = priority;
     }
@@ -176,6 +177,7 @@ public class ServerContent
     {
         mInProgress = true;
         mDownload = null;
+        mLocalLoad = LoadLocal(mURL);
     }
 
     private IEnumerator LoadLocal(string filename)
@@ -319,6 +321,19 @@ public class ServerContent
 
 
             }
+            else if (mLocalLoad != null)
+            {
+                // Step the local load, waiting on any pending file request it yields.
+                WWW pending = mLocalLoad.Current as WWW;
+                if (pending == null || pending.isDone)
+                {
+                    mInProgress = mLocalLoad.MoveNext();
+                    if (!mInProgress)
+                    {
+                        mLocalLoad = null;
+                    }
+                }
+            }
         }
     }
     #endregion Concrete Methods
@@ -329,6 +344,7 @@ public class ServerContent
 
     public ServerContentType ContentType;
     private WWW mDownload;
+    private IEnumerator mLocalLoad;
     private bool mInProgress;
     private string mURL;
     private string Filename = string.Empty;

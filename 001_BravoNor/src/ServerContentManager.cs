@@ -40,9 +40,9 @@ public class ServerContentManager : SpawningSingletonMonoBehaviour<ServerContent
             // Add all the pending operations to the pool which will be updated
             foreach (ServerContent item in mPendingContent)
             {
-                // Add throws if the same id is already executing, such as one object queued twice
-                // before it finished.
-                mExecutingContent.Add(item.ID, item);
+                // The indexer replaces an entry whose id is already executing, such as one object
+                // queued twice before it finished.
+                mExecutingContent[item.ID] = item;
             }
             mPendingContent.Clear();
         }

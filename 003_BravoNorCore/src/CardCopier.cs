@@ -55,7 +55,11 @@ namespace BravoNor.Core
                 // at the new card.
                 targetEntity.GetComponent<EffectEntity>().SourceId = cardEntityId;
                 target.EntityIds[i] = targetEntity.Id;
-                AssociateHeralds(target, targetEntity);
+            }
+
+            for (var i = 0; i < source.EntityIds.Count; i++)
+            {
+                AssociateHeralds(target, destinationModel.GetEntityById(target.EntityIds[i]));
             }
         }
 
@@ -71,9 +75,8 @@ namespace BravoNor.Core
                 for (var j = 0; j < heralds.EntityIds.Count; j++)
                 {
                     var heraldId = heralds.EntityIds[j];
-                    // An index is read from the target list, so it resolves to a new id only if
-                    // that slot was already rewritten; a herald at index 3 inside effect 1 still
-                    // gets the source id.
+                    // An index is read from the target list, whose slots have all been rewritten
+                    // with new ids before heralds are resolved.
                     heralds.EntityIds[j] = effectEntities.EntityIds[heraldId];
                 }
             }

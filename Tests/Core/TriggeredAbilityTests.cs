@@ -81,5 +81,24 @@ namespace BravoNor.Tests.Core
             Assert.Equal(18, zombies.GetComponent<Health>().CalculateHealth());
             Assert.Equal(20, plants.GetComponent<Health>().CalculateHealth());
         }
+
+        [Fact]
+        public void ACopiedCardsHeraldNamesTheCopysEffectNotTheOriginals()
+        {
+            var source = new EntityModel();
+            Entity card = source.CreateEntity();
+            Entity herald = source.CreateEntity(), heralded = source.CreateEntity();
+            herald.AddComponent<EffectEntity>();
+            herald.AddComponent<HeraldEntities>().EntityIds.Add(1);
+            heralded.AddComponent<EffectEntity>();
+            card.AddComponent<EffectEntities>().EntityIds.AddRange(new[] { herald.Id, heralded.Id });
+            CreatePlayer<Plants>();
+            Entity target = Model.CreateEntity();
+
+            new CardCopier(source).Copy(card, target, Model, Binder.GetInstance<InstanceManager>());
+
+            var copies = target.GetComponent<EffectEntities>().EntityIds;
+            Assert.Equal(new[] { copies[1] }, Model.GetEntityById(copies[0]).GetComponent<HeraldEntities>().EntityIds);
+        }
     }
 }

@@ -309,8 +309,8 @@ namespace BravoNor.Core.Data
         }
 
         /// <summary>
-        /// InstallDate and EventPoints are not copied here, so they are zero in the returned DTO
-        /// and the serializer then leaves them out.
+        /// InstallDate is not copied here, so it is zero in the returned DTO and the serializer
+        /// then leaves it out.
         /// </summary>
         public virtual PlayerInventoryDto ToDto(PlayerInventory playerInventory)
         {
@@ -326,6 +326,7 @@ namespace BravoNor.Core.Data
                 Sparks = playerInventory.Sparks,
                 UnopenedBoosterPacks = playerInventory.UnopenedBoosterPacks,
                 Events = playerInventory.Events,
+                EventPoints = playerInventory.EventPoints,
                 DailyBattleProgress = playerInventory.DailyBattleProgress
                 };
 

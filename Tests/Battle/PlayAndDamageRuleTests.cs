@@ -128,6 +128,19 @@ namespace BravoNor.Tests.Battle
         }
 
         [Fact]
+        public void AQueuedBuffIsCopiedWithTheQueue()
+        {
+            var instances = Binder.GetInstance<InstanceManager>();
+            Effects.AddGroup(new BuffEffectDescriptor { AttackAmount = 2, HealthAmount = 1 }.ToEffect(instances, null));
+
+            var copy = new EffectQueue();
+            copy.DeepCopyFrom(Effects, instances);
+
+            var buff = Assert.IsType<BuffEffect>(copy.Peek());
+            Assert.Equal(new[] { 2, 1 }, new[] { buff.AttackDelta, buff.HealthDelta });
+        }
+
+        [Fact]
         public void DamageToAHeroComesOffItsHealth()
         {
             Entity plants = CreatePlayer(0);

@@ -46,7 +46,7 @@ namespace BravoNor.Engine.Effects
             this.AttackDelta = (int) ((BuffEffect) source).AttackDelta;
             this.HealthDelta = (int) ((BuffEffect) source).HealthDelta;
             this.BuffDuration = (EffectDuration) ((BuffEffect) source).BuffDuration;
-            this.GroupId = String.Copy(((BuffEffect) source).GroupId);
+            this.GroupId = ((BuffEffect) source).GroupId == null ? null : String.Copy(((BuffEffect) source).GroupId);
             
             base.DeepCopyFrom(source, instanceManager);
         }

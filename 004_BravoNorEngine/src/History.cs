@@ -45,12 +45,12 @@ namespace BravoNor.Engine
         }
 
         /// <summary>
-        /// Records go back to the pool before Instances is cleared, since returning them needs it.
+        /// Records go back to the pool through Instances, since returning them needs it.
         /// </summary>
         public void HandleReturnToPool(InstanceManager instanceManager)
         {
             RemoveAllRecords();
-            Instances = null;
+            Instances = instanceManager;
         }
 
         public void RemoveAllRecords()

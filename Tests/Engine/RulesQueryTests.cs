@@ -97,6 +97,24 @@ namespace BravoNor.Tests.Engine
         }
 
         [Fact]
+        public void BehindSameLaneQueryPicksOnlySelfsSideBehindTheFrontFighter()
+        {
+            Entity laneEntity = Model.CreateEntity();
+            var lane = laneEntity.AddComponent<Lane>();
+            Entity front = Fighter(2, 0), behind = Fighter(2, 0), opponent = Fighter(2, 0);
+            lane.AddFighterForPlayer(1, front.Id);
+            lane.AddFighterForPlayer(1, behind.Id);
+            lane.AddFighterForPlayer(2, opponent.Id);
+            foreach (Entity fighter in new[] { front, behind, opponent })
+            {
+                fighter.AddComponent<LaneElement>().LaneIds.Add(laneEntity.Id);
+            }
+            Finder.QueryContext.SelfId = front.Id;
+
+            Assert.Equal(new[] { behind.Id }, Ids(new BehindSameLaneQuery()));
+        }
+
+        [Fact]
         public void ADeepCopiedCompositeMatchesAloneAfterTheOriginalGoesBackToThePool()
         {
             Entity healthyCard = Fighter(3, 0);

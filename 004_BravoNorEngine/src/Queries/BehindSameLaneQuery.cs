@@ -26,7 +26,9 @@ namespace BravoNor.Engine.Queries
             if (laneComponent.ContainsFighter(context.SelfId)) {
                 int playerId = laneComponent.GetPlayerForFighter(context.SelfId);
                 int frontFighterId = laneComponent.GetFrontFighterForPlayer(playerId);
-                return entity.Id != frontFighterId;
+                return entity.Id != frontFighterId
+                    && laneComponent.ContainsFighter(entity.Id)
+                    && laneComponent.GetPlayerForFighter(entity.Id) == playerId;
             }
             return false;
         }

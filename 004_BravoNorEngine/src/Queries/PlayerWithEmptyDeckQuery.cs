@@ -11,6 +11,7 @@ namespace BravoNor.Engine.Queries
         public bool Matches(Entity entity, EntityQueryContext context)
         {
             var deckAssociation = entity.GetComponent<DeckAssociation>();
+            if (deckAssociation == null) return false;
             Entity deckEntity = context.Model.GetEntityById(deckAssociation.DeckEntityId);
             Deck deck = deckEntity.GetComponent<Deck>();
             // For example, a minimum size of 0 with 0 entries matches.

@@ -5,7 +5,7 @@ using BravoNor.Engine.Dtos;
 namespace BravoNor.Matchmaking
 {
     /// <summary>
-    /// Serializes and deserializes through the protobuf-net TypeModel given at construction, so
+    /// Serializes and deserializes through the protobuf-net TypeModel given at construction (or the default model), so
     /// only types known to that model round-trip.
     /// </summary>
     public class ModelSerializationPlatform : ISerializationPlatform
@@ -14,7 +14,7 @@ namespace BravoNor.Matchmaking
 
         public ModelSerializationPlatform(TypeModel model = null)
         {
-            Model = model;
+            Model = model ?? RuntimeTypeModel.Default;
         }
 
         public byte[] Serialize(object unserialized)

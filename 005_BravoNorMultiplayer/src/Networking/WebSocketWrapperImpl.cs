@@ -101,7 +101,7 @@ namespace BravoNor.Multiplayer.Networking
 		private void OnMessage(System.Object sender, MessageEventArgs e)
         {
             if (OnMessageAction != null)
-				Routem.RouteActionToMainThread(() => OnMessageAction(e.RawData));
+				Routem.RouteActionToMainThread(() => { if (OnMessageAction != null) OnMessageAction(e.RawData); });
         }
 
 		/// <summary>
@@ -147,7 +147,7 @@ namespace BravoNor.Multiplayer.Networking
 		{
 		    Log(string.Format("Websocket OnError {0}", e.Message));
             if (OnErrorAction != null)
-				Routem.RouteActionToMainThread(() => OnErrorAction(e.Exception, e.Message));
+				Routem.RouteActionToMainThread(() => { if (OnErrorAction != null) OnErrorAction(e.Exception, e.Message); });
         }
 
         private void OnOpen(System.Object sender, EventArgs e)

@@ -150,11 +150,11 @@ namespace BravoNor.Launcher
 
             string root = FindRepositoryRoot();
             string work = Path.Combine(Path.GetTempPath(), "BravoNor");
-            EngineLoop.SetFolders(Path.Combine(root, "001_BravoNor"), Path.Combine(work, "persistent"), Path.Combine(work, "cache"));
+            EngineLoop.SetFolders(Path.Combine(root, "Assets"), Path.Combine(work, "persistent"), Path.Combine(work, "cache"));
             EngineLoop.Paced = true;
             // The game's servers: the stand-in on loopback, at the port the shipped remote settings
             // name (a free one if that is taken); the client's server setting points at it.
-            var server = GameServer.GameServer.Start(Path.Combine(root, "001_BravoNor", "Resources", "DataAssets", "Quests", "QuestDefinitions"), SettingsPort(root));
+            var server = GameServer.GameServer.Start(Path.Combine(root, "Assets", "Resources", "DataAssets", "Quests", "QuestDefinitions"), SettingsPort(root));
             PlayerPrefs.SetString("pvpUrlKey", server.BaseUrl);
             PlayerPrefs.Save();
             // The log server's host (the uploader's fixed address) points at the stand-in too.
@@ -205,7 +205,7 @@ namespace BravoNor.Launcher
         // The port of the servers' address in the shipped remote settings.
         public static int SettingsPort(string root)
         {
-            string settings = File.ReadAllText(Path.Combine(root, "001_BravoNor", "Resources", "defaultAndroidGatsConfig.json"));
+            string settings = File.ReadAllText(Path.Combine(root, "Assets", "Resources", "defaultAndroidGatsConfig.json"));
             var address = System.Text.RegularExpressions.Regex.Match(settings, "\"MultiplayerBaseUrlLive\"\\s*:\\s*\"([^\"]+)\"");
             return address.Success ? new Uri(address.Groups[1].Value).Port : 0;
         }

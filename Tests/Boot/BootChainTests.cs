@@ -35,7 +35,7 @@ namespace BravoNor.Tests.Boot
             EngineLoop.Reset();
             Runner = System.Threading.SynchronizationContext.Current;
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
-            EngineLoop.SetFolders(Path.Combine(FindRepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            EngineLoop.SetFolders(Path.Combine(FindRepositoryRoot(), "Assets"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
             MainThread = System.Threading.SynchronizationContext.Current;
         }
 

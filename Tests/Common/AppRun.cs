@@ -24,7 +24,7 @@ namespace BravoNor.Tests.Common
             EngineLoop.Reset();
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "BravoNor.csproj"))) dir = Path.GetDirectoryName(dir);
-            EngineLoop.SetFolders(Path.Combine(dir, "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            EngineLoop.SetFolders(Path.Combine(dir, "Assets"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
             BravoNor.Launcher.Program.MakeMainCamera();
             var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
             Root = view.gameObject;

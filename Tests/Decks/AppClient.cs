@@ -28,7 +28,7 @@ namespace BravoNor.Tests.Decks
             SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.Reset();
             strange.extensions.context.impl.Context.firstContext = null;
-            EngineLoop.SetFolders(Path.Combine(Root(), "001_BravoNor"), Path.Combine(work, "persistent"), Path.Combine(work, "cache"));
+            EngineLoop.SetFolders(Path.Combine(Root(), "Assets"), Path.Combine(work, "persistent"), Path.Combine(work, "cache"));
             PlayerPrefs.SetString("pvpUrlKey", server.BaseUrl);
             PlayerPrefs.Save();
             // The first scene's camera.
@@ -69,7 +69,7 @@ namespace BravoNor.Tests.Decks
         private static void PointRemoteConfigAt(AppContext context, string baseUrl)
         {
             string path = context.injectionBinder.GetInstance<BravoNor.Common.GatsClientInterface>().GetLocalFilePath();
-            string shipped = File.ReadAllText(Path.Combine(Root(), "001_BravoNor", "Resources", "defaultAndroidGatsConfig.json"));
+            string shipped = File.ReadAllText(Path.Combine(Root(), "Assets", "Resources", "defaultAndroidGatsConfig.json"));
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, shipped.Replace("http://127.0.0.1:18080", baseUrl));
         }
@@ -107,7 +107,7 @@ namespace BravoNor.Tests.Decks
 
         public static global::GameServer.GameServer StartServer()
         {
-            return global::GameServer.GameServer.Start(Path.Combine(Root(), "001_BravoNor", "Resources", "DataAssets", "Quests", "QuestDefinitions"));
+            return global::GameServer.GameServer.Start(Path.Combine(Root(), "Assets", "Resources", "DataAssets", "Quests", "QuestDefinitions"));
         }
 
         public static AppClient Start(string work, global::GameServer.GameServer server)

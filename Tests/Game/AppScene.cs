@@ -27,7 +27,7 @@ namespace BravoNor.Tests.Game
             Context.firstContext = null;
             var root = new DirectoryInfo(System.AppContext.BaseDirectory);
             while (!File.Exists(Path.Combine(root.FullName, "BravoNor.csproj"))) root = root.Parent;
-            EngineLoop.SetFolders(Path.Combine(root.FullName, "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            EngineLoop.SetFolders(Path.Combine(root.FullName, "Assets"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
         }
 
         protected void Close()

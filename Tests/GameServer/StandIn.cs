@@ -125,11 +125,11 @@ namespace BravoNor.Tests.GameServer
         private static string DataPath()
         {
             string dir = System.AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "001_BravoNor", "Resources")))
+            while (!Directory.Exists(Path.Combine(dir, "Assets", "Resources")))
             {
                 dir = Path.GetDirectoryName(dir);
             }
-            return Path.Combine(dir, "001_BravoNor");
+            return Path.Combine(dir, "Assets");
         }
     }
 }

@@ -32,7 +32,7 @@ namespace BravoNor.Tests.Quests
             // The test's thread is the engine's main thread while the program runs.
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             EngineLoop.Reset();
-            EngineLoop.SetFolders(Path.Combine(RepositoryRoot(), "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            EngineLoop.SetFolders(Path.Combine(RepositoryRoot(), "Assets"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
             MainThread = System.Threading.SynchronizationContext.Current;
             // The platform's sign-in signs nobody in of its own accord: the test signs the player
             // in, as a player would have.

@@ -14,7 +14,7 @@ namespace BravoNor.Tests.Quests
     [Collection("EngineLoop")]
     public class QuestTests : System.IDisposable
     {
-        private readonly global::GameServer.GameServer Server = global::GameServer.GameServer.Start(Path.Combine(App.RepositoryRoot(), "001_BravoNor", "Resources", "DataAssets", "Quests", "QuestDefinitions"));
+        private readonly global::GameServer.GameServer Server = global::GameServer.GameServer.Start(Path.Combine(App.RepositoryRoot(), "Assets", "Resources", "DataAssets", "Quests", "QuestDefinitions"));
         private readonly App App;
 
         public QuestTests()

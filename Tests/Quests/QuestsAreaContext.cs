@@ -32,7 +32,7 @@ namespace BravoNor.Tests.Quests
         {
             EngineLoop.Reset();
             firstContext = null;
-            string data = Path.Combine(FindRoot(), "001_BravoNor");
+            string data = Path.Combine(FindRoot(), "Assets");
             string temp = Path.Combine(Path.GetTempPath(), "quests-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(temp);
             EngineLoop.SetFolders(data, temp, temp);

@@ -31,7 +31,7 @@ namespace BravoNor.Tests.Social
             EngineLoop.Reset();
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "BravoNor.csproj"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-            EngineLoop.SetFolders(Path.Combine(root, "001_BravoNor"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
+            EngineLoop.SetFolders(Path.Combine(root, "Assets"), Path.Combine(Work, "persistent"), Path.Combine(Work, "cache"));
             BravoNor.Launcher.Program.MakeMainCamera();
             var view = (ContextView)BravoNor.Launcher.Program.OpenFirstScene("AppRoot", typeof(ContextView), true);
             Root = view.gameObject;

@@ -17,9 +17,9 @@ namespace BravoNor.CardInspection
         }
 
         /// <summary>
-        /// Despite the name, this is an equality test on both fields, not an ordering.
+        /// An equality test on both fields.
         /// </summary>
-        public bool CompareTo(CardInspectionData data)
+        public bool Matches(CardInspectionData data)
         {
             return data.CardId == CardId && data.CreationSourceId == CreationSourceId;
         }

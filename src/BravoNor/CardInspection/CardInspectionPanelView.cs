@@ -118,7 +118,7 @@ namespace BravoNor.CardInspection
         /// </summary>
         public void SetInspectedCard(CardInspectionData data)
 		{
-			if (!InspectedItem.CompareTo(data))
+			if (!InspectedItem.Matches(data))
 			{
 				InspectedItem = data;
 				InspectedCardChangedSignal.Dispatch(InspectedItem);

@@ -66,8 +66,8 @@ namespace BravoNor.Game {
             // block pose, which ends in BlockIdleDown.
             bool opponentIsLocal = !GameModel.IsLocalPlayer(PlayerId);
             // Both idle states are listened for, because the pose decides which one is reached.
-            HeroBlockAnimator.GetStateChangeListener().RegisterEnterAction(AnimatorStates.BlockIdleUp.Id, HandleStateThatWasSupposedToDrawCardComplete);
-            HeroBlockAnimator.GetStateChangeListener().RegisterEnterAction(AnimatorStates.BlockIdleDown.Id, HandleStateThatWasSupposedToDrawCardComplete);
+            HeroBlockAnimator.GetStateChangeListener().RegisterEnterAction(AnimatorStates.BlockIdleUp.Id, HandleBlockIdleStateEntered);
+            HeroBlockAnimator.GetStateChangeListener().RegisterEnterAction(AnimatorStates.BlockIdleDown.Id, HandleBlockIdleStateEntered);
             HeroBlockAnimator.GetAnimator().SetBool(AnimatorParameters.BlockDown.Id, opponentIsLocal);
             HeroBlockAnimator.SetTrigger(AnimatorParameters.BlockTrigger);
         }
@@ -77,11 +77,11 @@ namespace BravoNor.Game {
             Complete();
         }
 
-        private void HandleStateThatWasSupposedToDrawCardComplete(object sender, StateMachineBehaviourListener.AnimatorEventArgs e) {
+        private void HandleBlockIdleStateEntered(object sender, StateMachineBehaviourListener.AnimatorEventArgs e) {
             // Both registrations are removed whichever idle state fired, so a later block does not
             // complete this animation again.
-            HeroBlockAnimator.GetStateChangeListener().UnRegisterEnterAction(AnimatorStates.BlockIdleUp.Id, HandleStateThatWasSupposedToDrawCardComplete);
-            HeroBlockAnimator.GetStateChangeListener().UnRegisterEnterAction(AnimatorStates.BlockIdleDown.Id, HandleStateThatWasSupposedToDrawCardComplete);
+            HeroBlockAnimator.GetStateChangeListener().UnRegisterEnterAction(AnimatorStates.BlockIdleUp.Id, HandleBlockIdleStateEntered);
+            HeroBlockAnimator.GetStateChangeListener().UnRegisterEnterAction(AnimatorStates.BlockIdleDown.Id, HandleBlockIdleStateEntered);
             Complete();
         }
 

@@ -205,10 +205,9 @@ namespace BravoNor.Quests
         }
 
         /// <summary>
-        /// Despite the name this counts up; completion fires when the count reaches RewardCount,
-        /// which is never zero here.
+        /// Completion fires when the count reaches RewardCount, which is never zero here.
         /// </summary>
-        void DecrementCollectionCountAndCheckForCompletion(RewardsTracker rewardsTracker)
+        void CountCollectedRewardAndCheckForCompletion(RewardsTracker rewardsTracker)
         {
             rewardsTracker.CompletedRewards++;
             if (rewardsTracker.RewardCount == rewardsTracker.CompletedRewards)
@@ -244,7 +243,7 @@ namespace BravoNor.Quests
             // The per-reward callback runs before the completion check, so listeners see every
             // single reward before the all-collected callback.
             rewardTracker.Args.OnRewardCollectedAction?.Invoke();
-            DecrementCollectionCountAndCheckForCompletion(rewardTracker);
+            CountCollectedRewardAndCheckForCompletion(rewardTracker);
         }
 
         /// <summary>

@@ -228,12 +228,12 @@ namespace BravoNor.Quests
                 // Listeners are added each time this runs, so starting a presentation twice
                 // doubles the dispatches and count.
                 presentationState.ProgressionController.OnProgressAnimationStarted.AddListener(OnProgressAnimationStarted.Dispatch);
-                presentationState.ProgressionController.OnRewardCollectedSignal.AddListener(DecrementCollectionCountAndCheckForCompletion);
+                presentationState.ProgressionController.OnRewardCollectedSignal.AddListener(CountCollectedRewardAndCheckForCompletion);
                 presentationState.ProgressionController.StartPresentation(() => { });
             }
         }
         
-        private void DecrementCollectionCountAndCheckForCompletion()
+        private void CountCollectedRewardAndCheckForCompletion()
         {
             CollectedRewards++;
             if (HasCompletedRewardCollectionForEveryPresentation())

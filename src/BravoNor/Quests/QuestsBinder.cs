@@ -80,7 +80,7 @@ namespace BravoNor.Quests
             injectionBinder.Bind<FeatureUnlockToastLoadableScreen>().To<FeatureUnlockToastLoadableScreen>();
             // Cross-context but not a singleton, so each consumer gets its own factory.
             injectionBinder.Bind<QuestPanelFactory>().To<QuestPanelFactory>().CrossContext();
-            BindHeroQuestSignals(injectionBinder);
+            BindHeroQuestPanelCreator(injectionBinder);
             BindQuestPersistenceBindings(injectionBinder);
             BindOutOfGameQuestBindings(injectionBinder);
             injectionBinder.Bind<HeroQuest.QuestPanelViewArgFactory>().To<HeroQuest.NormalQuestPanelViewArgFactory>().ToSingleton().CrossContext();
@@ -153,10 +153,7 @@ namespace BravoNor.Quests
             BindOutOfGameQuestCommands(commandBinder);
         }
         
-        /// <summary>
-        /// Despite its name, this binds only the hero quest panel creator.
-        /// </summary>
-        private static void BindHeroQuestSignals(IInjectionBinder injectionBinder)
+        private static void BindHeroQuestPanelCreator(IInjectionBinder injectionBinder)
         {
             injectionBinder.Bind<HeroQuestPanelCreator>().To<HeroQuestPanelCreator>().ToSingleton().CrossContext();
         }

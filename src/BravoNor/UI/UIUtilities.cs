@@ -20,26 +20,25 @@ namespace BravoNor.UI
 			}
 		}
 
-		public static void SetSpriteSortingLayerRecursively( GameObject baseObject, int layer )
+		public static void SetSpriteSortingOrderRecursively( GameObject baseObject, int sortingOrder )
 		{
-			SetSpriteSortingLayer( baseObject, layer );
+			SetSpriteSortingOrder( baseObject, sortingOrder );
 	
 			foreach( Transform child in baseObject.transform )
 			{
-				SetSpriteSortingLayerRecursively( child.gameObject, layer );
+				SetSpriteSortingOrderRecursively( child.gameObject, sortingOrder );
 			}
 		}
 
 		/// <summary>
-		/// Despite the name, this sets sortingOrder and not the sorting layer, and only on a
-		/// SpriteRenderer on this object itself.
+		/// Sets sortingOrder only on a SpriteRenderer on this object itself.
 		/// </summary>
-		public static void SetSpriteSortingLayer( GameObject baseObject, int layer )
+		public static void SetSpriteSortingOrder( GameObject baseObject, int sortingOrder )
 		{
 			var spriteRenderer = baseObject.GetComponent< SpriteRenderer >();
 			if( null != spriteRenderer )
 			{
-				spriteRenderer.sortingOrder = layer;
+				spriteRenderer.sortingOrder = sortingOrder;
 			}
 		}
 

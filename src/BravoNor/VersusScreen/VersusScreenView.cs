@@ -44,7 +44,7 @@ namespace BravoNor.VersusScreen
             attachment.transform.SetParent (attachPoint.transform, false);
             // Matching the view's layer makes the same camera render the attachment.
             UIUtilities.SetLayerRecursively (attachment, gameObject.layer);
-            UIUtilities.SetSpriteSortingLayerRecursively (attachment, HeroSortingLayer);
+            UIUtilities.SetSpriteSortingOrderRecursively (attachment, HeroSortingLayer);
         }
 
         public void SetHeroName (FactionType forFaction, string heroName)

@@ -23,7 +23,7 @@ namespace BravoNor.Common
         [Inject] public Application.NimbleLogLevelChanger NimbleLogLevelChanger { private get; set; }
         [Inject] public ChannelLogger ChannelLogger { private get; set; }
         [Inject] public Application.LogHistoryController LogHistoryController { private get; set; }
-        [Inject] public LogLevelChanger Mangler { private get; set; }
+        [Inject] public LogLevelChanger LogLevelChanger { private get; set; }
         [Inject] public ShowUploadLogScreenSignal ShowUploadLogScreenSignal { private get; set; }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace BravoNor.Common
         private void AddChannelNameEntries(string channelName, DebugMenuEntrySet entrySet)
         {
             string baseEntryName = $"Logging/{channelName}";
-            InformationalEntryNode loggingChannelNode = entrySet.AddInfoEntry(baseEntryName, () => $"{channelName}\n{FormatChannelLoggerLevelLabel(Mangler.GetThreshold(channelName), false)}");
+            InformationalEntryNode loggingChannelNode = entrySet.AddInfoEntry(baseEntryName, () => $"{channelName}\n{FormatChannelLoggerLevelLabel(LogLevelChanger.GetThreshold(channelName), false)}");
             loggingChannelNode.AlwaysRefreshLabel = true;
 
             foreach (ChannelLoggerLevel channelLogLevel in Enum.GetValues(typeof(ChannelLoggerLevel)))
@@ -129,10 +129,10 @@ namespace BravoNor.Common
         {
             // The numeric prefix from the enum value orders the entries. The label marks the entry
             // matching the channel's current threshold.
-            var actionNotifierNode = entrySet.AddActionEntry($"{baseEntryName}/{(int)channelLogLevel}{channelLogLevel}", () => FormatChannelLoggerLevelLabel(channelLogLevel, channelLogLevel == Mangler.GetThreshold(channelName)),
+            var actionNotifierNode = entrySet.AddActionEntry($"{baseEntryName}/{(int)channelLogLevel}{channelLogLevel}", () => FormatChannelLoggerLevelLabel(channelLogLevel, channelLogLevel == LogLevelChanger.GetThreshold(channelName)),
                 () => {
                     // The third argument is passed as true each time a level is set from the menu.
-                    Mangler.SetThreshold(channelName, channelLogLevel, true);
+                    LogLevelChanger.SetThreshold(channelName, channelLogLevel, true);
                     ChannelLogger.LogDebug(channelName, $"Setting {channelName} log level to {(int)channelLogLevel} : {channelLogLevel}");
                 });
             actionNotifierNode.AlwaysRefreshLabel = true;
@@ -140,7 +140,7 @@ namespace BravoNor.Common
 
         private void AddClearSavedNamesEntry(DebugMenuEntrySet entrySet)
         {
-            entrySet.AddActionEntry("Logging/ Clear Saved Log Levels", () => Mangler.ClearSavedLogLevels());
+            entrySet.AddActionEntry("Logging/ Clear Saved Log Levels", () => LogLevelChanger.ClearSavedLogLevels());
         }
 
         private void AddSetAllLoggerLevelEntries(DebugMenuEntrySet entrySet)
@@ -158,7 +158,7 @@ namespace BravoNor.Common
             {
                 foreach (var channelName in GetAllChannelNames())
                 {
-                    Mangler.SetThreshold(channelName, loggerLevel, true);
+                    LogLevelChanger.SetThreshold(channelName, loggerLevel, true);
                 }
             });
         }

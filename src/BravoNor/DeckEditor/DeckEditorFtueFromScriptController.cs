@@ -333,7 +333,7 @@ namespace BravoNor.DeckEditor
 		{
 			var keys = new List<FancyPanelItemHandle>();
 			keys.AddRange(BouncingArrowsForCardViewIds.Keys);
-			keys.Sort(bub);
+			keys.Sort(CompareByGroupThenIndex);
 			
 			// bouncing arrow cardviews need to be in front so bouncing arrows don't get covered up
 			for (int keyIndex = keys.Count - 1; keyIndex >= 0; keyIndex--)
@@ -356,7 +356,7 @@ namespace BravoNor.DeckEditor
         /// Orders handles by group, then by index within the group; group order follows hash codes,
         /// so it is only consistent, not meaningful.
         /// </summary>
-        private int bub(FancyPanelItemHandle a, FancyPanelItemHandle b)
+        private int CompareByGroupThenIndex(FancyPanelItemHandle a, FancyPanelItemHandle b)
         {
             var aGroupView = DeckEditorView.CardScreenPanelManager.GetCardGroupView(a);
             var bGroupView = DeckEditorView.CardScreenPanelManager.GetCardGroupView(b);

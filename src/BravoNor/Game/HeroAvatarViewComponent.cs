@@ -260,27 +260,27 @@ namespace BravoNor.Game
         /// Applies the first value present, in the order integer, bool, float, trigger; only one is
         /// expected per event.
         /// </summary>
-        private void InterpretArgsMeta(AvatarStateMachine<States, Transitions>.ArgMeta barf)
+        private void InterpretArgsMeta(AvatarStateMachine<States, Transitions>.ArgMeta argMeta)
         {
-            if (barf.Integer.HasValue)
+            if (argMeta.Integer.HasValue)
             {
-                Animator.SetInteger(barf.ParameterId, barf.Integer.Value);
+                Animator.SetInteger(argMeta.ParameterId, argMeta.Integer.Value);
             }
-            else if (barf.Boolean.HasValue)
+            else if (argMeta.Boolean.HasValue)
             {
-                Animator.SetBool(barf.ParameterId, barf.Boolean.Value);
+                Animator.SetBool(argMeta.ParameterId, argMeta.Boolean.Value);
             }
-            else if (barf.Float.HasValue)
+            else if (argMeta.Float.HasValue)
             {
-                Animator.SetFloat(barf.ParameterId, barf.Float.Value);
+                Animator.SetFloat(argMeta.ParameterId, argMeta.Float.Value);
             }
-            else if (barf.Trigger)
+            else if (argMeta.Trigger)
             {
-                Animator.SetTrigger(barf.ParameterId);
+                Animator.SetTrigger(argMeta.ParameterId);
             }
         }
 
-        private void DoNothing(AvatarStateMachine<States, Transitions>.ArgMeta barf)
+        private void DoNothing(AvatarStateMachine<States, Transitions>.ArgMeta argMeta)
         {
         }
     }

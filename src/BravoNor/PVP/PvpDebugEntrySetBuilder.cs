@@ -30,7 +30,7 @@ namespace BravoNor.PVP
         public ChannelLogger ChannelLogger { private get; set; }
 
         [Inject]
-        public LogLevelChanger Mangler { private get; set; }
+        public LogLevelChanger LogLevelChanger { private get; set; }
         
         [Inject]
         public PvpSelectionPersister SelectionPersister { private get; set; }
@@ -185,14 +185,14 @@ namespace BravoNor.PVP
             PlayerPrefs.SetInt(PVP_LOGGING, isEnabled);
             // Logged at error level so the message still shows under the strictest threshold.
             ChannelLogger.LogError("PVP", string.Format("Setting log levels to:{0}", level));
-            Mangler.SetThreshold("PVP", level, true);
-            Mangler.SetThreshold("RECS", level, true);
+            LogLevelChanger.SetThreshold("PVP", level, true);
+            LogLevelChanger.SetThreshold("RECS", level, true);
             // NET is held at Info whatever level the other channels get.
-            Mangler.SetThreshold("NET", ChannelLoggerLevel.Information, true);
-            Mangler.SetThreshold("NIM_EVT", level, true);
-            Mangler.SetThreshold("GAME", level, true);
-            Mangler.SetThreshold("TURN_TIMERS", level, true);
-            Mangler.SetThreshold("SCREEN_LOADER", level, true);
+            LogLevelChanger.SetThreshold("NET", ChannelLoggerLevel.Information, true);
+            LogLevelChanger.SetThreshold("NIM_EVT", level, true);
+            LogLevelChanger.SetThreshold("GAME", level, true);
+            LogLevelChanger.SetThreshold("TURN_TIMERS", level, true);
+            LogLevelChanger.SetThreshold("SCREEN_LOADER", level, true);
         }
 
         private void AddUrlInputNode(DebugMenuEntrySet entrySet)

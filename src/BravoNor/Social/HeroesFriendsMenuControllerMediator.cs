@@ -8,7 +8,7 @@ namespace BravoNor.Social
 	{
 		[Inject] public HeroesFriendsMenuControllerView         View { private get; set; }
 		[Inject] public UpdateFriendsRankListSignal             UpdateFriendsRankListSignal { private get; set; }
-		[Inject] public IxlaRiaWrapper                          IxlaRiaWrapperness { private get; set; }
+		[Inject] public IxlaRiaWrapper                          IxlaRiaWrapper { private get; set; }
 		[Inject] public IFriendsRankService                     IFriendsRankService { private get; set; }
 		[Inject] public OnUpdateFriendsRankListCompleteSignal   OnUpdateFriendsRankListCompleteSignal { private get; set; }
 
@@ -18,7 +18,7 @@ namespace BravoNor.Social
 		{
 			UpdateFriendsRankListSignal.Dispatch();
 
-			FriendAddedSignal = IxlaRiaWrapperness.GetFriendsDatabase().FriendAddedSignal;
+			FriendAddedSignal = IxlaRiaWrapper.GetFriendsDatabase().FriendAddedSignal;
 			FriendAddedSignal.AddListener(AddFriendCallback);
 
 			OnUpdateFriendsRankListCompleteSignal.AddListener(HandleFriendRankUpdated);

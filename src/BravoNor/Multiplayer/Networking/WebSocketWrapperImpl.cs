@@ -16,7 +16,7 @@ namespace BravoNor.Multiplayer.Networking
 	/// </summary>
 	public class WebSocketWrapperImpl : IWebSocketWrapper
 	{
-		private readonly IActionRouter Routem;
+		private readonly IActionRouter ActionRouter;
 		private readonly ChannelLogger Logger;
 		private WebSocket WebSocket;
 
@@ -26,9 +26,9 @@ namespace BravoNor.Multiplayer.Networking
 		private Action OnCloseAction;
 
 		[Construct]
-        public WebSocketWrapperImpl(IActionRouter routem, ChannelLogger logger)
+        public WebSocketWrapperImpl(IActionRouter actionRouter, ChannelLogger logger)
 		{
-			Routem = routem;
+			ActionRouter = actionRouter;
 			Logger = logger;
 		}
 
@@ -72,7 +72,7 @@ namespace BravoNor.Multiplayer.Networking
 		public void Destroy()
 		{
 			// Teardown runs on the main thread, in order with the callbacks already queued there.
-			Routem.RouteActionToMainThread(ScheduledDestroy);
+			ActionRouter.RouteActionToMainThread(ScheduledDestroy);
 		}
 
 		public void RegisterOnMessage(MessageHandler onMessage)
@@ -101,7 +101,7 @@ namespace BravoNor.Multiplayer.Networking
 		private void OnMessage(System.Object sender, MessageEventArgs e)
         {
             if (OnMessageAction != null)
-				Routem.RouteActionToMainThread(() => { if (OnMessageAction != null) OnMessageAction(e.RawData); });
+				ActionRouter.RouteActionToMainThread(() => { if (OnMessageAction != null) OnMessageAction(e.RawData); });
         }
 
 		/// <summary>
@@ -133,28 +133,28 @@ namespace BravoNor.Multiplayer.Networking
 
 	    private void Log(string message)
 		{
-			Routem.RouteActionToMainThread(() => Logger.LogDebug("PVP", message));
+			ActionRouter.RouteActionToMainThread(() => Logger.LogDebug("PVP", message));
 		}
 
         private void OnClose(System.Object sender, CloseEventArgs e)
 		{
 		    Log("Websocket OnClose");
             if (OnCloseAction != null)
-				Routem.RouteActionToMainThread(OnCloseAction);
+				ActionRouter.RouteActionToMainThread(OnCloseAction);
         }
 
         private void OnError(System.Object sender, ErrorEventArgs e)
 		{
 		    Log(string.Format("Websocket OnError {0}", e.Message));
             if (OnErrorAction != null)
-				Routem.RouteActionToMainThread(() => { if (OnErrorAction != null) OnErrorAction(e.Exception, e.Message); });
+				ActionRouter.RouteActionToMainThread(() => { if (OnErrorAction != null) OnErrorAction(e.Exception, e.Message); });
         }
 
         private void OnOpen(System.Object sender, EventArgs e)
 		{
 		    Log("Websocket Connected");
             if (OnOpenAction != null)
-				Routem.RouteActionToMainThread(OnOpenAction);
+				ActionRouter.RouteActionToMainThread(OnOpenAction);
         }
 
 		/// <summary>

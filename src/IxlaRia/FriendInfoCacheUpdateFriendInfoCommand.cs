@@ -31,21 +31,21 @@ namespace IxlaRia
 		public override void Execute()
 		{
 			FriendCachedInformation friendCachedInformation;
-			bool flag = IxlaRiaWrapper.FriendsCachedInformation.InfoMap.TryGetValue(this.Friend.PersonaId, out friendCachedInformation);
-			if (!flag)
+			bool isCached = IxlaRiaWrapper.FriendsCachedInformation.InfoMap.TryGetValue(this.Friend.PersonaId, out friendCachedInformation);
+			if (!isCached)
 			{
-				FriendCachedInformation friendCachedInformation2 = new FriendCachedInformation(this.Friend.IsCoppaCompliant);
-				IxlaRiaWrapper.FriendsCachedInformation.InfoMap.Add(this.Friend.PersonaId, friendCachedInformation2);
+				FriendCachedInformation newInformation = new FriendCachedInformation(this.Friend.IsCoppaCompliant);
+				IxlaRiaWrapper.FriendsCachedInformation.InfoMap.Add(this.Friend.PersonaId, newInformation);
 				if (this.Friend.IsCoppaCompliant)
 				{
-					this.SocialFriendInfoCacheChangedSignal.Dispatch(this.Friend.PersonaId, friendCachedInformation2);
+					this.SocialFriendInfoCacheChangedSignal.Dispatch(this.Friend.PersonaId, newInformation);
 				}
 			}
-			else if (flag && !friendCachedInformation.IsCoppaCompliant && this.Friend.IsCoppaCompliant)
+			else if (isCached && !friendCachedInformation.IsCoppaCompliant && this.Friend.IsCoppaCompliant)
 			{
-				FriendCachedInformation friendCachedInformation3 = new FriendCachedInformation(this.Friend.IsCoppaCompliant);
-				IxlaRiaWrapper.FriendsCachedInformation.InfoMap[this.Friend.PersonaId] = friendCachedInformation3;
-				this.SocialFriendInfoCacheChangedSignal.Dispatch(this.Friend.PersonaId, friendCachedInformation3);
+				FriendCachedInformation newInformation = new FriendCachedInformation(this.Friend.IsCoppaCompliant);
+				IxlaRiaWrapper.FriendsCachedInformation.InfoMap[this.Friend.PersonaId] = newInformation;
+				this.SocialFriendInfoCacheChangedSignal.Dispatch(this.Friend.PersonaId, newInformation);
 			}
 		}
 	}

@@ -301,9 +301,9 @@ namespace IxlaRia
 				}
 				return;
 			}
-			string text2 = members[0];
-			string text3 = members[1];
-			this.OnChannelReceived(channel, text2 + "," + text3);
+			string firstMember = members[0];
+			string secondMember = members[1];
+			this.OnChannelReceived(channel, firstMember + "," + secondMember);
 		}
 		/// <summary>
 		/// A name without a comma is taken as the persona id itself. For "me,bob" with local id

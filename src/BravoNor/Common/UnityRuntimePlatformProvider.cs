@@ -30,8 +30,8 @@ namespace BravoNor.Common
 			// Only RuntimePlatform is accepted; it converts by enum name because T is generic.
 			if (typeof(T) == typeof(RuntimePlatform))
 			{
-				RuntimePlatform platform2 = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), platform.ToString());
-				return GetPlatformFolderForAssetBundles(platform2);
+				RuntimePlatform runtimePlatform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), platform.ToString());
+				return GetPlatformFolderForAssetBundles(runtimePlatform);
 			}
 			throw new ArgumentException("Platform specified must be of type RuntimePlatform.");
 		}

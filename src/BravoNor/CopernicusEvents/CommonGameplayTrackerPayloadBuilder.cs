@@ -85,9 +85,9 @@ namespace BravoNor.CopernicusEvents
             float? batteryLevelChange;
             if (CommonGameplayEventData.ReportBatteryLevelChange)
             {
-                float? batteryLevel = CommonGameplayEventData.BatteryLevelAtEnd;
-                float? batteryLevel2 = CommonGameplayEventData.BatteryLevelAtStart;
-                batteryLevelChange = ((batteryLevel != null) && (batteryLevel2 != null)) ? (batteryLevel.GetValueOrDefault() - batteryLevel2.GetValueOrDefault()) : (float?)null;
+                float? batteryLevelAtEnd = CommonGameplayEventData.BatteryLevelAtEnd;
+                float? batteryLevelAtStart = CommonGameplayEventData.BatteryLevelAtStart;
+                batteryLevelChange = ((batteryLevelAtEnd != null) && (batteryLevelAtStart != null)) ? (batteryLevelAtEnd.GetValueOrDefault() - batteryLevelAtStart.GetValueOrDefault()) : (float?)null;
             }
             else
             {

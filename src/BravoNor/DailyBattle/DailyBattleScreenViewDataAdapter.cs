@@ -87,8 +87,8 @@ namespace BravoNor.DailyBattle
             for (var i = 0; i < data.DayMarkerData.Count; ++i)
             {
                 var markerData = data.DayMarkerData[i];
-                var view2 = view.GetDayMarkerViewForBattleIndex(i);
-                DailyBattleDayMarkerAdapter.Apply(view2, ref markerData);
+                var markerView = view.GetDayMarkerViewForBattleIndex(i);
+                DailyBattleDayMarkerAdapter.Apply(markerView, ref markerData);
             }
         }
 

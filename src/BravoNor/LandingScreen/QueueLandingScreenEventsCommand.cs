@@ -275,7 +275,7 @@ namespace BravoNor.LandingScreen
                 return;
             }
 
-            LandingScreenEvent event1 = new LandingScreenEvent
+            LandingScreenEvent questPopupsEvent = new LandingScreenEvent
             {
                 SortOrder = LandingScreenEventSortOrder.QuestPopups,
                 OnStartAction = () =>
@@ -294,7 +294,7 @@ namespace BravoNor.LandingScreen
                 }
             };
 
-            LandingScreenEventManager.QueueEvent(event1);
+            LandingScreenEventManager.QueueEvent(questPopupsEvent);
         }
 
         private void QueueScheduledEventDisplay()

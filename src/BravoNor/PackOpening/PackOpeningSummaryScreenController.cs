@@ -653,17 +653,17 @@ namespace BravoNor.PackOpening
                     sequenceBuilder.Wait(presentationConfig.HeaderRevealAnimLength);
                     foreach (FancyPanelItemHandle cardHandle in cardHandles)
                     {
-                        int num = 0;
+                        int extraCopies = 0;
                         if (!presentationConfig.SkipExtraCopyPresentation)
                         {
                             // Owned count minus one gives the number of extra-copy animations. For
                             // example, 3 copies give 2 extras after the first reveal. The card
                             // view was created with CountAmount 1, and each extra reveal bumps it
                             // by one until it reaches the owned count.
-                            int num2 = this.CardCounts.GetCardCount(this.HandleToCardId[cardHandle], CardLocation.Owned);
-                            num = num2 - 1;
+                            int ownedCount = this.CardCounts.GetCardCount(this.HandleToCardId[cardHandle], CardLocation.Owned);
+                            extraCopies = ownedCount - 1;
                         }
-                        this.SequenceCardReveal(sequenceBuilder, cardHandle, num, rarityIdx);
+                        this.SequenceCardReveal(sequenceBuilder, cardHandle, extraCopies, rarityIdx);
                     }
                 }
             }

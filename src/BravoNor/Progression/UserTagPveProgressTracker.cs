@@ -104,27 +104,27 @@ namespace BravoNor.Progression
 
         private string DumpProgressToString()
         {
-            var bob = new StringBuilder("Local PvE Progress:");
+            var progressText = new StringBuilder("Local PvE Progress:");
             foreach (var progressionNode in ProgressionUtility.GetAllProgressionNodes())
             {
                 if (null == progressionNode)
                 {
                     continue;
                 }
-                var wins = GetWins(progressionNode.ProgressionId, progressionNode.NodeIndex);
-                if (wins != 0)
+                var count = GetWins(progressionNode.ProgressionId, progressionNode.NodeIndex);
+                if (count != 0)
                 {
-                    bob.Append("\nProgressionID: ").Append(progressionNode.ProgressionId).Append(" wins: ").Append(wins);
+                    progressText.Append("\nProgressionID: ").Append(progressionNode.ProgressionId).Append(" wins: ").Append(count);
                 }
 
-                // This variable holds losses here, reused from the wins step.
-                wins = GetLosses(progressionNode.ProgressionId, progressionNode.NodeIndex);
-                if (wins != 0)
+                // The same variable holds the losses here.
+                count = GetLosses(progressionNode.ProgressionId, progressionNode.NodeIndex);
+                if (count != 0)
                 {
-                    bob.Append("\nProgressionID: ").Append(progressionNode.ProgressionId).Append(" losses: ").Append(wins);
+                    progressText.Append("\nProgressionID: ").Append(progressionNode.ProgressionId).Append(" losses: ").Append(count);
                 }
             }
-            return bob.ToString();
+            return progressText.ToString();
         }
     }
 }

@@ -29,54 +29,54 @@ namespace BravoNor.Store
 		/// </summary>
 		public StoreOffers GetTrimmedOffers(int gemsNeeded, StoreOffers storeOffers)
 		{
-			StoreOffers storeOffers2 = new StoreOffers();
-			storeOffers2.OffersByPlacement.Add("gems", new List<StoreOffer>());
-			SortedDictionary<int, StoreOffer> sortedDictionary = new SortedDictionary<int, StoreOffer>();
+			StoreOffers trimmedOffers = new StoreOffers();
+			trimmedOffers.OffersByPlacement.Add("gems", new List<StoreOffer>());
+			SortedDictionary<int, StoreOffer> offersBySurplus = new SortedDictionary<int, StoreOffer>();
 			IList<StoreOffer> list = storeOffers.OffersByPlacement["gems"];
 			if (list.Count <= 0)
 			{
-				return storeOffers2;
+				return trimmedOffers;
 			}
-			StoreOffer storeOffer = list[0];
+			StoreOffer largestOffer = list[0];
 			// Gem counts come from the digits in each offer's description.
 			foreach (StoreOffer item in list)
 			{
-				if (TryGetIntFromString(item.Description, out int number))
+				if (TryGetIntFromString(item.Description, out int gems))
 				{
-					if (storeOffer != null && TryGetIntFromString(storeOffer.Description, out int number2) && number > number2)
+					if (largestOffer != null && TryGetIntFromString(largestOffer.Description, out int largestGems) && gems > largestGems)
 					{
-						storeOffer = item;
+						largestOffer = item;
 					}
-					int key = number - gemsNeeded;
-					if (key >= 0)
+					int surplus = gems - gemsNeeded;
+					if (surplus >= 0)
 					{
 						// Two packs with the same surplus have the same key;
 						// only the first such pack is kept.
-						if (!sortedDictionary.ContainsKey(key))
+						if (!offersBySurplus.ContainsKey(surplus))
 						{
-							sortedDictionary.Add(key, item);
+							offersBySurplus.Add(surplus, item);
 						}
 					}
 				}
 			}
-			storeOffers2.OffersByPlacement["gems"].Add(storeOffer);
-			int integerProperty = GatsClient.GetIntegerProperty("OocOfferCount", 2);
+			trimmedOffers.OffersByPlacement["gems"].Add(largestOffer);
+			int maxOfferCount = GatsClient.GetIntegerProperty("OocOfferCount", 2);
 			// Starts at 1 because the largest pack already fills one slot.
-			int num = 1;
-			foreach (KeyValuePair<int, StoreOffer> item2 in sortedDictionary)
+			int offerCount = 1;
+			foreach (KeyValuePair<int, StoreOffer> offerBySurplus in offersBySurplus)
 			{
-				if (num >= integerProperty)
+				if (offerCount >= maxOfferCount)
 				{
 					break;
 				}
-				if (item2.Value == storeOffer)
+				if (offerBySurplus.Value == largestOffer)
 				{
 					continue;
 				}
-				storeOffers2.OffersByPlacement["gems"].Add(item2.Value);
-				num++;
+				trimmedOffers.OffersByPlacement["gems"].Add(offerBySurplus.Value);
+				offerCount++;
 			}
-			return storeOffers2;
+			return trimmedOffers;
 		}
 
 		/// <summary>

@@ -57,7 +57,7 @@ namespace BravoNor.Supersonic
 					int adCount = provider.AvailableAdCount;
 					// The setter caps the count to the range 0 to int.MaxValue before it reaches
 					// the fake provider.
-					System.Action<int> updateAdCount = entrySet.CreateCappedValueSetter(0, int.MaxValue, adCount2 => provider.SetFakeAdFulfillmentAmount(adCount2));
+					System.Action<int> updateAdCount = entrySet.CreateCappedValueSetter(0, int.MaxValue, count => provider.SetFakeAdFulfillmentAmount(count));
 					entrySet.AddIntDataEntry("Ads/Set available ad count", adCount, updateAdCount);
 				}
 				AddToggleSimulateAdRewardPollingFailureEntry(entrySet);

@@ -257,7 +257,7 @@ namespace BravoNor.UI
 		}
 		
 		// Events
-		private void HandleScrollRectMoved(Vector2 arg0)
+		private void HandleScrollRectMoved(Vector2 normalizedPosition)
 		{
 			SetVisibilityDirty();
 		}

@@ -9,13 +9,13 @@ namespace BravoNor.Core.Systems {
     /// </summary>
     public class PlayerByDeckComparer : Comparer<Entity> {
         public override int Compare(Entity player1, Entity player2) {
-            var has = player1.HasComponent<Plants>();
-            var has2 = player2.HasComponent<Plants>();
-            if (has && has2)
+            var player1HasPlants = player1.HasComponent<Plants>();
+            var player2HasPlants = player2.HasComponent<Plants>();
+            if (player1HasPlants && player2HasPlants)
             {
                 return 0;
             }
-            if (!has)
+            if (!player1HasPlants)
             {
                 return 1;
             }

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Ads
 {
-    // Job 25, interstitials, in the program's context: the ad client the first scene holds is
+    // Interstitials, in the program's context: the ad client the first scene holds is
     // started by the boot's step; with interstitials turned on by the remote settings, the splash
     // screen being ready resets the session's win counts and asks the ad server for the session
     // start interstitial; with none to be had, the coordinator shows nothing. The landing screen

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Ads
 {
-    // Job 32, the PC platform, in the program's context: the boot's Origin steps, in the boot's
+    // The PC platform, in the program's context: the boot's Origin steps, in the boot's
     // order, through the client OriginBinder binds. Origin grants no online access here, so the
     // entitlement check shows its refusal, the steps after it do not run, and the application quits
     // once the player dismisses it.

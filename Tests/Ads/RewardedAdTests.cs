@@ -9,7 +9,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Ads
 {
-    // Job 24, rewarded video ads, in the program's context, once the remote settings turn them on:
+    // Rewarded video ads, in the program's context, once the remote settings turn them on:
     // the ad overview screen asked for, its watch button plays a video through the ad SDK; the
     // video watched to the end tells the game's server, the client's poll brings the reward the
     // server drew from the shipped reward table, the rewards screen shows it and ends through its

@@ -190,7 +190,7 @@ namespace BravoNor.Tests.Boot
             SignIn("1001");
         }
 
-        // Jobs 6 and 7: the age the player entered on one device reaches the game's server with the
+        // The age the player entered on one device reaches the game's server with the
         // user's sync, and its next device takes it from there instead of asking.
         [Fact]
         public void AnAgeEnteredOnOneDeviceIsKnownOnTheNext()
@@ -207,7 +207,7 @@ namespace BravoNor.Tests.Boot
             Assert.Equal(30, Get<AgeValidationService>(next).GetAge());
         }
 
-        // Jobs 1, 5 and 7 at the next start on the same device: the player is not asked for an age
+        // The next start on the same device: the player is not asked for an age
         // again nor set up as a new player once more; it has the cards it had.
         [Fact]
         public void AReturningPlayerIsNotAskedForAnAgeAgainAndKeepsItsCards()
@@ -225,7 +225,7 @@ namespace BravoNor.Tests.Boot
             Assert.Equal(owned.OrderBy(card => card.Key), Get<PlayerInventoryHolder>(next).GetLocalPlayerInventory().Cards.OrderBy(card => card.Key));
         }
 
-        // Job 5: nobody is signed in when the boot asks the platform; a player signs in while the
+        // Nobody is signed in when the boot asks the platform; a player signs in while the
         // boot waits. The boot takes that identity and sets the new player up.
         [Fact]
         public void APlayerSigningInDuringTheBootBecomesItsIdentityAndANewUser()
@@ -244,7 +244,7 @@ namespace BravoNor.Tests.Boot
             Assert.Equal(1600, Get<UserService>(context).GetTagValue(BravoNor.Engine.Data.UserTag.PveElo));
         }
 
-        // Job 5, an account conflict: the personas the platform names as conflicting are looked up
+        // An account conflict: the personas the platform names as conflicting are looked up
         // on the game's server, each with the cards its player owns, for the player to choose from.
         [Fact]
         public void ConflictingPersonasAreLookedUpWithTheCardsTheirPlayersOwn()
@@ -269,7 +269,7 @@ namespace BravoNor.Tests.Boot
             Assert.Equal(owned.ToString(), persona.CardsCollected);
         }
 
-        // Job 6 waits on job 5: a call to the game's server made while the platform has nobody
+        // A call to the game's server made while the platform has nobody
         // signed in goes out once the player is signed in again.
         [Fact]
         public void AServerCallWaitsWhileNobodyIsSignedInAndGoesOutOnceSignedInAgain()
@@ -287,7 +287,7 @@ namespace BravoNor.Tests.Boot
             Assert.True(synced());
         }
 
-        // Job 3: the content server is out when the boot downloads content; the download
+        // The content server is out when the boot downloads content; the download
         // progress screen's retry, once it is back, gets its manifest.
         [Fact]
         public void TheContentDownloadRetriedAfterAnErrorGetsTheServersManifest()
@@ -314,7 +314,7 @@ namespace BravoNor.Tests.Boot
             Assert.Equal(File.ReadAllText(Path.Combine(served, "AssetPathsManifest")), File.ReadAllText(cached));
         }
 
-        // Job 5: the player's files are kept in a folder of the player's own inside the device's
+        // The player's files are kept in a folder of the player's own inside the device's
         // persistent data folder.
         [Fact]
         public void ThePlayersFilesAreKeptInTheDevicesDataFolder()

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Boot
 {
-    // Job 5 outside the boot chain, through the program's context.
+    // The player's identity outside the boot chain, through the program's context.
     [Collection("EngineLoop")]
     public class IdentityTests
     {

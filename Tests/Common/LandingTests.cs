@@ -18,7 +18,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Common
 {
-    // Job 8, landing and navigation, after the real boot against the servers' stand-in: for a
+    // Landing and navigation, after the real boot against the servers' stand-in: for a
     // player through the first run, the boot goes on past the age gate to the landing screen, which
     // replaces the boot's screens, opens with its views and records the first landing as the
     // funnel's step. Its headquarters button then takes the player to the plant campaign with the

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Common
 {
-    // The screen stack the screen loader keeps (job 9, screens and dialogs): overlays open a new
+    // The screen stack the screen loader keeps for screens and dialogs: overlays open a new
     // layer, replacements stack within the top layer, and pops reveal what lies beneath.
     public class ScreenGridTests
     {

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Common
 {
-    // The rules of the shared screen loader that every screen and dialog goes through (job 9):
+    // The rules of the shared screen loader that every screen and dialog goes through:
     // the stack changes at once, before the queued transitions play.
     [Collection("EngineLoop")]
     public class ScreenLoaderRuleTests

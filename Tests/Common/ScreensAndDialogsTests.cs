@@ -9,7 +9,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Common
 {
-    // Job 9, screens and dialogs, in the client's own context: a dialog's signal reaches its
+    // Screens and dialogs, in the client's own context: a dialog's signal reaches its
     // command, which overlays the dialog on the shared screen loader; its prefab is not shipped,
     // and the blank standing in for it holds the dialog's view. A screen's signal overlays it the
     // same way.

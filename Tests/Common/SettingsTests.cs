@@ -9,7 +9,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Common
 {
-    // Job 27, settings: after the real boot against the servers' stand-in, the top HUD's settings
+    // Settings: after the real boot against the servers' stand-in, the top HUD's settings
     // button opens the settings screen over the landing screen.
     [Collection("EngineLoop")]
     public class SettingsTests

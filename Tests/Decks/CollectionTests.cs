@@ -14,7 +14,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Job 17 (browse the collection), through the program's context: the signal puts the
+    // Browsing the collection, through the program's context: the signal puts the
     // collection screen up, and its search finds the cards of the shipped list.
     [Collection("EngineLoop")]
     public class CollectionTests : IDisposable

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Jobs 16 (edit decks) and 19 (inspect and craft a card), through the program's context: the
+    // Editing decks and inspecting and crafting a card, through the program's context: the
     // deck editor's saver writes to the player's files and the next start reads them back, without
     // the deck the selector deleted, and opens the editor on it; copies bought on the card's
     // inspection overlay are committed through CraftCardSignal's command, which prices them from
@@ -75,7 +75,7 @@ namespace BravoNor.Tests.Decks
             }
         }
 
-        // Job 6 for decks: a deck saved on one device goes to the game's server with the deck sync,
+        // A deck saved on one device goes to the game's server with the deck sync,
         // and another device of the player's gets it from there.
         [Fact]
         public void ADeckSyncedFromOneDeviceIsReadOnAnother()

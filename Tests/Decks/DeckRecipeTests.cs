@@ -20,7 +20,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Job 18 (deck recipes), through the program's context: the recipe screen opens for a shipped
+    // Deck recipes, through the program's context: the recipe screen opens for a shipped
     // recipe; its deck played before it is all owned passes the recipe warning; buying the recipe
     // out buys the copies the player lacks with gems, priced from their crafting cost, and the
     // server adds them; the recipe's deck is then built from the owned cards for the game it is

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Job 22 (hero unlock and level-up), through the program's context: the hero choice the
+    // Hero unlock and level-up, through the program's context: the hero choice the
     // unlock quest earns is offered and the picked hero joins the inventory with its starter
     // cards; the next level's cost is worked out from the shipped hero levels and the player's
     // currencies, the hero inspection screen's upgrade button buys it on the game's server and the

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Job 21 (open booster packs), through the program's context: a pack bought for gems is rolled
+    // Opening booster packs, through the program's context: a pack bought for gems is rolled
     // on the game's server from the shipped pack data; the synced inventory holds its cards and the
     // pack itself, which is shown with those cards and, once opened, leaves the inventory.
     [Collection("EngineLoop")]

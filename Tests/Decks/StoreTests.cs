@@ -14,7 +14,7 @@ using Xunit;
 
 namespace BravoNor.Tests.Decks
 {
-    // Job 20 (store purchase), through the program's context: TryPurchaseSignal runs the real
+    // A store purchase, through the program's context: TryPurchaseSignal runs the real
     // purchase flow on the shipped store catalog; a gem purchase is paid on the game's server and the
     // balance falls, a cash purchase goes to the billing stand-in, which does not take payment;
     // the store's gem check offers the shortfall instead of buying.

@@ -150,7 +150,7 @@ namespace BravoNor.Tests.GameServer
             Assert.False(b.GetInstance<PvpMessagePoller>().IsFailing());
         }
 
-        // A friend challenge (job 12): the challenger waits until the friend takes the challenge up,
+        // A friend challenge: the challenger waits until the friend takes the challenge up,
         // challenging them back, and the two are matched with each other, not with a stranger.
         [Fact]
         public void AChallengeTakenUpMatchesTheTwoFriends()

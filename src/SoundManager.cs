@@ -240,7 +240,7 @@ public class SoundManager : View, SoundManagerInterface
     {
         AkAuxSendArray auxArray = new AkAuxSendArray(1);
         // Sends the object to a single aux bus at the given volume, replacing its earlier sends.
-        auxArray.Add((uint)AudioAuxDictionary[aux], volume);
+        auxArray.Add(AudioAuxDictionary[aux], volume);
 
         AkSoundEngine.SetGameObjectAuxSendValues(_object, auxArray, auxArray.m_Count);
     }

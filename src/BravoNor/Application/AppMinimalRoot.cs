@@ -27,7 +27,7 @@ namespace BravoNor.Application
     {
       // Created before the context binds SoundManager.GetInstance(). It is parented under this
       // root, so it is destroyed with it.
-      GameObject soundEngineObject = GameObject.Instantiate(SoundEnginePrefab) as GameObject;
+      GameObject soundEngineObject = GameObject.Instantiate(SoundEnginePrefab);
       soundEngineObject.transform.parent = this.transform;
       // Check DebugScripting.cs for more requirements
       AppContext appContext = new AppContext(this, false);

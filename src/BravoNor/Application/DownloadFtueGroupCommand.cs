@@ -53,7 +53,7 @@ namespace BravoNor.Application
             // The old sleep timeout is saved so it can be restored later; the screen stays awake
             // while downloading.
             DefaultSleepTimeout = Screen.sleepTimeout;
-            Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
             string groupToDownload = GetBundleGroupToDownload();
             AssetBundleDownloadRequest request = new AssetBundleDownloadRequest

@@ -36,7 +36,7 @@ namespace BravoNor.Application
 
             AssetBundleHeap.SoftUnloadAllLoadedBundles();
             DefaultSleepTimeout = UnityEngine.Screen.sleepTimeout;
-            UnityEngine.Screen.sleepTimeout = (int)UnityEngine.SleepTimeout.NeverSleep;
+            UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
 
             // Unpacks every bundle shipped in streaming assets through the local URI creator;
             // QuitOnFailure is set on this request.

@@ -89,7 +89,7 @@ namespace BravoNor.Application
             Retain();
 
             DefaultSleepTimeout = Screen.sleepTimeout;
-            Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
             AssetBundleDownloadRequest request = new AssetBundleDownloadRequest
             {

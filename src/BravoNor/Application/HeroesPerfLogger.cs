@@ -120,8 +120,8 @@ namespace BravoNor.Application
 				// Event types are sorted by total inclusive time, largest first.
 				eventTypes.Sort(delegate (Type a, Type b)
 				{
-					float comparer1 = (float)categoryEventTypeCosts[b].InclusiveTimeInfo.Total;
-					float comparer2 = (float)categoryEventTypeCosts[a].InclusiveTimeInfo.Total;
+					float comparer1 = categoryEventTypeCosts[b].InclusiveTimeInfo.Total;
+					float comparer2 = categoryEventTypeCosts[a].InclusiveTimeInfo.Total;
 					return comparer1.CompareTo(comparer2);
 				});
 
@@ -187,7 +187,7 @@ namespace BravoNor.Application
 			outputTrackedTime.Min = valueMin;
 			outputTrackedTime.Max = valueMax;
 			// Takes the upper middle value; for example, with 4 values it uses index 2.
-			outputTrackedTime.Median = values[(int)(values.Count / 2)];
+			outputTrackedTime.Median = values[values.Count / 2];
 			outputTrackedTime.Mean = (float)(valueSum / values.Count);
 			outputTrackedTime.Total = (float)valueSum;
 		}

@@ -106,7 +106,7 @@ namespace BravoNor.DeckEditor
             DeckEditorInstantiatingView = owningView;
             // The pool keeps unused card frames under the view's unused holder so frames are
             // reused rather than instantiated per card.
-            CollectionCardFrameViewPool = new CollectionCardFrameViewPool(((Component)CardScreenView.CardFramePrefab).gameObject, CardScreenView.UnusedCardHolderGameObject);
+            CollectionCardFrameViewPool = new CollectionCardFrameViewPool(CardScreenView.CardFramePrefab.gameObject, CardScreenView.UnusedCardHolderGameObject);
             CardViews.SetCardViewUser(CardScreenView.CardScreenPanelManager);
             CardScreenView.CardScreenPanelManager.OnCardTappedSignal.AddListener(HandleCardTapped);
             CardScreenView.CardScreenPanelManager.OnCardButtonTappedSignal.AddListener(HandleCardButtonTapped);

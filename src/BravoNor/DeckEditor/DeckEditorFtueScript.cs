@@ -24,7 +24,7 @@ namespace BravoNor.DeckEditor
         public DeckEditorFtueScript GetInstance()
         {
             // create a copy of ourselves, and copies of our sub objects, and return the copy. Used to create a copy of the inspector-only editor that can be safely messed with at run time
-            var instance = (DeckEditorFtueScript)Instantiate(this);
+            var instance = Instantiate(this);
             for (var i = 0; i < Steps.Count; i++)
             {
                 // Each step is copied as well as the script. Steps keep runtime state in their

@@ -17,7 +17,7 @@ namespace BravoNor.Game
     	/// </summary>
     	public virtual RecordProcessor CreateProcessor(GameEventConfig config)
     	{
-    		var processor = (CutsceneEventRecordProcessor) Binder.GetInstance<CutsceneEventRecordProcessor>();
+    		var processor = Binder.GetInstance<CutsceneEventRecordProcessor>();
 
             processor.Config = (CutsceneEventConfig) config;
     		processor.Trigger = TriggerFactory.CreateTrigger(config.GetTriggerConfig());

@@ -75,7 +75,7 @@ namespace BravoNor.PackOpening
 			}
 
 			// preload the big pack, but hide it
-			BigPack = GameObject.Instantiate(fatStacksScene.BigPackPrefab) as PackView;
+			BigPack = GameObject.Instantiate(fatStacksScene.BigPackPrefab);
 			BigPack.transform.SetParent(fatStacksScene.BigPackAttachPoint, false);
 			UIUtilities.SetLayerRecursively(BigPack.gameObject, fatStacksScene.BigPackAttachPoint.gameObject.layer);
 			// The big pack uses the last pack's art because that pack is never spawned in the
@@ -194,7 +194,7 @@ namespace BravoNor.PackOpening
 
 		private GameObject SpawnPackSprite(Sprite packArt, GameObject parent)
 		{
-			GameObject spawned = GameObject.Instantiate(FatStacksScene.PackArchetype.gameObject) as GameObject;
+			GameObject spawned = GameObject.Instantiate(FatStacksScene.PackArchetype.gameObject);
 			SpriteRenderer spriteRenderer = spawned.GetComponent<SpriteRenderer>();
 			spriteRenderer.sprite = packArt;
 			spawned.transform.SetParent(parent.transform, false);

@@ -775,7 +775,7 @@ namespace BravoNor.Social
 
 			// Each call makes a new instance and stores it in AntViewGameObject, replacing the
 			// previous reference.
-			AntViewGameObject = UnityEngine.Object.Instantiate (ixlaRiaGameObjectBase) as GameObject;
+			AntViewGameObject = UnityEngine.Object.Instantiate (ixlaRiaGameObjectBase);
 
 			//Cache it to make the initial social load after the service is initialized a bit faster.
 			ApplicationRootGameObject = ApplicationRootGameObject ?? GameObject.Find("ApplicationRoot");

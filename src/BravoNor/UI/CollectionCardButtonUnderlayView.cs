@@ -89,7 +89,7 @@ namespace BravoNor.UI
             CollectionCardButtonUnderlayView cardButtonUnderlayViewPrefab)
         {
             var underlayView =
-                (CollectionCardButtonUnderlayView)Instantiate(cardButtonUnderlayViewPrefab);
+                Instantiate(cardButtonUnderlayViewPrefab);
             underlayView.gameObject.SetActive(true);
             return underlayView;
         }

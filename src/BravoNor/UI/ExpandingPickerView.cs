@@ -42,7 +42,7 @@ namespace BravoNor.UI
         public ExpandingPickerOptionView AddOption(Sprite optionSprite, Action tapCallback)
         {
             // The template is cloned and activated, so it can stay inactive in the scene.
-            ExpandingPickerOptionView view = GameObject.Instantiate(this.OptionTemplate) as ExpandingPickerOptionView;
+            ExpandingPickerOptionView view = GameObject.Instantiate(this.OptionTemplate);
             view.gameObject.SetActive(true);
             view.SetImage(optionSprite);
             // Needs a subclass whose TapSignal is not null.

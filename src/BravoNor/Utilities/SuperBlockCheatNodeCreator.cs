@@ -87,8 +87,8 @@ namespace BravoNor.Utilities
         private void ResetSuperBlockRates()
         {
             var nodeConfig = NodeGrabber.GrabCurrentConfig();
-            var player = EntityModel.GetEntityById((int) GameModel.LocalPlayerId);
-            var opponent = EntityModel.GetEntityById((int) GameModel.OpponentPlayerId);
+            var player = EntityModel.GetEntityById(GameModel.LocalPlayerId);
+            var opponent = EntityModel.GetEntityById(GameModel.OpponentPlayerId);
             player.GetComponent<SuperBlocker>().SuperBlockTable = nodeConfig.PlayerConfig.Parameters.SuperBlockTable;
             opponent.GetComponent<SuperBlocker>().SuperBlockTable = nodeConfig.OpponentConfig.Parameters.SuperBlockTable;
         }
@@ -100,9 +100,9 @@ namespace BravoNor.Utilities
         {
             var stringBuilder = new StringBuilder();
             stringBuilder.AppendLine("Player");
-            WriteSuperBlockTable(EntityModel.GetEntityById((int) GameModel.LocalPlayerId).GetComponent<SuperBlocker>().SuperBlockTable, stringBuilder);
+            WriteSuperBlockTable(EntityModel.GetEntityById(GameModel.LocalPlayerId).GetComponent<SuperBlocker>().SuperBlockTable, stringBuilder);
             stringBuilder.AppendLine("Opponent");
-            WriteSuperBlockTable(EntityModel.GetEntityById((int) GameModel.OpponentPlayerId).GetComponent<SuperBlocker>().SuperBlockTable, stringBuilder);
+            WriteSuperBlockTable(EntityModel.GetEntityById(GameModel.OpponentPlayerId).GetComponent<SuperBlocker>().SuperBlockTable, stringBuilder);
             ChannelLogger.LogDebug("GAME", stringBuilder.ToString());
         }
 

@@ -135,7 +135,7 @@ namespace BravoNor.Core.Utilities
             qq = State[1];
             while ((k = k-1) > 0)
             {
-                p0[p0pos++] = pM[pMpos++] ^ (MixBits(y,qq)>>1) ^ (uint) (LowBit(qq) != 0 ? K : 0);
+                p0[p0pos++] = pM[pMpos++] ^ (MixBits(y,qq)>>1) ^ (LowBit(qq) != 0 ? K : 0);
                 y = qq;
                 qq = p2[p2pos++];
             }
@@ -144,11 +144,11 @@ namespace BravoNor.Core.Utilities
             k = M;
             while ((k = k-1) > 0)
             {
-                p0[p0pos++] = pM[pMpos++] ^ (MixBits(y,qq)>>1) ^ (uint) (LowBit(qq) != 0 ? K : 0);
+                p0[p0pos++] = pM[pMpos++] ^ (MixBits(y,qq)>>1) ^ (LowBit(qq) != 0 ? K : 0);
                 y = qq;
                 qq = p2[p2pos++];
             }
-            p0[p0pos] = pM[pMpos] ^ (MixBits(y,qq)>>1) ^ (uint) (LowBit(qq) != 0 ? K : 0);
+            p0[p0pos] = pM[pMpos] ^ (MixBits(y,qq)>>1) ^ (LowBit(qq) != 0 ? K : 0);
         }
 
         private ulong HiBit(ulong u) { return  (u) & 0x80000000; }

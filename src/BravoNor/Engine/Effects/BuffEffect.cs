@@ -43,9 +43,9 @@ namespace BravoNor.Engine.Effects
         
         public override void DeepCopyFrom(object source, InstanceManager instanceManager)
         {
-            this.AttackDelta = (int) ((BuffEffect) source).AttackDelta;
-            this.HealthDelta = (int) ((BuffEffect) source).HealthDelta;
-            this.BuffDuration = (EffectDuration) ((BuffEffect) source).BuffDuration;
+            this.AttackDelta = ((BuffEffect) source).AttackDelta;
+            this.HealthDelta = ((BuffEffect) source).HealthDelta;
+            this.BuffDuration = ((BuffEffect) source).BuffDuration;
             this.GroupId = ((BuffEffect) source).GroupId == null ? null : String.Copy(((BuffEffect) source).GroupId);
             
             base.DeepCopyFrom(source, instanceManager);

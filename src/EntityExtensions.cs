@@ -9,7 +9,6 @@ public static class EntityExtensions
     /// </summary>
     public static FactionType GetFaction(this Entity entity)
     {
-        FactionType faction = entity.HasComponent<Plants>() ? FactionType.Plants : FactionType.Zombies;
-        return faction;
+        return entity.HasComponent<Plants>() ? FactionType.Plants : FactionType.Zombies;
     }
 }

@@ -79,8 +79,7 @@ namespace Carrot
 
             if (format.DrawColor != null)
             {
-                string formattedText = String.Format("<color=#{0}>{1}</color>", ColorUtility.ToHtmlStringRGB(format.DrawColor.Value), entry.Text);
-                return formattedText;
+                return String.Format("<color=#{0}>{1}</color>", ColorUtility.ToHtmlStringRGB(format.DrawColor.Value), entry.Text);
             }
 
             return base.FormatLogEntry(entry);

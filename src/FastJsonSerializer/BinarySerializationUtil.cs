@@ -372,8 +372,7 @@ namespace FastJsonSerializer {
     private const Boolean NULL_MARKER = true;
 
     private static Boolean ReadNullMarker(BinaryReader reader) {
-      var isNull = (NULL_MARKER == reader.ReadBoolean());
-      return isNull;
+      return NULL_MARKER == reader.ReadBoolean();
     }
 
 

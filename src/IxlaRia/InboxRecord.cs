@@ -42,8 +42,7 @@ namespace IxlaRia
 		public string GetSerializedContent()
 		{
 			// The output is pretty-printed JSON.
-			string serializedContent = JsonUtility.ToJson ( this.Content, true );
-			return serializedContent;
+			return JsonUtility.ToJson ( this.Content, true );
 		}
 	}
 }

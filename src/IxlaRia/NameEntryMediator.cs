@@ -50,8 +50,7 @@ namespace IxlaRia
 		/// </summary>
 		private char HandleCustomValidation( string text, int charindex, char addedchar )
 		{
-			char validatedChar = (NameValidator.IsCharacterValid( addedchar ) ? addedchar : new char());
-			return validatedChar;
+			return NameValidator.IsCharacterValid( addedchar ) ? addedchar : new char();
 		}
 
 		private void OnSubmitButtonClicked()

@@ -38,8 +38,7 @@ namespace IxlaRia
 
 		public string Serialize()
 		{
-			string json = UnityEngine.JsonUtility.ToJson (this, true);
-			return json;
+			return UnityEngine.JsonUtility.ToJson (this, true);
 		}
 
 		/// <summary>

@@ -143,8 +143,7 @@ namespace BravoNor.AssetBundles
 
             HTTPRequest TextDownload( string uri )
             {
-                var request = new HTTPRequest( new Uri( uri ), TextResponse );
-                return request;
+                return new HTTPRequest( new Uri( uri ), TextResponse );
             }
 
             void TextResponse( HTTPRequest originalRequest, HTTPResponse response )

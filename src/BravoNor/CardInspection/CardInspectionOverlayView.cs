@@ -53,8 +53,7 @@ namespace BravoNor.CardInspection
         /// </summary>
         public CardInspectionData ToInspectionData()
         {
-            CardInspectionData inspectionData = new CardInspectionData(CardId, CreationSourceGuid);
-            return inspectionData;
+            return new CardInspectionData(CardId, CreationSourceGuid);
         }
     }
 

@@ -244,8 +244,7 @@ namespace BravoNor.CardInspection
         private string GenerateColorLink(CardColor color, LocalizationMapper localizationMapper)
         {
             string colorString = localizationMapper.TranslateString( CardColorUtils.GetLocString( color ) );
-            string link = string.Format(LINK_TEMPLATE, color, colorString);
-            return link;
+            return string.Format(LINK_TEMPLATE, color, colorString);
         }
 
         public void OnPointerClick(PointerEventData eventData)

@@ -24,8 +24,7 @@ namespace BravoNor.CardInspection
         {
             // Any faction other than plants uses the zombie key, and the keyword is lower-cased,
             // so "Strikethrough" becomes "ability_desc_plants_strikethrough".
-            string locKey = String.Format(faction == FactionType.Plants ? KEYWORD_ABILITY_LOCKEY_FORMAT_STRING_PLANTS : KEYWORD_ABILITY_LOCKEY_FORMAT_STRING_ZOMBIES, keywordAbility.ToLower());
-            return locKey;
+            return String.Format(faction == FactionType.Plants ? KEYWORD_ABILITY_LOCKEY_FORMAT_STRING_PLANTS : KEYWORD_ABILITY_LOCKEY_FORMAT_STRING_ZOMBIES, keywordAbility.ToLower());
         }
 
         public string GetKeywordDescription(string keywordAbility, FactionType faction, int parameter)
@@ -37,8 +36,7 @@ namespace BravoNor.CardInspection
             string keywordDescInlineTagsConverted = InlineTextTagConverter.Convert(keywordDesc);
             // Any brace in the converted text that is not a valid placeholder makes String.Format
             // throw.
-            string finalKeywordDesc = String.Format(keywordDescInlineTagsConverted, parameter);
-            return finalKeywordDesc;
+            return String.Format(keywordDescInlineTagsConverted, parameter);
         }
     }
 }

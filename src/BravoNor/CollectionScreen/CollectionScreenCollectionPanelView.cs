@@ -348,8 +348,7 @@ namespace BravoNor.CollectionScreen
 
         public FancyHeroShardWidgetItem CreateHeroShardItem( FancyHeroShardWidgetData viewData )
         {
-            FancyHeroShardWidgetItem HeroShardItem = new FancyHeroShardWidgetItem(viewData, HeroShardPooler );
-            return HeroShardItem;
+            return new FancyHeroShardWidgetItem(viewData, HeroShardPooler );
         }
 
         /// <summary>

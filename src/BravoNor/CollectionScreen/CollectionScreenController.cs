@@ -674,8 +674,7 @@ namespace BravoNor.CollectionScreen
 			CurrenciesConfig currencyConfig = CurrenciesConfigurationDataService.GetCurrenciesConfiguration();
 			string groupId = faction == FactionType.Plants ? PLANT_SHARD_CURRENCY_GROUP : ZOMBIE_SHARD_CURRENCY_GROUP;
 			// The dictionary indexer throws KeyNotFoundException if the config lacks the group.
-			List<Currency> shardsForFaction = currencyConfig.groups[groupId];
-			return shardsForFaction;
+			return currencyConfig.groups[groupId];
 		}
 	}
 }

@@ -24,8 +24,7 @@ namespace BravoNor.Common
                 return null;
             }
             Dictionary<AudioRTPCList, object> rtpcParameters = GetRtpcParameters(animation);
-            AudioEventParameters eventParameters = new AudioEventParameters(audioEventName, rtpcParameters);
-            return eventParameters;
+            return new AudioEventParameters(audioEventName, rtpcParameters);
         }
 
         private string GetAudioEventName(EffectAnimation animation)

@@ -23,27 +23,23 @@ namespace BravoNor.Common
 
         public int GetMaximumSimultaneousForegroundDownloads()
         {
-            var count = GatsClient.GetIntegerProperty(MAX_FOREGROUND_DOWNLOADS_KEY, DEFAULT_ALLOWED_SIMULTANEOUS_DOWNLOAD_COUNT);
-            return count;
+            return GatsClient.GetIntegerProperty(MAX_FOREGROUND_DOWNLOADS_KEY, DEFAULT_ALLOWED_SIMULTANEOUS_DOWNLOAD_COUNT);
         }
 
         public int GetMaximumSimultaneousBackgroundDownloads()
         {
-            var count = GatsClient.GetIntegerProperty(MAX_BACKGROUND_DOWNLOADS_KEY, DEFAULT_ALLOWED_SIMULTANEOUS_BACKGROUND_DOWNLOAD_COUNT);
-            return count;
+            return GatsClient.GetIntegerProperty(MAX_BACKGROUND_DOWNLOADS_KEY, DEFAULT_ALLOWED_SIMULTANEOUS_BACKGROUND_DOWNLOAD_COUNT);
         }
 
         public float GetDownloadTimeout()
         {
-            var timeout = GatsClient.GetFloatProperty(DOWNLOAD_TIMEOUT_KEY, DEFAULT_DOWNLOAD_TIMEOUT);
-            return timeout;
+            return GatsClient.GetFloatProperty(DOWNLOAD_TIMEOUT_KEY, DEFAULT_DOWNLOAD_TIMEOUT);
         }
 
         public string GetServerEndpointUri()
         {
             // Null when the environment has no endpoint property.
-            var uri = GatsClient.GetEnvironmentStringProperty( ASSET_BUNDLES_ENDPOINT_PROPERTY_KEY, null );
-            return uri;
+            return GatsClient.GetEnvironmentStringProperty( ASSET_BUNDLES_ENDPOINT_PROPERTY_KEY, null );
         }
 
         public string GetAssetVersion()

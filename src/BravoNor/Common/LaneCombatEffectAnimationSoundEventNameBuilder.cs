@@ -47,8 +47,7 @@ namespace BravoNor.Common
           int entityId = cardView.GetCardEntityId();
           String prefabName = this.CardDataProvider.GetCardData(CardGuidFinder.GetAssetId(entityId)).PrefabName;
           FactionType faction = EntityModel.GetEntityById(entityId).GetFaction();
-          string eventName = String.Format("Play_{0}_{1}_{2}_{3}", this.PlayableType, faction, prefabName, this.StateName);
-          return eventName;
+          return String.Format("Play_{0}_{1}_{2}_{3}", this.PlayableType, faction, prefabName, this.StateName);
         }
 
         return null;

@@ -139,8 +139,7 @@ namespace BravoNor.Common
         private string GenerateUrl()
         {
             string part = GuidGenerator.GenerateShortPseudoGuid();
-            string url = $"{BASE_URL}{part}";
-            return url;
+            return $"{BASE_URL}{part}";
         }
 
         private void SendRequest(Action<LogUploadResult> callback, string url, string body)

@@ -28,8 +28,7 @@ namespace BravoNor.Common
             {
                 return identifier;
             }
-            string path = identifier.Remove(0, resourcesIndex + "Resources".Length);
-            return path;
+            return identifier.Remove(0, resourcesIndex + "Resources".Length);
         }
 
         public bool LoadResource<T>(string identifier, out T loadedResource) where T : UnityEngine.Object

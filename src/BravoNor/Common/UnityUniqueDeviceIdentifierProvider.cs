@@ -16,8 +16,7 @@ namespace BravoNor.Common
 			AndroidJavaObject androidJavaObject = currentActivity.Call<AndroidJavaObject>("getContentResolver");
 			AndroidJavaClass androidJavaClass = new AndroidJavaClass("android.provider.Settings$Secure");
 			// Reads Settings.Secure "android_id" through the activity's content resolver.
-			string result = androidJavaClass.CallStatic<string>("getString", new object[2] { androidJavaObject, "android_id" });
-			return result;
+			return androidJavaClass.CallStatic<string>("getString", new object[2] { androidJavaObject, "android_id" });
 		}
 
 		private static string GetAndroidAdvertiserId()
@@ -26,8 +25,7 @@ namespace BravoNor.Common
 			AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.google.android.gms.ads.identifier.AdvertisingIdClient");
 			// Uses the Google Play services advertising ID client.
 			AndroidJavaObject androidJavaObject = androidJavaClass.CallStatic<AndroidJavaObject>("getAdvertisingIdInfo", new object[1] { currentActivity });
-			string result = androidJavaObject.Call<string>("getId");
-			return result;
+			return androidJavaObject.Call<string>("getId");
 		}
 	}
 }

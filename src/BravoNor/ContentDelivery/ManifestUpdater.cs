@@ -34,8 +34,7 @@ namespace BravoNor.ContentDelivery
         {
             try
             {
-                int version = ManifestVersion.Read();
-                return version;
+                return ManifestVersion.Read();
             }
             catch (Exception)
             {

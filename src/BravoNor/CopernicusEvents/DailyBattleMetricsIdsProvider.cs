@@ -40,8 +40,7 @@ namespace BravoNor.CopernicusEvents
                 DailyBattle.DailyBattleCycleConfig cycleConfig = DailyBattleUtility.FindCurrentCycleAndBattleIndex(out battleIndex);
                 // The battle index is zero-based and shown one-based, so cycle 3 with index 0
                 // gives "BOTD Cycle3_Day1".
-                string botdProgressionId = string.Format(DAILY_BATTLE_PROGRESSION_ID_FORMAT, cycleConfig.Id, battleIndex + 1);
-                return botdProgressionId;
+                return string.Format(DAILY_BATTLE_PROGRESSION_ID_FORMAT, cycleConfig.Id, battleIndex + 1);
             }
 
             return GameConfig.ProgressionNode.ProgressionId.ToString();

@@ -106,14 +106,12 @@ namespace BravoNor.DailyBattle
 
         private List<int> FindExistingCycleProgress(string cycleId)
         {
-            List<int> foundProgress = DebugConfig.UseDebugDailyBattleProgress ? FindCycleProgressInDictionary(cycleId, LocalDataProvider.GetLocalData().DebugDailyBattleProgress) : FindCycleProgressInDictionary(cycleId, PlayerInventoryHolder.GetLocalPlayerInventory().DailyBattleProgress);
-            return foundProgress;
+            return DebugConfig.UseDebugDailyBattleProgress ? FindCycleProgressInDictionary(cycleId, LocalDataProvider.GetLocalData().DebugDailyBattleProgress) : FindCycleProgressInDictionary(cycleId, PlayerInventoryHolder.GetLocalPlayerInventory().DailyBattleProgress);
         }
 
         private static List<int> FindCycleProgressInDictionary(string cycleId, Dictionary<string, List<int>> progressDict)
         {
-            List<int> foundProgress = progressDict.ContainsKey(cycleId) ? progressDict[cycleId] : null;
-            return foundProgress;
+            return progressDict.ContainsKey(cycleId) ? progressDict[cycleId] : null;
         }
 
         private List<int> GetOrCreateDebugCycleProgress(string cycleId)
@@ -124,8 +122,7 @@ namespace BravoNor.DailyBattle
                 localData.DebugDailyBattleProgress[cycleId] = new List<int>();
             }
 
-            List<int> foundProgress = localData.DebugDailyBattleProgress[cycleId];
-            return foundProgress;
+            return localData.DebugDailyBattleProgress[cycleId];
         }
         
         [NotNull]

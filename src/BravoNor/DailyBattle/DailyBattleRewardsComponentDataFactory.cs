@@ -73,8 +73,7 @@ namespace BravoNor.DailyBattle
         {
             string art = PackDataModel.GetArtAsset(packId);
             string fullPath = string.Format(PACK_2D_PATH_FORMAT, art);
-            Sprite resource = Loader.LoadResource<Sprite>(fullPath);
-            return resource;        
+            return Loader.LoadResource<Sprite>(fullPath);
         }
 
         [CanBeNull]

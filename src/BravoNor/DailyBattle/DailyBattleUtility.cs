@@ -267,8 +267,7 @@ namespace BravoNor.DailyBattle
         {
             DateTime nowUtc = DateTimeFactory.UtcNow();
             // The debug offset moves "now" forward in seconds so other days can be tested.
-            long nowSeconds = DateTimeUtils.ToEpochTimeSecondsInt64(nowUtc) + DebugConfig.DailyBattlesCurrentTimeOffset;
-            return nowSeconds;
+            return DateTimeUtils.ToEpochTimeSecondsInt64(nowUtc) + DebugConfig.DailyBattlesCurrentTimeOffset;
         }
     }
 }

@@ -455,8 +455,7 @@ namespace BravoNor.DeckEditor
 		/// </summary>
 		protected FancyPanelItemHandle AddSubHeaderToPanel(CardCollectionPanelView panel, CardCollectionHeaderView headerView)
 		{
-			FancyPanelItemHandle item = panel.AddHeader(headerView.gameObject);
-			return item;
+			return panel.AddHeader(headerView.gameObject);
 		}
 
 		/// <summary>

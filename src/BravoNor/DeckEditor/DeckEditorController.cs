@@ -534,8 +534,7 @@ namespace BravoNor.DeckEditor
 
                 DeckEditorCardSorter newCardSorter = new DeckEditorCardSorter(CardDataProvider, LocalizationMapper, DeckEditorView.NewCardSortOrder);
 
-                SplitNewAndOldDeckEditorCardSorter sorter = new SplitNewAndOldDeckEditorCardSorter(newCardSorter, baseSorter, newCardIds);
-                return sorter;
+                return new SplitNewAndOldDeckEditorCardSorter(newCardSorter, baseSorter, newCardIds);
             }
 
             return baseSorter;

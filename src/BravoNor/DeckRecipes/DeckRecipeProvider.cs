@@ -25,8 +25,7 @@ namespace BravoNor.DeckRecipes
 
             // Returns a copy, so callers may change the list without affecting the cached recipe
             // list.
-            List<DeckRecipeDefinition> result = new List<DeckRecipeDefinition>(drl.ActiveDeckRecipes);
-            return result;
+            return new List<DeckRecipeDefinition>(drl.ActiveDeckRecipes);
         }
 
         public List<DeckRecipeDefinition> GetDeckRecipesForHero(string heroId)

@@ -286,8 +286,7 @@ namespace BravoNor.DeckSelector {
 				headerData.EventMultiplier = ScheduledEventsUtility.GetEventPointMultiplier(matchingColors.Count);
 			}
 
-			FancyDeckSelectorAddedItem<FancyDeckSelectorHeaderItem> addedHeader = DeckSelector.AddHeader(headerData);
-			return addedHeader;
+			return DeckSelector.AddHeader(headerData);
 		}
 
 		private FancyDeckSelectorHeaderData CreateHeaderDataForHero(HeroConfig heroConfig) {

@@ -110,8 +110,7 @@ namespace BravoNor.Decks
                 {
                     // Returns a newly created deck associated with the recipe, so calling this has
                     // side effects.
-                    PlayerDeck deck = RecipeDeckBuilder.CreateEmptyDeckAndAssociate(recipe);
-                    return deck;
+                    return RecipeDeckBuilder.CreateEmptyDeckAndAssociate(recipe);
                 }
             }
             return null;

@@ -267,8 +267,7 @@ namespace BravoNor.Game
 				}
 			}
 
-			List<Candidate> candidates = new List<Candidate>(candidateMap.Values);
-			return candidates;
+			return new List<Candidate>(candidateMap.Values);
 		}
 
 		private string GetLocalizedCardName(int cardId)

@@ -15,8 +15,7 @@ namespace BravoNor.Game
 			var target = EntityViewMapper.GetViewObject<PlayerTarget>(TargetIds[0]);
 			// The blocked amount drives the same sound parameter as damage dealt.
 			SoundManager.GlobalStatUpdate(AudioRTPCList.DAMAGEACTIONSTARTEDRTPC, DamageAmountBlocked);
-			var animation = target.CreateBlockAnimation(AnimationFactory, BlocksRemaining);
-			return animation;
+			return target.CreateBlockAnimation(AnimationFactory, BlocksRemaining);
 		}
 	}
 }

@@ -30,8 +30,7 @@ namespace BravoNor.Game
         public virtual string Decide()
         {
             bool isPvp = MatchType.IsPvp();
-            string boardName = isPvp ? ChoosePvpBoardName() : ChoosePveBoardName();
-            return boardName;
+            return isPvp ? ChoosePvpBoardName() : ChoosePveBoardName();
         }
 
         string ChoosePvpBoardName()

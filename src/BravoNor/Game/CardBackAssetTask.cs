@@ -17,8 +17,7 @@ namespace BravoNor.Game
 		private static string GetCardbackPath(BravoNor.Core.Utilities.CardData cardData)
 		{
 			// Zombie cards use their own back prefab and all other factions share the default.
-			string path = cardData.Faction == BravoNor.Engine.FactionType.Zombies ? "Prefabs/CardShell/CardBack_Zombies" : "Prefabs/CardShell/CardBack";
-			return path;
+			return cardData.Faction == BravoNor.Engine.FactionType.Zombies ? "Prefabs/CardShell/CardBack_Zombies" : "Prefabs/CardShell/CardBack";
 		}
 
 		public void AddAssetToCardShell(CardView cardShell)

@@ -110,8 +110,7 @@ namespace BravoNor.Game
         {
             // A tooltip with no text counts as not visible, and then the bubble collapses to zero
             // size.
-            bool isVisible = !(TextMesh == null || string.IsNullOrEmpty(TextMesh.text));
-            return isVisible;
+            return !(TextMesh == null || string.IsNullOrEmpty(TextMesh.text));
         }
 
         /// <summary>

@@ -311,14 +311,12 @@ namespace BravoNor.Game
 
         public EffectAnimation CreateAbilityGrantedAnimation(EffectAnimationFactory factory, GrantableAbilityType abilityType)
         {
-            EffectAnimation animation = AbilityGrantedAnimationFactory.CreateAnimation(factory, abilityType);
-            return animation;
+            return AbilityGrantedAnimationFactory.CreateAnimation(factory, abilityType);
         }
 
         public EffectAnimation CreateAbilityRemovedAnimation(EffectAnimationFactory factory, GrantableAbilityType abilityType)
         {
-            EffectAnimation animation = AbilityRemovedAnimationFactory.CreateAnimation(factory, abilityType);
-            return animation;
+            return AbilityRemovedAnimationFactory.CreateAnimation(factory, abilityType);
         }
 
         public EffectAnimation CreateSlowAnimation(EffectAnimationFactory factory)

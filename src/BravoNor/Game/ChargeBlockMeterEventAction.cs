@@ -11,8 +11,7 @@ namespace BravoNor.Game
 		{
 			// The first target is the player whose meter fills to MeterValue by ChargeAmount.
 			var target = EntityViewMapper.GetViewObject<PlayerView>(TargetIds[0]);
-			var animation = target.CreateChargeMeterAnimation(AnimationFactory, MeterValue, ChargeAmount);
-			return animation;
+			return target.CreateChargeMeterAnimation(AnimationFactory, MeterValue, ChargeAmount);
 		}
 	}
 }

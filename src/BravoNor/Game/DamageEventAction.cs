@@ -29,8 +29,7 @@ namespace BravoNor.Game
 		{
 			// Throws if TargetIds is empty.
 			var damageAnimation = CreateTakeDamageAnimation(TargetIds[0]);
-			var animation = BuildTaggedAnimation(damageAnimation, TargetTagAnimationFactory);
-			return animation;
+			return BuildTaggedAnimation(damageAnimation, TargetTagAnimationFactory);
 		}
 
 		EffectAnimation BuildAnimationSequence(IEnumerable<EffectAnimation> tagAnimations, EffectAnimation damageAnimation)
@@ -65,8 +64,7 @@ namespace BravoNor.Game
 			}
 
 			var baseAnimation = base.RetrieveFactoryAndCreateParticle(eventType);
-			var animation = BuildTaggedAnimation(baseAnimation, SourceTagAnimationFactory);
-			return animation;
+			return BuildTaggedAnimation(baseAnimation, SourceTagAnimationFactory);
 		}
 
 		EffectAnimation BuildTaggedAnimation(EffectAnimation damageAnimation, EffectTagAnimationFactory factory)

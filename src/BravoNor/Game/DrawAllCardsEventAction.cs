@@ -17,8 +17,7 @@ namespace BravoNor.Game
 
 		public DrawAllCardsAnimation CreateDrawAnimation()
 		{
-			var animation = DrawAllCardAnimationFactory.BuildAnimationFromRecordList(Records, AnimationType);
-			return animation;
+			return DrawAllCardAnimationFactory.BuildAnimationFromRecordList(Records, AnimationType);
 		}
 
 		public override EffectAnimation CreateCommonTargetReactionAnimation()
@@ -46,8 +45,7 @@ namespace BravoNor.Game
                 HasBeenActivated = true;
 
 			var targetPositions = new List<Vector3> { Vector3.zero };
-			var particleAnimation = factory.CreateVisual(AnimationFactory, targetPositions, source);
-			return particleAnimation;
+			return factory.CreateVisual(AnimationFactory, targetPositions, source);
 		}
 	}
 }

@@ -83,8 +83,7 @@ namespace BravoNor.Game
 			// A card not in the row gives an index of -1, which places it one spacing left of the
 			// first card.
 			var index = Cards.IndexOf( card );
-			var position = GetCardPositionAt( index );
-			return position;
+			return GetCardPositionAt( index );
 		}
 		
 		public Vector3 GetCardPositionAt( int index )
@@ -93,8 +92,7 @@ namespace BravoNor.Game
 			// positions are -2, 0 and 2 around Position.
 			var rowMax = Mathf.Max( Cards.Count - 1, 0 );
 			var averagePosition = DistanceBetweenCards * rowMax * .5f;
-			var position = Position - averagePosition + DistanceBetweenCards * index;
-			return position;
+			return Position - averagePosition + DistanceBetweenCards * index;
 		}
 		
 		/// <summary>

@@ -203,29 +203,25 @@ namespace BravoNor.Game
         public DrawCardsForHandAnimation CreateDrawCardAnimation(List<CardView> cards, EffectAnimationFactory animationFactory)
         {
             var drawCardFactory = GetComponent<DrawCardForHandAnimationFactory>();
-            var animation = drawCardFactory.CreateAnimation(animationFactory, cards, this);
-            return animation;
+            return drawCardFactory.CreateAnimation(animationFactory, cards, this);
         }
 
         public DrawCardCalloutAnimation CreateDrawCardCalloutAnimation(CardView card, EffectAnimationFactory animationFactory)
         {
             DrawCardForHandAnimationFactory factory = GetComponent<DrawCardForHandAnimationFactory>();
-            DrawCardCalloutAnimation animation = factory.CreateCalloutAnimation(animationFactory, card, this);
-            return animation;
+            return factory.CreateCalloutAnimation(animationFactory, card, this);
         }
 
         public DrawCardsForHandAnimation CreateDrawCardForMulliganAnimation(List<CardView> cards, EffectAnimationFactory animationFactory)
         {
             var factory = GetComponent<DrawCardForMulliganAnimationFactory>();
-            var animation = factory.CreateAnimation(animationFactory, cards, this);
-            return animation;
+            return factory.CreateAnimation(animationFactory, cards, this);
         }
 
         public RevealOneTimeEffectAnimation CreateRevealOneTimeEffectAnimation(EffectAnimationFactory animationFactory)
         {
             var factory = GetComponent<RevealOneTimeEffectAnimationFactory>();
-            var animation = factory.CreateAnimation(animationFactory);
-            return animation;
+            return factory.CreateAnimation(animationFactory);
         }
 
         public EffectAnimation CreateRevealEnvironmentEffectAnimation(EffectAnimationFactory animationFactory, RevealEnvironmentParameters parameters)

@@ -137,8 +137,7 @@ namespace BravoNor.Game
             }
 
             string ui = "Prefabs/UI/Game/ToolTipUI";
-            var tooltip = ResourceInstantiator.InstantiatePrefab<CardToolTipViewComponent>(ui, RootView);
-            return tooltip;
+            return ResourceInstantiator.InstantiatePrefab<CardToolTipViewComponent>(ui, RootView);
         }
 
         private IEnumerator RunTooltipTimer(CardToolTipViewComponent tooltip, float time, Action onCompleteCallback)

@@ -22,8 +22,7 @@ namespace BravoNor.Game
 
         private DrawCardAnimation CreateChildAnimation(EffectAnimationFactory factory)
         {
-            var childAnimation = factory.CreateEffectAnimation<DrawCardForMulliganAnimation>();
-            return childAnimation;
+            return factory.CreateEffectAnimation<DrawCardForMulliganAnimation>();
         }
     }
 }

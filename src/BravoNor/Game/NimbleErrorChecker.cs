@@ -13,8 +13,7 @@ namespace BravoNor.Game
 
         public virtual bool IsError(NimbleBridge_Error error)
         {
-            bool isError = error != null && !error.IsNull();
-            return isError;
+            return error != null && !error.IsNull();
         }
     }
 }

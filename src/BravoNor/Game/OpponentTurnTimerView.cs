@@ -64,8 +64,7 @@ namespace BravoNor.Game
         {
             // Straight line from InitialFlashSpeed at the flash threshold to MaxFlashSpeed at
             // zero; with defaults, 3000 ms left gives 5 + (1-5)*0.5 = 3.
-            float speed = MaxFlashSpeed + (InitialFlashSpeed - MaxFlashSpeed) * timeLeft / TimeUntilEndBeforeFlashing;
-            return speed;
+            return MaxFlashSpeed + (InitialFlashSpeed - MaxFlashSpeed) * timeLeft / TimeUntilEndBeforeFlashing;
         }
 
         public void Update()

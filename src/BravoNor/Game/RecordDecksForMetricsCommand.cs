@@ -90,8 +90,7 @@ namespace BravoNor.Game
             // The AI deck is read from the current node's opponent config; a null result is
             // recorded as is, unlike the player deck.
             string deckId = Graboid.GrabCurrentConfig().OpponentConfig.DeckId;
-            DeckData deckData = DeckDataService.GetDeck(deckId);
-            return deckData;
+            return DeckDataService.GetDeck(deckId);
         }
 
     }

@@ -66,8 +66,7 @@ namespace BravoNor.Game
         private bool IsRedirectingDamageToSelf()
         {
             // True only for the exact DamageEffectRedirector type, not subclasses.
-            bool isRedirectingDamageToSelf = RedirectTriggerType == typeof(DamageEffectRedirector);
-            return isRedirectingDamageToSelf;
+            return RedirectTriggerType == typeof(DamageEffectRedirector);
         }
 
         /// <summary>

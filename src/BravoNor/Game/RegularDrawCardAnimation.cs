@@ -98,8 +98,7 @@ namespace BravoNor.Game
         private Vector3 GetStartPosition()
         {
             var offset = Properties.GetPositionOffset(IndexInAnimation, NumCardsInAnimation);
-            var startPosition = Properties.StartPosition + offset;
-            return startPosition;
+            return Properties.StartPosition + offset;
         }
 
         private void ShowSpinner()

@@ -27,8 +27,7 @@ namespace BravoNor.Game
                 throw new MissingDeckException(deckId);
             }
 
-            DeckData data = converter.ToDeckData();
-            return data;
+            return converter.ToDeckData();
         }
     }
 }

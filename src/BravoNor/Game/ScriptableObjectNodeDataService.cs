@@ -40,8 +40,7 @@ namespace BravoNor.Game
                 throw new MissingNodeDataException(nodeId);
 			}
 
-			BravoNor.Core.Data.NodeConfig data = converter.ToNodeConfig();
-			return data;
+			return converter.ToNodeConfig();
 		}
 	}
 }

@@ -49,8 +49,7 @@ namespace BravoNor.Game
             int playerId = record.PlayerId;
             PlayerView playerView = EntityViewMapper.GetViewObject<PlayerView>(playerId);
             // Each child resets the counter to the record's TotalSun rather than adding a delta.
-            var setResources = playerView.CreateResetSunAnimation(EffectAnimationFactory, record.TotalSun);
-            return setResources;
+            return playerView.CreateResetSunAnimation(EffectAnimationFactory, record.TotalSun);
         }
 
         public virtual void ProcessDeductedRecord(SunCostDeductedRecord record)

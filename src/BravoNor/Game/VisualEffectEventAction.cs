@@ -107,8 +107,7 @@ namespace BravoNor.Game
 				var targetPosition = target.GetTargetPosition(source, lane, DamageVisualUtility);
 				targetPositions.Add(targetPosition);
 			}
-			var particleAnimation = factory.CreateVisual(AnimationFactory, targetPositions, source);
-			return particleAnimation;
+			return factory.CreateVisual(AnimationFactory, targetPositions, source);
 		}
 
 		protected EffectVisualFactory FindEffectVisualFactory(CardView source, AnimationEventType visualFactoryType)
@@ -116,8 +115,7 @@ namespace BravoNor.Game
 			var avatar = source.GetAvatar();
 			var eventId = GetEventId(avatar);
 
-			var factory = avatar.GetEffectVisualFactory(visualFactoryType, eventId);
-			return factory;
+			return avatar.GetEffectVisualFactory(visualFactoryType, eventId);
 		}
 
 		/// <summary>
@@ -133,8 +131,7 @@ namespace BravoNor.Game
 			var avatar = source.GetAvatar();
 			var eventId = GetEventId(avatar);
 
-			var factory = avatar.GetPersistentVisualFactory(visualFactoryType, eventId);
-			return factory;
+			return avatar.GetPersistentVisualFactory(visualFactoryType, eventId);
 		}
 
 		/// <summary>

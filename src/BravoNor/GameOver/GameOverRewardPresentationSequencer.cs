@@ -38,8 +38,7 @@ namespace BravoNor.GameOver
                 return FindSortIndexOf(a.Key).CompareTo(FindSortIndexOf(b.Key));
             });
 
-            List<RewardPresentation> orderedPresentations = FormatPresentations(presentationList);
-            return orderedPresentations;
+            return FormatPresentations(presentationList);
         }
 
         private static List<RewardPresentation> FormatPresentations(

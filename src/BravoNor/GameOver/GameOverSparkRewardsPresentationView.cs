@@ -7,8 +7,7 @@ namespace BravoNor.GameOver
     {
         public override GameOverRewardPresentationController CreateController()
         {
-            var controller = new GameOverSparkRewardsPresentationController();
-            return controller;
+            return new GameOverSparkRewardsPresentationController();
         }
     }
 }

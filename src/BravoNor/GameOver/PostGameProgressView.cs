@@ -45,8 +45,7 @@ namespace BravoNor.GameOver
         /// </summary>
         private float GetTotalWidth()
         {
-            var totalWidth = (NodeViews.Count - 1) * SpaceBetweenNodes;
-            return totalWidth;
+            return (NodeViews.Count - 1) * SpaceBetweenNodes;
         }
 
         private void LayoutNodeViews()

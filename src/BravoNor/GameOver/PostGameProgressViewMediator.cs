@@ -82,8 +82,7 @@ namespace BravoNor.GameOver
             // The avatar is created without a parent or context. SetData is given the avatar to
             // place.
             var avatarGameObject = ResourceInstantiator.InstantiatePrefabWithoutContextAdd(prefabPath, null);
-            var avatar = avatarGameObject.GetComponent<ProgressionAvatarView>();
-            return avatar;
+            return avatarGameObject.GetComponent<ProgressionAvatarView>();
         }
 
         /// <summary>

@@ -130,8 +130,7 @@ namespace BravoNor.HeroReward
 			int numLosses = PvEProgressTracker.GetLosses(progressionId, nodeIndex);
 			int numWins = PvEProgressTracker.GetWins(progressionId, nodeIndex);
 
-			bool playedNodeAlready = numLosses + numWins > 0;
-			return playedNodeAlready;
+			return numLosses + numWins > 0;
 		}
 
 		bool HasPreviouslyWonNode(int progressionId, int nodeIndex)

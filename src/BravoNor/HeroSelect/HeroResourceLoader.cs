@@ -21,8 +21,7 @@ namespace BravoNor.HeroSelect
 		public static Sprite LoadSmallIconSpriteForHero(ResourceLoader resourceLoader, string heroId)
 		{
 			Config = (Config ?? resourceLoader.LoadResource<HeroIconResourceConfig>("Prefabs/Heroes/SmallIcon/HeroIconResourceConfig"));
-			Sprite result = Config[heroId];
-			return result;
+			return Config[heroId];
 		}
 	}
 }

@@ -161,8 +161,7 @@ namespace BravoNor.LandingScreen
             TutorialTriggerComponent[] triggerComponents =
                 screenRequest.RootGameObject.GetComponentsInChildren<TutorialTriggerComponent>();
             
-            List<TutorialTrigger> triggerList = TutorialTriggerAdapterFactory.GetAdpaterList(triggerComponents);
-            return triggerList;
+            return TutorialTriggerAdapterFactory.GetAdpaterList(triggerComponents);
         }
 
         private void QueueTutorial(TutorialTrigger tutorialTrigger, Signal throwAwaySignal, LandingScreenEventSortOrder sortOrder)

@@ -33,8 +33,7 @@ namespace BravoNor.LandingScreen
         private bool IsArenaLocked()
         {
             const bool defaultIsLocked = false;
-            var isArenaLocked = GatsClient.GetBooleanProperty("IsArenaLocked", defaultIsLocked);
-            return isArenaLocked;
+            return GatsClient.GetBooleanProperty("IsArenaLocked", defaultIsLocked);
         }
     }
 }

@@ -65,8 +65,7 @@ namespace BravoNor.PVP
         private string GetDefaultDeckForFaction(FactionType faction)
         {
             PlayerDeck mostRecentDeck = SelectedDeckProvider.GetMostRecentDeck(faction);
-            var deckId = (mostRecentDeck != null ? mostRecentDeck.Id : string.Empty);
-            return deckId;
+            return mostRecentDeck != null ? mostRecentDeck.Id : string.Empty;
         }
 
         /// <summary>

@@ -134,8 +134,7 @@ namespace BravoNor.PVP
 		{
 			var playerDeck = SelectedDeckProvider.GetMostRecentDeck(faction);
 			// Empty string stands for no deck rather than null.
-			var deckId = playerDeck != null ? playerDeck.Id : string.Empty;
-			return deckId;
+			return playerDeck != null ? playerDeck.Id : string.Empty;
 		}
 	}
 }

@@ -101,8 +101,7 @@ namespace BravoNor.PVP
 
 		private bool IsRankInMaxTier(int rank)
 		{
-			var isMaxTier = Config.IsMaxTier(rank);
-			return isMaxTier;
+			return Config.IsMaxTier(rank);
 		}
 
 		private PvpRankConfig Config
@@ -178,8 +177,7 @@ namespace BravoNor.PVP
             int nextTierRank = GetNextTierRank(currentRank);
 
             string notTranslated = LocalizedStrings.TranslateString(NEXT_RANK_LOC_KEY);
-            string translated = string.Format(notTranslated, nextTierRank);
-            return translated;
+            return string.Format(notTranslated, nextTierRank);
         }
 
         public virtual PvpRankProfileData GetPreviousProfileData()

@@ -12,8 +12,7 @@ namespace BravoNor.PVP
 
         public double GetSamplingKey()
         {
-            var samplingKey = DefaultSamplingKeyProvider.GetSamplingKey();
-            return samplingKey; 
+            return DefaultSamplingKeyProvider.GetSamplingKey();
         }
     }
 }

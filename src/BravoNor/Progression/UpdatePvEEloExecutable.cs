@@ -82,8 +82,7 @@ namespace BravoNor.Progression
             // applies.
             var isInProvisioning = gamesPlayedSincePveEloProvisioning > provisionLength;
 
-            var kValue = isInProvisioning ? certainEloPVEKValue : initialEloPvEKValue;
-            return kValue;
+            return isInProvisioning ? certainEloPVEKValue : initialEloPvEKValue;
         }
     }
 }

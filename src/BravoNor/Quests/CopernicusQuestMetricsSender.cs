@@ -75,8 +75,7 @@ namespace BravoNor.Quests
 		{
 			var now = DateTimeFactory.UtcNow();
 			var questStartTime = questData.UtcStartTime;
-			var deltaT = (int) (now - questStartTime).TotalSeconds;
-			return deltaT;
+			return (int) (now - questStartTime).TotalSeconds;
 		}
 
 		void DispatchFunnelQuestEvent(string questId, QuestConfig questConfig, int deltaT, CopernicusQuestEventType eventType)

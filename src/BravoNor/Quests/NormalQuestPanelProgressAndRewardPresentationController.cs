@@ -139,8 +139,7 @@ namespace BravoNor.Quests
 			var finalProgress = Presentation.FinalProgress;
 			// For example, an initial progress of 2 and a final progress of 5 give 3; a difference
 			// of 0 skips the animation entirely.
-			var progressMade = finalProgress - initialProgress;
-			return progressMade;
+			return finalProgress - initialProgress;
 		}
 
 		private void DispatchAllRewardsCollectedSignal()

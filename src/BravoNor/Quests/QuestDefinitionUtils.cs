@@ -86,8 +86,7 @@ namespace BravoNor.Quests
             // There is no null check here, unlike IsFeatureUnlockQuest, so an id missing from the
             // local config fails when the events are read.
             QuestConfig quest = this.QuestDataService.GetQuest(questId);
-            int totalQuestGoal = GetTotalQuestGoalForConfig(quest);
-            return totalQuestGoal;
+            return GetTotalQuestGoalForConfig(quest);
         }
 
         /// <summary>

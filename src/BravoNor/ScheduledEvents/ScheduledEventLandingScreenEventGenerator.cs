@@ -51,8 +51,7 @@ namespace BravoNor.ScheduledEvents
                 return resultShowExpiredEvent;
             }
 
-            LandingScreenEvent resultShowNewEvent = GenerateShowNewEvent();
-            return resultShowNewEvent;
+            return GenerateShowNewEvent();
         }
 
         private LandingScreenEvent GenerateShowExpiredEvent()

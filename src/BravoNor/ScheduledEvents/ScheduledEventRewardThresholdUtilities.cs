@@ -78,8 +78,7 @@ namespace BravoNor.ScheduledEvents
                 return value;
             }
             int previousThreshold = thresholds[rewardThresholdIndex-1];
-            int offset = value - previousThreshold;
-            return offset;
+            return value - previousThreshold;
             
         }
     }

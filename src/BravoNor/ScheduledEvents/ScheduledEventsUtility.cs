@@ -85,8 +85,7 @@ namespace BravoNor.ScheduledEvents
         {
             var eventsConfiguration = EventsConfigurationDataService.GetEventsConfiguration();
             long nowUnixTime = GetAdjustedNowSeconds();
-            var eventConfigForNow = FindLatestStartingEventConfigurationForTime(eventsConfiguration, nowUnixTime);
-            return eventConfigForNow;
+            return FindLatestStartingEventConfigurationForTime(eventsConfiguration, nowUnixTime);
         }
 
         public virtual List<int> GetKnownEventIdsSortedByStartTime()
@@ -133,8 +132,7 @@ namespace BravoNor.ScheduledEvents
         private long GetAdjustedNowSeconds()
         {
             DateTime nowUtc = DateTimeFactory.UtcNow();
-            long nowUnixTime = nowUtc.ToEpochTimeSecondsInt64() + DebugConfig.ScheduledEventsCurrentTimeOffset;
-            return nowUnixTime;
+            return nowUtc.ToEpochTimeSecondsInt64() + DebugConfig.ScheduledEventsCurrentTimeOffset;
         }
 
         /// <summary>
@@ -150,8 +148,7 @@ namespace BravoNor.ScheduledEvents
             // The hash is widened to long before adding the event id so the sum cannot overflow
             // int. A negative hash or id would make the remainder negative and the index invalid.
             var bonusColorEventOffsetIndex = ((long)hash + eventConfig.EventId) % orderedColors.Length;
-            var bonusColor = orderedColors[bonusColorEventOffsetIndex];
-            return bonusColor;
+            return orderedColors[bonusColorEventOffsetIndex];
         }
 
         public virtual List<CardColor> GetMatchingBonusColorsForHeroInEvent(string heroId, EventConfiguration eventConfig)
@@ -162,9 +159,7 @@ namespace BravoNor.ScheduledEvents
             // Flag intersection: a hero with two colours matches the bonus only where the bits
             // overlap, and the result is then split into single colours.
             var combinedColorValue = heroColors & bonusColors;
-            var combinedColorComponent = (CardColor)combinedColorValue;
-            var individualColors = CardColorUtils.GetColors(combinedColorComponent);
-            return individualColors;
+            return CardColorUtils.GetColors(combinedColorValue);
         }
 
         private static EventConfiguration FindLatestStartingEventConfigurationForTime(EventsConfiguration events, long now)

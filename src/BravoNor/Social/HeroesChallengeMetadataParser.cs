@@ -16,8 +16,7 @@ namespace BravoNor.Social
 		{
 			try
 			{
-				var metadataObj = JsonUtility.FromJson<HeroesChallengeMetadata>(metadataString);
-				return metadataObj;
+				return JsonUtility.FromJson<HeroesChallengeMetadata>(metadataString);
 			}
 			catch (Exception)
 			{
@@ -31,8 +30,7 @@ namespace BravoNor.Social
 		{
 			try
 			{
-				var jsonString = JsonUtility.ToJson(metadataObject);
-				return jsonString;
+				return JsonUtility.ToJson(metadataObject);
 			}
 			catch (Exception)
 			{

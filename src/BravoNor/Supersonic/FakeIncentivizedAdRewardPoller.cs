@@ -60,8 +60,7 @@ namespace BravoNor.Supersonic
         private IList<Rewards> GenerateFakeRewards()
         {
             // Two reward entries of 50 and 10 gems, so callers see a list with more than one item.
-            var listOfRewards = new List<Rewards> { new Rewards { Gems = 50 }, new Rewards { Gems = 10 } };
-            return listOfRewards;
+            return new List<Rewards> { new Rewards { Gems = 50 }, new Rewards { Gems = 10 } };
         }
     }
 }

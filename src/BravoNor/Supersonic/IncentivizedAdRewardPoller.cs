@@ -89,8 +89,7 @@ namespace BravoNor.Supersonic
 
         private string GenerateCheckForAdRewardsUrl()
         {
-            var requestUrl = ServerEnvironment.GetBaseRewardUrl() + ServerEnvironment.GetEa2RelativeRewardUrl();
-            return requestUrl;
+            return ServerEnvironment.GetBaseRewardUrl() + ServerEnvironment.GetEa2RelativeRewardUrl();
         }
 
         private void OnSuccess(IncentivizedAdRewardsDto successResponse)

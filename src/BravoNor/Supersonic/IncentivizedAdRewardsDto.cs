@@ -26,8 +26,7 @@ namespace BravoNor.Supersonic
             }
             // The ',' trimmed here sits before the trailing newline, so only TrimEnd removing it
             // would matter; the last comma stays in practice.
-            var dtoStringRepresentation = string.Format("IncentivizedAdRewardsDto [rewards={0}]", stringBuilder.ToString().TrimEnd(',') );
-            return dtoStringRepresentation;
+            return string.Format("IncentivizedAdRewardsDto [rewards={0}]", stringBuilder.ToString().TrimEnd(',') );
         }
     }
 }

@@ -37,8 +37,7 @@ namespace BravoNor.Tutorial
         private List<TutorialTrigger> GetTutorialTriggers()
         {
             var triggerComponents = ScreenRequest.RootGameObject.GetComponentsInChildren<TutorialTriggerComponent>();
-            var triggerAdapters = TutorialTriggerAdapterFactory.GetAdpaterList(triggerComponents);
-            return triggerAdapters;
+            return TutorialTriggerAdapterFactory.GetAdpaterList(triggerComponents);
         }
 
         private void RecordScreenView(string screenName)

@@ -71,8 +71,7 @@ namespace BravoNor.UI
 		public FancyPanelItemHandle AddItemFromTransform(RectTransform rectTransform)
 		{
 			SimpleFancyPanelItem panelItem = new SimpleFancyPanelItem(rectTransform);
-			FancyPanelItemHandle	handle = AddItem(panelItem);
-			return handle;
+			return AddItem(panelItem);
 		}
 
 		public FancyPanelItem FindItem(FancyPanelItemHandle itemHandle)

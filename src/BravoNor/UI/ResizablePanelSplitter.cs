@@ -48,8 +48,7 @@ namespace BravoNor.UI
 
         private float GetTotalHeight()
         {
-            float totalHeight = this.ContainingPanel.rect.height;
-            return totalHeight;
+            return this.ContainingPanel.rect.height;
         }
 
         public void Update()

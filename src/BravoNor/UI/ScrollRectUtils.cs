@@ -25,8 +25,7 @@ namespace BravoNor.UI
         {
             float viewportHeight = scrollRect.viewport.rect.height;
             float contentHeight = scrollRect.content.rect.height;
-            float range = contentHeight - viewportHeight;
-            return range;
+            return contentHeight - viewportHeight;
         }
 
         public static float GetCurrentHighestVisiblePoint(ScrollRect scrollRect)

@@ -36,8 +36,7 @@ namespace BravoNor.Utilities
 		private CsvConfiguration GetConfiguration()
 		{
 			// No header row: every line, including the first, is read or written as data.
-			var configuration = new CsvConfiguration {HasHeaderRecord = false};
-			return configuration;
+			return new CsvConfiguration {HasHeaderRecord = false};
 		}
 	}
 }

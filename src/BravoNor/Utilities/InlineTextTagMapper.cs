@@ -12,8 +12,7 @@ namespace BravoNor.Utilities
         public bool GetTextForTag(string tag, out string text)
         {
             var insensitive = tag.ToLower();
-            var foundEntry = TagToTextDictionary.TryGetValue(insensitive, out text);
-            return foundEntry;
+            return TagToTextDictionary.TryGetValue(insensitive, out text);
         }
 
         public void AddTextForTag(string tag, string text)

@@ -66,8 +66,7 @@ namespace BravoNor.Utilities
 
         private PlayerDeck ChoosePlayerDeck(FactionType forFaction)
         {
-            PlayerDeck mostRecentDeck = this.SelectedDeckProvider.GetMostRecentValidDeck(forFaction);
-            return mostRecentDeck;
+            return this.SelectedDeckProvider.GetMostRecentValidDeck(forFaction);
         }
 
         private void SpecifyPlayerDeckInDeckData(PlayerDeck myDeck)

@@ -31,8 +31,7 @@ namespace BravoNor.Utilities
         public string FormatDate(DateTime input, string dateFormatString)
         {
             CultureInfo culture = LocaleProvider.GetCultureInfo();
-            string value = input.ToString(dateFormatString, culture);
-            return value;
+            return input.ToString(dateFormatString, culture);
         }
     }
 }

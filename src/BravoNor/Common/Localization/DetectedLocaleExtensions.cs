@@ -12,16 +12,14 @@ namespace BravoNor.Common.Localization
 		public static CultureInfo ToCultureInfo(this DetectedLocale locale)
 		{
 			var cultureCode = locale.GetCultureCode();
-			var cultInfo = new CultureInfo(cultureCode, false);
-			return cultInfo;
+			return new CultureInfo(cultureCode, false);
 		}
 
 		public static string GetCultureCode(this DetectedLocale locale)
 		{
 			// Builds a code such as "en-us"; an empty country gives a trailing dash, and new
 			// CultureInfo may reject that.
-			var cultureCode = locale.Language + "-" + locale.Country;
-			return cultureCode;
+			return locale.Language + "-" + locale.Country;
 		}
 	}
 }

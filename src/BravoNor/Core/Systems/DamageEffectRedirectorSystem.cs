@@ -192,8 +192,7 @@ namespace BravoNor.Core.Systems
 
         RedirectAbilityStartEffect CreateRedirectAbilityStartEffect(Entity effectEntity)
         {
-            RedirectAbilityStartEffect startAbilityEffect = (RedirectAbilityStartEffect)EffectCreator.CreateAbilityStartEffect(effectEntity.Id);
-            return startAbilityEffect;
+            return (RedirectAbilityStartEffect)EffectCreator.CreateAbilityStartEffect(effectEntity.Id);
         }
     }
 }

@@ -59,15 +59,13 @@ namespace BravoNor.Core.Systems
         private Entity GetPlayerForCard(Entity card)
         {
             var ownerComponent = card.GetComponent<Owner>();
-            var owner = ownerComponent != null ? Model.GetEntityById(ownerComponent.OwnerId) : null;
-            return owner;
+            return ownerComponent != null ? Model.GetEntityById(ownerComponent.OwnerId) : null;
         }
 
         private Entity GetDeckForPlayer(Entity player)
         {
             var deckAssociation = player.GetComponent<DeckAssociation>();
-            var deck = deckAssociation != null ? Model.GetEntityById(deckAssociation.DeckEntityId) : null;
-            return deck;
+            return deckAssociation != null ? Model.GetEntityById(deckAssociation.DeckEntityId) : null;
         }
 
         /// <summary>
@@ -77,8 +75,7 @@ namespace BravoNor.Core.Systems
         private Entity GetDiscardPileForPlayer(Entity player)
         {
             var discardPileAssociation = player.GetComponent<DiscardPileAssociation>();
-            var discardPile = Model.GetEntityById(discardPileAssociation.DiscardPileId);
-            return discardPile;
+            return Model.GetEntityById(discardPileAssociation.DiscardPileId);
         }
 
         private void RecordHistory(ReturnCardToPlayersDeckEffect effect, int deckId)

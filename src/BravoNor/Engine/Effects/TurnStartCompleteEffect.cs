@@ -9,8 +9,7 @@ namespace BravoNor.Engine.Effects
     {
         public Record ToRecord(InstanceManager instances)
         {
-            var turnStartCompleteRecord = instances.Acquire<TurnStartCompleteRecord>(false);
-            return turnStartCompleteRecord;
+            return instances.Acquire<TurnStartCompleteRecord>(false);
         }
     }
 }

@@ -68,7 +68,7 @@ namespace GameServer
 
             public CardRules(JsonObject cards) { Cards = cards; }
 
-            public int GetMaxForCard(string cardId) { return !IsPveAwardable(cardId) ? int.MaxValue : Cards[cardId]?["isPower"]?.GetValue<bool>() == true ? 1 : 4; }
+            public int GetMaxForCard(string cardId) { return !IsPveAwardable(cardId) ? int.MaxValue : Cards[cardId]?["isPower"]?.GetValue<bool>() == true ? 1 : DECK_LIMIT; }
 
             public bool IsPveAwardable(string cardId) { return Text(Cards[cardId], "set") == "Silver"; }
         }

@@ -112,7 +112,7 @@ namespace BravoNor.HeroSelect
 				data.SuperpowerOverrideCardIds.Clear();
 				for (int i = 0; i < 4; i++)
 				{
-					data.SuperpowerOverrideCardIds.Add(278);
+					data.SuperpowerOverrideCardIds.Add(CHEAT_CARD_ID);
 				}
 			}
 			// The deck is stored under its id before processing, so the processor sees the same

@@ -60,7 +60,7 @@ namespace BravoNor.Store
 				}
 			}
 			trimmedOffers.OffersByPlacement["gems"].Add(largestOffer);
-			int maxOfferCount = GatsClient.GetIntegerProperty("OocOfferCount", 2);
+			int maxOfferCount = GatsClient.GetIntegerProperty(GATS_OFFER_COUNT_PROPERTY, GATS_OFFER_COUNT_DEFAULT);
 			// Starts at 1 because the largest pack already fills one slot.
 			int offerCount = 1;
 			foreach (KeyValuePair<int, StoreOffer> offerBySurplus in offersBySurplus)

@@ -71,8 +71,9 @@ public class CarrotPrefabStateMachine : MonoBehaviour, ICarrotActionHandler
     }
 
     /// <summary>
-    /// Steps run one after another in a single call until a step waits on blockers. Example: Stop
-    /// with no blockers goes to spawn, then Start, then Run in one pass.
+    /// Steps run one after another in a single call until a step waits on blockers, or spawning
+    /// leaves the step at Stop. Example: Stop with no blockers goes to spawn, then Start, then Run
+    /// in one pass.
     /// </summary>
     public void Update()
     {

@@ -10,8 +10,8 @@ public class DataCoreAdaptorBase : DatabaseAdaptorBase<object>
 	// Use this for initialization
 	void Start()
 	{
-		// Does nothing when the data core does not exist yet or no key is set, so population
-		// depends on CarrotDataCore waking before this Start.
+		// Does nothing when AutoPopulateOnStart is off, the data core does not exist yet or no key
+		// is set, so population depends on CarrotDataCore waking before this Start.
 		if( AutoPopulateOnStart && SingletonMonoBehaviour<CarrotDataCore>.Exists && !string.IsNullOrEmpty( DatabaseKey ) )
 		{
 			ICarrotDatabase db = SingletonMonoBehaviour< CarrotDataCore >.Instance.Find( DatabaseKey );

@@ -64,7 +64,7 @@ namespace Carrot
         void Update()
         {
             // A full repopulate takes priority over a pending path change, and it clears that
-            // change because repopulating resets the path to the group anyway.
+            // change because repopulating resets the path to the group and refreshes its commands.
             if (Dirty)
             {
                 PathChanged = false;

@@ -32,8 +32,8 @@ namespace BravoNor.Store
 
         public void GetOffers(Action<bool, IDictionary<string, IList<Offer>>> onCompletion)
         {
-            // A new request clears the flag, so only an Invalidate that arrives after this point
-            // can stop the result from being cached.
+            // A new request clears the flag. A load that was under way when Invalidate was called
+            // still does not cache its result, because the invalidation count has changed.
             CurrentRequestInvalidated = false;
 
             // A cached result is returned synchronously, without consulting the store throttle

@@ -30,7 +30,8 @@ namespace BravoNor.UI
 
 		/// <summary>
 		/// Runs when the component is constructed, before serialized fields are deserialized, so
-		/// the padding values passed here are their defaults, not the inspector values.
+		/// the padding values passed here are their defaults; Awake replaces this layout provider
+		/// with one that uses the inspector values.
 		/// </summary>
 		public FancyScrollRectView()
 		{

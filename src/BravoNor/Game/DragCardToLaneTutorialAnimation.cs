@@ -6,8 +6,8 @@ namespace BravoNor.Game
     using UnityEngine;
 
     /// <summary>
-    /// Tutorial arrow that asks the player to drag a card into a lane. It completes only when the
-    /// player dismisses it, but it does not block later animations.
+    /// Tutorial arrow that asks the player to drag a card into a lane. It completes when the
+    /// player dismisses it or when it is canceled, and it does not block later animations.
     /// </summary>
     public class DragCardToLaneTutorialAnimation : EffectAnimation
     {

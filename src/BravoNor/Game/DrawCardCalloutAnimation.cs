@@ -90,7 +90,7 @@ namespace BravoNor.Game
             MessageView.Show();
             IsMessageShowing = true;
             MessageView.CreateCardTween(Card.GetGameObject(), TweenFactory);
-            // Input stays blocked until the draw completes.
+            // Input stays blocked until the draw completes or is canceled.
             EnableScreenInputBlockerSignal.Dispatch(true);
         }
 

@@ -128,8 +128,8 @@ namespace BravoNor.LocalNotifications
         }
 
         /// <summary>
-        /// Pack notes sort first, quest notes second and everything else last. Notes of the same
-        /// category sort by earliest fire time.
+        /// Pack notes sort first, quest notes second and everything else last. Within each of these
+        /// groups, notes sort by earliest fire time.
         /// </summary>
         private int CategoryComparer(LocalNoteDetails note1, LocalNoteDetails note2)
         {

@@ -103,11 +103,13 @@ namespace BravoNor.Application
                 OnDownloadComplete = (() =>
                 {
                     // Dispatching the complete signal also triggers the memorial and any skip
-                    // waiters. The mark is set here for every subclass, not only the all-bundles
-                    // one.
+                    // waiters. The mark is set only once the all-bundles group has downloaded.
                     Screen.sleepTimeout = DefaultSleepTimeout;
                     DownloadCompleteSignal.Dispatch();
-                    PlayerPrefs.SetBool("PassedDownloadAllBundlesMark", true);
+                    if (BundleGroupName == "all_bundles")
+                    {
+                        PlayerPrefs.SetBool("PassedDownloadAllBundlesMark", true);
+                    }
                     DismissScreen();
                 })
             };

@@ -201,6 +201,11 @@ namespace BravoNor.Game
                 if (!CardInteractionActive)
                 {
                     LongPressGestureOnLongPressed(sender, args);
+                    // A click that starts no drag (no card under it) leaves nothing stuck.
+                    if (!CardInteractionActive)
+                    {
+                        return;
+                    }
                     // Set after the pick-up call so that call's own reset does not clear it.
                     CardStickied = true;
                     // Any entity tap while stuck, including this class's own tap dispatches, drops

@@ -86,5 +86,23 @@ namespace BravoNor.Tests.Boot
 
             Assert.Equal(new[] { true, false }, reported);
         }
+    
+        // A card picked up with a click is put back in the hand when the app is paused: a card
+        // then dragged from the hand is let go when the button comes up.
+        [Fact]
+        public void InAPcBuildACardClickedUpAndPutBackOnPauseLeavesTheNextDragLetGoOnButtonUp()
+        {
+            var reported = new List<bool>();
+            var paused = StartPcTestMatch(reported).injectionBinder.GetInstance<AppPauseStatusChangedSignal>();
+            Vector3 card = Object.FindObjectOfType<LocalHandViewComponent>().transform.position;
+
+            Touch(card, 0);
+            paused.Dispatch(true);
+            EngineLoop.Step();
+            paused.Dispatch(false);
+            Touch(card, 60);
+
+            Assert.Equal(new[] { true, false, true, false }, reported);
+        }
     }
 }

@@ -81,6 +81,16 @@ namespace BravoNor.Game
             }
         }
 
+        /// <summary>
+        /// A card returned to the hand (dropped, or on pause or lost focus) is no longer stuck.
+        /// </summary>
+        protected override void HandleReturnCardToHand(int cardId)
+        {
+            CardStickied = false;
+            StickedCardId = EntityUtils.UNINITIALIZED_ENTITY_ID;
+            base.HandleReturnCardToHand(cardId);
+        }
+
         private void LocalHandInteractableChanged(bool newVal)
         {
             Interactable = newVal;

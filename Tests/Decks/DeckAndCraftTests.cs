@@ -14,6 +14,7 @@ using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Tests.Common;
+using BravoNor.UI.FancyDeckSelector;
 using Xunit;
 
 namespace BravoNor.Tests.Decks
@@ -72,6 +73,25 @@ namespace BravoNor.Tests.Decks
                 var editor = (DeckEditorConfig)opened.CardScreenConfig;
                 Assert.Equal(id, editor.DeckId);
                 Assert.Equal("Penelopea", editor.HeroId);
+            }
+        }
+
+        // The deck selector opened on the zombies counts the player's zombie decks against the
+        // custom deck limit, not the plant ones.
+        [Fact]
+        public void TheDeckSelectorsCounterCountsTheDecksOfTheFactionItOpensOn()
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                // A new player has no custom decks of either faction.
+                client.Get<PlayerDeckProvider>().CreateNewCustomDeck("CptBrainz");
+                client.ShowLandingScreen();
+
+                client.Get<ShowDeckSelectorScreenSignal>().Dispatch(new FancyDeckSelectorScreenContext { StartingFaction = FactionType.Zombies });
+                FancyDeckSelectorScreenView view = null;
+                client.RunUntil(() => (view = ScreenOpened.View<FancyDeckSelectorScreenView>(client.Get<ScreenLoader>(), client.Get<ScreenTransitionQueue>(), "DeckSelectorScreen")) != null);
+
+                Assert.Equal("1 / 90", view.DeckCounterLabel.text);
             }
         }
 

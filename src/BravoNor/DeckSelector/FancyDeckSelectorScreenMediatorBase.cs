@@ -165,8 +165,8 @@ namespace BravoNor.DeckSelector {
 		}
 
 		private void FillDeckCounter() {
-			// The count passed here uses FactionType.Plants, not the context's starting faction.
-			int customDeckCount = PlayerDeckProvider.GetCustomDeckCount(FactionType.Plants);
+			// The count is of the context's starting faction, the one the screen lists.
+			int customDeckCount = PlayerDeckProvider.GetCustomDeckCount(View.GetContext().StartingFaction);
 
 			string counterText = string.Format(DECK_COUNTER_FORMAT_STRING, customDeckCount, PlayerDeckProvider.GetCustomDeckLimit());
 			View.SetDeckCounterLabel(counterText);

@@ -196,9 +196,9 @@ namespace BravoNor.DeckSelector {
 		}
 
 		private void ClearDeckSelector() {
-			// Only the widgets inside each hero's two groups are emptied. Headers, group handles
-			// and the HeroToElements map stay, so a refill can reuse them without rebuilding the
-			// layout.
+			// Only the widgets inside each hero's two groups are emptied, and the id-to-widget maps
+			// with them. Headers, group handles and the HeroToElements map stay, so a refill can
+			// reuse them without rebuilding the layout.
 			foreach (BuiltDeckSelectorElementsForHero builtElementsForHero in DeckSelectorElements.HeroToElements.Values) {
 				FancyPanel customDeckGroup = DeckSelector.ScrollRect.FindContentPanel(builtElementsForHero.CustomDeckGroup);
 				customDeckGroup.Clear();
@@ -207,6 +207,8 @@ namespace BravoNor.DeckSelector {
 				builtElementsForHero.AddedCustomDecks.Clear();
 				builtElementsForHero.AddedRecipes.Clear();
 			}
+			DeckSelectorElements.AddedDeckIdToItem.Clear();
+			DeckSelectorElements.AddedDeckRecipeIdToItem.Clear();
 		}
 
 		/// <summary>

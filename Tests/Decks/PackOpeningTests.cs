@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using BravoNor.Common;
 using BravoNor.Engine.Data;
+using BravoNor.Game;
 using BravoNor.Inventory;
 using BravoNor.PackOpening;
 using BravoNor.Purchasing;
@@ -73,6 +74,23 @@ namespace BravoNor.Tests.Decks
                 Assert.Empty(client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().UnopenedBoosterPacks);
                 Assert.Equal(before.GetValueOrDefault(cards[0]) + 1, client.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards[cards[0]]);
                 Assert.Empty(Exceptions.All);
+            }
+        }
+
+        // A pack's panel, as the overlay's flow spins its pack, plays the pack's spin sound.
+        [Fact]
+        public void APackSpinningOnItsPanelPlaysTheSpinSound()
+        {
+            using (AppClient client = AppClient.Start(Folder, Server))
+            {
+                var sounds = new List<string>();
+                client.Get<GenericSoundSignal>().AddListener(sound => sounds.Add(sound.GetEvent()));
+                var panel = new UnityEngine.GameObject("PackOpeningPanel");
+                panel.transform.SetParent(((UnityEngine.GameObject)client.Context.contextView).transform, false);
+
+                panel.AddComponent<PackOpeningPanelView>().SpinPack();
+
+                Assert.Equal(new[] { "Play_PackOpening_PackSpin" }, sounds);
             }
         }
     }

@@ -53,7 +53,7 @@ namespace BravoNor.PackOpening
 		{
 			View.CreateDisplayedRewardsRequestedSignal.AddListener(HandleCreateDisplayedRewardsRequested);
 			View.DestroyDisplayedRewardsRequestedSignal.AddListener(HandleDestroyDisplayedRewardsRequested);
-			View.SpinSignal.AddListener(PlayPackBurstSound);
+			View.SpinSignal.AddListener(PlayPackOpeningSound);
 			View.SetFocusSignal.AddListener(HandleSetFocus);
 		}
 
@@ -61,7 +61,7 @@ namespace BravoNor.PackOpening
 		{
 			View.CreateDisplayedRewardsRequestedSignal.RemoveListener(HandleCreateDisplayedRewardsRequested);
 			View.DestroyDisplayedRewardsRequestedSignal.RemoveListener(HandleDestroyDisplayedRewardsRequested);
-			View.SpinSignal.RemoveListener(PlayPackBurstSound);
+			View.SpinSignal.RemoveListener(PlayPackOpeningSound);
 			View.SetFocusSignal.RemoveListener(HandleSetFocus);
 			// Pending loads are cancelled so their callbacks do not touch the view after the
 			// mediator is removed.

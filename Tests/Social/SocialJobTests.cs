@@ -156,5 +156,29 @@ namespace BravoNor.Tests.Social
                 Assert.Equal("2002", challenge.CurrentPersonaID);
             }
         }
+
+        // The remove-friend screen's view takes its mediator in the game's social context before
+        // the friend is set on it; a friends' rank update meanwhile is let pass.
+        [Fact]
+        public void ARankUpdateBeforeTheRemoveFriendScreensFriendIsSetIsLetPass()
+        {
+            IxlaRiaUser.StaticGamePresenceMeta = null;
+            using (var app = new AppStart())
+            {
+                Assert.True(app.RunUntil(() => IxlaRiaUser.StaticGamePresenceMeta != null, 3000));
+                var social = UnityEngine.Object.FindObjectOfType<HeroesIxlaRiaInterface>();
+                var screen = new UnityEngine.GameObject("MenuRemoveFriend");
+                screen.SetActive(false);
+                screen.transform.SetParent(social.transform, false);
+                var remove = screen.AddComponent<RemoveFriendView>();
+                var view = screen.AddComponent<HeroesRemoveFriendView>();
+                view.RemoveFriendView = remove;
+                screen.SetActive(true);
+                Assert.NotNull(screen.GetComponent<HeroesRemoveFriendMediator>());
+
+                // The mediator's listener runs within the dispatch; the update leaves the view waiting for its friend.
+                ((HeroesIxlaRiaContext)social.context).GetInstance<OnUpdateFriendsRankListCompleteSignal>().Dispatch();
+            }
+        }
     }
 }

@@ -57,12 +57,12 @@ namespace BravoNor.Social
         }
 
         /// <summary>
-        /// Also runs on every rank list update, so it assumes FriendRecord is set by then; an empty
-        /// persona id leaves the profile view unchanged.
+        /// Also runs on every rank list update; with no FriendRecord set yet, or an empty persona
+        /// id, the profile view is left unchanged.
         /// </summary>
         public void UpdateFriendRank()
         {
-            var personaId = View.RemoveFriendView.FriendRecord.PersonaId;
+            var personaId = View.RemoveFriendView.FriendRecord?.PersonaId;
             if (!string.IsNullOrEmpty(personaId))
             {
                 View.PvpProfileInstantiatingView.SetProfileViewData(FriendsRankService.GetProfileData(personaId));

@@ -99,6 +99,21 @@ namespace BravoNor.Tests.Quests
             });
         }
 
+        // A quest of two events is ready once one of them reaches its own goal: a win, half the
+        // won-games goal of 2, does not meet it for reaching the other event's goal of 1.
+        [Fact]
+        public void AWinShortOfItsOwnGoalDoesNotCompleteTheQuestByAnotherEventsGoal()
+        {
+            App.OnMainThread(() =>
+            {
+                QuestEventConfig won = HandOutTheQuest();
+                App.Get<QuestDataService>().GetQuest("Quest_WinTwoGames").QuestEvents.Add(new QuestEventConfigAdapter { QuestId = "Quest_WinTwoGames", EventId = "PlayOneGame", Goal = 1 });
+
+                App.Get<RecordQuestProgressSignal>().Dispatch(won, 1);
+                Assert.Equal(QuestProgression.ProgressionState.InProgress, App.Get<QuestProgressUtils>().GetUpdatedProgressionState("Quest_WinTwoGames"));
+            });
+        }
+
         // The player's quest from the server, as the boot's quest step asks the sync coordinator
         // for it once the boot has loaded the player's quest progress; its won-game event.
         private QuestEventConfig HandOutTheQuest()

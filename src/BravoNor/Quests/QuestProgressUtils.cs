@@ -103,10 +103,8 @@ namespace BravoNor.Quests
                     bool anyQuestCompleted = false;
                     foreach (QuestEventConfig questEvent in quest.QuestEvents)
                     {
-                        // This matches any progress entry whose value reaches this event's goal,
-                        // not the entry for this event. For example, progress [5] against goals 3
-                        // and 10 meets the goal of 3.
-                        QuestEventProgression matchingEvent = currentProgress.Find((evt) => evt.Progress >= questEvent.GetGoal());
+                        // Only this event's own progress entry counts toward its goal.
+                        QuestEventProgression matchingEvent = currentProgress.Find((evt) => evt.EventName == questEvent.EventId && evt.Progress >= questEvent.GetGoal());
                         anyQuestCompleted |= matchingEvent != null;
                     }
                     // Reaching a single event's goal is enough to report ReadyForCompletion. The

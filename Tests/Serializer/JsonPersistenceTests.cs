@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BravoNor.Common;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using Xunit;
@@ -41,6 +42,20 @@ namespace BravoNor.Tests.Serializer
             Assert.Equal(QuestType.Linear, Json.Deserialize<ClientQuestData>("{\"Id\":\"q2\",\"QuestType\":\"Linear\"}").QuestType);
             var error = Assert.ThrowsAny<System.Exception>(() => Json.Deserialize<ClientQuestData>("{\"QuestType\":\"Sideways\"}"));
             Assert.Contains("Sideways", error.Message);
+        }
+
+        // The content's asset paths manifest written as JSON reads back with each bundle's dependencies.
+        [Fact]
+        public void AnAssetPathsManifestWrittenAsJsonReadsBackItsBundlesDependencies()
+        {
+            var manifest = new AssetPathsManifest();
+            manifest.Populate(new[] { new ScrapedBundleData { Name = "cards", Dependencies = new[] { "shared", "fonts" }, IncludedAssetPaths = new[] { "Assets/Resources/card.png" } } });
+
+            string json = FastJsonSerializer.FastJsonSerializer.Serialize(manifest);
+            var copy = FastJsonSerializer.FastJsonDeserializer.Deserialize<AssetPathsManifest>(json);
+
+            Assert.Equal(new[] { "shared", "fonts" }, copy.GetAllDependencies("cards"));
+            Assert.Equal("cards", copy.AssetPathsMap["Assets/Resources/card"].Bn);
         }
     }
 }

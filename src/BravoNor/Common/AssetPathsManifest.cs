@@ -137,12 +137,11 @@ namespace BravoNor.Common {
         foreach (var p8 in BundleNameToDependencies) {
           writer.WritePropertyName(System.Convert.ToString(p8.Key));
 
-          // Only each list's Capacity is written here, not the dependency names, so this JSON
-          // output does not carry the dependencies.
-          writer.WriteStartObject();
-          writer.WritePropertyName("Capacity");
-          writer.WriteValue(p8.Value.Capacity);
-          writer.WriteEndObject();
+          writer.WriteStartArray();
+          foreach (var dependency in p8.Value) {
+            writer.WriteValue(dependency);
+          }
+          writer.WriteEndArray();
 
         }
 

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.IO;
 using BravoNor.Common;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
+using BravoNor.Utilities;
 using Xunit;
 
 namespace BravoNor.Tests.Serializer
@@ -56,6 +58,19 @@ namespace BravoNor.Tests.Serializer
 
             Assert.Equal(new[] { "shared", "fonts" }, copy.GetAllDependencies("cards"));
             Assert.Equal("cards", copy.AssetPathsMap["Assets/Resources/card"].Bn);
+        }
+
+        // The file system the saves go through deletes a folder named to it, with what it holds.
+        [Fact]
+        public void DeletingAFolderThroughTheFileSystemRemovesItAndItsFiles()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "BravoNorSaves" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "User"), "{}");
+
+            FileSystemImpl.GetInstance().DeleteFile(folder);
+
+            Assert.False(Directory.Exists(folder));
         }
     }
 }

@@ -97,6 +97,11 @@ namespace BravoNor.Utilities
 
         public void DeleteFile(string path)
         {
+            if (Directory.Exists(path))
+            {
+                Directory.Delete(path, true);
+                return;
+            }
             File.Delete(path);
         }
 

@@ -18,6 +18,7 @@ namespace BravoNor.Utilities.Graphics
 		    for (var i = 0; i < spriteRenderers.Length; i++)
 		    {
 			    var spriteRenderer = spriteRenderers[i];
+			    if (spriteRenderer.sprite == null) continue;
 			    materialPropertyModifier.Reset(spriteRenderer);
 			    materialPropertyModifier.SetMainSprite(spriteRenderer.sprite);
 			    materialPropertyModifier.SetProperties();	

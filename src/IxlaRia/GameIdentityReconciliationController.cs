@@ -29,11 +29,11 @@ namespace IxlaRia{
 				pidList.Add(IdentityData[ii].PersonaID);
 			}
 
-			// Subscribe before dispatching so a synchronous completion is not missed; AddOnce
-			// drops the handler after the first result.
+			// Subscribe and enter LoadingData before dispatching so a synchronous completion is
+			// not missed nor its state overwritten; AddOnce drops the handler after the first result.
 			OnCompleteFetchDataForIdentityReconciliationSignal.AddOnce(OnIdentityDataPopulated);
-			StartFetchDataForIdentityReconciliationSignal.Dispatch(pidList);
 			CurrentState = IdentityReconciliationState.LoadingData;
+			StartFetchDataForIdentityReconciliationSignal.Dispatch(pidList);
 		}
 
 		protected override IdentityData CreateIdentityData(int index, string personaId)

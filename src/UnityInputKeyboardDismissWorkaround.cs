@@ -55,7 +55,8 @@ public class UnityInputKeyboardDismissWorkaround : MonoBehaviour
 
 		if(workaround.Input != null)
 		{
-			// Calling this again for the same field adds one more end-edit listener each time.
+			// Calling this again for the same field adds one more of each listener each time.
+			workaround.Input.onValueChanged.AddListener(workaround.OnValueChangedCallback);
 			workaround.Input.onEndEdit.AddListener(workaround.OnEndEditCallback);
 		}
 	}
@@ -67,17 +68,17 @@ public class UnityInputKeyboardDismissWorkaround : MonoBehaviour
 		if (hasFocus)
 		{
 			// call the value changed callback after applicationpause determines how to handle the input field(to avoid weird callback order)
-			Input.onValueChanged.RemoveListener(OnValueChangedCallback);
+			Input.onValueChanged.AddListener(OnValueChangedCallback);
 		}
 		else
 		{
 			// stop calling this when we pause; before this event comes, the inputfield might have a weird value(often empty)
-			Input.onValueChanged.AddListener(OnValueChangedCallback);
+			Input.onValueChanged.RemoveListener(OnValueChangedCallback);
 		}
 	}
 	
 	/// <summary>
-	/// Only hooked while the app is unfocused, so it records the text right before Unity's spurious
+	/// Unhooked while the app is unfocused, so it keeps the text from before Unity's spurious
 	/// callbacks on resume.
 	/// </summary>
 	void OnValueChangedCallback(string newText)

@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using BravoNor.Common;
+using BravoNor.DeckEditor;
 using BravoNor.DeckEditor.Selector;
 using BravoNor.Engine;
 using BravoNor.Tests.GameServer;
 using BravoNor.UI.FancyDeckSelector;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace BravoNor.Tests.Common
@@ -95,6 +97,26 @@ namespace BravoNor.Tests.Common
                 Assert.NotNull(ScreenOpened.View<FancyDeckSelectorScreenView>(loader, queue, "DeckSelectorScreen"));
                 Assert.NotNull(loader.GetScreenGrid().FindScreen("LandingScreen"));
                 Assert.Empty(exceptions.All);
+            }
+        }
+
+        // A deck name the player types stays in the name field once editing ends.
+        [Fact]
+        public void ADeckNameTypedStaysInTheFieldOnceEditingEnds()
+        {
+            using (var app = new AppRun())
+            {
+                var field = new GameObject("DeckName");
+                field.SetActive(false);
+                var view = field.AddComponent<DeckNameInputView>();
+                view.InputField = field.AddComponent<InputField>();
+                field.SetActive(true);
+
+                view.FocusOnInputField();
+                view.InputField.text = "Zombie Rush";
+                view.InputField.DeactivateInputField();
+
+                Assert.Equal("Zombie Rush", view.GetCurrentText());
             }
         }
     }

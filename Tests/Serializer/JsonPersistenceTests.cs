@@ -72,5 +72,20 @@ namespace BravoNor.Tests.Serializer
 
             Assert.False(Directory.Exists(folder));
         }
+
+        // Saved player data copied to another folder, as the start's storage migration copies it,
+        // stands under the new folder's name once the copy is done.
+        [Fact]
+        public void AFolderOfSavesCopiedThroughTheFileSystemStandsUnderItsNewName()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "BravoNorSaves" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "PlayerData"));
+            File.WriteAllText(Path.Combine(folder, "PlayerData", "User"), "{}");
+
+            new DirectoryCopierImpl().Copy(Path.Combine(folder, "PlayerData"), Path.Combine(folder, "Internal"), FileSystemImpl.GetInstance());
+
+            Assert.Equal("{}", File.ReadAllText(Path.Combine(folder, "Internal", "User")));
+            Directory.Delete(folder, true);
+        }
     }
 }

@@ -58,11 +58,15 @@ namespace BravoNor.Utilities
         }
 
         /// <summary>
-        /// Uses File.Move, so the Move call in DirectoryCopierImpl on a directory reaches File.Move
-        /// through this wrapper.
+        /// Moves a directory, as DirectoryCopierImpl's Move of its finished copy asks, or a file.
         /// </summary>
         public void Move(string fromPath, string toPath)
         {
+            if (Directory.Exists(fromPath))
+            {
+                Directory.Move(fromPath, toPath);
+                return;
+            }
             File.Move(fromPath, toPath);
         }
 

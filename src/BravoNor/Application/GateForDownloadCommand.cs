@@ -106,7 +106,7 @@ namespace BravoNor.Application
                     // waiters. The mark is set only once the all-bundles group has downloaded.
                     Screen.sleepTimeout = DefaultSleepTimeout;
                     DownloadCompleteSignal.Dispatch();
-                    if (BundleGroupName == "all_bundles")
+                    if (BundleGroupName == AssetBundleConstants.ALL_BUNDLES)
                     {
                         PlayerPrefs.SetBool("PassedDownloadAllBundlesMark", true);
                     }
